@@ -1,0 +1,15 @@
+namespace EconomyEditorUnitTesting
+{
+    /// <summary>
+    /// Members take the implicit values 0 to 4 in declared order, so inserting or reordering
+    /// changes any stored integer.
+    /// </summary>
+    public enum RewardType
+    {
+        n,
+        w,
+        r,
+        m,
+        t
+    }
+}

@@ -1,0 +1,17 @@
+using EvtaTix.GameAnalytics;
+
+namespace EvtaTix.Events.UI
+{
+	/// <summary>
+	/// Event that broadcasts when a target reset has been triggered
+	/// </summary>
+	public class CurrentTargetsResetEvent : GameEvent
+	{
+		/// <summary>
+		/// Carries no data. Listeners react to the event type alone.
+		/// </summary>
+		public CurrentTargetsResetEvent()
+		{
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Collections;
+using System.Collections.Generic;
+
+public static class Extensions
+{
+    public static int GetOrderIndependentHashCode<T>(this IEnumerable<T> source)
+    {
+        var hash = 0;
+        foreach (T element in source)
+        {
+            // XOR ignores order, but equal pairs cancel: {a, a} hashes to 0, the same as an empty
+            // sequence.
+            hash = hash ^ EqualityComparer<T>.Default.GetHashCode(element);
+        }
+
+        return hash;
+    }
+}

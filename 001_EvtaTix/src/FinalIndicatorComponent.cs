@@ -1,0 +1,11 @@
+using UnityEngine;
+
+	/// <summary>
+	/// Adds nothing to ScrollIndicatorComponent.
+	/// </summary>
+	public class FinalIndicatorComponent : ScrollIndicatorComponent
+	{
+		public FinalIndicatorComponent()
+		{
+		}
+	}

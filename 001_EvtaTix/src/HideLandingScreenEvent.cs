@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no data; raising it is the whole signal.
+/// </summary>
+public class HideLandingScreenEvent : GameEvent
+{
+}

@@ -1,0 +1,8 @@
+public class LevelPropertyJsonSchema
+{
+	/// <summary>
+	/// Lowercase names match the JSON keys when deserialized.
+	/// </summary>
+	public string hashes;
+	public bool isHard;
+}

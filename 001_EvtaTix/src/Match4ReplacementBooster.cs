@@ -1,0 +1,30 @@
+using EvtaTix.Match.Core;
+
+using UnityEngine;
+
+public class Match4ReplacementBooster : Booster
+{
+    public Match4ReplacementBooster() : base(BoosterType.MATCH4_RANDOM_REPLACEMENT)
+    {
+
+    }
+
+    protected override void PlaySound(float delay)
+    {
+        // Do nothing.
+    }
+
+    public override bool ExecuteBooster(BoardManager boardManager, BoardBaseObject[] targetBoardBaseObjects, Vector2 targetRowCol, System.Action onComplete, bool reportBoosterUse)
+    {
+        // Range(0, 2) returns 0 or 1, so each outcome is close to even if it follows Unity's
+        // exclusive upper bound.
+        bool coin = SingletonGameObject<RandomNumberManager>.Instance.Range(0, 2) == 0;
+
+        boardManager.ReplaceRandomPiece(coin ? BoardPieceType.Virus : BoardPieceType.Spreader);
+
+        RequestUseBooster(reportBoosterUse);
+
+        // Always reports success, whatever the replacement did.
+        return true;
+    }
+}

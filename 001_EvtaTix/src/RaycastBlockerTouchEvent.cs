@@ -1,0 +1,7 @@
+/// <summary>
+/// No payload; the type alone signals the touch.
+/// </summary>
+public class RaycastBlockerTouchEvent: GameEvent
+{
+    
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no data; the event's type alone tells listeners the shared downloadable UI is ready.
+/// </summary>
+public class SharedDownloadableUIReadyEvent : GameEvent
+{
+}

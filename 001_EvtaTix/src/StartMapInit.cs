@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised with no data at map start.
+/// </summary>
+public class StartMapInit : GameEvent
+{
+	public StartMapInit () {
+	}
+}

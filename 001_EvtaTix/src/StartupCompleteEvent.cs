@@ -1,0 +1,2 @@
+// The main game is ready for game mode, everything has been loaded and setup
+public class StartupCompleteEvent : GameEvent { }

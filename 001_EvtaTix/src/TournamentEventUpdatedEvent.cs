@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no data; being raised is the whole signal.
+/// </summary>
+public class TournamentEventUpdatedEvent : GameEvent
+{
+	public TournamentEventUpdatedEvent ()
+	{
+	}
+}

@@ -1,0 +1,21 @@
+public class TransactionErrorEvent : GameEvent
+{
+    /// <summary>
+    /// The short form leaves StatusCode at 0 and Context at its default value.
+    /// </summary>
+    public TransactionErrorEvent(string message)
+    {
+        Message = message;
+    }
+
+    public TransactionErrorEvent(string message, int statusCode, ErrorContext context)
+    {
+        Message = message;
+        StatusCode = statusCode;
+        Context = context;
+    }
+
+    public string Message { get; private set; }
+    public int StatusCode { get; private set; }
+    public ErrorContext Context { get; private set; }
+}

@@ -1,0 +1,584 @@
+using ProtoBuf;
+using ProtoBuf.Meta;
+using TorneVik.Common;
+using TorneVik.Dice.Common;
+
+namespace Pantheon.Client
+{
+	public sealed partial class Serializers : TypeModel {
+		/// <summary>
+		/// Entry point for this model's deserialization: key picks the reader for one message type
+		/// and value is handed to that reader together with source. Each key is tied to exactly one
+		/// target type, so the numbering must match the keys used when the data was written.
+		/// Renumbering, reordering or reusing a key sends data to the wrong reader.
+		/// </summary>
+		protected internal override object Deserialize(int key, object value, ProtoReader source)
+		{
+			// The cases run densely from 0 to 521 with no gaps. A new type should take the next
+			// free number rather than reuse or shift an existing one. Any key outside this range
+			// falls through to the null at the end.
+			switch (key) {
+				// Each case casts value to the exact type its reader expects. A null value passes
+				// through a reference-type cast unchanged. A non-null value of a different type
+				// throws InvalidCastException here, before any bytes are read from source.
+				case 0: return Read((TorneVik.Common.FacebookError) value, source);
+				case 1: return Read((AchievementReadyEvent) value, source);
+				// Cases that call an underscore-numbered helper rather than a typed Read pass
+				// value through uncast. The helper named after the key owns both the cast and the
+				// reading for that key. Keep the helper's number equal to its case number when
+				// adding or moving entries.
+				case 2: return _2(value, source);
+				case 3: return Read((TorneVik.Common.ClientVersion) value, source);
+				case 4: return Read((TorneVik.Common.ClubEvent) value, source);
+				case 5: return Read((TorneVik.Common.RawServerEvent) value, source);
+				case 6: return Read((TorneVik.Common.ServerEvent) value, source);
+				case 7: return Read((TorneVik.Common.Error) value, source);
+				case 8: return Read((TorneVik.Common.FeatureManifestResponse) value, source);
+				// A payload type and its Response<T> wrapper usually take adjacent keys, payload
+				// first. Here 8 is the payload and 9 is the wrapper. Each closed generic, such as
+				// Response<FeatureManifestResponse>, is a distinct type with its own key and its
+				// own Read overload.
+				case 9: return Read((TorneVik.Common.Response<TorneVik.Common.FeatureManifestResponse>) value, source);
+				case 10: return Read((TorneVik.Common.Achievement) value, source);
+				case 11: return Read((TorneVik.Common.AchievementCompleteRequest) value, source);
+				case 12: return Read((TorneVik.Common.AchievementDto) value, source);
+				// Collections are keyed separately from their element type. A List<AchievementDto>
+				// (13) has a different key from a single AchievementDto (12), so the list reader
+				// is reached only through 13.
+				case 13: return Read((System.Collections.Generic.List<TorneVik.Common.AchievementDto>) value, source);
+				case 14: return Read((TorneVik.Common.AchievementGetResponse) value, source);
+				case 15: return Read((TorneVik.Common.Response<TorneVik.Common.AchievementGetResponse>) value, source);
+				case 16: return _16(value, source);
+				case 17: return Read((TorneVik.Common.AchievementManifestResponse) value, source);
+				case 18: return Read((TorneVik.Common.Response<TorneVik.Common.AchievementManifestResponse>) value, source);
+				case 19: return Read((TorneVik.Common.AchievementManifestResponseV2) value, source);
+				case 20: return Read((TorneVik.Common.Response<TorneVik.Common.AchievementManifestResponseV2>) value, source);
+				case 21: return Read((TorneVik.Common.AchievementProgressDto) value, source);
+				case 22: return Read((TorneVik.Common.AchievementProgressResponse) value, source);
+				case 23: return Read((TorneVik.Common.Response<TorneVik.Common.AchievementProgressResponse>) value, source);
+				case 24: return Read((TorneVik.Common.AchievementReward) value, source);
+				case 25: return _25(value, source);
+				case 26: return _26(value, source);
+				case 27: return Read((TorneVik.Common.AchievementsProgressEvent) value, source);
+				case 28: return Read((TorneVik.Common.AchievementsReadyToCompleteEvent) value, source);
+				case 29: return _29(value, source);
+				case 30: return _30(value, source);
+				case 31: return _31(value, source);
+				case 32: return Read((TorneVik.Common.AchievementUpdateRequest) value, source);
+				case 33: return Read((TorneVik.Common.AchievementWithProgress) value, source);
+				case 34: return Read((TorneVik.Common.DailyAchievementReward) value, source);
+				case 35: return Read((TorneVik.Common.LevelUpEvent) value, source);
+				case 36: return Read((TorneVik.Common.UserAchievementsV4Dto) value, source);
+				case 37: return Read((TorneVik.Common.XpChangedEvent) value, source);
+				case 38: return Read((TorneVik.Common.PusherAuthRequest) value, source);
+				case 39: return Read((TorneVik.Common.PusherAuthResponse) value, source);
+				case 40: return Read((TorneVik.Common.Response<TorneVik.Common.PusherAuthResponse>) value, source);
+				case 41: return Read((TorneVik.Common.AutoLoginMatchedUserDto) value, source);
+				case 42: return Read((TorneVik.Common.AutoLoginResponse) value, source);
+				case 43: return Read((TorneVik.Common.Response<TorneVik.Common.AutoLoginResponse>) value, source);
+				case 44: return Read((TorneVik.Common.GameCenterAuthRequest) value, source);
+				case 45: return _45(value, source);
+				case 46: return Read((TorneVik.Common.UserCreateRequest) value, source);
+				case 47: return Read((TorneVik.Common.UserLoginRequest) value, source);
+				case 48: return Read((TorneVik.Common.UserLoginResponse) value, source);
+				case 49: return Read((TorneVik.Common.Response<TorneVik.Common.UserLoginResponse>) value, source);
+				case 50: return Read((TorneVik.Common.BatchedRequest) value, source);
+				case 51: return Read((TorneVik.Common.BatchedResponse) value, source);
+				case 52: return Read((TorneVik.Common.HeartbeatResponse) value, source);
+				case 53: return Read((TorneVik.Common.Response<TorneVik.Common.HeartbeatResponse>) value, source);
+				case 54: return _54(value, source);
+				case 55: return Read((TorneVik.Common.Response) value, source);
+				case 56: return Read((TorneVik.Common.ContentItem) value, source);
+				case 57: return _57(value, source);
+				case 58: return _58(value, source);
+				case 59: return Read((TorneVik.Common.GetContentResponse) value, source);
+				case 60: return Read((TorneVik.Common.Response<TorneVik.Common.GetContentResponse>) value, source);
+				case 61: return Read((TorneVik.Common.ServerTestEvent) value, source);
+				case 62: return _62(value, source);
+				case 63: return Read((TorneVik.Common.ClientUpdate) value, source);
+				case 64: return Read((TorneVik.Common.GeoLocation) value, source);
+				case 65: return Read((TorneVik.Common.OpenRequest) value, source);
+				case 66: return Read((TorneVik.Common.OpenResponse) value, source);
+				case 67: return Read((TorneVik.Common.Response<TorneVik.Common.OpenResponse>) value, source);
+				case 68: return _68(value, source);
+				case 69: return _69(value, source);
+				case 70: return Read((TorneVik.Common.CommodityDto) value, source);
+				case 71: return Read((TorneVik.Common.CommodityManifestResponse<TorneVik.Common.CommodityDto>) value, source);
+				case 72: return Read((TorneVik.Common.Response<TorneVik.Common.CommodityManifestResponse<TorneVik.Common.CommodityDto>>) value, source);
+				case 73: return Read((TorneVik.Common.GrantedRewardDto) value, source);
+				case 74: return Read((TorneVik.Common.GrantedLineItemAdjustmentDto) value, source);
+				case 75: return Read((TorneVik.Common.InventoryAdjustmentDto) value, source);
+				case 76: return Read((TorneVik.Common.InventoryResponse) value, source);
+				case 77: return Read((TorneVik.Common.Response<TorneVik.Common.InventoryResponse>) value, source);
+				case 78: return Read((TorneVik.Common.InventoryTransactionResponse) value, source);
+				case 79: return Read((TorneVik.Common.Response<TorneVik.Common.InventoryTransactionResponse>) value, source);
+				case 80: return Read((TorneVik.Common.UserInventoryLineItemDto) value, source);
+				// A dictionary keyed by string has its own key, distinct from its value type
+				// UserInventoryLineItemDto at 80.
+				case 81: return Read((System.Collections.Generic.Dictionary<string, TorneVik.Common.UserInventoryLineItemDto>) value, source);
+				case 82: return Read((TorneVik.Common.LineItemAdjustmentDto) value, source);
+				case 83: return Read((TorneVik.Common.RedemptionTokenRequest) value, source);
+				case 84: return Read((TorneVik.Common.ProductIdsResponseDto) value, source);
+				case 85: return Read((TorneVik.Common.Response<TorneVik.Common.ProductIdsResponseDto>) value, source);
+				case 86: return Read((TorneVik.Common.PurchaseCountsDto) value, source);
+				case 87: return Read((TorneVik.Common.PurchaseRequest) value, source);
+				case 88: return Read((TorneVik.Common.PurchaseResponse) value, source);
+				case 89: return Read((TorneVik.Common.Response<TorneVik.Common.PurchaseResponse>) value, source);
+				case 90: return Read((TorneVik.Common.RestoreRequest) value, source);
+				case 91: return Read((TorneVik.Common.RestoreResponse) value, source);
+				case 92: return Read((TorneVik.Common.StoreDto) value, source);
+				case 93: return Read((TorneVik.Common.StoreFrontDto) value, source);
+				case 94: return Read((TorneVik.Common.StoreFrontMappingDto) value, source);
+				case 95: return Read((TorneVik.Common.StoreFrontStoreListingDto) value, source);
+				case 96: return Read((TorneVik.Common.StoreListingSkuDto) value, source);
+				case 97: return Read((TorneVik.Common.StoreResponseDto) value, source);
+				case 98: return Read((TorneVik.Common.Response<TorneVik.Common.StoreResponseDto>) value, source);
+				case 99: return Read((TorneVik.Common.SubscriptionPurchaseRequest) value, source);
+				case 100: return Read((TorneVik.Common.SubscriptionPurchaseDetails) value, source);
+				case 101: return Read((TorneVik.Common.SubscriptionPurchaseResponse) value, source);
+				case 102: return Read((TorneVik.Common.Response<TorneVik.Common.SubscriptionPurchaseResponse>) value, source);
+				case 103: return Read((TorneVik.Common.BasePurchaseCreateRequest) value, source);
+				case 104: return Read((TorneVik.Common.BasicCommodityInfo) value, source);
+				case 105: return Read((TorneVik.Common.CommoditiesResponse) value, source);
+				case 106: return Read((TorneVik.Common.Response<TorneVik.Common.CommoditiesResponse>) value, source);
+				case 107: return Read((TorneVik.Common.Commodity) value, source);
+				case 108: return Read((TorneVik.Common.CommodityCategory) value, source);
+				case 109: return Read((TorneVik.Common.CommodityCredit) value, source);
+				case 110: return Read((TorneVik.Common.CommodityCreditRequest) value, source);
+				case 111: return Read((TorneVik.Common.CommodityInfoDto) value, source);
+				case 112: return _112(value, source);
+				case 113: return Read((TorneVik.Common.CommodityListAllResponse) value, source);
+				case 114: return Read((TorneVik.Common.Response<TorneVik.Common.CommodityListAllResponse>) value, source);
+				case 115: return Read((TorneVik.Common.CommodityListResponse) value, source);
+				case 116: return Read((TorneVik.Common.CommodityMetadata) value, source);
+				case 117: return Read((TorneVik.Common.IAPGetResponse) value, source);
+				case 118: return Read((TorneVik.Common.IncentiveModel) value, source);
+				case 119: return Read((TorneVik.Common.InventoryGetResponse) value, source);
+				case 120: return Read((TorneVik.Common.Response<TorneVik.Common.InventoryGetResponse>) value, source);
+				case 121: return Read((TorneVik.Common.InventoryInfo) value, source);
+				case 122: return _122(value, source);
+				case 123: return Read((TorneVik.Common.LedgerEntryType) value, source);
+				case 124: return Read((TorneVik.Common.LedgerEntryTypeDto) value, source);
+				case 125: return Read((TorneVik.Common.ProductInfo) value, source);
+				case 126: return Read((TorneVik.Common.RankRewardModel) value, source);
+				case 127: return _127(value, source);
+				case 128: return Read((TorneVik.Common.ReferenceType) value, source);
+				case 129: return Read((TorneVik.Common.RewardModel) value, source);
+				case 130: return Read((TorneVik.Common.StorefrontVariablesRequest) value, source);
+				case 131: return Read((TorneVik.Common.TimeLimitedSaleModel) value, source);
+				case 132: return Read((TorneVik.Common.UserSaleAssignment) value, source);
+				case 133: return Read((TorneVik.Common.V3PurchaseCreateResponse) value, source);
+				case 134: return Read((TorneVik.Common.ClaimRewardResponse) value, source);
+				case 135: return Read((TorneVik.Common.Response<TorneVik.Common.ClaimRewardResponse>) value, source);
+				case 136: return Read((TorneVik.Common.CommunityEventModel) value, source);
+				case 137: return Read((TorneVik.Common.CommunityEventRewardInfoModel) value, source);
+				case 138: return Read((TorneVik.Common.CommunityEventsListModel) value, source);
+				case 139: return Read((TorneVik.Common.Response<TorneVik.Common.CommunityEventsListModel>) value, source);
+				case 140: return Read((TorneVik.Common.CommunityGoalModel) value, source);
+				case 141: return Read((TorneVik.Common.CommunityTierModel) value, source);
+				case 142: return _142(value, source);
+				case 143: return Read((TorneVik.Common.EventDto) value, source);
+				case 144: return Read((TorneVik.Common.EventModel) value, source);
+				case 145: return Read((TorneVik.Common.EventsResponse) value, source);
+				case 146: return Read((TorneVik.Common.Response<TorneVik.Common.EventsResponse>) value, source);
+				case 147: return Read((TorneVik.Common.GameElementModel) value, source);
+				case 148: return Read((TorneVik.Common.GetEventsResponse) value, source);
+				case 149: return Read((TorneVik.Common.Response<TorneVik.Common.GetEventsResponse>) value, source);
+				case 150: return Read((TorneVik.Common.MarqueeDto) value, source);
+				case 151: return Read((TorneVik.Common.MarqueeModel) value, source);
+				case 152: return Read((TorneVik.Common.PersonalGoalModel) value, source);
+				case 153: return Read((TorneVik.Common.PropertyGroupApiModel) value, source);
+				case 154: return Read((TorneVik.Common.RewardInboxEntryModel) value, source);
+				case 155: return Read((TorneVik.Common.Response<TorneVik.Common.RewardInboxEntryModel>) value, source);
+				case 156: return _156(value, source);
+				case 157: return Read((TorneVik.Common.SectionContentModel) value, source);
+				case 158: return Read((TorneVik.Common.SectionModel) value, source);
+				case 159: return Read((TorneVik.Common.SimpleLeaderboardRequest) value, source);
+				case 160: return Read((TorneVik.Common.TaggedScoreUpdateRequest) value, source);
+				case 161: return Read((TorneVik.Common.UnclaimedRewardsResponse) value, source);
+				case 162: return Read((TorneVik.Common.Response<TorneVik.Common.UnclaimedRewardsResponse>) value, source);
+				case 163: return Read((TorneVik.Common.TorneVikEventCategory) value, source);
+				case 164: return Read((TorneVik.Common.FtueLessonModel) value, source);
+				case 165: return Read((TorneVik.Common.FtueLessonSlideModel) value, source);
+				case 166: return Read((TorneVik.Common.FtueLessonsResponse) value, source);
+				case 167: return Read((TorneVik.Common.Response<TorneVik.Common.FtueLessonsResponse>) value, source);
+				case 168: return _168(value, source);
+				case 169: return Read((TorneVik.Common.EndGameRewardContext) value, source);
+				case 170: return Read((TorneVik.Common.GameListRequest) value, source);
+				case 171: return _171(value, source);
+				case 172: return _172(value, source);
+				case 173: return _173(value, source);
+				case 174: return Read((TorneVik.Common.GameVersionDto) value, source);
+				case 175: return Read((TorneVik.Common.PlayerStateBase) value, source);
+				case 176: return Read((TorneVik.Common.CustomStatistic) value, source);
+				case 177: return _177(value, source);
+				case 178: return _178(value, source);
+				case 179: return Read((TorneVik.Common.ScoreRange) value, source);
+				case 180: return _180(value, source);
+				case 181: return _181(value, source);
+				case 182: return Read((TorneVik.Common.UserInfo) value, source);
+				case 183: return Read((TorneVik.Common.SimpleLeaderboardResponse<TorneVik.Common.UserInfo>) value, source);
+				case 184: return Read((TorneVik.Common.Response<TorneVik.Common.SimpleLeaderboardResponse<TorneVik.Common.UserInfo>>) value, source);
+				case 185: return Read((TorneVik.Common.GooglePlayGamesRequest) value, source);
+				case 186: return Read((TorneVik.Common.Attachment) value, source);
+				case 187: return Read((TorneVik.Common.AttachmentCreateRequest) value, source);
+				case 188: return Read((TorneVik.Common.Message) value, source);
+				// A Response wrapping a list and a Response wrapping a single item of the same
+				// element type are separate keys. Here 189 wraps the list and 190 the single item.
+				// Each must keep its own case.
+				case 189: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.Message>>) value, source);
+				case 190: return Read((TorneVik.Common.Response<TorneVik.Common.Message>) value, source);
+				case 191: return Read((TorneVik.Common.MessageCreateRequest) value, source);
+				case 192: return _192(value, source);
+				case 193: return _193(value, source);
+				case 194: return _194(value, source);
+				case 195: return Read((TorneVik.Common.RewardInboxEntryDto) value, source);
+				case 196: return Read((TorneVik.Common.Response<TorneVik.Common.RewardInboxEntryDto>) value, source);
+				case 197: return Read((TorneVik.Common.RewardInboxItemTypeV2) value, source);
+				case 198: return Read((TorneVik.Common.RewardInboxResponse) value, source);
+				case 199: return Read((TorneVik.Common.Response<TorneVik.Common.RewardInboxResponse>) value, source);
+				case 200: return Read((TorneVik.Common.RedeemScratcherResponse) value, source);
+				case 201: return Read((TorneVik.Common.Response<TorneVik.Common.RedeemScratcherResponse>) value, source);
+				case 202: return Read((TorneVik.Common.ScratcherManifestResponse) value, source);
+				case 203: return Read((TorneVik.Common.Response<TorneVik.Common.ScratcherManifestResponse>) value, source);
+				case 204: return Read((TorneVik.Common.SitAndGoListModel) value, source);
+				case 205: return Read((TorneVik.Common.Response<TorneVik.Common.SitAndGoListModel>) value, source);
+				case 206: return Read((TorneVik.Common.SitAndGoPlayerEntriesModel) value, source);
+				case 207: return Read((TorneVik.Common.Response<TorneVik.Common.SitAndGoPlayerEntriesModel>) value, source);
+				case 208: return Read((TorneVik.Common.SitAndGoPlayerModel) value, source);
+				case 209: return Read((TorneVik.Common.SitAndGoRankReward) value, source);
+				case 210: return Read((TorneVik.Common.SitAndGoReward) value, source);
+				case 211: return Read((TorneVik.Common.SitAndGoRoom) value, source);
+				case 212: return _212(value, source);
+				case 213: return Read((TorneVik.Common.SitAndGoTierMetadataModel) value, source);
+				case 214: return Read((TorneVik.Common.SitAndGoTierModel) value, source);
+				case 215: return Read((TorneVik.Common.ActiveTournamentPlayerDto) value, source);
+				case 216: return Read((TorneVik.Common.ActiveTournamentsResponse) value, source);
+				case 217: return Read((TorneVik.Common.Response<TorneVik.Common.ActiveTournamentsResponse>) value, source);
+				case 218: return Read((TorneVik.Common.BuddiesLeaderboardUserInfoResponse) value, source);
+				case 219: return Read((TorneVik.Common.Response<TorneVik.Common.BuddiesLeaderboardUserInfoResponse>) value, source);
+				case 220: return Read((TorneVik.Common.FinishedTournamentPlayerDto) value, source);
+				case 221: return _221(value, source);
+				case 222: return _222(value, source);
+				case 223: return Read((TorneVik.Common.LeaderboardUserInfoEntry) value, source);
+				case 224: return Read((TorneVik.Common.LeaderboardUserInfoResponse) value, source);
+				case 225: return Read((TorneVik.Common.Response<TorneVik.Common.LeaderboardUserInfoResponse>) value, source);
+				case 226: return Read((TorneVik.Common.PlayerEntry) value, source);
+				case 227: return Read((TorneVik.Common.TournamentCommodity) value, source);
+				case 228: return Read((TorneVik.Common.TournamentDto) value, source);
+				case 229: return Read((TorneVik.Common.Response<TorneVik.Common.TournamentDto>) value, source);
+				case 230: return Read((TorneVik.Common.TournamentEntryRequest) value, source);
+				case 231: return Read((TorneVik.Common.TournamentHeaderDto) value, source);
+				case 232: return Read((TorneVik.Common.TournamentHistoryDto) value, source);
+				case 233: return Read((TorneVik.Common.TournamentHistoryResponse) value, source);
+				case 234: return Read((TorneVik.Common.Response<TorneVik.Common.TournamentHistoryResponse>) value, source);
+				case 235: return Read((TorneVik.Common.TournamentInviteRequest) value, source);
+				case 236: return Read((TorneVik.Common.TournamentRankStandingDto) value, source);
+				case 237: return Read((TorneVik.Common.TournamentsFilter) value, source);
+				case 238: return _238(value, source);
+				case 239: return _239(value, source);
+				case 240: return Read((TorneVik.Common.UserBehaviorDto) value, source);
+				case 241: return Read((TorneVik.Common.BiggestBlowoutStatDto) value, source);
+				case 242: return Read((TorneVik.Common.CloseGamesStatDto) value, source);
+				case 243: return Read((TorneVik.Common.ClosestGameStatDto) value, source);
+				case 244: return Read((TorneVik.Common.PvPCustomStatDto) value, source);
+				case 245: return Read((TorneVik.Common.PlayerSingleGameStats) value, source);
+				case 246: return Read((TorneVik.Common.StatsResponse) value, source);
+				case 247: return Read((TorneVik.Common.UserDailyStats) value, source);
+				case 248: return Read((TorneVik.Common.UsersStatsResponse) value, source);
+				case 249: return Read((TorneVik.Common.Response<TorneVik.Common.UsersStatsResponse>) value, source);
+				case 250: return Read((TorneVik.Common.UserStats) value, source);
+				case 251: return Read((TorneVik.Common.XpResponse) value, source);
+				case 252: return Read((TorneVik.Common.Response<TorneVik.Common.XpResponse>) value, source);
+				case 253: return Read((TorneVik.Common.BlockListItem) value, source);
+				case 254: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.BlockListItem>>) value, source);
+				case 255: return Read((TorneVik.Common.Response<TorneVik.Common.BlockListItem>) value, source);
+				case 256: return Read((TorneVik.Common.BlockListItemsResponse) value, source);
+				case 257: return Read((TorneVik.Common.Response<TorneVik.Common.BlockListItemsResponse>) value, source);
+				case 258: return Read((TorneVik.Common.BlockListRequest) value, source);
+				case 259: return Read((TorneVik.Common.BuddyListItem) value, source);
+				case 260: return Read((TorneVik.Common.BuddyListItemsResponse) value, source);
+				case 261: return Read((TorneVik.Common.Response<TorneVik.Common.BuddyListItemsResponse>) value, source);
+				case 262: return Read((TorneVik.Common.DeviceUserDto) value, source);
+				case 263: return Read((TorneVik.Common.FriendDto) value, source);
+				case 264: return Read((TorneVik.Common.FriendListRequest) value, source);
+				case 265: return Read((TorneVik.Common.FriendListResponse) value, source);
+				case 266: return Read((TorneVik.Common.Response<TorneVik.Common.FriendListResponse>) value, source);
+				case 267: return Read((TorneVik.Common.GameCenterUpdateRequest) value, source);
+				case 268: return Read((TorneVik.Common.HelpShiftUserMetadata) value, source);
+				case 269: return Read((TorneVik.Common.ImageUpload) value, source);
+				case 270: return Read((TorneVik.Common.InvitableFriendDto) value, source);
+				case 271: return _271(value, source);
+				case 272: return Read((TorneVik.Common.SettingGetResponse) value, source);
+				case 273: return Read((TorneVik.Common.Response<TorneVik.Common.SettingGetResponse>) value, source);
+				case 274: return Read((TorneVik.Common.UserDto) value, source);
+				case 275: return Read((TorneVik.Common.DemographicInfo) value, source);
+				case 276: return Read((TorneVik.Common.UserGetResponse) value, source);
+				case 277: return Read((TorneVik.Common.Response<TorneVik.Common.UserGetResponse>) value, source);
+				case 278: return Read((TorneVik.Common.V3UserGetResponse) value, source);
+				case 279: return Read((TorneVik.Common.UserPicture) value, source);
+				case 280: return Read((TorneVik.Common.Response<TorneVik.Common.UserPicture>) value, source);
+				case 281: return Read((TorneVik.Common.UserPictureUpdatedEvent) value, source);
+				case 282: return Read((TorneVik.Common.UserUpdateRequest) value, source);
+				case 283: return Read((TorneVik.Common.UserUpdateResponse) value, source);
+				case 284: return Read((TorneVik.Common.Response<TorneVik.Common.UserUpdateResponse>) value, source);
+				case 285: return Read((TorneVik.Common.EquippedVanityItems) value, source);
+				case 286: return Read((TorneVik.Common.Response<TorneVik.Common.EquippedVanityItems>) value, source);
+				case 287: return Read((TorneVik.Common.EquipVanityItemRequest) value, source);
+				case 288: return Read((TorneVik.Common.Response<TorneVik.Common.EquipVanityItemRequest>) value, source);
+				case 289: return Read((TorneVik.Common.TreeClimb.TreeClimbDto) value, source);
+				case 290: return Read((TorneVik.Common.TreeClimb.TreeClimbFixedRewardDto) value, source);
+				case 291: return Read((TorneVik.Common.TreeClimb.TreeClimbRewardResponse) value, source);
+				case 292: return Read((TorneVik.Common.Response<TorneVik.Common.TreeClimb.TreeClimbRewardResponse>) value, source);
+				case 293: return Read((TorneVik.Common.TreeClimb.TreeClimbTimedRewardDto) value, source);
+				case 294: return Read((TorneVik.Common.TournamentSeasons.TournamentSeasonCommunityDto) value, source);
+				case 295: return Read((TorneVik.Common.TournamentSeasons.TournamentSeasonDto) value, source);
+				case 296: return Read((TorneVik.Common.TournamentSeasons.TournamentSeasonInfoDto) value, source);
+				case 297: return Read((TorneVik.Common.TournamentSeasons.TournamentSeasonPlayerDto) value, source);
+				case 298: return Read((TorneVik.Common.TournamentSeasons.TournamentSeasonsResponse) value, source);
+				case 299: return Read((TorneVik.Common.Response<TorneVik.Common.TournamentSeasons.TournamentSeasonsResponse>) value, source);
+				case 300: return Read((TorneVik.Common.Subscriptions.GrantSubscriptionResultDto) value, source);
+				case 301: return Read((TorneVik.Common.Response<TorneVik.Common.Subscriptions.GrantSubscriptionResultDto>) value, source);
+				case 302: return Read((TorneVik.Common.Subscriptions.SubscriptionDto) value, source);
+				case 303: return Read((TorneVik.Common.Subscriptions.SubscriptionGrantDto) value, source);
+				case 304: return Read((TorneVik.Common.Subscriptions.SubscriptionReceiptInfoDto) value, source);
+				case 305: return Read((TorneVik.Common.Subscriptions.SubscriptionsManifest) value, source);
+				case 306: return Read((TorneVik.Common.Response<TorneVik.Common.Subscriptions.SubscriptionsManifest>) value, source);
+				case 307: return Read((TorneVik.Common.Subscriptions.TrialSubscriptionEligibilityResponse) value, source);
+				case 308: return Read((TorneVik.Common.Response<TorneVik.Common.Subscriptions.TrialSubscriptionEligibilityResponse>) value, source);
+				case 309: return Read((TorneVik.Common.Subscriptions.UserSubscriptionDto) value, source);
+				case 310: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.Subscriptions.UserSubscriptionDto>>) value, source);
+				case 311: return Read((TorneVik.Common.Subscriptions.UserSubscriptionsDto) value, source);
+				case 312: return Read((TorneVik.Common.Response<TorneVik.Common.Subscriptions.UserSubscriptionsDto>) value, source);
+				case 313: return Read((TorneVik.Common.RewardInbox.BatchClaimRewardsRequest) value, source);
+				case 314: return Read((TorneVik.Common.RewardInbox.BatchClaimRewardsResponse) value, source);
+				case 315: return Read((TorneVik.Common.Response<TorneVik.Common.RewardInbox.BatchClaimRewardsResponse>) value, source);
+				case 316: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse) value, source);
+				case 317: return Read((TorneVik.Common.Response<TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse>) value, source);
+				case 318: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto) value, source);
+				case 319: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeDto) value, source);
+				case 320: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeFeaturedItemDto) value, source);
+				case 321: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeMilestoneDto) value, source);
+				case 322: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeProgressEvent) value, source);
+				case 323: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeResponse) value, source);
+				case 324: return Read((TorneVik.Common.Response<TorneVik.Common.RecurringChallenges.RecurringChallengeResponse>) value, source);
+				case 325: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengeRewardClaimed) value, source);
+				case 326: return Read((TorneVik.Common.RecurringChallenges.RecurringChallengesResponse) value, source);
+				case 327: return Read((TorneVik.Common.Response<TorneVik.Common.RecurringChallenges.RecurringChallengesResponse>) value, source);
+				case 328: return Read((TorneVik.Common.PushOptIn.PushOptInCacheModel) value, source);
+				case 329: return Read((TorneVik.Common.PushOptIn.PushOptInMazeRecord) value, source);
+				case 330: return Read((TorneVik.Common.Progression.ClaimLevelRequest) value, source);
+				case 331: return Read((TorneVik.Common.Progression.ClaimLevelResponse) value, source);
+				case 332: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.ClaimLevelResponse>) value, source);
+				case 333: return Read((TorneVik.Common.Progression.LeagueProgressionDto) value, source);
+				case 334: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.LeagueProgressionDto>) value, source);
+				case 335: return Read((TorneVik.Common.Progression.ProgressionDto) value, source);
+				case 336: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.ProgressionDto>) value, source);
+				case 337: return Read((TorneVik.Common.Progression.ProgressionLevelDto) value, source);
+				case 338: return Read((TorneVik.Common.Progression.ProgressionManifestDto) value, source);
+				case 339: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.ProgressionManifestDto>) value, source);
+				case 340: return Read((TorneVik.Common.Progression.ProgressionManifestResponse) value, source);
+				case 341: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.ProgressionManifestResponse>) value, source);
+				case 342: return Read((TorneVik.Common.Progression.ProgressionResponse) value, source);
+				case 343: return Read((TorneVik.Common.Response<TorneVik.Common.Progression.ProgressionResponse>) value, source);
+				case 344: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxContentDto) value, source);
+				case 345: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxDto) value, source);
+				case 346: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.PrizeBoxes.PrizeBoxDto>>) value, source);
+				case 347: return Read((TorneVik.Common.Response<TorneVik.Common.PrizeBoxes.PrizeBoxDto>) value, source);
+				case 348: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxesResponse) value, source);
+				case 349: return Read((TorneVik.Common.Response<TorneVik.Common.PrizeBoxes.PrizeBoxesResponse>) value, source);
+				case 350: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxLootDto) value, source);
+				case 351: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxTypeDto) value, source);
+				case 352: return Read((TorneVik.Common.Response<TorneVik.Common.PrizeBoxes.PrizeBoxTypeDto>) value, source);
+				case 353: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxTypeResponse) value, source);
+				case 354: return Read((TorneVik.Common.Response<TorneVik.Common.PrizeBoxes.PrizeBoxTypeResponse>) value, source);
+				case 355: return Read((TorneVik.Common.PrizeBoxes.PrizeBoxTypesResponse) value, source);
+				case 356: return Read((TorneVik.Common.Response<TorneVik.Common.PrizeBoxes.PrizeBoxTypesResponse>) value, source);
+				case 357: return Read((TorneVik.Common.Presence.PresenceDto) value, source);
+				case 358: return _358(value, source);
+				case 359: return Read((TorneVik.Common.News.NewsItemCategoryDto) value, source);
+				case 360: return Read((TorneVik.Common.News.NewsItemContentBlockDto) value, source);
+				case 361: return Read((TorneVik.Common.News.NewsItemContentDto) value, source);
+				case 362: return Read((TorneVik.Common.News.NewsItemCountdownDto) value, source);
+				case 363: return Read((TorneVik.Common.News.NewsItemCtaDto) value, source);
+				case 364: return _364(value, source);
+				case 365: return Read((TorneVik.Common.News.NewsItemDto) value, source);
+				case 366: return _366(value, source);
+				case 367: return _367(value, source);
+				case 368: return Read((TorneVik.Common.News.NewsResponse) value, source);
+				case 369: return Read((TorneVik.Common.Response<TorneVik.Common.News.NewsResponse>) value, source);
+				case 370: return Read((TorneVik.Common.News.UserNewsItemDto) value, source);
+				case 371: return Read((TorneVik.Common.ImageAsset.ImageAssetDto) value, source);
+				case 372: return Read((TorneVik.Common.ImageAsset.ImageAssetResponse) value, source);
+				case 373: return Read((TorneVik.Common.Response<TorneVik.Common.ImageAsset.ImageAssetResponse>) value, source);
+				case 374: return Read((TorneVik.Common.Gifting.FacebookGiftingClaimRequest) value, source);
+				case 375: return Read((TorneVik.Common.Gifting.FacebookGiftingCooldownResponse) value, source);
+				case 376: return Read((TorneVik.Common.Response<TorneVik.Common.Gifting.FacebookGiftingCooldownResponse>) value, source);
+				case 377: return Read((TorneVik.Common.Gifting.FacebookGiftingSendRequest) value, source);
+				case 378: return Read((TorneVik.Common.Gifting.ReceivedGiftDto) value, source);
+				case 379: return Read((TorneVik.Common.Clubs.PusherEvents.ClubInfoUpdated) value, source);
+				case 380: return Read((TorneVik.Common.Clubs.PusherEvents.ClubLeveledUp) value, source);
+				case 381: return Read((TorneVik.Common.Clubs.PusherEvents.ClubMembershipUpdated) value, source);
+				case 382: return Read((TorneVik.Common.Clubs.PusherEvents.UserJoinRequestStatus) value, source);
+				case 383: return _383(value, source);
+				case 384: return _384(value, source);
+				case 385: return _385(value, source);
+				case 386: return Read((TorneVik.Common.Modules.SitAndGo.SitAndGoTierScheduleDto) value, source);
+				case 387: return Read((TorneVik.Common.Modules.Inbox.CallToActionDto) value, source);
+				case 388: return Read((TorneVik.Common.Modules.Inbox.DeeplinkMessageDto) value, source);
+				case 389: return Read((TorneVik.Common.Modules.Inbox.InboxResponse) value, source);
+				case 390: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Inbox.InboxResponse>) value, source);
+				case 391: return Read((TorneVik.Common.Modules.Inbox.InboxResponseV2) value, source);
+				case 392: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Inbox.InboxResponseV2>) value, source);
+				case 393: return Read((TorneVik.Common.Modules.Inbox.MailMessageDto) value, source);
+				case 394: return Read((TorneVik.Common.Modules.Inbox.RewardMessageDto) value, source);
+				case 395: return Read((TorneVik.Common.Modules.Inbox.RewardMessageDtoV2) value, source);
+				case 396: return Read((TorneVik.Common.Modules.Device.TargetDto) value, source);
+				case 397: return Read((TorneVik.Common.Modules.Clubs.ClubConfigsDto) value, source);
+				case 398: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Clubs.ClubConfigsDto>) value, source);
+				case 399: return Read((TorneVik.Common.Modules.Clubs.ClubDto) value, source);
+				case 400: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.Modules.Clubs.ClubDto>>) value, source);
+				case 401: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Clubs.ClubDto>) value, source);
+				case 402: return Read((TorneVik.Common.Modules.Clubs.ClubInventoryDto) value, source);
+				case 403: return Read((TorneVik.Common.Modules.Clubs.ClubLevelDto) value, source);
+				case 404: return Read((TorneVik.Common.Modules.Clubs.ClubMemberDto) value, source);
+				case 405: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.Modules.Clubs.ClubMemberDto>>) value, source);
+				case 406: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Clubs.ClubMemberDto>) value, source);
+				case 407: return Read((TorneVik.Common.Modules.Clubs.ClubPerkDto) value, source);
+				case 408: return Read((TorneVik.Common.Modules.Clubs.ClubProfileDto) value, source);
+				case 409: return Read((TorneVik.Common.Modules.Clubs.ClubsPerksDto) value, source);
+				case 410: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Clubs.ClubsPerksDto>) value, source);
+				case 411: return Read((TorneVik.Common.Modules.Clubs.CreateClubRequest) value, source);
+				case 412: return Read((TorneVik.Common.Modules.Clubs.SearchClubsRequest) value, source);
+				case 413: return Read((TorneVik.Common.Modules.Clubs.UpdateClubMembershipRequest) value, source);
+				case 414: return Read((TorneVik.Common.Modules.Clubs.UpdateClubRequest) value, source);
+				case 415: return Read((TorneVik.Common.Modules.ClubNewsfeed.ClubNewsfeedItemDto) value, source);
+				case 416: return Read((TorneVik.Common.Modules.ClubChat.ClubChatDto) value, source);
+				case 417: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.ClubChat.ClubChatDto>) value, source);
+				case 418: return Read((TorneVik.Common.Modules.ClubChat.PusherEvents.ClubChatEvent) value, source);
+				case 419: return Read((TorneVik.Common.Modules.Buffs.BuffDto) value, source);
+				// From here on, types are written with global:: so the lookup starts at the root
+				// namespace. The enclosing Pantheon.Client namespace then cannot capture the name
+				// TorneVik. Keep the prefix on these entries.
+				case 420: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Buffs.BuffDto>) value, source);
+				case 421: return Read((TorneVik.Common.Modules.Buffs.BuffsManifest) value, source);
+				case 422: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Buffs.BuffsManifest>) value, source);
+				case 423: return Read((TorneVik.Common.Modules.Buffs.UserBuffDto) value, source);
+				case 424: return Read((TorneVik.Common.Response<System.Collections.Generic.List<TorneVik.Common.Modules.Buffs.UserBuffDto>>) value, source);
+				// DiskLRUCacheCollection and DiskLRUCacheEntry are named without a namespace
+				// qualifier. They resolve through this file's namespace and using directives.
+				case 425: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Buffs.UserBuffDto>) value, source);
+				case 426: return Read((TorneVik.Common.Modules.Buffs.UserBuffResponse) value, source);
+				// Types from Pantheon.Common mix with the TorneVik.Common Response<T> wrapper. The
+				// wrapper key again follows its payload key, for example 444 then 445.
+				case 427: return Read((TorneVik.Common.Response<TorneVik.Common.Modules.Buffs.UserBuffResponse>) value, source);
+				case 428: return _428(value, source);
+				case 429: return _429(value, source);
+				case 430: return _430(value, source);
+				case 431: return _431(value, source);
+				case 432: return _432(value, source);
+				case 433: return _433(value, source);
+				case 434: return _434(value, source);
+				case 435: return _435(value, source);
+				case 436: return Read((global::TorneVik.Client.Services.ResponseVersion) value, source);
+				case 437: return Read((global::TorneVik.Client.Services.Inventory) value, source);
+				case 438: return Read((global::TorneVik.Client.Services.InventoryItem) value, source);
+				case 439: return Read((global::TorneVik.Client.Services.AppDataId) value, source);
+				case 440: return Read((TorneVik.Client.Purchasing.PurchaseState) value, source);
+				case 441: return Read((DiskLRUCacheCollection) value, source);
+				case 442: return Read((DiskLRUCacheEntry) value, source);
+				case 443: return Read((Pantheon.Common.PantheonDto) value, source);
+				case 444: return Read((Pantheon.Common.Modules.Tutorials.TutorialCompleteDto) value, source);
+				case 445: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Tutorials.TutorialCompleteDto>) value, source);
+				case 446: return Read((Pantheon.Common.Modules.Tutorials.TutorialCompleteRequest) value, source);
+				case 447: return Read((Pantheon.Common.Modules.Puzzles.LocationDto) value, source);
+				case 448: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.LocationDto>) value, source);
+				case 449: return Read((Pantheon.Common.Modules.Puzzles.LocationMetaDto) value, source);
+				case 450: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.LocationMetaDto>) value, source);
+				case 451: return Read((Pantheon.Common.Modules.Puzzles.PuzzleConfigResponse) value, source);
+				case 452: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.PuzzleConfigResponse>) value, source);
+				case 453: return Read((Pantheon.Common.Modules.Puzzles.PuzzleDto) value, source);
+				case 454: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.PuzzleDto>) value, source);
+				case 455: return Read((Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.ConfigResponse) value, source);
+				case 456: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.ConfigResponse>) value, source);
+				case 457: return Read((Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.EndLevelResponse) value, source);
+				case 458: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.EndLevelResponse>) value, source);
+				case 459: return Read((Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.PuzzleProgressResponse) value, source);
+				case 460: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.TempleOfChampions.Response.PuzzleProgressResponse>) value, source);
+				case 461: return Read((Pantheon.Common.Modules.Puzzles.TempleOfChampions.Request.StartPuzzleRequest) value, source);
+				case 462: return Read((Pantheon.Common.Modules.Puzzles.Game.ContinueLevelRequest) value, source);
+				case 463: return Read((Pantheon.Common.Modules.Puzzles.Game.DebugLevelRequest) value, source);
+				case 464: return Read((Pantheon.Common.Modules.Puzzles.Game.EndLevelRequest) value, source);
+				case 465: return Read((Pantheon.Common.Modules.Puzzles.Game.EndLevelResponse) value, source);
+				case 466: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.Game.EndLevelResponse>) value, source);
+				// The generic CommodityManifestResponse closed over PantheonCommodityDto (483) is
+				// a different type from the one closed over CommodityDto (71). Each closed form
+				// has its own key and reader.
+				case 467: return Read((Pantheon.Common.Modules.Puzzles.Game.PuzzleProgressDto) value, source);
+				case 468: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Puzzles.Game.PuzzleProgressDto>) value, source);
+				// This run of keys, 485 to 521, goes wholly to per-key helpers. The one exception
+				// is 502, which uses a typed Read.
+				case 469: return Read((Pantheon.Common.Modules.Puzzles.Game.StartLevelRequest) value, source);
+				case 470: return Read((Pantheon.Common.Modules.Idle.IdleChestConfigDto) value, source);
+				case 471: return Read((Pantheon.Common.Modules.Idle.IdleCoinRequest) value, source);
+				case 472: return Read((Pantheon.Common.Modules.Idle.IdleCollectRandomRequest) value, source);
+				case 473: return Read((Pantheon.Common.Modules.Idle.IdleConfigResponse) value, source);
+				case 474: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Idle.IdleConfigResponse>) value, source);
+				case 475: return Read((Pantheon.Common.Modules.Idle.IdleRunnerConfigDto) value, source);
+				case 476: return Read((Pantheon.Common.Modules.Idle.IdleRunnerLevelConfig) value, source);
+				case 477: return Read((Pantheon.Common.Modules.Idle.IdleStatusAndTransactionResponse) value, source);
+				case 478: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Idle.IdleStatusAndTransactionResponse>) value, source);
+				case 479: return Read((Pantheon.Common.Modules.Idle.IdleUserRunner) value, source);
+				case 480: return Read((Pantheon.Common.Modules.Idle.IdleUserStatusResponse) value, source);
+				case 481: return Read((TorneVik.Common.Response<Pantheon.Common.Modules.Idle.IdleUserStatusResponse>) value, source);
+				case 482: return Read((Pantheon.Common.Modules.Economy.PantheonCommodityDto) value, source);
+				case 483: return Read((TorneVik.Common.CommodityManifestResponse<Pantheon.Common.Modules.Economy.PantheonCommodityDto>) value, source);
+				case 484: return Read((TorneVik.Common.Response<TorneVik.Common.CommodityManifestResponse<Pantheon.Common.Modules.Economy.PantheonCommodityDto>>) value, source);
+				case 485: return _485(value, source);
+				// The closed generic LeaderboardEntry<UserInfo> is read directly. It sits between
+				// helper-dispatched keys, so moving it shifts nothing else as long as the number
+				// stays 502.
+				case 486: return _486(value, source);
+				case 487: return _487(value, source);
+				case 488: return _488(value, source);
+				case 489: return _489(value, source);
+				case 490: return _490(value, source);
+				case 491: return _491(value, source);
+				case 492: return _492(value, source);
+				case 493: return _493(value, source);
+				case 494: return _494(value, source);
+				case 495: return _495(value, source);
+				case 496: return _496(value, source);
+				case 497: return _497(value, source);
+				case 498: return _498(value, source);
+				case 499: return _499(value, source);
+				case 500: return _500(value, source);
+				case 501: return _501(value, source);
+				case 502: return Read((TorneVik.Common.LeaderboardEntry<TorneVik.Common.UserInfo>) value, source);
+				case 503: return _503(value, source);
+				case 504: return _504(value, source);
+				case 505: return _505(value, source);
+				case 506: return _506(value, source);
+				case 507: return _507(value, source);
+				case 508: return _508(value, source);
+				case 509: return _509(value, source);
+				case 510: return _510(value, source);
+				case 511: return _511(value, source);
+				case 512: return _512(value, source);
+				case 513: return _513(value, source);
+				case 514: return _514(value, source);
+				case 515: return _515(value, source);
+				case 516: return _516(value, source);
+				case 517: return _517(value, source);
+				case 518: return _518(value, source);
+				case 519: return _519(value, source);
+				case 520: return _520(value, source);
+				case 521: return _521(value, source);
+			}
+
+			// Reached only when key matches no case. Null is returned rather than an exception, so
+			// a caller cannot tell an unknown key apart from a reader that itself returned null.
+			return null;
+		}
+	}
+}

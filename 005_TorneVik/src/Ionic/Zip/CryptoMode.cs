@@ -1,0 +1,12 @@
+namespace TorneVik.Ionic.Zip
+{
+	/// <summary>
+	/// Only two modes, so one value picks the direction.
+	/// </summary>
+	internal enum CryptoMode
+	{
+		Encrypt,
+		Decrypt,
+
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using ProtoBuf;
+using TorneVik.Common.EventArgs;
+
+namespace TorneVik.Common
+{
+    /// <summary>
+    /// Maps achievement id to a progress value.
+    /// </summary>
+    [ProtoContract]
+    public class AchievementUpdateRequest : Request
+    {
+        [ProtoMember(1)]
+        public Dictionary<int, int> Progress { get; set; }
+    }
+}

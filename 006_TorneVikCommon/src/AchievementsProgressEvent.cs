@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+using TorneVik.Common.EventArgs;
+
+namespace TorneVik.Common
+{
+    /// <summary>
+    /// Maps achievement id to the new progress value.
+    /// </summary>
+    [ProtoContract]
+    [ServerEventData]
+    public class AchievementsProgressEvent : IDomainEvent
+    {
+        [ProtoMember(1)]
+        public Dictionary<int, int> NewProgress { get; set; }
+    }
+}

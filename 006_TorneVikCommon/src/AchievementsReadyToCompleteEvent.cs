@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+using TorneVik.Common.EventArgs;
+
+namespace TorneVik.Common
+{
+    /// <summary>
+    /// Ids of achievements that are ready to complete.
+    /// </summary>
+    [ProtoContract]
+    [ServerEventData]
+    public class AchievementsReadyToCompleteEvent : IDomainEvent
+    {
+        [ProtoMember(1)]
+        public List<int> AchievementIds { get; set; }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using ProtoBuf;
+using TorneVik.Common.Presence;
+
+namespace TorneVik.Common
+{
+	/// <summary>
+	/// One buddy-list entry. Presence and vanity items are nested contracts, and their field
+	/// numbers are fixed like the rest.
+	/// </summary>
+	[ProtoContract]
+	public class BuddyListItem
+	{
+		[ProtoMember(1)]
+		public int Id { get; set; }
+
+		[ProtoMember(2)]
+		public string Name { get; set; }
+
+        [ProtoMember(3)]
+        public string DisplayName { get; set; }
+
+		[ProtoMember(4)]
+		public string PictureUrlSmall { get; set; }
+
+		[ProtoMember(5)]
+		public string PictureUrlMedium { get; set; }
+
+		[ProtoMember(6)]
+		public string PictureUrlLarge { get;set; }
+
+		/// <summary>
+		/// Non-nullable, so if it is not sent it reads as DateTime.MinValue.
+		/// </summary>
+		[ProtoMember(7)]
+		public DateTime LastPlayed { get; set; }
+
+		[ProtoMember(8)]
+		public DateTime LastPlayedTogether { get; set; }
+
+		[ProtoMember(9)]
+		public PlayerType PlayerType { get; set; }
+
+		[ProtoMember(10)]
+		public int Level { get; set; }
+
+		[ProtoMember(11)]
+		public EquippedVanityItems EquippedVanityItems { get; set; }
+
+		[ProtoMember(12)]
+		public PresenceDto Presence { get; set; }
+	}
+}

@@ -1,0 +1,13 @@
+using ProtoBuf;
+using TorneVik.Common.EventArgs;
+
+namespace TorneVik.Common
+{
+    [ProtoContract]
+    [ServerEventData]
+    public class LevelUpEvent : IDomainEvent
+    {
+        [ProtoMember(1)]
+        public int CurrentLevel { get; set; }
+    }
+}

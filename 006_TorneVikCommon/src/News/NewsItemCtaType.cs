@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace TorneVik.Common.News
+{
+    /// <summary>
+    /// Name on the attribute fixes the name used in contract text even if the member is renamed.
+    /// </summary>
+    [ProtoContract]
+    public enum NewsItemCtaType
+    {
+        [ProtoEnum(Value = 0, Name = "ReadMore")]
+        ReadMore = 0,
+
+        [ProtoEnum(Value = 1, Name = "Deeplink")]
+        Deeplink = 1,
+
+        [ProtoEnum(Value = 2, Name = "Product")]
+        Product = 2
+    }
+}

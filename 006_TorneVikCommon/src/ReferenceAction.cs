@@ -1,0 +1,33 @@
+using ProtoBuf;
+
+namespace TorneVik.Common
+{
+    [JsonNumeric]
+    [ProtoContract]
+    public enum ReferenceAction
+    {
+        /// <summary>
+        /// Explicit values 0 to 6 keep stored references stable regardless of member order.
+        /// </summary>
+        [ProtoEnum]
+        TurnBonusRoll = 0,
+
+        [ProtoEnum]
+        Rewind = 1,
+
+        [ProtoEnum]
+        ResetExpiration = 2,
+
+        [ProtoEnum]
+        PayAhead = 3,
+
+        [ProtoEnum]
+        Resurrection = 4,
+
+        [ProtoEnum]
+        DoOver = 5,
+
+        [ProtoEnum]
+        ExtraCredit = 6
+    }
+}

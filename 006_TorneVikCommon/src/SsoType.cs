@@ -1,0 +1,25 @@
+using ProtoBuf;
+
+namespace TorneVik.Common
+{
+	[JsonNumeric]
+	[ProtoContract]
+	public enum SsoType
+	{
+		/// <summary>
+		/// Starts at 1; GoogleNew and GooglePlayGame are separate values from Google.
+		/// </summary>
+		[ProtoEnum]
+		Facebook = 1,
+		[ProtoEnum]
+		Google = 2,
+		[ProtoEnum]
+		Amazon = 3,
+		[ProtoEnum]
+		GoogleNew = 4,
+		[ProtoEnum]
+		GooglePlayGame = 5,
+		[ProtoEnum]
+		GameCenter = 6
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using ProtoBuf;
+
+namespace TorneVik.Common
+{
+    /// <summary>
+    /// Numbers travel on the wire; 4 stays reserved by Leveled.
+    /// </summary>
+    [ProtoContract]
+    [JsonNumeric]
+    public enum TournamentType
+    {
+        [ProtoEnum] Unknown = 0,
+        [ProtoEnum] Daily = 1,
+        [ProtoEnum] Weekly = 2,
+        [ProtoEnum] Monthly = 3,
+        /// <summary>
+        /// Marked obsolete as an error, so any code that still uses Leveled fails to compile.
+        /// </summary>
+        [Obsolete("used in skeeball only", true)]
+        Leveled = 4,
+        [ProtoEnum] Premium = 5,
+    }
+}
