@@ -13,6 +13,10 @@ namespace TorneVik.Common
 		Add,
 		Min,
 		Max,
-		Set
+		Set,
+		/// <summary>
+		/// Count is Add under the name CustomStatistic uses: both add Value to the stat.
+		/// </summary>
+		Count = Add
 	}
 }

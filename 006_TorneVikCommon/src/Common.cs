@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Stash.Protocol;
-using TorneVik.Common.EOTO;
-using TorneVik.Common.ManualValidatedIncentives;
 using TorneVik.Common.Presence;
-using TorneVik.Common.Presence.Session;
-using TorneVik.Common.Tournaments;
-using TorneVik.Common.Tournaments.DiceMasters;
 using ProtoBuf;
 
 namespace TorneVik.Common

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using ProtoBuf;
-using TorneVik.Common.Localization;
 
 namespace TorneVik.Common
 {

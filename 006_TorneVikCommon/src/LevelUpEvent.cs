@@ -1,5 +1,4 @@
 using ProtoBuf;
-using TorneVik.Common.EventArgs;
 
 namespace TorneVik.Common
 {

@@ -7,7 +7,7 @@ namespace TorneVik.Common
     /// <summary>
     /// Contains information for the current player in the given Sit And Go game.
     /// </summary>
-    [DataContract]
+    [DataContractAttribute]
     [ProtoContract]
     public class SitAndGoPlayerModel
     {
@@ -15,21 +15,21 @@ namespace TorneVik.Common
         /// Gets or sets the user identifier.
         /// </summary>
         /// <value>The user identifier.</value>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(1)]
         public int UserId { get; set; }
 
         /// <summary>
         /// The room id for this instance of the player's tournament
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(2)]
         public string RoomId { get; set; }
 
         /// <summary>
         /// When the player entered the sit and go
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(3)]
         public System.DateTime EntryDate { get; set; }
 
@@ -62,21 +62,21 @@ namespace TorneVik.Common
         /// <summary>
         /// The rank the user has finished at
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(5)]
         public int? Rank { get; set; }
 
         /// <summary>
         /// The number of entries for this tournament
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(6)]
         public int? NumEntries { get; set; }
 
         /// <summary>
         /// The score for this tournament
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(7)]
         public long Score { get; set; }
 
@@ -84,7 +84,7 @@ namespace TorneVik.Common
         /// protobuf-net writes nothing for an empty list, so a receiver may get null here rather
         /// than an empty RewardsWon.
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(8)]
         public IList<SitAndGoReward> RewardsWon { get; set; }
 
@@ -92,21 +92,21 @@ namespace TorneVik.Common
         /// The whole tier, with its RankRewards, RetryCosts and Schedules, travels inside every
         /// player model.
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(9)]
         public SitAndGoTierMetadataModel SitAndGoTier { get; set; }
 
         /// <summary>
         /// A guid representing that this sitandgo has been locked, so the inbox generation won't be fired again
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(10)]
         public string RewardsWonRewardInboxId { get; set; }
 
         /// <summary>
         /// When the sit and go was completed (only populated when StatusOrdinal is Finished)
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(11)]
         public System.DateTime? CompletionDate { get; set; }
 
@@ -114,21 +114,21 @@ namespace TorneVik.Common
         /// Tags 1 to 14 are matched by number on both sides; reusing or renumbering one breaks
         /// payloads already written with the old numbers.
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(12)]
         public int NumPlayerEntries { get; set; }
 
         /// <summary>
         /// Can only filled in for active games
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(13)]
         public LineItemAdjustmentDto RetryCost { get; set; }
 
         /// <summary>
         /// How much this is worth if the player won it
         /// </summary>
-        [DataMember]
+        [DataMemberAttribute]
         [ProtoMember(14)]
         public SitAndGoReward JackpotPool { get; set; }
 

@@ -311,6 +311,12 @@ namespace TorneVik.Common
         /// Add new members after the highest value with a new number rather than filling gaps.
         /// </summary>
         [ProtoEnum]
-        EnforcedBotMatchMe = 101
+        EnforcedBotMatchMe = 101,
+
+        [ProtoEnum]
+        SitAndGoPhantom = 102,
+
+        [ProtoEnum]
+        SitAndGoPreferRealUsers = 103
     }
 }

@@ -4,6 +4,17 @@ using ProtoBuf;
 
 namespace TorneVik.Common
 {
+    [ProtoContract]
+    public class StoreFrontDto
+    {
+        [ProtoMember(1)]
+        public string Name { get; set; }
+        [ProtoMember(2)]
+        public List<StoreFrontStoreListingDto> Listings { get; set; }
+        [ProtoMember(3)]
+        public Dictionary<string, string> DisplayDetails { get; set; }
+    }
+
     /// <summary>
     /// StartDate and EndDate are nullable, so a mapping can leave either end of its window open.
     /// </summary>

@@ -12,6 +12,10 @@ namespace TorneVik.Common.Enums
         [ProtoEnum] Member = 0,
         [ProtoEnum] CoLeader = 1,
         [ProtoEnum] Leader = 2,
-        [ProtoEnum] Assistant = 3
+        [ProtoEnum] Assistant = 3,
+        /// <summary>
+        /// No role value was given.
+        /// </summary>
+        Unknown = -1
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TorneVik.Common.Extensions;
-using TorneVik.Common.Subscriptions.Serialization;
 
 using ProtoBuf;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TorneVik.Common.Subscriptions.Serialization;
 
 namespace TorneVik.Common.Gifting
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ProtoBuf;
 
-using TorneVik.Common.Subscriptions.Serialization;
 
 namespace TorneVik.Common.PrizeBoxes
 {

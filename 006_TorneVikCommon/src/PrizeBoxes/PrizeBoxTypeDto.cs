@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using ProtoBuf;
 
-using TorneVik.Common.Subscriptions.Serialization;
 
 namespace TorneVik.Common.PrizeBoxes
 {

@@ -1,4 +1,3 @@
-using TorneVik.Common.Subscriptions.Serialization;
 
 using ProtoBuf;
 

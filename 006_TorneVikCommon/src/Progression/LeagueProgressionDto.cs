@@ -1,6 +1,5 @@
 using System;
 
-using TorneVik.Common.Subscriptions.Serialization;
 
 using ProtoBuf;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TorneVik.Common.Enums;
-using TorneVik.Common.Subscriptions.Serialization;
 
 using ProtoBuf;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TorneVik.Common.Enums;
-using TorneVik.Common.Modules.Subscription;
 using ProtoBuf;
 
 namespace TorneVik.Common.Subscriptions

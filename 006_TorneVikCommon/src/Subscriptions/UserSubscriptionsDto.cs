@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using TorneVik.Common.Subscriptions.Serialization;
 
 using ProtoBuf;
 

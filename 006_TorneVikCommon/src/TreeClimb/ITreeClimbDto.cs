@@ -18,7 +18,7 @@ namespace TorneVik.Common.TreeClimb
         DateTime? WarningDate { get; set; }
         DateTime? GracePeriodEndDate { get; set; }
         DateTime? NextEntryDate { get; set; }
-        Dtos.LineItemAdjustmentDto EntryCost { get; set; }
+        LineItemAdjustmentDto EntryCost { get; set; }
         int CurrentScore { get; set; }
         int WinStreak { get; set; }
         /// <summary>
@@ -33,7 +33,7 @@ namespace TorneVik.Common.TreeClimb
         int LossThreshold { get; set; }
         LossConsequenceType LossConsequence { get; set; }
         int Losses { get; set; }
-        List<Dtos.LineItemAdjustmentDto> CompletionRewards { get; set; }
+        List<LineItemAdjustmentDto> CompletionRewards { get; set; }
         bool Complete { get; set; }
         List<TreeClimbFixedRewardDto> FixedRewards { get; set; }
         List<TreeClimbTimedRewardDto> TimedRewards { get; set; }

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace TorneVik.Common
+{
+    /// <summary>
+    /// Every commodity by key, and the manifest's version.
+    /// </summary>
+    [ProtoContract]
+    [ProtobufGenericType(typeof(Response<>))]
+    public class CommodityManifestResponse<T> where T : CommodityDto
+    {
+        [ProtoMember(1)]
+        public Dictionary<string, T> AllCommodities { get; set; }
+
+        [ProtoMember(2)]
+        public string Version { get; set; }
+    }
+}
