@@ -109,7 +109,7 @@ public abstract class BaseLevelPopupController : PopupController
         }
         // The leaderboard only appears in Main regions; elsewhere _leaderboard stays null and
         // ClosePopup skips it.
-        if (SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.RegionType == RegionType.Main)
+        if (SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.RegionType == RegionData.RegionTypeEnum.Normal)
         {
 			_leaderboard = SingletonGameObject<UIManager>.Instance.AddWidget<LeaderboardWidget>(_leaderboardWidgetRoot);
 			_leaderboard.Init(_levelId);

@@ -408,3 +408,108 @@ public class ContentManager<ContentEntryType, CollectionType>
         }
     }
 }
+
+/// <summary>
+/// The UI content: items with their names, sprites and models, and the popup, widget and component
+/// prefabs that UIManager opens. The shared content is loaded at start, the region, board and
+/// tutorial content as the player reaches them.
+/// </summary>
+public class ContentManager : ContentManager<ItemEntry, UIContentCollection>
+{
+    private const string SharedContentName = "SharedUI";
+    private const string TutorialContentName = "TutorialUI";
+    private const string BoardContentPrefix = "BoardUI_Region";
+
+    private readonly HashSet<string> _prefabsRegistered = new HashSet<string>();
+
+    public static ContentManager Instance
+    {
+        get
+        {
+            // Prefers the GameManager's instance and falls back to the level editor's.
+            if (SingletonGameObject<GameManager>.Exists)
+            {
+                return SingletonGameObject<GameManager>.Instance.ContentManager;
+            }
+
+            if (LevelEditorManager.IsEditMode)
+            {
+                return SingletonGameObject<LevelEditorManager>.Instance.ContentManager;
+            }
+
+            return null;
+        }
+    }
+
+    public void LoadSharedElements()
+    {
+        LoadElementsWithPrefabs(SharedContentName);
+    }
+
+    public void LoadTutorialElements()
+    {
+        LoadElementsWithPrefabs(TutorialContentName);
+    }
+
+    public void LoadBoardElements(int regionId)
+    {
+        LoadElementsWithPrefabs(BoardContentPrefix + regionId);
+    }
+
+    /// <summary>
+    /// Drops the entries of every board content loaded; the prefabs stay registered.
+    /// </summary>
+    public void UnloadBoardElements()
+    {
+        foreach (string key in new List<string>(_loadedContentByName.Keys))
+        {
+            if (!key.StartsWith(BoardContentPrefix))
+            {
+                continue;
+            }
+
+            if (_loadedContentByName[key].ContentCollection != null)
+            {
+                UnloadContentCollection(_loadedContentByName[key].ContentCollection);
+            }
+            _loadedContentByName.Remove(key);
+        }
+    }
+
+    public void ReloadRegionSpecificMapUIElements(int regionId)
+    {
+        RegionData regionData = SingletonGameObject<GameManager>.Instance.RegionDataManager.GetDataById(regionId);
+        if (regionData != null)
+        {
+            LoadFromResources(GameSceneManager.GetUIContentAssetBundleName(regionData.SceneName));
+        }
+    }
+
+    /// <summary>
+    /// Registers the popups of the region's UI content, once.
+    /// </summary>
+    public void ReloadRegionSpecificPopupElements(int regionId)
+    {
+        RegionData regionData = SingletonGameObject<GameManager>.Instance.RegionDataManager.GetDataById(regionId);
+        if (regionData != null)
+        {
+            LoadElementsWithPrefabs(GameSceneManager.GetUIContentAssetBundleName(regionData.SceneName));
+        }
+    }
+
+    /// <summary>
+    /// Loads a UI content resource and registers its prefabs with UIManager the first time.
+    /// </summary>
+    private void LoadElementsWithPrefabs(string contentName)
+    {
+        LoadFromResources(contentName);
+
+        LoadedContent loaded;
+        if (!_prefabsRegistered.Contains(contentName)
+            && _loadedContentByName.TryGetValue(contentName, out loaded) && loaded.ContentCollection != null)
+        {
+            LoadPopupControllers(loaded.ContentCollection);
+            _prefabsRegistered.Add(contentName);
+        }
+    }
+}

@@ -36,14 +36,14 @@ public class FacebookLogoutPopupController : PopupController
 		// a second logout.
 		SetInteractablesEnabled(false);
 
-		EvtaTix.Utilities.SingletonGameObject<EvtaTix.TransactionServer.GameDataTransactionManager>.Instance.AssertInternetReachability(() =>
+		SingletonGameObject<EvtaTix.TransactionServer.GameDataTransactionManager>.Instance.AssertInternetReachability(() =>
 		{
 			// The callback runs before the forced logout, so listeners see the choice while still
 			// logged in.
 			if (_callback != null)
 				_callback(true);
 
-			EvtaTix.Utilities.SingletonGameObject<GameManager>.Instance.AuthManager.ForceFacebookLogout();
+			SingletonGameObject<GameManager>.Instance.AuthManager.ForceFacebookLogout();
 
 			ClosePopup();
 		},
@@ -53,7 +53,7 @@ public class FacebookLogoutPopupController : PopupController
 			// can retry or cancel.
 			SetInteractablesEnabled(true);
 
-			EvtaTix.Utilities.SingletonGameObject<UIManager>.Instance.OpenPopup<OfflineNoticePopupController>().Init(I2.Loc.ScriptLocalization.Get("Okay"));
+			SingletonGameObject<UIManager>.Instance.OpenPopup<OfflineNoticePopupController>().Init(I2.Loc.ScriptLocalization.Get("Okay"));
 		});
 	}
 

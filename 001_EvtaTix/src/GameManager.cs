@@ -44,6 +44,15 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
     public InAppPurchaseManager InAppPurchaseManager { get; private set; }
     public DailySpinManager DailySpinManager { get; private set; }
     public CommandQueue Commands { get; private set; }
+    public ContentManager<SoundItemEntry, SoundContentCollection> SoundContentManager { get; private set; }
+    public RequestManager RequestManager { get; private set; }
+    public XPDataManager XPDataManager { get; private set; }
+    public PuzzleProgressManager PuzzleProgressManager { get; private set; }
+    public LocationDataManager LocationDataManager { get; private set; }
+    public TempleOfChampionsDataManager TempleOfChampionsDataManager { get; private set; }
+    public IdleModeManager IdleModeManager { get; private set; }
+    public TutorialManager TutorialManager { get; private set; }
+    public LevelSessionData LevelSessionData { get; private set; }
     public int ScreenWidth { get; private set; }
 
     public int ScreenHeight { get; private set; }
@@ -89,6 +98,15 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         FTUEContentManager = new FTUEContentManager();
         FTUESharedContentManager = new FTUESharedContentManager();
         DailySpinManager = new DailySpinManager();
+        SoundContentManager = new ContentManager<SoundItemEntry, SoundContentCollection>();
+        RequestManager = new RequestManager();
+        XPDataManager = new XPDataManager();
+        PuzzleProgressManager = new PuzzleProgressManager();
+        LocationDataManager = new LocationDataManager();
+        TempleOfChampionsDataManager = new TempleOfChampionsDataManager();
+        IdleModeManager = new IdleModeManager();
+        TutorialManager = new TutorialManager();
+        LevelSessionData = new LevelSessionData();
 
         Commands = new CommandQueue();
 

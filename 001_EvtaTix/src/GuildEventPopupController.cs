@@ -40,7 +40,7 @@ public class GuildEventPopupController : PopupController
 			return this;
 		}
 
-		_eventRegionData = EvtaTix.Utilities.SingletonGameObject<GameManager>.Instance.RegionDataManager.GetDataById(_guildEvent.RegionID);
+		_eventRegionData = SingletonGameObject<GameManager>.Instance.RegionDataManager.GetDataById(_guildEvent.RegionID);
 
 		if (_eventRegionData == null)
 		{
@@ -69,13 +69,13 @@ public class GuildEventPopupController : PopupController
 	{
 		// If the player is already in the event region, the popup just closes instead of reloading
 		// the map.
-		if(EvtaTix.Utilities.SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion == _eventRegionData)
+		if(SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion == _eventRegionData)
 		{
 			base.OnCancel();
 		}
 		else
 		{
-			EvtaTix.Utilities.SingletonGameObject<GameSceneManager>.Instance.LoadMapSceneIfAvailable(_eventRegionData.DataId);
+			SingletonGameObject<GameSceneManager>.Instance.LoadMapSceneIfAvailable(_eventRegionData.DataId);
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using EvtaTix.Constants;
-using EvtaTix.Events.UI;
 using EvtaTix.Match.Levels;
 using I2.Loc;
 

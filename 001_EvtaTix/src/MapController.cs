@@ -252,7 +252,7 @@ public class MapController : SingletonGameObject<MapController>
             return;
 
         // Never shown in region 1 or outside default regions.
-        if(PlayerPersistenceManager.Instance.CurrentRegion.DataId == 1 || PlayerPersistenceManager.Instance.CurrentRegion.RegionType != RegionType.DEFAULT)
+        if(PlayerPersistenceManager.Instance.CurrentRegion.DataId == 1 || PlayerPersistenceManager.Instance.CurrentRegion.RegionType != RegionData.RegionTypeEnum.Normal)
             return;
 
         if(!PlayerPersistenceManager.Instance.HasShownFacebookIncentiveInCurrentRegion())

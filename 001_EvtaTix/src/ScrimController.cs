@@ -297,3 +297,244 @@ public class ScrimObject
    }
    #endregion
 }
+
+/// <summary>
+/// Dims the screen behind popups, tutorials and highlights: the objects of the active scrim layer
+/// are drawn above the scrim, everything else below it. Layers stack, so a tutorial can scrim on top
+/// of a popup's scrim and pop back to it.
+/// </summary>
+public class ScrimController : SingletonGameObject<ScrimController>
+{
+   public enum ScrimStateEnum
+   {
+      None,
+      On
+   }
+
+   #region Private Member Variables
+   /// <summary>
+   /// The dimming overlay; while shown it also blocks raycasts to what lies below.
+   /// </summary>
+   [SerializeField] private Image _scrimImage;
+   [SerializeField] private Shader _scrimUnlitShader;
+   [SerializeField] private Shader _scrimParticleShaderAdditive;
+   [SerializeField] private Shader _scrimParticleShaderAlpha;
+
+   private System.Collections.Generic.List<ScrimLayer> _layers = new System.Collections.Generic.List<ScrimLayer> { new ScrimLayer( 0 ) };
+   private System.Collections.Generic.List<System.Action> _lateUpdateActions = new System.Collections.Generic.List<System.Action>();
+   private bool _scrimVisible = true;
+   #endregion
+
+   #region Public Member Properties
+   public ScrimStateEnum ScrimState { get; private set; }
+
+   public bool InputBlocked { get; private set; }
+
+   public bool IsScrimObjectListEmpty { get { return ActiveLayer.IsEmpty(); } }
+   #endregion
+
+   private ScrimLayer ActiveLayer { get { return _layers[ _layers.Count - 1 ]; } }
+
+   #region Public Member Functions
+   /// <summary>
+   /// Adds the objects to the active layer and turns the scrim on.
+   /// </summary>
+   public void EnableScrim( System.Collections.Generic.IEnumerable<GameObject> scrimObjects, bool transition = true )
+   {
+      AddScrimObjects( scrimObjects );
+      ActiveLayer.EnableScrim();
+      ScrimState = ScrimStateEnum.On;
+      RefreshOverlay();
+   }
+
+   public void DisableScrim( bool transition = true )
+   {
+      ActiveLayer.DisableScrim();
+      ScrimState = ScrimStateEnum.None;
+      RefreshOverlay();
+   }
+
+   /// <summary>
+   /// Hiding keeps the scrim blocking input, only the dimming is not drawn.
+   /// </summary>
+   public void SetScrimVisibility( bool visible )
+   {
+      _scrimVisible = visible;
+      RefreshOverlay();
+   }
+
+   public void AddScrimObject( GameObject gameObj, GameObject parent = null )
+   {
+      ActiveLayer.AddGameObject( gameObj, GuiLayer, ScrimLayerIndex, _scrimUnlitShader, _scrimParticleShaderAdditive, _scrimParticleShaderAlpha );
+   }
+
+   public void AddScrimObjects( System.Collections.Generic.IEnumerable<GameObject> gameObjects )
+   {
+      foreach ( GameObject gameObj in gameObjects )
+      {
+         if ( !ActiveLayer.LayerContainsGameObject( gameObj ) )
+         {
+            AddScrimObject( gameObj );
+         }
+      }
+   }
+
+   public void AddGameObjectToActiveScrimLayer( GameObject gameObj )
+   {
+      AddScrimObject( gameObj );
+   }
+
+   public void AddGameObjectsToActiveScrimLayer( GameObject[] gameObjects )
+   {
+      AddScrimObjects( gameObjects );
+   }
+
+   public void RemoveScrimObject( GameObject gameObj, bool bypassUnScrimming = false )
+   {
+      if ( gameObj != null && ActiveLayer.LayerContainsGameObject( gameObj ) )
+      {
+         ActiveLayer.RemoveGameObject( gameObj, bypassUnScrimming );
+      }
+   }
+
+   public void RemoveScrimObjects( System.Collections.Generic.IEnumerable<GameObject> gameObjects, bool bypassUnScrimming = false )
+   {
+      foreach ( GameObject gameObj in gameObjects )
+      {
+         RemoveScrimObject( gameObj, bypassUnScrimming );
+      }
+   }
+
+   /// <summary>
+   /// Removes the object from whichever layer holds it.
+   /// </summary>
+   public void RemoveGameObjectFromScrim( GameObject gameObj, bool bypassUnScrimming, bool disableScrimIfEmpty = false )
+   {
+      foreach ( ScrimLayer layer in _layers )
+      {
+         if ( gameObj != null && layer.LayerContainsGameObject( gameObj ) )
+         {
+            layer.RemoveGameObject( gameObj, bypassUnScrimming );
+         }
+      }
+
+      if ( disableScrimIfEmpty && IsScrimObjectListEmpty )
+      {
+         DisableScrim( false );
+      }
+   }
+
+   public void RemoveGameObjectsFromScrim( GameObject[] gameObjects, bool bypassUnScrimming )
+   {
+      foreach ( GameObject gameObj in gameObjects )
+      {
+         RemoveGameObjectFromScrim( gameObj, bypassUnScrimming );
+      }
+   }
+
+   public void RemoveAllScrimObjects()
+   {
+      ActiveLayer.DisableScrim();
+      _layers[ _layers.Count - 1 ] = new ScrimLayer( ActiveLayer.LayerID );
+      ScrimState = ScrimStateEnum.None;
+      RefreshOverlay();
+   }
+
+   public bool IsObjectScrimmed( GameObject gameObj )
+   {
+      ScrimObject scrimObj = ActiveLayer.GetScrimObject( gameObj );
+      return scrimObj != null && scrimObj.IsScrimmed();
+   }
+
+   /// <summary>
+   /// Starts a new layer above the current one, scrimmed with the given objects. The layer below
+   /// keeps its objects for PopScrimLayer.
+   /// </summary>
+   public void PushScrimLayer( GameObject[] gameObjects, bool invisibleScrim )
+   {
+      ActiveLayer.DisableScrim();
+      _layers.Add( new ScrimLayer( _layers.Count ) { UsesInvisibleScrim = invisibleScrim } );
+      EnableScrim( gameObjects, false );
+      SetScrimVisibility( !invisibleScrim );
+   }
+
+   public void PopScrimLayer()
+   {
+      if ( _layers.Count <= 1 )
+      {
+         return;
+      }
+
+      ActiveLayer.DisableScrim();
+      _layers.RemoveAt( _layers.Count - 1 );
+      _scrimVisible = !ActiveLayer.UsesInvisibleScrim;
+
+      if ( ActiveLayer.IsEmpty() )
+      {
+         DisableScrim( false );
+      }
+      else
+      {
+         ActiveLayer.EnableScrim();
+         ScrimState = ScrimStateEnum.On;
+         RefreshOverlay();
+      }
+   }
+
+   /// <summary>
+   /// Drops every layer and block, back to no scrim.
+   /// </summary>
+   public void Reset()
+   {
+      while ( _layers.Count > 1 )
+      {
+         PopScrimLayer();
+      }
+
+      RemoveAllScrimObjects();
+      _scrimVisible = true;
+      BlockInput( false );
+   }
+
+   public void BlockInput( bool block )
+   {
+      InputBlocked = block;
+   }
+
+   /// <summary>
+   /// Runs the action once, in the next LateUpdate.
+   /// </summary>
+   public void AddLateUpdateAction( System.Action action )
+   {
+      _lateUpdateActions.Add( action );
+   }
+   #endregion
+
+   private void LateUpdate()
+   {
+      if ( _lateUpdateActions.Count == 0 )
+      {
+         return;
+      }
+
+      System.Action[] actions = _lateUpdateActions.ToArray();
+      _lateUpdateActions.Clear();
+      foreach ( System.Action action in actions )
+      {
+         action();
+      }
+   }
+
+   private static int GuiLayer { get { return LayerMask.NameToLayer( "UI" ); } }
+
+   private static int ScrimLayerIndex { get { return LayerMask.NameToLayer( "Scrim" ); } }
+
+   private void RefreshOverlay()
+   {
+      if ( _scrimImage != null )
+      {
+         _scrimImage.gameObject.SetActive( ScrimState == ScrimStateEnum.On );
+         _scrimImage.enabled = _scrimVisible;
+      }
+   }
+}

@@ -85,7 +85,7 @@ public class StartupManager : MonoBehaviour
     {
         if (BenchmarkSystem.Exists)
         {
-            BenchmarkSystem.Instance.StartModule("Startup");
+            BenchmarkSystem.Instance.StartModule("Startup", string.Empty);
         }
 
         Input.multiTouchEnabled = false;
@@ -225,7 +225,7 @@ public class StartupManager : MonoBehaviour
         {
             OnAuthComplete();
         }
-        else if(evt.EventType == AuthEvent.Type.CognitoAuthFailed)
+        else if(evt.EventType == AuthEvent.Type.CognitoAuthError)
         {
             ShowNetworkErrorPopup();
         }

@@ -18,6 +18,17 @@ public class UIManager : SingletonGameObject<UIManager>
         LevelMarker = 1 << 3,
     }
 
+    /// <summary>
+    /// How a popup meets the scrim: blocked below a scrim (created if none is up) or left out of it.
+    /// </summary>
+    public enum ScrimOption
+    {
+        NoScrim,
+        DoNotAddToScrim,
+        AddToScrim,
+        CreateAndAddToScrim,
+    }
+
     private uint _blockInputMask;
 
     private Dictionary<string, PopupController> _popupPrefabsByTypeName = new Dictionary<string, PopupController>();
@@ -124,7 +135,12 @@ public class UIManager : SingletonGameObject<UIManager>
         }
     }
 
-    public T OpenPopup<T>(GameObject root = null, bool disableRaycastBlocking = false) where T : PopupController
+    public T OpenPopup<T>(GameObject root = null, ScrimOption scrimOption = ScrimOption.CreateAndAddToScrim, bool suppressScrimTransition = false) where T : PopupController
+    {
+        return OpenPopup<T>(root, scrimOption == ScrimOption.NoScrim || scrimOption == ScrimOption.DoNotAddToScrim);
+    }
+
+    public T OpenPopup<T>(GameObject root, bool disableRaycastBlocking) where T : PopupController
     {
         string type = typeof (T).Name;
         if (_popupPrefabsByTypeName.ContainsKey(type) == false)

@@ -1,5 +1,4 @@
 using EvtaTix.GameAnalytics;
-using EvtaTix.Events.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace EvtaTix.Events.UI
-{
 	/// <summary>
 	/// Event that communicates with the HUD to update a board value
 	/// </summary>
@@ -45,4 +43,3 @@ namespace EvtaTix.Events.UI
 		/// </summary>
 		public int CurrentBoardIndex = -1;
 	}
-}

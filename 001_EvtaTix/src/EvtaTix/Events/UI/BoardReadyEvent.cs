@@ -1,8 +1,6 @@
 using EvtaTix.GameAnalytics;
 using UnityEngine;
 
-namespace EvtaTix.Events.UI
-{
 	/// <summary>
 	/// Event that broadcasts when the board is ready after it has completed cascading all pieces
 	/// </summary>
@@ -15,4 +13,3 @@ namespace EvtaTix.Events.UI
 		{
 		}
 	}
-}

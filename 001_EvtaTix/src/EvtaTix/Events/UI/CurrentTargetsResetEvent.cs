@@ -1,7 +1,5 @@
 using EvtaTix.GameAnalytics;
 
-namespace EvtaTix.Events.UI
-{
 	/// <summary>
 	/// Event that broadcasts when a target reset has been triggered
 	/// </summary>
@@ -14,4 +12,3 @@ namespace EvtaTix.Events.UI
 		{
 		}
 	}
-}

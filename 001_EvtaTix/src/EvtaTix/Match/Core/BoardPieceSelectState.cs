@@ -94,7 +94,7 @@ namespace EvtaTix.Match.Core
 			int raycastLayer;
 			
 			// While a scrim is showing, only objects on the Scrim layer can be hit.
-			if (SingletonGameObject<ScrimController>.Instance.ScrimState == ScrimController.ScrimStates.ScrimOff)
+			if (SingletonGameObject<ScrimController>.Instance.ScrimState == ScrimController.ScrimStateEnum.None)
 			{
 				raycastLayer = LayerMask.GetMask(Constants.Constants.BoardRaycastLayerName);
 			}

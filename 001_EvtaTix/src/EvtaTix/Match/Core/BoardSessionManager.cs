@@ -526,7 +526,7 @@ namespace EvtaTix.Match.Core
             Dictionary<string, int>  temp = null;
             // Scrolling boards and multi-board levels check against the current stage's targets; a
             // single board checks against the level totals.
-            if(CurrentBoardType == Constants.GameBoardType.SingleBoard)
+            if(CurrentBoardType == GameBoardType.SingleBoard)
             {
                 temp = TotalTargets;
             } else

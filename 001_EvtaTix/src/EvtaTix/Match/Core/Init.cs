@@ -54,7 +54,7 @@ namespace EvtaTix.Match.Core
             }
 
             // The board must stay still for longer than the settle duration before play starts.
-            if (this._pauseTimer > Constants.BoardSettleWaitingDuration)
+            if (this._pauseTimer > Constants.Constants.BoardSettleWaitingDuration)
             {
                 this._machine.changeState<Unstable>();
             }

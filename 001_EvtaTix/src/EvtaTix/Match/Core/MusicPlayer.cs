@@ -86,7 +86,7 @@ namespace EvtaTix.Match.Core
     /// once. Unknown ids are logged and ignored. While an ad is visible the track is parked in
     /// PAUSING instead of fading in.
     /// </summary>
-    public void Play(EvtaTix.Enumerations.AudioIdentifier audioID, bool loop, System.Action<EvtaTix.Enumerations.AudioIdentifier> callback, float delay = 0, bool unstoppable = false, bool oneShot = false)
+    public void Play(EvtaTix.Enumerations.AudioIdentifier audioID, bool loop = true, System.Action<EvtaTix.Enumerations.AudioIdentifier> callback = null, float delay = 0, bool unstoppable = false, bool oneShot = false)
     {
       // Recorded even when music is disabled, so DisableMusic(false) can replay the last requested
       // non-oneShot track.
