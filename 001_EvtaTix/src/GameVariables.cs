@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using EvtaTix.Utilities;
+using Newtonsoft.Json;
+
+/// <summary>
+/// The server's game variables (Variables/variables.json) as GameManager.ParseGameVariables sets
+/// them: client version limits, store links, feature and ad settings.
+/// </summary>
+public class GameVariables
+{
+    /// <summary>
+    /// One set of variables. The file maps a minimum client build number to a set, and a client
+    /// takes the set with the highest build number it has reached.
+    /// </summary>
+    public class JsonSchema
+    {
+        public bool? allowUnlimitedLives;
+        public int minClientVersion;
+        public int latestClientVersion;
+        public string GooglePlayLink;
+        public string AppStoreLink;
+        public string[] ignoredCurrencySymbols;
+        public Dictionary<string, object> LeanplumDefaults;
+        public IdleTexts idleTextsConfiguration;
+        public List<string> disabledPassivePowerups;
+        public int incentivizedAdVerifyTimeout;
+        public string[] disabledFeatures;
+        public Dictionary<string, int> USDBundleMapping;
+        public Dictionary<string, bool> characterContent;
+    }
+
+    public bool AllowUnlimitedLives { get; set; }
+    public int MinimumClientVersion { get; set; }
+    public int LatestClientVersion { get; set; }
+    public string GooglePlayLink { get; set; }
+    public string AppStoreLink { get; set; }
+    public string[] IgnoredCurrencySymbols { get; set; }
+    public Dictionary<string, object> LeanplumDefaults { get; set; }
+    public IdleTexts IdleTextsConfiguration { get; set; }
+    public List<string> DisabledPassivePowerups { get; set; }
+
+    /// <summary>
+    /// Returns the set for the highest minimum build number not above clientBuildNumber, or null
+    /// when the file has none for this client.
+    /// </summary>
+    public static JsonSchema ParseForClientVersion(string json, int clientBuildNumber)
+    {
+        Dictionary<int, JsonSchema> setsByMinimumBuild = JsonConvert.DeserializeObject<Dictionary<int, JsonSchema>>(json);
+
+        JsonSchema selected = null;
+        int selectedBuild = int.MinValue;
+        foreach (KeyValuePair<int, JsonSchema> entry in setsByMinimumBuild)
+        {
+            if (entry.Key <= clientBuildNumber && entry.Key >= selectedBuild)
+            {
+                selected = entry.Value;
+                selectedBuild = entry.Key;
+            }
+        }
+
+        if (selected == null)
+        {
+            DebugLog.LogError("No game variables for client build " + clientBuildNumber);
+        }
+
+        return selected;
+    }
+}
