@@ -237,7 +237,7 @@ public class GameSceneManager : SingletonGameObject<GameSceneManager>
         }
         else if (CurrentSceneType != SceneType.Startup)
         {
-            Events.Instance.Raise(new SceneTypeLoadEvent { Event = SceneTypeLoadEvent.EventType.MAP_LOADED });
+            Events.Instance.Raise(new SceneTypeLoadEvent { Event = SceneTypeLoadEvent.EventType.MAP });
         }
 
         if (OnSceneLoadedAction != null)

@@ -137,7 +137,7 @@ public class RandomizedAmbientAudio : MonoBehaviour
 
     private void SceneLoaded(SceneTypeLoadEvent sceneEvent)
     {
-        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP_POST)
+        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP)
         {
             StartSounds();
         }

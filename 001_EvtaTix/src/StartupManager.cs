@@ -346,7 +346,7 @@ public class StartupManager : MonoBehaviour
         // prefetch the latest available languages AB
         string remoteAssetBundleUrl = GameSceneManager.GetRemoteLanguagesAssetBundleUrl();
         GameManager.Instance.Caching.LoadLatestAssetBundle(remoteAssetBundleUrl,
-        onSuccess: delegate(AssetBundle assetBundle)
+        successCallback: delegate(AssetBundle assetBundle)
         {
             GameObject languages = assetBundle.LoadAsset<GameObject>("Languages");
             if (languages == null)
@@ -362,7 +362,7 @@ public class StartupManager : MonoBehaviour
             _phaseCompletionTracker.MarkConditionComplete(StartupPhase.Languages);
             AnalyticsManager.StopProcessTimer("startup_languages");
         },
-        onError: delegate
+        failureCallback: delegate
         {
             DebugLog.LogError("Error loading languages asset bundle!");
             AnalyticsManager.StopProcessTimer("startup_languages");
@@ -406,7 +406,7 @@ public class StartupManager : MonoBehaviour
 
         // "Unavailable" still counts as success, so startup goes on without experiment variables
         // rather than blocking.
-        if (msg.EventType == GameExperimentEvent.Type.SessionStartSuccess ||
+        if (msg.EventType == GameExperimentEvent.Type.SessionStartUnavailable ||
             msg.EventType == GameExperimentEvent.Type.GameVarsLoadSuccess ||
             msg.EventType == GameExperimentEvent.Type.GameVarsLoadUnavailable)
         {

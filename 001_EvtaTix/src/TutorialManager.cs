@@ -420,7 +420,7 @@ public class TutorialManager
 
     private void SceneLoaded(SceneTypeLoadEvent sceneEvent)
     {
-        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP_LOADED)
+        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP)
         {
             _mapTutorialsAfterCurrentLevel.Clear();
             int locationIndex = GameManager.Instance.PuzzleProgressManager.GetCurrentLocationIndex();

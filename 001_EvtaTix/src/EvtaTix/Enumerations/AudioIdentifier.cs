@@ -171,7 +171,11 @@ namespace EvtaTix.Enumerations
         POWER_ACTIVATED_BURST       = 720,
         POWER_ACTIVATED_LOOP        = 721,
         BOOSTER_ACTIVATED_LOOP      = 722,
-        OUT_OF_MOVES_COUNTER        = 723
+        OUT_OF_MOVES_COUNTER        = 723,
+        DAILY_SPIN_TICK             = 724,
+        ENERGYBOLT_TWEEN            = 725,
+        SCARAB_ACTIVATED            = 726,
+        XP_STAR_EARN                = 727
     }
 
     /// <summary>

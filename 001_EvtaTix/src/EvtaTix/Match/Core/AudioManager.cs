@@ -79,7 +79,7 @@ namespace EvtaTix.Match.Core
         public void PlaySound(AudioIdentifier audioId, float delay = 0f, bool loop = false, bool unstoppable = false,
             float fadeInDuration = 0f, float fadeOutDuration = 0f, float startTime = 0f, float pitch = 0f, float volume = 0f)
         {
-            if (audioId == AudioIdentifier.INVALID)
+            if (audioId == AudioIdentifier.INVALID_AUDIO_ID)
             {
                 return;
             }

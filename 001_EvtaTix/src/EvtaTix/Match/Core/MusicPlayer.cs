@@ -97,7 +97,7 @@ namespace EvtaTix.Match.Core
         _lastMusicLoopFlag = loop;
       }
 
-      if (_musicDisabled || audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID)
+      if (_musicDisabled || audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID_AUDIO_ID)
       {
         if (oneShot && callback != null)
         {
@@ -281,7 +281,7 @@ namespace EvtaTix.Match.Core
 
     public float GetMusicLength(EvtaTix.Enumerations.AudioIdentifier audioID) 
     {
-      if (audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID)
+      if (audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID_AUDIO_ID)
       {
         return 0;
       }
