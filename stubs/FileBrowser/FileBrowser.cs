@@ -1,0 +1,94 @@
+// Stand-in for the FileBrowser IMGUI file picker (global namespace) that the level editor opens. It lists the
+// real entries of its current directory (hiding names that match fileIgnorePattern) and returns a real path:
+// the one handed to FileBrowser.Choose (by the player's input script or by a caller), or none when
+// FileBrowser.Cancel is called. A chosen folder is returned as a path ending in a separator, so its
+// DirectoryName is the folder itself.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public class FileBrowser
+{
+    private static readonly Queue<string> PendingChoices = new Queue<string>();
+
+    private string _listed;
+
+    public Texture2D fileTexture;
+    public Texture2D directoryTexture;
+    public Texture2D backTexture;
+    public Texture2D driveTexture;
+    public bool showSearch;
+    public bool searchRecursively;
+    public string fileIgnorePattern;
+    public bool fileSaveLayout;
+
+    public FileBrowser()
+    {
+        currentDirectory = Directory.GetCurrentDirectory();
+    }
+
+    public string currentDirectory { get; private set; }
+
+    /// <summary>The chosen file (or folder), or null when the browser was cancelled.</summary>
+    public FileInfo outputFile { get; private set; }
+
+    /// <summary>Picks a path in the open file browser.</summary>
+    public static void Choose(string path)
+    {
+        PendingChoices.Enqueue(path);
+    }
+
+    /// <summary>Closes the open file browser without a choice.</summary>
+    public static void Cancel()
+    {
+        PendingChoices.Enqueue(null);
+    }
+
+    /// <summary>Shows the current directory; returns true once a path was chosen or the browser cancelled.</summary>
+    public bool draw()
+    {
+        if (_listed != currentDirectory)
+        {
+            _listed = currentDirectory;
+            Debug.Log("FileBrowser " + currentDirectory + ":\n" + string.Join("\n", List()));
+        }
+        if (PendingChoices.Count == 0)
+        {
+            return false;
+        }
+
+        string choice = PendingChoices.Dequeue();
+        if (choice == null)
+        {
+            outputFile = null;
+            return true;
+        }
+        string path = Path.GetFullPath(Path.Combine(currentDirectory, choice));
+        if (Directory.Exists(path))
+        {
+            currentDirectory = path;
+            outputFile = new FileInfo(Path.TrimEndingDirectorySeparator(path) + Path.DirectorySeparatorChar);
+        }
+        else
+        {
+            currentDirectory = Path.GetDirectoryName(path);
+            outputFile = new FileInfo(path);
+        }
+        return true;
+    }
+
+    private IEnumerable<string> List()
+    {
+        if (!Directory.Exists(currentDirectory))
+        {
+            return Enumerable.Empty<string>();
+        }
+        Regex ignore = string.IsNullOrEmpty(fileIgnorePattern) ? null : new Regex(fileIgnorePattern);
+        return Directory.GetDirectories(currentDirectory).Select(d => Path.GetFileName(d) + "/")
+            .Concat(Directory.GetFiles(currentDirectory).Select(Path.GetFileName))
+            .Where(name => ignore == null || !ignore.IsMatch(name))
+            .OrderBy(name => name);
+    }
+}
