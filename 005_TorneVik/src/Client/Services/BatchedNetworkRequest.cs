@@ -11,6 +11,29 @@ namespace TorneVik.Client.Services
 
 		private IList<NetworkRequest> Requests { get; }
 
+		/// <summary>
+		/// One POST to $batch carrying the requests in order; the server answers each in the same
+		/// position of the BatchedResponse.
+		/// </summary>
+		public BatchedNetworkRequest(IList<NetworkRequest> requests)
+			: base(NetworkService.Routes[NetworkingRoutes.Batching], null, HttpMethod.Post)
+		{
+			Requests = requests;
+			_batchedRequests = new List<BatchedRequest>();
+			foreach (var request in requests)
+			{
+				request.SerializeRequest();
+				_batchedRequests.Add(new BatchedRequest
+				{
+					MethodName = request.MethodName,
+					Method = request.Method,
+					Content = request.Content != null ? new List<byte>(request.Content) : null,
+					Headers = request.Headers,
+					QueryParams = request.QueryParams
+				});
+			}
+		}
+
 		public override void SerializeRequest()
 		{
 			Content = Serializer.Serialize(_batchedRequests);

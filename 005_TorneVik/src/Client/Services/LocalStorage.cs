@@ -25,7 +25,7 @@ namespace TorneVik.Client.Services
 
         public static bool IsWriting => _backgroundWork.HasWorkRemaining;
 
-        public static void SaveObjectAsync([NotNull] string filePath, [CanBeNull] object obj, [CanBeNull] Action callback)
+        public static void SaveObjectAsync([NotNull] string filePath, [CanBeNull] object obj, [CanBeNull] Action callback = null)
         {
             if (TorneVikServices.IsFilePersistenceEnabled)
             {

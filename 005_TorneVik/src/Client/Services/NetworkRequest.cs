@@ -39,7 +39,7 @@ namespace TorneVik.Client.Services
 
         public NetworkRequest(string methodName,
                               Action<Response> callback,
-                              HttpMethod method = HttpMethod.GET,
+                              HttpMethod method = HttpMethod.Get,
                               TorneVik.Common.Request request = null,
                               NetworkRequestPriority priority = NetworkRequestPriority.High,
                               Dictionary<string, string> headers = null,

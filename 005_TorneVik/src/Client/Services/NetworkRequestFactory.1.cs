@@ -18,7 +18,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest AuthorizePusher(PusherAuthRequest request, Action<Response<PusherAuthResponse>> callback)
         {
             return CreateNetworkRequest<PusherAuthResponse>(NetworkService.Routes["pusher/authenticate"],
-                                                            HttpMethod.POST,
+                                                            HttpMethod.Post,
                                                             request,
                                                             callback);
         }
@@ -26,7 +26,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest AutoLogin(Action<Response<UserLoginResponse>> callback)
         {
             return CreateNetworkRequest<UserLoginResponse>(NetworkService.Routes["me/sessions"],
-                                                           HttpMethod.GET,
+                                                           HttpMethod.Get,
                                                            null,
                                                            callback);
         }
@@ -34,7 +34,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest Login(UserLoginRequest userLoginRequest, Action<Response<UserLoginResponse>> callback)
         {
             return CreateNetworkRequest<UserLoginResponse>(NetworkService.Routes["me/sessions"],
-                                                           HttpMethod.POST,
+                                                           HttpMethod.Post,
                                                            userLoginRequest,
                                                            callback);
         }
@@ -45,7 +45,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest MultipleAccountAutoLogin(Action<Response<AutoLoginResponse>> callback)
         {
             return CreateNetworkRequest<AutoLoginResponse>(NetworkService.Routes["me/sessions/autologin"],
-                                                          HttpMethod.GET,
+                                                          HttpMethod.Get,
                                                           null,
                                                           callback,
                                                           NetworkRequestPriority.Alone);
@@ -55,7 +55,7 @@ namespace TorneVik.Client.Services
         {
             //route for getting account recovery info, takes a secret and returns account info
             return CreateNetworkRequest<UserLoginResponse>(string.Format("account-recovery-info/{0}", Uri.EscapeDataString(secret)),
-                                                           HttpMethod.GET,
+                                                           HttpMethod.Get,
                                                            null,
                                                            callback);
         }
@@ -63,7 +63,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest CreateAccount(UserCreateRequest userCreateRequest, Action<Response<UserLoginResponse>> callback)
         {
             return CreateNetworkRequest<UserLoginResponse>(NetworkService.Routes["users"],
-                                                           HttpMethod.POST,
+                                                           HttpMethod.Post,
                                                            userCreateRequest,
                                                            callback);
         }
@@ -71,7 +71,7 @@ namespace TorneVik.Client.Services
         {
             // Device open is sent Alone and never batched.
             return CreateNetworkRequest<OpenResponse>(NetworkService.Routes["device/open"],
-                                                      HttpMethod.POST,
+                                                      HttpMethod.Post,
                                                       openRequest,
                                                       callback,
                                                       NetworkRequestPriority.Alone);
@@ -80,7 +80,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest Update(UserUpdateRequest userUpdateRequest, Action<Response<UserUpdateResponse>> callback)
         {
             return CreateNetworkRequest<UserUpdateResponse>(NetworkService.Routes["me/profile"],
-                                                            HttpMethod.PUT,
+                                                            HttpMethod.Put,
                                                             userUpdateRequest,
                                                             callback);
         }
@@ -88,7 +88,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest Update(GameCenterUpdateRequest updateRequest, Action<Response> callback)
         {
             return CreateNetworkRequest(NetworkService.Routes["me/profile/gamecenter"],
-                                        HttpMethod.POST,
+                                        HttpMethod.Post,
                                         updateRequest,
                                         callback);
         }
@@ -96,7 +96,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest Update(GooglePlayGamesRequest request, Action<Response> callBack)
         {
             return CreateNetworkRequest(NetworkService.Routes["me/googleplaygames"],
-                                        HttpMethod.POST,
+                                        HttpMethod.Post,
                                         request,
                                         callBack);
         }
@@ -104,7 +104,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest UpdatePicture(ImageUpload imageUpload, Action<Response<UserPicture>> callback)
         {
             return CreateNetworkRequest<UserPicture>(NetworkService.Routes["me/picture"],
-                                                     HttpMethod.PUT,
+                                                     HttpMethod.Put,
                                                      imageUpload,
                                                      callback);
         }
@@ -112,7 +112,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest RemovePicture(Action<Response> callback)
         {
             return CreateNetworkRequest(NetworkService.Routes["me/picture"],
-                                        HttpMethod.DELETE,
+                                        HttpMethod.Delete,
                                         null,
                                         callback);
         }
@@ -120,7 +120,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest AdjustInventory(CommodityCreditRequest request, Action<Response<InventoryGetResponse>> callBack, NetworkRequestPriority priority = NetworkRequestPriority.High)
         {
             return CreateNetworkRequest<InventoryGetResponse>(NetworkService.Routes["inventory/adjust"],
-                                                           HttpMethod.POST,
+                                                           HttpMethod.Post,
                                                            request,
                                                            callBack,
                                                            priority);
@@ -129,7 +129,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest UpdateInventory(Action<Response<InventoryResponse>> callBack, NetworkRequestPriority priority = NetworkRequestPriority.High)
         {
             return CreateNetworkRequest<InventoryResponse>(NetworkService.Routes["inventory/me/inventory"],
-                                                           HttpMethod.GET,
+                                                           HttpMethod.Get,
                                                            null,
                                                            callBack,
                                                            priority);
@@ -138,7 +138,7 @@ namespace TorneVik.Client.Services
         internal NetworkRequest AllPossibleInventory(Action<Response<GetAllPossibleInventoryResponse>> callBack, NetworkRequestPriority priority = NetworkRequestPriority.High)
         {
             return CreateNetworkRequest<GetAllPossibleInventoryResponse>(NetworkService.Routes["inventory/all-possible-inventory"],
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callBack,
                 priority);
@@ -156,7 +156,7 @@ namespace TorneVik.Client.Services
                                 };
 
             return CreateNetworkRequest<CommodityManifestResponse<T>>(NetworkService.Routes["commodities/manifest"],
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callBack,
                 priority,
@@ -188,7 +188,7 @@ namespace TorneVik.Client.Services
 
             // The route embeds the enum names, giving a path such as content/Phone/High.
             return CreateNetworkRequest<GetContentResponse>(string.Format("content/{0}/{1}", formFactor, fidelity),
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callback,
                 NetworkRequestPriority.Alone,
@@ -206,35 +206,35 @@ namespace TorneVik.Client.Services
                                  {"version", version}
                                 };
             }
-            return CreateNetworkRequest<BuffsManifest>("buffs/manifest", HttpMethod.GET,
+            return CreateNetworkRequest<BuffsManifest>("buffs/manifest", HttpMethod.Get,
                     null, callback,
                     NetworkRequestPriority.High, null, parms);
         }
 
         public NetworkRequest GetUserActiveBuffs(Action<Response<List<UserBuffDto>>> callback)
         {
-            return CreateNetworkRequest<List<UserBuffDto>>("buffs/me/active", HttpMethod.GET,
+            return CreateNetworkRequest<List<UserBuffDto>>("buffs/me/active", HttpMethod.Get,
                     null, callback,
                     NetworkRequestPriority.High, null, null);
         }
 
         public NetworkRequest GetFacebookGiftingCooldowns(Action<Response<FacebookGiftingCooldownResponse>> callback)
         {
-            return CreateNetworkRequest<FacebookGiftingCooldownResponse>("me/facebook-gifting/cooldowns", HttpMethod.GET,
+            return CreateNetworkRequest<FacebookGiftingCooldownResponse>("me/facebook-gifting/cooldowns", HttpMethod.Get,
                 null, callback,
                 NetworkRequestPriority.High, null, null);
         }
 
         public NetworkRequest SendFacebookGift(FacebookGiftingSendRequest request, Action<Response<FacebookGiftingCooldownResponse>> callback)
         {
-            return CreateNetworkRequest<FacebookGiftingCooldownResponse>("me/facebook-gifting", HttpMethod.POST,
+            return CreateNetworkRequest<FacebookGiftingCooldownResponse>("me/facebook-gifting", HttpMethod.Post,
                 request, callback,
                 NetworkRequestPriority.High, null, null);
         }
 
         public NetworkRequest TorneVikPurchase(PurchaseRequest request, Action<Response<PurchaseResponse>> callback)
         {
-            return CreateNetworkRequest<PurchaseResponse>("store/purchase", HttpMethod.POST,
+            return CreateNetworkRequest<PurchaseResponse>("store/purchase", HttpMethod.Post,
                 request, callback,
                 NetworkRequestPriority.High, null, null);
         }
@@ -249,7 +249,7 @@ namespace TorneVik.Client.Services
                 StoreReceiptData = "_",
                 StoreReceiptSignature = "_"
             };
-            return CreateNetworkRequest<PurchaseResponse>("store/internal/purchase", HttpMethod.POST,
+            return CreateNetworkRequest<PurchaseResponse>("store/internal/purchase", HttpMethod.Post,
                 request, callback,
                 NetworkRequestPriority.High, null, null);
         }
@@ -321,7 +321,7 @@ namespace TorneVik.Client.Services
             }
 
             return CreateNetworkRequest<StoreResponseDto>("store",
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callback,
                 priority: NetworkRequestPriority.Alone,
@@ -331,7 +331,7 @@ namespace TorneVik.Client.Services
         public NetworkRequest GetTorneVikProductsIds(string existingVersion, Action<Response<ProductIdsResponseDto>> callback)
         {
             return CreateNetworkRequest<ProductIdsResponseDto>("store/productids",
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callback,
                 priority: NetworkRequestPriority.Alone,
@@ -352,7 +352,7 @@ namespace TorneVik.Client.Services
             var userId = UserService.Instance.IsLoggedIn ? UserService.Instance.User.Id.ToString(CultureInfo.InvariantCulture) : "-1";
 
             var request = CreateNetworkRequest<FeatureManifestResponse>(NetworkService.Routes["config/features"],
-                HttpMethod.GET,
+                HttpMethod.Get,
                 null,
                 callback,
                 queryParams: new Dictionary<string, string>
@@ -381,7 +381,7 @@ namespace TorneVik.Client.Services
             // Sends a fixed three-byte image body so the debug request always has non-empty
             // content.
             return CreateNetworkRequest(NetworkService.Routes["debug-menu/test-server-event"],
-                HttpMethod.POST,
+                HttpMethod.Post,
                 new ImageUpload { ImageStream = new byte[] { 1, 2, 3 } },
                 callBack,
                 priority,

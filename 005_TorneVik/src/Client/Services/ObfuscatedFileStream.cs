@@ -40,7 +40,7 @@ namespace TorneVik.Client.Services
             int total = base.Read(array, offset, count);
             // Only the bytes actually read are transformed, so a short read at end of file is
             // handled.
-            array.Obfuscate(offset, total);
+            ObfuscatorUtility.Obfuscate(array, offset, total);
             return total;
         }
 
@@ -52,20 +52,20 @@ namespace TorneVik.Client.Services
                 // Negative means end of stream and is passed through untransformed.
                 return value;
             }
-            return ((byte)value).Obfuscate();
+            return ObfuscatorUtility.Obfuscate((byte)value);
         }
 
         public override void Write(byte[] array, int offset, int count)
         {
             // Transforms the caller's buffer in place, so the caller's data is changed after this
             // call.
-            array.Obfuscate(offset, count);
+            ObfuscatorUtility.Obfuscate(array, offset, count);
             base.Write(array, offset, count);
         }
 
         public override void WriteByte(byte value)
         {
-            base.WriteByte(value.Obfuscate());
+            base.WriteByte(ObfuscatorUtility.Obfuscate(value));
         }
 
         public override IAsyncResult BeginWrite(byte[] array, int offset, int numBytes, AsyncCallback userCallback, object stateObject)

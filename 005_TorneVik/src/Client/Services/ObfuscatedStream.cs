@@ -37,7 +37,7 @@ namespace TorneVik.Client.Services
         {
             var total = base.Read(buffer, offset, count);
             // Transforms only the count returned, never the full requested length.
-            buffer.Obfuscate(offset, total);
+            ObfuscatorUtility.Obfuscate(buffer, offset, total);
             return total;
         }
 
@@ -53,7 +53,7 @@ namespace TorneVik.Client.Services
                 // Keeps -1 as the end-of-stream signal rather than transforming it into a byte.
                 return value;
             }
-            return ((byte)value).Obfuscate();
+            return ObfuscatorUtility.Obfuscate((byte)value);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace TorneVik.Client.Services
         {
             // The caller's array is modified in place before copying, and it is not restored
             // afterward.
-            buffer.Obfuscate(offset, count);
+            ObfuscatorUtility.Obfuscate(buffer, offset, count);
             base.Write(buffer, offset, count);
         }
 
@@ -74,7 +74,7 @@ namespace TorneVik.Client.Services
         {
             // Single bytes use the same transform as the bulk path, so mixing both calls stays
             // consistent.
-            base.WriteByte(value.Obfuscate());
+            base.WriteByte(ObfuscatorUtility.Obfuscate(value));
         }
     }
 }
