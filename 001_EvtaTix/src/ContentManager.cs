@@ -432,9 +432,9 @@ public class ContentManager : ContentManager<ItemEntry, UIContentCollection>
                 return SingletonGameObject<GameManager>.Instance.ContentManager;
             }
 
-            if (LevelEditorManager.IsEditMode)
+            if (EvtaTix.LevelEditor.LevelEditorManager.IsEditMode)
             {
-                return SingletonGameObject<LevelEditorManager>.Instance.ContentManager;
+                return SingletonGameObject<EvtaTix.LevelEditor.LevelEditorManager>.Instance.ContentManager;
             }
 
             return null;
