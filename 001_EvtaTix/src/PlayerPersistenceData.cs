@@ -1,5 +1,3 @@
-public partial class PlayerPersistenceData
-{
     /// <summary>
     /// The player's level state; Level and ClaimedLevel both start at 1, so a fresh player has
     /// nothing to claim.
@@ -37,4 +35,3 @@ public partial class PlayerPersistenceData
             }
         }
     }
-}

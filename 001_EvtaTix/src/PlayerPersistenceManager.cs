@@ -81,6 +81,8 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 	public PlayerProfile PlayerProfile{ get; private set; }
 	public PlayerGuild PlayerGuild{ get; set; }
 	public PlayerSessionData PlayerSessionData{ get; set; }
+	public PlayerLevelData PlayerLevelData{ get; set; }
+	public PlayerLevelData PlayerLevelDataPreReward{ get; set; }
 	/// <summary>
 	/// True while server time is before the unlimited-lives expiry, or when the game variables
 	/// allow unlimited lives everywhere.
@@ -1384,7 +1386,7 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 		// The final buildable of a map is announced as a chapter completion, and any other
 		// buildable as a map item.
 		FlyByNotificationEvent.Type notificationType = 
-			buildable.IsLastBuildableInMap ? FlyByNotificationEvent.Type.ChapterComplete : FlyByNotificationEvent.Type.MapItem;
+			buildable.IsLastBuildableInMap ? FlyByNotificationEvent.Type.LastBuildable : FlyByNotificationEvent.Type.CommonBuildable;
 
 		string templateId = FLY_BY_BUILDABLE_TEMPLATE;
 		Dictionary<string, string> parameters = new Dictionary<string, string>
@@ -1862,4 +1864,116 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 
 		Events.Instance.Raise( new QuestDataUpdatedEvent() );
 	}
+
+	#region Idle, Temple of Champions and puzzle state
+
+	private const string IdleScreenLastCheckInKey = "IdleScreenLastCheckIn";
+	private const string IdleCoinCountKey = "IdleCoinCount";
+	private const string HasUnlockedIdleModeKey = "HasUnlockedIdleMode";
+	private const string HasSeenIdleDemonMonkeyPopupKey = "HasSeenIdleDemonMonkeyPopup";
+	private const string HasSeenTempleOfChampionsInfoKey = "HasSeenTempleOfChampionsInfo";
+
+	/// <summary>
+	/// When the idle screen last checked in, in UTC; DateTime.MinValue before the first check-in.
+	/// </summary>
+	public DateTime GetIdleScreenLastCheckIn()
+	{
+		string stored = PlayerKeyValue.GetStringValue( IdleScreenLastCheckInKey );
+		return string.IsNullOrEmpty( stored ) ? DateTime.MinValue : new DateTime( long.Parse( stored ), DateTimeKind.Utc );
+	}
+
+	public void SetIdleScreenLastCheckIn( DateTime checkInTime )
+	{
+		PlayerKeyValue.SetStringValue( IdleScreenLastCheckInKey, checkInTime.ToUniversalTime().Ticks.ToString() );
+	}
+
+	public int GetIdleCoinCount()
+	{
+		return PlayerKeyValue.GetIntValue( IdleCoinCountKey );
+	}
+
+	public void SetIdleCoinCount( int coinCount )
+	{
+		PlayerKeyValue.SetIntValue( IdleCoinCountKey, coinCount );
+	}
+
+	public bool HasUnlockedIdleMode()
+	{
+		return PlayerKeyValue.GetIntValue( HasUnlockedIdleModeKey ) == 1;
+	}
+
+	public void SetHasUnlockedIdleMode( bool unlocked )
+	{
+		PlayerKeyValue.SetBoolValue( HasUnlockedIdleModeKey, unlocked );
+	}
+
+	public bool HasSeenIdleDemonMonkeyPopup()
+	{
+		return PlayerKeyValue.GetIntValue( HasSeenIdleDemonMonkeyPopupKey ) == 1;
+	}
+
+	public void SetHasSeenIdleDemonMonkeyPopup( bool seen )
+	{
+		PlayerKeyValue.SetBoolValue( HasSeenIdleDemonMonkeyPopupKey, seen );
+	}
+
+	public bool HasSeenTempleOfChampionsInfo()
+	{
+		return PlayerKeyValue.GetIntValue( HasSeenTempleOfChampionsInfoKey ) == 1;
+	}
+
+	public void SetSeenTempleOfChampionsInfo( bool seen )
+	{
+		PlayerKeyValue.SetBoolValue( HasSeenTempleOfChampionsInfoKey, seen );
+	}
+
+	/// <summary>
+	/// The location of the puzzle the player is on, from the puzzle progress and the location data.
+	/// </summary>
+	public Pantheon.Common.Modules.Puzzles.LocationDto CurrentLocation
+	{
+		get
+		{
+			GameManager gameManager = SingletonGameObject<GameManager>.Instance;
+			return gameManager.LocationDataManager.GetLocation( gameManager.LocationDataManager.GetLocationId( gameManager.PuzzleProgressManager.GetCurrentLocationIndex() ) );
+		}
+	}
+
+	/// <summary>
+	/// Fetches the puzzle configuration and then the player's puzzle progress; the callback runs once
+	/// both are stored.
+	/// </summary>
+	public void UpdateAllPuzzleData( Action callback )
+	{
+		GameManager gameManager = SingletonGameObject<GameManager>.Instance;
+		gameManager.RequestManager.GetPuzzleConfig( config => {
+			gameManager.LocationDataManager.UpdateLocations( config );
+			gameManager.RequestManager.GetPuzzleProgress( progress => {
+				gameManager.PuzzleProgressManager.UpdatePuzzleProgress( progress );
+				if ( callback != null )
+				{
+					callback();
+				}
+			});
+		});
+	}
+
+	/// <summary>
+	/// The highest level id the player has won, 0 before any.
+	/// </summary>
+	public int GetHighestCompletedLevelId()
+	{
+		int highest = 0;
+		foreach ( KeyValuePair<int, LevelScore> kvp in _levelScoresById )
+		{
+			if ( kvp.Value.MaxDifficulty >= 1 && kvp.Key > highest )
+			{
+				highest = kvp.Key;
+			}
+		}
+
+		return highest;
+	}
+
+	#endregion
 }

@@ -262,13 +262,13 @@ namespace EvtaTix.Store
 
        
         /// <param name="bundleId"></param>
-        /// <param name="maxHardCurrencyToSpend">if > 0, apply the max "hard currency" equivalent of the bundle</param>
-        public bool ApplyBundle(string bundleId, bool incrementPendingTransactionCount, int maxHardCurrencyToSpend = 0)
+        /// <param name="hardCurrency">if > 0, apply the max "hard currency" equivalent of the bundle</param>
+        public bool ApplyBundle(string bundleId, bool applyConsumables, int hardCurrency = 0)
         {
             // Always capitalize keys
             bundleId = bundleId.ToUpper();
 
-            if (!CanAffordBundle(bundleId, maxHardCurrencyToSpend))
+            if (!CanAffordBundle(bundleId, hardCurrency))
             {
                 DebugLog.LogError("Trying to apply a bundle we can't afford - this should be checked beforehand: " + bundleId);
                 return false;
@@ -282,28 +282,28 @@ namespace EvtaTix.Store
                 int itemCost = bundle.CostMap[key];
 
                 //Use the max hard currency allowed to spend
-                if (GetItemBalance(key) < itemCost && maxHardCurrencyToSpend > 0)
+                if (GetItemBalance(key) < itemCost && hardCurrency > 0)
                 {
                     //Get the item the player wants but doesn't have
                     int addiitonalItemCost = bundle.CostMap[key] - GetItemBalance(key);
 
                     //Take hard currency for the missing items
                     int missingCurrency = SingletonGameObject<StoreManager>.Instance.GetHardCurrencyEquivalenceForItem(key, addiitonalItemCost);
-                    ModifyItemBalance(EvtaTix.Constants.Constants.HardCurrencyItemID, -missingCurrency, incrementPendingTransactionCount);
+                    ModifyItemBalance(EvtaTix.Constants.Constants.HardCurrencyItemID, -missingCurrency, applyConsumables);
 
                     //Reduce the total cost of the item, min is 0
                     itemCost -= addiitonalItemCost;
                 }
                 
                 // Then simply subtract base item costs
-                ModifyItemBalance(key, -itemCost, incrementPendingTransactionCount);
+                ModifyItemBalance(key, -itemCost, applyConsumables);
             }
 
             // Rewards go to registered items only; unknown reward ids are skipped with a logged
             // error.
             foreach (string key in bundle.RewardMap.Keys)
             {
-                ModifyItemBalance(key, bundle.RewardMap[key], incrementPendingTransactionCount);
+                ModifyItemBalance(key, bundle.RewardMap[key], applyConsumables);
             }
             
             Events.Instance.Raise(new PlayerInventoryUpdatedEvent());
