@@ -78,6 +78,15 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, builder and time (tests start from a clean engine).</summary>
         public static void Reset() { Engine.Reset(); }
 
+        /// <summary>A type of the program's assemblies by its full or short name; null if it is not in the build.</summary>
+        public static Type FindType(string name) { return PrefabJson.FindType(name); }
+
+        /// <summary>
+        /// Fills the serialized references of the behaviours under root that nothing set: blank art, and for a
+        /// component or GameObject a child named after the field holding one (what a scene file would have given).
+        /// </summary>
+        public static void FillPlaceholders(GameObject root) { PrefabJson.FillPlaceholders(root); }
+
         /// <summary>Feeds the input script: one line a touch, "frame action position-or-name-path".</summary>
         public static void SetInputScript(IEnumerable<string> lines) { InputScript.Load(lines); }
     }

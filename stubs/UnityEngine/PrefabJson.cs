@@ -18,9 +18,23 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Type> TypeCache = new Dictionary<string, Type>();
 
+        private static bool _assembliesLoaded;
+
+        /// <summary>A type by full or short name, in the program's assemblies (those beside it are loaded first).</summary>
         internal static Type FindType(string name)
         {
             if (TypeCache.TryGetValue(name, out Type t)) return t;
+            if (!_assembliesLoaded)
+            {
+                _assembliesLoaded = true;
+                foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                {
+                    string file = Path.GetFileName(dll);
+                    if (file.StartsWith("System.") || file.StartsWith("Microsoft.") || file.StartsWith("xunit")) continue;
+                    try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); }
+                    catch (Exception e) when (e is BadImageFormatException || e is FileLoadException || e is FileNotFoundException) { }
+                }
+            }
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

@@ -1,12 +1,82 @@
-// Stand-in for the Unity player: the host program that starts the game.
-// It grows with the Unity stand-in: scene builders, the game server stand-in, the frame loop.
+// Stand-in for the Unity player: the host program that starts the game. It registers the scene builders
+// (Scenes.cs), starts the game server stand-in, points GAME_SERVER_URL at it, loads the first scene (a
+// GameObject with FirstSceneManager) and runs the frame loop.
+//
+//   dotnet run --project stubs/UnityPlayer -- [--frames N | --seconds S] [--input FILE] [--scene NAME]
+//                                             [--level FILE] [--fast]
+using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
 namespace UnityPlayer
 {
     public static class Program
     {
+        private const string Usage =
+            "usage: UnityPlayer [--frames N | --seconds S] [--input FILE] [--scene NAME] [--level FILE] [--fast]\n" +
+            "  --frames N    frames to run (default 600, ten seconds at 60 frames a second)\n" +
+            "  --seconds S   game seconds to run instead\n" +
+            "  --input FILE  input script, one line a touch: <frame> click|down|move|up <x> <y> or <name/path>,\n" +
+            "                <frame> key <KeyCode>, <frame> type <name/path> <text>\n" +
+            "  --scene NAME  the scene to start in (default " + Player.FirstScene + ")\n" +
+            "  --level FILE  a level file, for the scenes that start on a board\n" +
+            "  --fast        do not keep frames to the clock";
+
         public static int Main(string[] args)
         {
+            int frames = 600;
+            string input = null, scene = Player.FirstScene;
+            bool fast = false;
+            try
+            {
+                for (int i = 0; i < args.Length; i++)
+                {
+                    switch (args[i])
+                    {
+                        case "--frames": frames = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                        case "--seconds": frames = Mathf.CeilToInt(float.Parse(args[++i], CultureInfo.InvariantCulture) / EngineHost.FrameTime); break;
+                        case "--input": input = args[++i]; break;
+                        case "--scene": scene = args[++i]; break;
+                        case "--level": Player.LevelFile = Path.GetFullPath(args[++i]); break;
+                        case "--fast": fast = true; break;
+                        case "--help": Console.WriteLine(Usage); return 0;
+                        default: throw new ArgumentException("unknown option " + args[i]);
+                    }
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+            {
+                Console.Error.WriteLine(e.Message);
+                Console.Error.WriteLine(Usage);
+                return 2;
+            }
+
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", StartGameServer());
+            Player.Boot(scene, input != null ? File.ReadAllLines(input) : null);
+            EngineHost.PaceRealTime = !fast;
+            EngineHost.Run(frames);
+            EngineHost.Quit();
+            StopGameServer();
             return 0;
         }
+
+        /// <summary>
+        /// The hook for the game server stand-in (stubs/GameServer): start it on a free port of 127.0.0.1 and
+        /// return its base URL. Until it exists the URL names a free local port where nothing listens, so that
+        /// no run reaches an outside address.
+        /// </summary>
+        private static string StartGameServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return "http://127.0.0.1:" + port.ToString(CultureInfo.InvariantCulture);
+        }
+
+        private static void StopGameServer() { }
     }
 }
