@@ -341,7 +341,29 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
         public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
+        public Canvas rootCanvas
+        {
+            get
+            {
+                Canvas root = this;
+                for (Transform t = transform.parent; t != null; t = t.parent)
+                    if (t.GetComponent<Canvas>() is Canvas c) root = c;
+                return root;
+            }
+        }
+
         public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
+
+        /// <summary>A root screen-space canvas covers the screen, its corner at (0, 0), as Unity drives it.</summary>
+        internal void DriveRootRect()
+        {
+            if (!isRootCanvas || renderMode == RenderMode.WorldSpace || !(transform is RectTransform rt)) return;
+            rt.anchorMin = rt.anchorMax = Vector2.zero;
+            rt.pivot = new Vector2(0.5f, 0.5f);
+            rt.sizeDelta = new Vector2(Screen.width, Screen.height) / scaleFactor;
+            rt.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
+            rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        }
         public static void ForceUpdateCanvases() { }
     }
 

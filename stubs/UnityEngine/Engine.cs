@@ -221,6 +221,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = go;
             go._components.Add(c);
+            if (c is Canvas canvas) canvas.DriveRootRect();
             if (c is MonoBehaviour mb)
             {
                 Behaviours.Add(mb);

@@ -197,6 +197,7 @@ namespace UnityEngine.EventSystems
             int bestOrder = int.MinValue;
             foreach (Canvas canvas in Object.FindObjectsOfType<Canvas>().Where(c => c.isRootCanvas))
             {
+                canvas.DriveRootRect();
                 Camera cam = canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
                 foreach (Graphic g in canvas.GetComponentsInChildren<Graphic>())
                 {

@@ -222,6 +222,7 @@ namespace UnityEngine
         private static Vector2 ScreenPosition(GameObject target)
         {
             Canvas canvas = target.GetComponentInParent<Canvas>();
+            canvas?.rootCanvas.DriveRootRect();
             if (canvas != null && (canvas.renderMode == RenderMode.ScreenSpaceOverlay || canvas.worldCamera == null))
                 return target.transform.position;
             Camera cam = canvas != null ? canvas.worldCamera : Camera.main;
