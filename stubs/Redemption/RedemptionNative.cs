@@ -1,17 +1,14 @@
-// Stand-in for the game's native bridge (Redemption.RedemptionNative): this host plays no outside music and has
-// no system notifications to allow.
-namespace Redemption
+// Stand-in for the game's native bridge RedemptionNative (global namespace; its callers import none): this
+// host plays no outside music and has no system notifications to allow.
+public static class RedemptionNative
 {
-    public static class RedemptionNative
+    public static bool IsUserPlayingExternalMusic()
     {
-        public static bool IsUserPlayingExternalMusic()
-        {
-            return false;
-        }
+        return false;
+    }
 
-        public static bool NotificationsEnabled()
-        {
-            return false;
-        }
+    public static bool NotificationsEnabled()
+    {
+        return false;
     }
 }
