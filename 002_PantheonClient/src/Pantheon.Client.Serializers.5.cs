@@ -83,7 +83,7 @@ namespace Pantheon.Client
                             {
                                 global::System.Collections.Generic.List<global::TorneVik.Common.SitAndGoReward> obj = list;
                                 var tok = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                                var elem = Read(null, reader);
+                                var elem = Read((global::TorneVik.Common.SitAndGoReward)null, reader);
                                 global::ProtoBuf.ProtoReader.EndSubItem(tok, reader);
                                 obj.Add(elem);
                             } while(reader.TryReadFieldHeader(field));

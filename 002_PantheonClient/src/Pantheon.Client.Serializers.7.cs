@@ -6,7 +6,7 @@ namespace Pantheon.Client
     /// Merges the fields into instance, or into a new object when instance is null. Fields may
     /// arrive in any order, repeat, or be unknown.
     /// </summary>
-    private static global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse Read_TorneVik_Common_RewardInbox_BatchClaimRewardsResponse(global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse instance, global::ProtoBuf.ProtoReader source)
+    private static global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse Read(global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse instance, global::ProtoBuf.ProtoReader source)
     {
       int num;
       // ReadFieldHeader returns zero at the end of this message or sub-message, which ends the
@@ -50,7 +50,7 @@ namespace Pantheon.Client
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
               // Each element is read with null, so it is always a new object and never merged into
               // an earlier one.
-              list2.Add(global::Pantheon.Client.Serializers.Read_TorneVik_Common_GrantedRewardDto(null, source));
+              list2.Add(global::Pantheon.Client.Serializers.Read((global::TorneVik.Common.GrantedRewardDto)null, source));
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
             } while (source.TryReadFieldHeader(field2));
             if (!object.ReferenceEquals(__pb__TorneVik_Common_RewardInbox_BatchClaimRewardsResponse_RewardsReceived, list2)) instance.RewardsReceived = list2;
@@ -68,7 +68,7 @@ namespace Pantheon.Client
       if (instance == null) global::ProtoBuf.ProtoReader.NoteObject((instance = new global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse()), source);
       return instance;
     }
-    private static void Write_TorneVik_Common_Response_TorneVik_Common_RewardInbox_BatchClaimRewardsResponse(global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> instance, global::ProtoBuf.ProtoWriter dest)
+    private static void Write(global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> instance, global::ProtoBuf.ProtoWriter dest)
     {
       // instance must not be null, since GetType would throw. The exact-type check rejects
       // subclasses, because their extra members have no field numbers here.
@@ -81,7 +81,7 @@ namespace Pantheon.Client
         {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_Error(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -108,7 +108,7 @@ namespace Pantheon.Client
           // 101 must use the same number.
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(101, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_RewardInbox_BatchClaimRewardsResponse(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -118,7 +118,7 @@ namespace Pantheon.Client
     /// Reads the success/error envelope around a BatchClaimRewardsResponse, merging into instance
     /// when one is given.
     /// </summary>
-    private static global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> Read_TorneVik_Common_Response_TorneVik_Common_RewardInbox_BatchClaimRewardsResponse(global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> instance, global::ProtoBuf.ProtoReader source)
+    private static global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> Read(global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse> instance, global::ProtoBuf.ProtoReader source)
     {
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
@@ -132,7 +132,7 @@ namespace Pantheon.Client
               // replacing it.
               global::TorneVik.Common.Error val = instance.Error;
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
-              val = global::Pantheon.Client.Serializers.Read_TorneVik_Common_Error(val, source);
+              val = global::Pantheon.Client.Serializers.Read(val, source);
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
               // Assigned back only when non-null, so a nested read yielding null never clears the
               // current value.
@@ -157,7 +157,7 @@ namespace Pantheon.Client
               // The payload merges into any existing Data through the same path as Error.
               global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse val = instance.Data;
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
-              val = global::Pantheon.Client.Serializers.Read_TorneVik_Common_RewardInbox_BatchClaimRewardsResponse(val, source);
+              val = global::Pantheon.Client.Serializers.Read(val, source);
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
               if (val != null) instance.Data = val;
             }
@@ -171,7 +171,7 @@ namespace Pantheon.Client
       if (instance == null) global::ProtoBuf.ProtoReader.NoteObject((instance = new global::TorneVik.Common.Response<global::TorneVik.Common.RewardInbox.BatchClaimRewardsResponse>()), source);
       return instance;
     }
-    private static void Write_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse instance, global::ProtoBuf.ProtoWriter dest)
+    private static void Write(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse instance, global::ProtoBuf.ProtoWriter dest)
     {
       if(instance.GetType() != typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse), instance.GetType());
       {
@@ -187,7 +187,7 @@ namespace Pantheon.Client
             // reader's do-while loop rebuilds that order.
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
             global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmpItem, dest);
-            global::Pantheon.Client.Serializers.Write_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddyDto(tmpItem, dest);
+            global::Pantheon.Client.Serializers.Write(tmpItem, dest);
             global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
           }
         }
@@ -197,7 +197,7 @@ namespace Pantheon.Client
     /// <summary>
     /// Reads the buddy list. A message without field 1 leaves Buddies as the target already had it.
     /// </summary>
-    private static global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse Read_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse instance, global::ProtoBuf.ProtoReader source)
+    private static global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse Read(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse instance, global::ProtoBuf.ProtoReader source)
     {
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
@@ -214,7 +214,7 @@ namespace Pantheon.Client
             {
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
               // Every buddy is read into a new object.
-              list.Add(global::Pantheon.Client.Serializers.Read_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddyDto(null, source));
+              list.Add(global::Pantheon.Client.Serializers.Read((global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto)null, source));
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
             } while (source.TryReadFieldHeader(field));
             // Same rule as the reward ids: existing lists are appended to, and new lists are
@@ -234,7 +234,7 @@ namespace Pantheon.Client
     /// Same envelope layout as the batch-claim reply: optional Error, Trace and Data, and an
     /// IsSuccess that is always present.
     /// </summary>
-    private static void Write_TorneVik_Common_Response_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> instance, global::ProtoBuf.ProtoWriter dest)
+    private static void Write(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> instance, global::ProtoBuf.ProtoWriter dest)
     {
       if(instance.GetType() != typeof(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse>)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse>), instance.GetType());
       {
@@ -243,7 +243,7 @@ namespace Pantheon.Client
         {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_Error(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -266,7 +266,7 @@ namespace Pantheon.Client
         {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(101, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -276,7 +276,7 @@ namespace Pantheon.Client
     /// Reads the envelope around the buddy list with the same merge rules as the batch-claim
     /// reader.
     /// </summary>
-    private static global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> Read_TorneVik_Common_Response_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> instance, global::ProtoBuf.ProtoReader source)
+    private static global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> Read(global::TorneVik.Common.Response<global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse> instance, global::ProtoBuf.ProtoReader source)
     {
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
@@ -288,7 +288,7 @@ namespace Pantheon.Client
             {
               global::TorneVik.Common.Error val = instance.Error;
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
-              val = global::Pantheon.Client.Serializers.Read_TorneVik_Common_Error(val, source);
+              val = global::Pantheon.Client.Serializers.Read(val, source);
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
               if (val != null) instance.Error = val;
             }
@@ -309,7 +309,7 @@ namespace Pantheon.Client
             {
               global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddiesResponse val = instance.Data;
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
-              val = global::Pantheon.Client.Serializers.Read_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddiesResponse(val, source);
+              val = global::Pantheon.Client.Serializers.Read(val, source);
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
               if (val != null) instance.Data = val;
             }
@@ -326,7 +326,7 @@ namespace Pantheon.Client
     /// <summary>
     /// User is written only when non-null. Progress is always written, zero included.
     /// </summary>
-    private static void Write_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddyDto(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto instance, global::ProtoBuf.ProtoWriter dest)
+    private static void Write(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto instance, global::ProtoBuf.ProtoWriter dest)
     {
       if(instance.GetType() != typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto), instance.GetType());
       {
@@ -335,7 +335,7 @@ namespace Pantheon.Client
         {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_UserInfo(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -353,7 +353,7 @@ namespace Pantheon.Client
     /// Reads one buddy entry. The UserInfo merges into any existing User, and Progress is
     /// overwritten.
     /// </summary>
-    private static global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto Read_TorneVik_Common_RecurringChallenges_RecurringChallengeBuddyDto(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto instance, global::ProtoBuf.ProtoReader source)
+    private static global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto Read(global::TorneVik.Common.RecurringChallenges.RecurringChallengeBuddyDto instance, global::ProtoBuf.ProtoReader source)
     {
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
@@ -365,7 +365,7 @@ namespace Pantheon.Client
             {
               global::TorneVik.Common.UserInfo val = instance.User;
               var tmp = global::ProtoBuf.ProtoReader.StartSubItem(source);
-              val = global::Pantheon.Client.Serializers.Read_TorneVik_Common_UserInfo(val, source);
+              val = global::Pantheon.Client.Serializers.Read(val, source);
               global::ProtoBuf.ProtoReader.EndSubItem(tmp, source);
               if (val != null) instance.User = val;
             }
@@ -388,7 +388,7 @@ namespace Pantheon.Client
     /// always emitted. WarningDate, FeaturedItem, Milestones, GoalTitle and GoalMessage are left
     /// out when null.
     /// </summary>
-    private static void Write_TorneVik_Common_RecurringChallenges_RecurringChallengeDto(global::TorneVik.Common.RecurringChallenges.RecurringChallengeDto instance, global::ProtoBuf.ProtoWriter dest)
+    private static void Write(global::TorneVik.Common.RecurringChallenges.RecurringChallengeDto instance, global::ProtoBuf.ProtoWriter dest)
     {
       if(instance.GetType() != typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeDto)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::TorneVik.Common.RecurringChallenges.RecurringChallengeDto), instance.GetType());
       {
@@ -434,7 +434,7 @@ namespace Pantheon.Client
         {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, dest);
           global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmp, dest);
-          global::Pantheon.Client.Serializers.Write_TorneVik_Common_RecurringChallenges_RecurringChallengeFeaturedItemDto(tmp, dest);
+          global::Pantheon.Client.Serializers.Write(tmp, dest);
           global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
       }
@@ -449,7 +449,7 @@ namespace Pantheon.Client
           {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, dest);
             global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(tmpItem, dest);
-            global::Pantheon.Client.Serializers.Write_TorneVik_Common_RecurringChallenges_RecurringChallengeMilestoneDto(tmpItem, dest);
+            global::Pantheon.Client.Serializers.Write(tmpItem, dest);
             global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
           }
         }

@@ -37,7 +37,7 @@ namespace Pantheon.Client
 				bool tmp = obj.IsSuccess;
 				// IsSuccess is written even when false. Unlike the nullable fields, the reader
 				// always sees it explicitly.
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest_);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest_);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest_);
 			}
 			{
@@ -373,7 +373,7 @@ namespace Pantheon.Client
 			}
 			{
 				bool tmp = obj.IsSuccess;
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest_);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest_);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest_);
 			}
 			{
@@ -533,7 +533,7 @@ namespace Pantheon.Client
 			}
 			{
 				bool tmp = obj.IsSuccess;
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest_);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest_);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest_);
 			}
 			{
@@ -757,7 +757,7 @@ namespace Pantheon.Client
 			}
 			{
 				bool tmp = obj.IsSuccess;
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest_);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest_);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest_);
 			}
 			{

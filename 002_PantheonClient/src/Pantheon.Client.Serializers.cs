@@ -11,15 +11,19 @@ namespace Pantheon.Client
    {
     /// <summary>
     /// Maps each message type to the fixed integer key the serializer dispatches on; keys must stay
-    /// unique and unchanged, or data written earlier will map to other types.
+    /// unique and unchanged, or data written earlier will map to other types. The static
+    /// constructor fills it.
     /// </summary>
-    private static readonly Dictionary<Type,int> knownTypes = new Dictionary<Type,int>
+    private static readonly Dictionary<Type,int> knownTypes;
+
+    /// <summary>
+    /// The key of a type of this model, or -1 for a type it does not know.
+    /// </summary>
+    protected override int GetKeyImpl(Type key)
     {
-      { typeof(global::Pantheon.Collections.IGImmutableSortedList<long,global::Pantheon.Catalog.PurchasableItem,global::Catalog.PurchasableComparer>), 5593 },
-      { typeof(global::Pantheon.Bounty.BountyMessage), 2153 },
-      { typeof(global::Pantheon.Bounty.DealExpirationState), 2155 },
-      { typeof(global::Pantheon.Bounty.LeagueConfig), 2157 }
-    };
+      int result;
+      return knownTypes.TryGetValue(key, out result) ? result : -1;
+    }
 
     /// <summary>
     /// Takes no arguments and does nothing itself.

@@ -130,7 +130,7 @@ namespace Pantheon.Client
       // The numbers 0–2 are the wire contract. Renaming or reordering enum members is harmless,
       // but changing these numbers breaks data already sent. A value outside the listed members
       // throws instead of being written.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       switch (obj)
       {
         case global::TorneVik.Common.FidelityType.SDContent:
@@ -176,7 +176,7 @@ namespace Pantheon.Client
     {
       // FormFactor uses wire numbers 0–7. The same rule applies: the numbers stay fixed and
       // unknown members throw.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       switch (obj)
       {
         case global::TorneVik.Common.FormFactor.Other:
@@ -357,7 +357,7 @@ namespace Pantheon.Client
       bool flag = obj.IsSuccess;
       // IsSuccess is written even when false, unlike the nullable fields. It costs two bytes:
       // header (2 << 3) | 0 = 16, then 0 or 1.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
       string trace = obj.Trace;
       if (trace != null)
@@ -446,7 +446,7 @@ namespace Pantheon.Client
       int num = obj.Number;
       // Number is always written as a varint. Small non-negative values take one byte, but a
       // negative int32 is sign-extended to a 10-byte varint.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
       string str = obj.String;
       if (str != null)
@@ -457,7 +457,7 @@ namespace Pantheon.Client
       bool flag = obj.Boolean;
       // Boolean is always written, so false is sent explicitly rather than left to the reader's
       // default.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
     }
 
@@ -502,7 +502,7 @@ namespace Pantheon.Client
 
     private static void Write(global::TorneVik.Common.BuildType obj, global::ProtoBuf.ProtoWriter writer)
     {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       // BuildType uses wire numbers 0–3 and has the same fixed-number rule.
       switch (obj)
       {
@@ -555,7 +555,7 @@ namespace Pantheon.Client
       bool flag = obj.IsRequired;
       // IsRequired is always sent, so a reader sees an explicit false rather than relying on
       // defaults.
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
       string updateMessage = obj.UpdateMessage;
       if (updateMessage != null)

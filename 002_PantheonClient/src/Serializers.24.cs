@@ -23,10 +23,10 @@ namespace Pantheon.Client
             // The header is a single byte, (1 << 3) | 0 = 8. A negative int32 is sign-extended and
             // takes ten bytes as a varint, so negative Id, Order or CountdownWarningSeconds values
             // are costly but still round-trip.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(id, writer);
             int order = model.Order;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(order, writer);
             System.DateTime startTime = model.StartTime;
             // A DateTime goes as a length-prefixed nested message built by BclHelpers. Read must
@@ -43,7 +43,7 @@ namespace Pantheon.Client
                 ProtoWriter.WriteString(iconUrl, writer);
             }
             TorneVik.Common.EventCategory category = model.Category;
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             // The number written is taken from this switch, not from the enum's own value.
             // Reordering or renumbering EventCategory leaves the wire format unchanged. A new
             // member must be given a new number here and in Read, or writing it throws.
@@ -149,10 +149,10 @@ namespace Pantheon.Client
             bool showInSuggestedCell = model.ShowInSuggestedCell;
             // Booleans are written even when false, so a false value is carried explicitly rather
             // than left to the reader's default.
-            ProtoWriter.WriteFieldHeader(17, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(17, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(showInSuggestedCell, writer);
             bool hideFromEventLobby = model.HideFromEventLobby;
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(hideFromEventLobby, writer);
             string dlcKey = model.DlcKey;
             if ((null != dlcKey))
@@ -161,11 +161,11 @@ namespace Pantheon.Client
                 ProtoWriter.WriteString(dlcKey, writer);
             }
             int countdownWarningSeconds = model.CountdownWarningSeconds;
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
             ProtoWriter.WriteInt32(countdownWarningSeconds, writer);
             TorneVik.Common.ClientEffect clientEffect = model.ClientEffect;
             // Field 21 as a varint gives header (21 << 3) | 0 = 168, which needs two bytes.
-            ProtoWriter.WriteFieldHeader(21, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
             // As with category, the wire numbers are listed here explicitly: None is 0 and Snow is
             // 1. Any other ClientEffect value throws instead of being written.
             switch (clientEffect)
@@ -864,7 +864,7 @@ namespace Pantheon.Client
             }
             bool isSuccess = ((global::TorneVik.Common.Response)response).IsSuccess;
             // IsSuccess is always written, so a false flag is sent explicitly.
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(isSuccess, writer);
             string trace = ((global::TorneVik.Common.Response)response).Trace;
             if ((null != trace))

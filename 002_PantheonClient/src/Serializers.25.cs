@@ -24,10 +24,10 @@ namespace Pantheon.Client
                 // Numeric, bool, DateTime and enum fields are always written, even at 0 or false.
                 // Strings and lists are written only when non-null. An empty string is non-null,
                 // so it is still written.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 num = obj.Order;
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 global::System.DateTime val = obj.StartTime;
                 // DateTime goes out length-delimited through BclHelpers as a nested message, not a
@@ -38,12 +38,12 @@ namespace Pantheon.Client
                 ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
                 global::ProtoBuf.BclHelpers.WriteDateTime(val, writer);
                 bool val2 = obj.HideDuration;
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(val2, writer);
                 // WriteInt32 sign-extends negative values to a 10-byte varint. A value of -1 costs
                 // 10 bytes on the wire, while 1 costs one byte.
                 num = obj.DurationSeconds;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 if(obj.IconUrl != null)
                 {
@@ -58,7 +58,7 @@ namespace Pantheon.Client
                     ProtoWriter.WriteString(val4, writer);
                 }
                 TorneVik.Common.EventCategory eventCategory = obj.Category;
-                ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
                 global::TorneVik.Common.EventCategory val5 = eventCategory;
                 // The wire numbers come from these cases, not from the enum's underlying values.
                 // Renaming or reordering members keeps the wire format stable. A new member needs
@@ -140,7 +140,7 @@ namespace Pantheon.Client
                 num = obj.CountdownWarningSeconds;
                 // The header for field 17 is (17 << 3) | 0 = 136. That is above 127, so it takes
                 // two bytes, while fields 1 to 15 fit in one.
-                ProtoWriter.WriteFieldHeader(17, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(17, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
         
@@ -288,7 +288,7 @@ namespace Pantheon.Client
                             // Each reward is read into a fresh instance, because the target passed
                             // is null. Rewards are never merged into existing elements, only
                             // appended.
-                            global::TorneVik.Common.RewardModel reward = Read(null, reader);
+                            global::TorneVik.Common.RewardModel reward = Read((global::TorneVik.Common.RewardModel)null, reader);
                             ProtoReader.EndSubItem(token, reader);
                             rewards.Add(reward);
                         }
@@ -352,13 +352,13 @@ namespace Pantheon.Client
                 // The three threshold numbers are always written, even when 0, so a reader always
                 // receives all of them.
                 int num = obj.ThresholdCount;
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 num = obj.ThresholdBaseQuantity;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 num = obj.ThresholdIncreaseQuantity;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 if(obj.ThresholdRewards != null)
                 {
@@ -419,7 +419,7 @@ namespace Pantheon.Client
                         {
                             global::System.Collections.Generic.List<global::TorneVik.Common.RewardModel> rewards = list;
                             SubItemToken token = ProtoReader.StartSubItem(reader);
-                            global::TorneVik.Common.RewardModel reward = Read(null, reader);
+                            global::TorneVik.Common.RewardModel reward = Read((global::TorneVik.Common.RewardModel)null, reader);
                             ProtoReader.EndSubItem(token, reader);
                             rewards.Add(reward);
                         }
@@ -448,7 +448,7 @@ namespace Pantheon.Client
                 // Only the exact PropertyGroupApiModel type is written; a subclass throws here.
                 if(object.ReferenceEquals(obj.GetType(), typeof(TorneVik.Common.PropertyGroupApiModel))) {} else ThrowUnexpectedSubtype(typeof(TorneVik.Common.PropertyGroupApiModel), obj.GetType());
                 int num = obj.GroupId;
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
                 // PropertiesJson is carried as an opaque string and is not parsed or checked at
                 // this layer. A null value is omitted, and the reader then keeps whatever value it
@@ -515,7 +515,7 @@ namespace Pantheon.Client
                     ProtoWriter.WriteString(val3, writer);
                 }
                 TorneVik.Common.RewardInboxItemType rewardInboxItemType = obj.ItemType;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 global::TorneVik.Common.RewardInboxItemType val4 = rewardInboxItemType;
                 // Item types map to wire numbers 0 to 25 in the order listed. Unknown is written
                 // explicitly as 0 rather than being omitted. Any member without a case throws

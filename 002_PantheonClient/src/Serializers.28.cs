@@ -469,7 +469,7 @@ namespace Pantheon.Client {
                             SubItemToken token = ProtoReader.StartSubItem(b);
                             // Each element is read with null as its target, so every entry becomes
                             // a new GameVersionDto instead of merging into an earlier one.
-                            global::TorneVik.Common.GameVersionDto value = Read(null, b);
+                            global::TorneVik.Common.GameVersionDto value = Read((global::TorneVik.Common.GameVersionDto)null, b);
                             ProtoReader.EndSubItem(token, b);
                             list.Add(value);
                         }

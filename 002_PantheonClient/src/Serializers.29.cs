@@ -793,7 +793,7 @@ namespace Pantheon.Client
 					ProtoWriter.EndSubItem(token,writer);
 				}
 			}
-			Presence.PresenceDto presence = user.Presence;
+			TorneVik.Common.Presence.PresenceDto presence = user.Presence;
 			if(presence != null)
 			{
 				ProtoWriter.WriteFieldHeader(11,WireType.String,writer);

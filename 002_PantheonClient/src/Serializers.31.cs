@@ -10,7 +10,7 @@ namespace Pantheon.Client
     /// Each message type has a Write/Read pair. Read takes an existing instance to merge into, or
     /// null to create one, and always returns a non-null instance.
     /// </summary>
-    public sealed class Serializers : global::ProtoBuf.Meta.TypeModel
+    public sealed partial class Serializers : global::ProtoBuf.Meta.TypeModel
     {
         private static void Write(TorneVik.Common.RewardInboxItemTypeV2 value, global::ProtoBuf.ProtoWriter writer)
         {

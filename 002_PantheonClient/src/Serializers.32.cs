@@ -6,12 +6,9 @@ using System.Collections;
 using ProtoBuf.Meta;
 using ProtoBuf;
 using TorneVik.Common;
-using TorneVik.Common.ItemCatalog;
 using Pantheon.Client;
 using System.Security.Cryptography;
 using System.IO.Compression;
-using TorneVik.Client.Services.Dto.Tournament;
-using TorneVik.Client.Services.Dto.Tournament.Rewards;
 namespace Pantheon.Client
 {
     public sealed partial class Serializers : TypeModel

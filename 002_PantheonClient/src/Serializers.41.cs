@@ -10,7 +10,7 @@ namespace Pantheon.Client
     /// creates one on first use when given null. It never returns null, even for an empty message.
     /// Each Write emits fields in ascending field-number order.
     /// </summary>
-    public sealed class Serializers : TypeModel
+    public sealed partial class Serializers : TypeModel
     {
 		private static global::TorneVik.Common.Response<global::TorneVik.Common.SettingGetResponse> Read(global::TorneVik.Common.Response<global::TorneVik.Common.SettingGetResponse> obj, global::ProtoBuf.ProtoReader source)
 		{

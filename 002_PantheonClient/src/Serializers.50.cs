@@ -56,7 +56,7 @@ namespace Pantheon.Client
             token = ProtoBuf.ProtoReader.StartSubItem(reader);
             // Each reward is read into a fresh object (null target), so rewards never share state
             // with existing list items.
-            item = Read(null, reader);
+            item = Read((TorneVik.Common.LineItemAdjustmentDto)null, reader);
             ProtoBuf.ProtoReader.EndSubItem(token, reader);
             list.Add(item);
           } while (reader.TryReadFieldHeader(fieldNumber));

@@ -4,32 +4,9 @@ using ProtoBuf;
 using System.Collections.Generic;
 using TorneVik.Client.Purchasing;
 using TorneVik.Client.Services;
-using Pantheon.Services;
 using TorneVik.Common;
-using TorneVik.Common.Leaderboard;
 using TorneVik.Common.Modules.Inbox;
-using TorneVik.Common.Status;
-using TorneVik.Common.Tournaments;
-using TorneVik.Common.Modules.Messages;
-using TorneVik.Common.Modules.Store;
-using TorneVik.Common.Modules.Messages.Load;
-using TorneVik.Common.Modules.Messages.LoadMore;
-using TorneVik.Common.Modules.Messages.MarkRead;
-using TorneVik.Common.Modules.Inbox.Claim;
-using TorneVik.Common.Modules.Inbox.Load;
-using TorneVik.Common.Modules.Inbox.Mark;
-using TorneVik.Common.Modules.Rewards;
-using TorneVik.Common.Modules.Inventory.ConsumePowerup;
-using TorneVik.Common.Modules.Inventory.GetOnboardingCoupons;
-using TorneVik.Common.Modules.Confirmation.ConfirmAndroidPayment;
 using ChallengeStatus = TorneVik.Common.TournamentStatus;
-using TorneVik.Common.Tournaments.Responses;
-using Pantheon.Common.Modules.Friends.Load;
-using Pantheon.Common.Modules.Friends.LoadMore;
-using TorneVik.Common.Modules.Leaderboards;
-using Pantheon.Common.Modules.LeagueSuperchargerData;
-using Pantheon.Common.Modules.AvatarInventory.Load;
-using Pantheon.Common.Modules.Avatar;
 
 namespace Pantheon.Client
 {

@@ -3,17 +3,9 @@ using TorneVik.Common;
 using TorneVik.Common.Modules.Device;
 using ProtoBuf;
 using System.Collections.Generic;
-using TorneVik.Client.Services.Contracts.Request;
 using TorneVik.Common.Modules.Clubs;
 using TorneVik.Common.Modules.Inbox;
-using TorneVik.Common.Modules.Session;
-using TorneVik.Common.Modules.Tournaments.Missions;
-using TorneVik.Common.Modules.Matchmaking;
-using TorneVik.Common.Modules.NewArtTest;
 using Pantheon.Common;
-using TorneVik.Common.Modules.Boards;
-using TorneVik.Common.Modules.Drafting;
-using TorneVik.Common.Modules.Tournaments;
 
 // ReSharper disable once CheckNamespace
 namespace Pantheon.Client

@@ -5,10 +5,6 @@ using ProtoBuf;
 using TorneVik.Common;
 using TorneVik.Common.Enums;
 using TorneVik.Common.Modules;
-using TorneVik.Common.Modules.Boards;
-using TorneVik.Common.Modules.Datetime;
-using TorneVik.Common.Modules.Player;
-using TorneVik.Common.Modules.Packages;
 using TorneVik.Common.Modules.Clubs;
 
 namespace Pantheon.Client

@@ -124,7 +124,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.ClubMembershipRoles value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			switch (value)
 			{
 			case global::TorneVik.Common.Enums.ClubMembershipRoles.None:
@@ -182,7 +182,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.ClubMembershipUpdates value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			switch (value)
 			{
 			case global::TorneVik.Common.Enums.ClubMembershipUpdates.None:
@@ -248,7 +248,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.ClubPerkFlags value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			ProtoWriter.WriteInt32((int) value, dest);
 		}
 		private static global::TorneVik.Common.Enums.ClubPerkFlags Read(global::TorneVik.Common.Enums.ClubPerkFlags value, global::ProtoBuf.ProtoReader source)
@@ -261,7 +261,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.ClubRequestStatuses value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			switch (value)
 			{
 			case global::TorneVik.Common.Enums.ClubRequestStatuses.Unknown:
@@ -307,7 +307,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.ClubTypes value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			switch (value)
 			{
 			case global::TorneVik.Common.Enums.ClubTypes.Local:
@@ -344,7 +344,7 @@ namespace Pantheon.Client
 		}
 		private static void Write(global::TorneVik.Common.Enums.PushOptInPromptType value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			// This enum is cast as a raw int like the flag enums, so values outside its members
 			// pass both ways unchecked.
 			ProtoWriter.WriteInt32((int) value, dest);
@@ -358,7 +358,7 @@ namespace Pantheon.Client
 		/// </summary>
 		private static void Write(global::TorneVik.Common.Enums.SubscriptionFlags value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			ProtoWriter.WriteInt32((int) value, dest);
 		}
 		private static global::TorneVik.Common.Enums.SubscriptionFlags Read(global::TorneVik.Common.Enums.SubscriptionFlags value, global::ProtoBuf.ProtoReader source)
@@ -367,7 +367,7 @@ namespace Pantheon.Client
 		}
 		private static void Write(global::TorneVik.Common.Enums.SubscriptionGrantFlags value, global::ProtoBuf.ProtoWriter dest)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			ProtoWriter.WriteInt32((int) value, dest);
 		}
 		private static global::TorneVik.Common.Enums.SubscriptionGrantFlags Read(global::TorneVik.Common.Enums.SubscriptionGrantFlags value, global::ProtoBuf.ProtoReader source)
@@ -472,7 +472,7 @@ namespace Pantheon.Client
 			}
 			// Quantity is always written, even when zero, so field 1 is present in every output.
 			int value = baseInstance.Quantity;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(value, dest);
 			string value2 = baseInstance.CommodityKey;
 			if (value2 != null)
@@ -824,7 +824,7 @@ namespace Pantheon.Client
 			global::ProtoBuf.BclHelpers.WriteDateTime(value2, dest);
 			ulong value3 = baseInstance.Size;
 			// Size is written as an unsigned varint, so the full 64-bit range survives.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(value3, dest);
 		}
 	}

@@ -32,7 +32,7 @@ namespace Pantheon.Client
 	                          // The instance is created only when a field arrives, so a
 	                          // caller-supplied object is reused. NoteObject registers the new
 	                          // instance with the reader before any of its fields are read.
-	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::TorneVik.Client.Services.DiskLRUCacheEntry(), source); }
+	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::DiskLRUCacheEntry(), source); }
 	                          string value = source.ReadString();
 	                          // A null string leaves the existing file name in place instead of
 	                          // clearing it.
@@ -42,7 +42,7 @@ namespace Pantheon.Client
 	                      }
 	                   case 2:
 	                      {
-	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::TorneVik.Client.Services.DiskLRUCacheEntry(), source); }
+	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::DiskLRUCacheEntry(), source); }
 	                          // The time uses the BclHelpers DateTime encoding, not a plain
 	                          // integer, so whatever writes field 2 must use the matching
 	                          // BclHelpers call.
@@ -53,7 +53,7 @@ namespace Pantheon.Client
 	                      }
 	                   case 3:
 	                      {
-	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::TorneVik.Client.Services.DiskLRUCacheEntry(), source); }
+	                          if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::DiskLRUCacheEntry(), source); }
 	                          // Size is read as an unsigned 64-bit varint.
 	                          ulong value = source.ReadUInt64();
 	                          diskLRUCacheEntry.Size = value;
@@ -62,7 +62,7 @@ namespace Pantheon.Client
 	                      }
 	                   default:
 	                       {
-	                           if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::TorneVik.Client.Services.DiskLRUCacheEntry(), source); }
+	                           if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::DiskLRUCacheEntry(), source); }
 	                           // Unknown field numbers are skipped rather than rejected, so data
 	                           // carrying extra fields still reads. The object is still created,
 	                           // so a message holding only unknown fields returns an empty entry.
@@ -73,7 +73,7 @@ namespace Pantheon.Client
 	            }
 	        }
 	        // Covers an empty message, so the caller always receives an instance.
-	        if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::TorneVik.Client.Services.DiskLRUCacheEntry(), source); }
+	        if (diskLRUCacheEntry == null) { global::ProtoBuf.ProtoReader.NoteObject(diskLRUCacheEntry = new global::DiskLRUCacheEntry(), source); }
 
 	        return diskLRUCacheEntry;
 	    }

@@ -193,7 +193,7 @@ namespace Pantheon.Client
             var tmp7 = instance.IsSuccess;
             // IsSuccess is always written, even when false, so a reader always sees an explicit
             // value. It costs two bytes: header 0x10 and value 0x00 or 0x01.
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             ProtoWriter.WriteBoolean(tmp7, dest);
             var tmp10 = instance.Trace;
             if(tmp10 != null) { ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
@@ -266,18 +266,18 @@ namespace Pantheon.Client
             ProtoWriter.WriteString(tmp4, dest);
             }
             var tmp7 = instance.StarValue;
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             // Int32 goes out as a plain varint. A value such as 5 takes one byte, but a negative
             // value such as -1 takes ten, because it is sign-extended to 64 bits.
             ProtoWriter.WriteInt32(tmp7, dest);
             var tmp9 = instance.StarCap;
-            ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             ProtoWriter.WriteInt32(tmp9, dest);
             var tmp11 = instance.TempleOfChampionsMoveReduction;
-            ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             ProtoWriter.WriteInt32(tmp11, dest);
             var tmp13 = instance.IncludedInTempleOfChampions;
-            ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             ProtoWriter.WriteBoolean(tmp13, dest);
         }
         /// <summary>
@@ -337,7 +337,7 @@ namespace Pantheon.Client
                 global::ProtoBuf.ProtoWriter.EndSubItem(token2, dest);
             }
             var tmp7 = instance.IsSuccess;
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             ProtoWriter.WriteBoolean(tmp7, dest);
             var tmp10 = instance.Trace;
             if(tmp10 != null) { ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);

@@ -35,7 +35,7 @@ namespace Pantheon.Client
             isSuccess = ((global::TorneVik.Common.Response<global::Pantheon.Common.Modules.Idle.IdleConfigResponse>)instance).IsSuccess;
             // IsSuccess is always written, even when false, so false is explicit on the wire
             // rather than implied by absence.
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(isSuccess, writer);
             trace = ((global::TorneVik.Common.Response<global::Pantheon.Common.Modules.Idle.IdleConfigResponse>)instance).Trace;
             if (trace != null)
@@ -172,7 +172,7 @@ namespace Pantheon.Client
             xpLevelRequirement = instance.XpLevelRequirement;
             // XpLevelRequirement is always written, including 0. A negative int32 varint takes ten
             // bytes.
-            ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(xpLevelRequirement, writer);
             levels = instance.Levels;
             // A null Levels writes nothing. An empty list also writes nothing, so the reader
@@ -308,10 +308,10 @@ namespace Pantheon.Client
             if (instance.GetType() != typeof(global::Pantheon.Common.Modules.Idle.IdleRunnerLevelConfig))
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Pantheon.Common.Modules.Idle.IdleRunnerLevelConfig), instance.GetType());
             number = instance.Number;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(number, writer);
             tokensRequired = instance.TokensRequired;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             ProtoWriter.WriteInt32(tokensRequired, writer);
             coinsPerMinute = instance.CoinsPerMinute;
             // CoinsPerMinute uses Fixed32, a fixed four bytes. The reader must use ReadSingle
@@ -461,7 +461,7 @@ namespace Pantheon.Client
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
             isSuccess = ((global::TorneVik.Common.Response<global::Pantheon.Common.Modules.Idle.IdleStatusAndTransactionResponse>)instance).IsSuccess;
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(isSuccess, writer);
             trace = ((global::TorneVik.Common.Response<global::Pantheon.Common.Modules.Idle.IdleStatusAndTransactionResponse>)instance).Trace;
             if (trace != null)
@@ -561,13 +561,13 @@ namespace Pantheon.Client
                 ProtoBuf.ProtoWriter.WriteString(runnerKey, writer);
             }
             tokensCollected = instance.TokensCollected;
-            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(tokensCollected, writer);
             level = instance.Level;
-            ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(level, writer);
             boost = instance.Boost;
-            ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(boost, writer);
             boostTime = instance.BoostTime;
             // BoostTime goes out as a length-delimited sub-message via BclHelpers, hence

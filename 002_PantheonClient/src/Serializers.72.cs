@@ -12,7 +12,7 @@ namespace Pantheon.Client
 		/// target type, so the numbering must match the keys used when the data was written.
 		/// Renumbering, reordering or reusing a key sends data to the wrong reader.
 		/// </summary>
-		protected internal override object Deserialize(int key, object value, ProtoReader source)
+		protected override object Deserialize(int key, object value, ProtoReader source)
 		{
 			// The cases run densely from 0 to 521 with no gaps. A new type should take the next
 			// free number rather than reuse or shift an existing one. Any key outside this range

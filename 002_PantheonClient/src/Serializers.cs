@@ -20,7 +20,7 @@ namespace Pantheon.Client
             knownTypes = new Dictionary<System.Type, int>(522);
             // Dictionary.Add throws ArgumentException if the same Type is added twice. Every key
             // below must be a distinct type, even where two entries look alike.
-            knownTypes.Add(typeof(FacebookError), 7);
+            knownTypes.Add(typeof(FacebookError), 0);
             // This is the only entry from the TorneVik.Dice.Common namespace. Its full name is
             // written out so it does not clash with a same-named type among the usings.
             knownTypes.Add(typeof(TorneVik.Dice.Common.AchievementReadyEvent), 1);

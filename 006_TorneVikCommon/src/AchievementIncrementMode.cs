@@ -13,6 +13,25 @@ namespace TorneVik.Common
         Increment,
 
         [ProtoEnum]
-        Set
+        Set,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        ABSOLUTE_VALUE = 0,
+
+        [ProtoEnum]
+        Default = 0,
+
+        [ProtoEnum]
+        Assign = 1,
+
+        [ProtoEnum]
+        INCREMENTAL = 1,
+
+        [ProtoEnum]
+        Max = 1
     }
 }

@@ -19,6 +19,37 @@ namespace TorneVik.Common
         [ProtoEnum]
 		Unavailable = 3,
         [ProtoEnum]
-		ClientMarkedReadyForCompletion = 15
+		ClientMarkedReadyForCompletion = 15,
+
+		/// <summary>
+		/// Members the protobuf model (002) writes. Each has the number the model writes for it,
+		/// or the next free number where a member that the same writer maps otherwise holds it.
+		/// </summary>
+		[ProtoEnum]
+		INACTIVE = 0,
+
+		[ProtoEnum]
+		Invalid = 0,
+
+		[ProtoEnum]
+		ACTIVE = 1,
+
+		[ProtoEnum]
+		New = 1,
+
+		[ProtoEnum]
+		COMPLETED = 2,
+
+		[ProtoEnum]
+		SUBMITTED = 3,
+
+		[ProtoEnum]
+		Expired = 15,
+
+		[ProtoEnum]
+		OUT_OF_TIME = 15,
+
+		[ProtoEnum]
+		InProgress = 16
 	}
 }

@@ -16,6 +16,19 @@ namespace TorneVik.Common
 		[ProtoEnum]
 		Production = 2,
 		[ProtoEnum]
-		Internal   = 3
+		Internal   = 3,
+
+		/// <summary>
+		/// Members the protobuf model (002) writes. Each has the number the model writes for it,
+		/// or the next free number where a member that the same writer maps otherwise holds it.
+		/// </summary>
+		[ProtoEnum]
+		Development = 0,
+
+		[ProtoEnum]
+		QA = 1,
+
+		[ProtoEnum]
+		Staging = 4
 	}
 }

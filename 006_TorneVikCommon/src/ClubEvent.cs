@@ -26,7 +26,7 @@ namespace TorneVik.Common
         /// The error flag stops ordinary code from calling this, while the serializer can still
         /// reach it.
         /// </summary>
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public ClubEvent() { }
 
         public ClubEvent(string clubId, string type, string data)

@@ -12,6 +12,15 @@ namespace TorneVik.Common
         GameOver,
         GameComplete,
         Win,
-        TurnOver
+        TurnOver,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        ALL_ROUNDS = 0,
+        BLACK_AND_WHITE = 1,
+        COLOR = 2,
+        YOU_WIN = 3
     }
 }

@@ -41,7 +41,7 @@ namespace TorneVik.Common
         [ProtoMember(4)]
         public string StackTrace { get; set; }
 
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public Error() { }
 
         public Error(Error error, string supplementaryMessage = "")

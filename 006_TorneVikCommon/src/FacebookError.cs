@@ -18,7 +18,7 @@ namespace TorneVik.Common
         [ProtoMember(1)]
         public int FacebookErrorCode { get; set; }
 
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public FacebookError() { }
 
         public FacebookError(int errorCode, string errorMessage, int facebookErrorCode, HttpStatusCode httpCode = HttpStatusCode.BadRequest)

@@ -31,6 +31,34 @@ namespace TorneVik.Common
         [ProtoEnum]
 		Console,
         [ProtoEnum]
-        Phablet
+        Phablet,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        Other = 0,
+
+        [ProtoEnum]
+        PhonePortrait = 1,
+
+        [ProtoEnum]
+        PhoneLandscape = 2,
+
+        [ProtoEnum]
+        PhonePortraitHDpi = 3,
+
+        [ProtoEnum]
+        PhoneLandscapeHDpi = 4,
+
+        [ProtoEnum]
+        PhonePortraitHiDpi = 5,
+
+        [ProtoEnum]
+        PhoneLandscapeHiDpi = 6,
+
+        [ProtoEnum]
+        TabletHiDpi = 7
 	}
 }

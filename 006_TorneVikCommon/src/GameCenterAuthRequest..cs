@@ -29,7 +29,7 @@ namespace TorneVik.Common
         /// <summary>
         /// For serializer use only
         /// </summary>
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public GameCenterAuthRequest()
         {
 

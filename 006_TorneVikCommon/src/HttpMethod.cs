@@ -20,6 +20,13 @@ namespace TorneVik.Common
         [ProtoEnum]
         Delete = 4,
         [ProtoEnum]
-        Patch = 5
+        Patch = 5,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        Options = 6
     }
 }

@@ -12,6 +12,34 @@ namespace TorneVik.Common
         [ProtoEnum]
         Fixed = 0,
         [ProtoEnum]
-        Percentage = 1
+        Percentage = 1,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        DefaultRank = 0,
+
+        [ProtoEnum]
+        HighestRanked = 0,
+
+        [ProtoEnum]
+        RankNumber = 0,
+
+        [ProtoEnum]
+        Value = 0,
+
+        [ProtoEnum]
+        DenseRank = 1,
+
+        [ProtoEnum]
+        MostPoints = 1,
+
+        [ProtoEnum]
+        PercentileRank = 1,
+
+        [ProtoEnum]
+        Rank = 1
     }
 }

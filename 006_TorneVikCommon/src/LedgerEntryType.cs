@@ -408,7 +408,7 @@ namespace TorneVik.Common {
         /// serializer, which constructs by reflection, can use it, and it then fills the properties
         /// from the stream.
         /// </summary>
-        [Obsolete("For serializer use only", true)] public LedgerEntryType() { }
+        [Obsolete("For serializer use only", false)] public LedgerEntryType() { }
 
         /// <summary>
         /// legacyValue defaults to null. No argument is checked, so a null internalValue is

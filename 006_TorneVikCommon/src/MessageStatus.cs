@@ -15,6 +15,22 @@ namespace TorneVik.Common
         [ProtoEnum]
         Sent,
         [ProtoEnum]
-        Failed
+        Failed,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        Read = 0,
+
+        [ProtoEnum]
+        Unread = 1,
+
+        [ProtoEnum]
+        Deleted = 2,
+
+        [ProtoEnum]
+        Archived = 3
     }
 }

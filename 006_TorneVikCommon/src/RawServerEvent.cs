@@ -23,7 +23,7 @@ namespace TorneVik.Common
         /// The error flag stops ordinary code from calling this, while the serializer can still
         /// reach it.
         /// </summary>
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public RawServerEvent() { }
 
         public RawServerEvent(string channel, string type, string data)

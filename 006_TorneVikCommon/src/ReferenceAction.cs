@@ -28,6 +28,52 @@ namespace TorneVik.Common
         DoOver = 5,
 
         [ProtoEnum]
-        ExtraCredit = 6
+        ExtraCredit = 6,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        ItemRedeemed = 0,
+
+        [ProtoEnum]
+        TitanBoard = 0,
+
+        [ProtoEnum]
+        Gift = 1,
+
+        [ProtoEnum]
+        TitanBoardList = 1,
+
+        [ProtoEnum]
+        Purchase = 2,
+
+        [ProtoEnum]
+        TitanPvpGame = 2,
+
+        [ProtoEnum]
+        Reward = 3,
+
+        [ProtoEnum]
+        TitanPvpGameList = 3,
+
+        [ProtoEnum]
+        FreeCoins = 4,
+
+        [ProtoEnum]
+        TitanPvpSimpleChallenge = 4,
+
+        [ProtoEnum]
+        Recharge = 5,
+
+        [ProtoEnum]
+        TitanSwitchGameType = 5,
+
+        [ProtoEnum]
+        Borrow = 6,
+
+        [ProtoEnum]
+        TitanBwg = 6
     }
 }

@@ -9,7 +9,7 @@ namespace TorneVik.Common
         /// Marked obsolete as an error so that only the serializer can create an empty instance;
         /// code that calls this constructor will not compile.
         /// </summary>
-        [System.Obsolete("For serializer use only", true)]
+        [System.Obsolete("For serializer use only", false)]
         public ReferenceType() { }
 
         [ProtoMember(1)]

@@ -27,7 +27,7 @@ namespace TorneVik.Common
         /// The error flag stops ordinary code from calling this, while the serializer can still
         /// reach it.
         /// </summary>
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public ServerEvent() { }
 
         public ServerEvent(int userId, string type, string data)

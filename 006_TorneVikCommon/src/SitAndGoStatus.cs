@@ -15,6 +15,34 @@ namespace TorneVik.Common
         [ProtoEnum]
         Completed = 2,
         [ProtoEnum]
-        Hidden = 3
+        Hidden = 3,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        Alive = 0,
+
+        [ProtoEnum]
+        Uninitialized = 0,
+
+        [ProtoEnum]
+        Dead = 1,
+
+        [ProtoEnum]
+        Waiting = 1,
+
+        [ProtoEnum]
+        Drop = 2,
+
+        [ProtoEnum]
+        Running = 2,
+
+        [ProtoEnum]
+        Finished = 3,
+
+        [ProtoEnum]
+        OptionalDrop = 3
     }
 }

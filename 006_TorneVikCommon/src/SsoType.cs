@@ -20,6 +20,16 @@ namespace TorneVik.Common
 		[ProtoEnum]
 		GooglePlayGame = 5,
 		[ProtoEnum]
-		GameCenter = 6
+		GameCenter = 6,
+
+		/// <summary>
+		/// Members the protobuf model (002) writes. Each has the number the model writes for it,
+		/// or the next free number where a member that the same writer maps otherwise holds it.
+		/// </summary>
+		[ProtoEnum]
+		None = 4,
+
+		[ProtoEnum]
+		EA = 7
 	}
 }

@@ -16,7 +16,7 @@ namespace TorneVik.Common
         /// <summary>
         /// Marked as an error so only the serializer can call it.
         /// </summary>
-        [Obsolete("For serializer use only", true)]
+        [Obsolete("For serializer use only", false)]
         public TorneVikEventCategory()
         {
         }

@@ -17,6 +17,16 @@ namespace TorneVik.Common
         [ProtoEnum] Active = 2,
         [ProtoEnum] Deactivated = 3,
         [ProtoEnum] Ended = 4,
-        [ProtoEnum] Archived = 5
+        [ProtoEnum] Archived = 5,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum] Won = 0,
+        [ProtoEnum] Lost = 1,
+        [ProtoEnum] Completed = 3,
+        [ProtoEnum] Expired = 4,
+        [ProtoEnum] DidNotFinish = 6
     }
 }

@@ -20,5 +20,16 @@ namespace TorneVik.Common
         [Obsolete("used in skeeball only", true)]
         Leveled = 4,
         [ProtoEnum] Premium = 5,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum] Local = 0,
+        [ProtoEnum] PublicTournament = 1,
+        [ProtoEnum] ValidPublicTournament = 2,
+        [ProtoEnum] FriendsOnly = 3,
+        [ProtoEnum] HeadToHead = 4,
+        [ProtoEnum] PhantomCash = 5
     }
 }

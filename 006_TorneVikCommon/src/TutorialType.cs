@@ -14,5 +14,15 @@ namespace TorneVik.Common
         [ProtoEnum] Type2 = 2,
         [ProtoEnum] Type3 = 3,
         [ProtoEnum] Type4 = 4,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum] Multiplayer = 0,
+        [ProtoEnum] FTE = 1,
+        [ProtoEnum] FreePlay = 2,
+        [ProtoEnum] SinglePlayer = 3,
+        [ProtoEnum] Invites = 4
     }
 }

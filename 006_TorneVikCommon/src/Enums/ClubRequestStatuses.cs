@@ -10,6 +10,15 @@ namespace TorneVik.Common.Enums
     {
         [ProtoEnum] PendingApproval = 0,
         [ProtoEnum] Approved = 1,
-        [ProtoEnum] Denied = 2
+        [ProtoEnum] Denied = 2,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum] Pending = 0,
+        [ProtoEnum] Unknown = 0,
+        [ProtoEnum] Accepted = 1,
+        [ProtoEnum] Rejected = 2
     }
 }

@@ -15,6 +15,14 @@ namespace TorneVik.Common.News
         Deeplink = 1,
 
         [ProtoEnum(Value = 2, Name = "Product")]
-        Product = 2
+        Product = 2,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        Bet = 0,
+        Play = 1,
+        Receive = 2
     }
 }

@@ -15,6 +15,14 @@ namespace TorneVik.Common.News
         Deeplink = 1,
 
         [ProtoEnum(Value = 2, Name = "Overlay")]
-        Overlay = 2
+        Overlay = 2,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        Article = 0,
+        Promotion = 1,
+        Event = 2
     }
 }

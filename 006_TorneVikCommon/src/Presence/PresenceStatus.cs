@@ -20,6 +20,22 @@ namespace TorneVik.Common.Presence
         Yellow = 2,
 
         [ProtoEnum]
-        Green = 3
+        Green = 3,
+
+        /// <summary>
+        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
+        /// or the next free number where a member that the same writer maps otherwise holds it.
+        /// </summary>
+        [ProtoEnum]
+        Idle = 0,
+
+        [ProtoEnum]
+        PendingInvite = 1,
+
+        [ProtoEnum]
+        InMatch = 2,
+
+        [ProtoEnum]
+        InLobby = 3
     }
 }
