@@ -222,7 +222,7 @@ namespace UnityEngine
             c._gameObject = go;
             go._components.Add(c);
             if (c is Canvas canvas) canvas.DriveRootRect();
-            if (c is MonoBehaviour mb)
+            if (c is MonoBehaviour mb && go._scene != null)
             {
                 Behaviours.Add(mb);
                 Sync(mb);

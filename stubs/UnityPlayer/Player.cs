@@ -26,6 +26,15 @@ namespace UnityPlayer
             }
         }
 
+        public static string LoadedScenes
+        {
+            get
+            {
+                return string.Join(", ", Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount)
+                    .Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name));
+            }
+        }
+
         /// <summary>A clean engine, the scenes registered, the input script given, and the start scene loaded.</summary>
         public static void Boot(string startScene = FirstScene, IEnumerable<string> inputScript = null)
         {

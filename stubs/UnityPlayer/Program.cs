@@ -54,10 +54,18 @@ namespace UnityPlayer
                 return 2;
             }
 
+            Player.RegisterScenes();
+            if (!EngineHost.HasScene(scene))
+            {
+                Console.Error.WriteLine("no scene " + scene);
+                return 2;
+            }
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", StartGameServer());
             Player.Boot(scene, input != null ? File.ReadAllLines(input) : null);
             EngineHost.PaceRealTime = !fast;
             EngineHost.Run(frames);
+            Console.WriteLine("UnityPlayer: ran " + Time.frameCount + " frames, " + Time.time.ToString("0.00", CultureInfo.InvariantCulture)
+                + " s of game time; scenes loaded: " + Player.LoadedScenes);
             EngineHost.Quit();
             StopGameServer();
             return 0;
