@@ -153,7 +153,7 @@ namespace TorneVik.Client.Services
 
 			// iOS sends the ad id as c_adid along with c_venid; every other platform sends it as
 			// c_google_ad_id along with the Android identifiers.
-			if (Platform == Platform.ios)
+			if (Platform == Platform.iOS)
 			{
 				queryParameters["c_adid"] = AdId;
 				queryParameters["c_venid"] = VenId;
