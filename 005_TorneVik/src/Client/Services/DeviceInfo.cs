@@ -70,12 +70,12 @@ namespace TorneVik.Client.Services
 				// The editor always reports Tablet, whatever the window size.
 				if (Application.isEditor)
 					return FormFactor.Tablet;
-				// Width in pixels: 800 gives Phone, 960 gives HighResolutionPhone, and 1024 or
+				// Width in pixels: 800 gives Smartphone, 960 gives Phablet, and 1024 or
 				// more gives Tablet.
 				if (Screen.width < 900)
-					return FormFactor.Phone;
+					return FormFactor.Smartphone;
 				if (Screen.width < 1024)
-					return FormFactor.HighResolutionPhone;
+					return FormFactor.Phablet;
 				return FormFactor.Tablet;
 			}
 		}
@@ -86,15 +86,15 @@ namespace TorneVik.Client.Services
 			{
 				if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 				{
-					// Only mobile devices are split by density: 240 dpi gives Standard, 326 gives
-					// Hd.
+					// Only mobile devices are split by density: 240 dpi gives SDContent, 326 gives
+					// HDContent.
 					if (Screen.dpi < 250)
-						return FidelityType.Standard;
-					return FidelityType.Hd;
+						return FidelityType.SDContent;
+					return FidelityType.HDContent;
 				}
 
 				// Desktop and browser versions should use hi-res assets
-				return FidelityType.Hd;
+				return FidelityType.HDContent;
 			}
 		}
 

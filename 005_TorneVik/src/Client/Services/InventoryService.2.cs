@@ -164,7 +164,7 @@ namespace TorneVik.Client.Services
                 Quantity = quantity,
                 LedgerEntryType = (LedgerEntryTypeDto)entryType,
                 ReferenceType = referenceType,
-                ItemType = InventoryItemType.Consumable,
+                ItemType = InventoryItemType.InventoryConsumption,
                 TransactionId = Guid.NewGuid().ToString("N"),
                 Memo = isDebugRequest ? "Debug Console" : (quantity > 0 ? "In game bonus" : "In game use"),
             };

@@ -53,6 +53,8 @@ namespace TorneVik.Client.Services
 		public static NetworkRequestStartedHandler NetworkRequestStarted;
 		public static NetworkRequestFinishedHandler NetworkRequestFinished;
 
+		internal static string ServerUrl => _serverUrl;
+
 		public static NetworkingRoutes Routes { get; private set; } = NetworkingRoutes.DefaultRoutes;
 		public static int MaxNumberOfConcurrentApiRequests { get; private set; } = 2;
 		public static bool AlwaysOnline { get; set; }

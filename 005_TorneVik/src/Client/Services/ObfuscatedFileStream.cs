@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using AOT;
 using UnityEngine;
 using TorneVik.Common;
 

@@ -215,9 +215,9 @@ namespace TorneVik.Client.Services
 						SocketId = data.RootElement.GetProperty("socket_id").GetString();
 					}
 					SetState(ConnectionState.Connected);
-					foreach (var channel in _channels.Values.ToList())
+					foreach (var remembered in _channels.Values.ToList())
 					{
-						Subscribe(channel);
+						Subscribe(remembered);
 					}
 					break;
 				case "pusher_internal:subscription_succeeded":

@@ -409,7 +409,7 @@ namespace TorneVik.Client.Services
             {
                 throw new ArgumentNullException("noAccountCallback");
             }
-            UserLoginRequest request = new UserLoginRequest { SsoType = SsoType.GooglePlay, SsoToken = googleAccessToken };
+            UserLoginRequest request = new UserLoginRequest { SsoType = SsoType.GooglePlayGame, SsoToken = googleAccessToken };
 
             NetworkService.QueueNetworkRequest(_networkRequestFactory.Login(request, response =>
             {
