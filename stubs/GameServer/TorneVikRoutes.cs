@@ -35,7 +35,7 @@ namespace GameServer
             server.Get("me/facebook-gifting/cooldowns", r => new FacebookGiftingCooldownResponse { FriendsOnCooldown = new Dictionary<string, DateTime>(), ServerTime = DateTime.UtcNow });
 
             // Downloadable content
-            server.Get("content/{formFactor}/{fidelity}", ContentList);
+            server.Get("content/{formFactor}/{fidelity}", ContentList, needsUser: false);
             server.Get("content-files/{file}", r =>
             {
                 byte[] zip;

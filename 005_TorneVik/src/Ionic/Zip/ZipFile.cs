@@ -28,12 +28,23 @@ namespace TorneVik.Ionic.Zip
 		}
 
 		/// <summary>
-		/// Writes every entry under the folder, creating the folders the entries name; a file that
-		/// already exists there is not overwritten (an IOException is thrown).
+		/// Writes every entry at the folder joined with its FileName, creating the folders on the
+		/// way; a file that already exists there is not overwritten (an IOException is thrown). Where
+		/// an entry's name leads is the caller's to check.
 		/// </summary>
 		public void ExtractAll(string path)
 		{
-			_archive.ExtractToDirectory(path);
+			foreach (var entry in _archive.Entries)
+			{
+				var target = Path.Combine(path, entry.FullName);
+				if (entry.FullName.EndsWith("/"))
+				{
+					Directory.CreateDirectory(target);
+					continue;
+				}
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				entry.ExtractToFile(target, false);
+			}
 		}
 
 		public IEnumerator<ZipEntry> GetEnumerator()
