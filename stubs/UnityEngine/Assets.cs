@@ -78,16 +78,10 @@ namespace UnityEngine
         }
     }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -100,8 +94,6 @@ namespace UnityEngine
             this.height = height;
             _pixels = new Color[width * height];
         }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         public Color GetPixel(int x, int y) { return _pixels[Index(x, y)]; }
         public void SetPixel(int x, int y, Color color) { _pixels[Index(x, y)] = color; }

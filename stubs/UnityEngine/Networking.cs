@@ -125,11 +125,6 @@ namespace UnityEngine.Networking
             var upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData)) { contentType = "application/x-www-form-urlencoded" };
             return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
         }
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            var upload = new UploadHandlerRaw(formData.data) { contentType = formData.headers["Content-Type"] };
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
-        }
 
         public string url { get; set; }
         public Uri uri { get { return new Uri(url); } set { url = value.ToString(); } }
@@ -276,24 +271,6 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine
 {
-    public class WWWForm
-    {
-        private readonly List<KeyValuePair<string, string>> _fields = new List<KeyValuePair<string, string>>();
-
-        public void AddField(string fieldName, string value) { _fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
-        }
-
-        public byte[] data
-        {
-            get { return Encoding.UTF8.GetBytes(string.Join("&", _fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value)))); }
-        }
-    }
-
     /// <summary>The legacy WWW: a GET (or POST) over HTTP, or a read of a local file (file:// or a path).</summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
@@ -303,7 +280,6 @@ namespace UnityEngine
         private AssetBundle _bundle;
 
         public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)

@@ -8,8 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         private static int _nextInstanceId = 1;
@@ -23,8 +21,6 @@ namespace UnityEngine
             get { return _name; }
             set { _name = value; }
         }
-
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return _instanceId; }
 
