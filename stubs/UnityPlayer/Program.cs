@@ -7,8 +7,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 
 namespace UnityPlayer
@@ -71,20 +69,15 @@ namespace UnityPlayer
             return 0;
         }
 
-        /// <summary>
-        /// The hook for the game server stand-in (stubs/GameServer): start it on a free port of 127.0.0.1 and
-        /// return its base URL. Until it exists the URL names a free local port where nothing listens, so that
-        /// no run reaches an outside address.
-        /// </summary>
+        private static GameServer.Server _server;
+
+        /// <summary>The game server stand-in (stubs/GameServer) on a free port of 127.0.0.1; its base URL.</summary>
         private static string StartGameServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return "http://127.0.0.1:" + port.ToString(CultureInfo.InvariantCulture);
+            _server = GameServer.Server.Start();
+            return _server.Url;
         }
 
-        private static void StopGameServer() { }
+        private static void StopGameServer() { _server?.Stop(); }
     }
 }
