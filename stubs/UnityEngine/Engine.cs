@@ -43,29 +43,23 @@ namespace UnityEngine
         public static void Step() { Engine.Step(); }
 
         /// <summary>Runs the given number of frames, or until Application.Quit.</summary>
-        public static void Run(int frames)
+        public static void Run(int frames) { RunUntil(() => false, frames); }
+
+        public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / FrameTime)); }
+
+        /// <summary>Runs frames until the condition holds; false if it did not within maxFrames (or the game quit).</summary>
+        public static bool RunUntil(Func<bool> condition, int maxFrames)
         {
             var clock = Stopwatch.StartNew();
-            for (int i = 0; i < frames && !Engine.QuitRequested; i++)
+            for (int i = 0; i < maxFrames && !Engine.QuitRequested; i++)
             {
+                if (condition()) return true;
                 Engine.Step();
                 if (PaceRealTime)
                 {
                     double ahead = (i + 1) * FrameTime - clock.Elapsed.TotalSeconds;
                     if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
                 }
-            }
-        }
-
-        public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / FrameTime)); }
-
-        /// <summary>Runs frames until the condition holds; false if it did not within maxFrames.</summary>
-        public static bool RunUntil(Func<bool> condition, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                if (condition()) return true;
-                Engine.Step();
             }
             return condition();
         }
