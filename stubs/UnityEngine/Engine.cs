@@ -43,29 +43,23 @@ namespace UnityEngine
         public static void Step() { Engine.Step(); }
 
         /// <summary>Runs the given number of frames, or until Application.Quit.</summary>
-        public static void Run(int frames)
+        public static void Run(int frames) { RunUntil(() => false, frames); }
+
+        public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / FrameTime)); }
+
+        /// <summary>Runs frames until the condition holds; false if it did not within maxFrames (or the game quit).</summary>
+        public static bool RunUntil(Func<bool> condition, int maxFrames)
         {
             var clock = Stopwatch.StartNew();
-            for (int i = 0; i < frames && !Engine.QuitRequested; i++)
+            for (int i = 0; i < maxFrames && !Engine.QuitRequested; i++)
             {
+                if (condition()) return true;
                 Engine.Step();
                 if (PaceRealTime)
                 {
                     double ahead = (i + 1) * FrameTime - clock.Elapsed.TotalSeconds;
                     if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
                 }
-            }
-        }
-
-        public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / FrameTime)); }
-
-        /// <summary>Runs frames until the condition holds; false if it did not within maxFrames.</summary>
-        public static bool RunUntil(Func<bool> condition, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                if (condition()) return true;
-                Engine.Step();
             }
             return condition();
         }
@@ -77,6 +71,15 @@ namespace UnityEngine
 
         /// <summary>Forgets every object, scene, builder and time (tests start from a clean engine).</summary>
         public static void Reset() { Engine.Reset(); }
+
+        /// <summary>A type of the program's assemblies by its full or short name; null if it is not in the build.</summary>
+        public static Type FindType(string name) { return PrefabJson.FindType(name); }
+
+        /// <summary>
+        /// Fills the serialized references of the behaviours under root that nothing set: blank art, and for a
+        /// component or GameObject a child named after the field holding one (what a scene file would have given).
+        /// </summary>
+        public static void FillPlaceholders(GameObject root) { PrefabJson.FillPlaceholders(root); }
 
         /// <summary>Feeds the input script: one line a touch, "frame action position-or-name-path".</summary>
         public static void SetInputScript(IEnumerable<string> lines) { InputScript.Load(lines); }
@@ -212,7 +215,8 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = go;
             go._components.Add(c);
-            if (c is MonoBehaviour mb)
+            if (c is Canvas canvas) canvas.DriveRootRect();
+            if (c is MonoBehaviour mb && go._scene != null)
             {
                 Behaviours.Add(mb);
                 Sync(mb);

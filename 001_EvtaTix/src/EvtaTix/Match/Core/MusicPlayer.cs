@@ -86,7 +86,7 @@ namespace EvtaTix.Match.Core
     /// once. Unknown ids are logged and ignored. While an ad is visible the track is parked in
     /// PAUSING instead of fading in.
     /// </summary>
-    public void Play(EvtaTix.Enumerations.AudioIdentifier audioID, bool loop, System.Action<EvtaTix.Enumerations.AudioIdentifier> callback, float delay = 0, bool unstoppable = false, bool oneShot = false)
+    public void Play(EvtaTix.Enumerations.AudioIdentifier audioID, bool loop = true, System.Action<EvtaTix.Enumerations.AudioIdentifier> callback = null, float delay = 0, bool unstoppable = false, bool oneShot = false)
     {
       // Recorded even when music is disabled, so DisableMusic(false) can replay the last requested
       // non-oneShot track.
@@ -97,7 +97,7 @@ namespace EvtaTix.Match.Core
         _lastMusicLoopFlag = loop;
       }
 
-      if (_musicDisabled || audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID)
+      if (_musicDisabled || audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID_AUDIO_ID)
       {
         if (oneShot && callback != null)
         {
@@ -281,7 +281,7 @@ namespace EvtaTix.Match.Core
 
     public float GetMusicLength(EvtaTix.Enumerations.AudioIdentifier audioID) 
     {
-      if (audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID)
+      if (audioID == EvtaTix.Enumerations.AudioIdentifier.INVALID_AUDIO_ID)
       {
         return 0;
       }
