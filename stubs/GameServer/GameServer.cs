@@ -87,7 +87,13 @@ namespace GameServer
 
         public Server(GameState state = null)
         {
-            State = state ?? new GameState();
+            if (state == null)
+            {
+                // Content items shipped with the server: one folder each under Content/.
+                state = new GameState();
+                state.AddContentFolders(Path.Combine(AppContext.BaseDirectory, "Content"));
+            }
+            State = state;
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
         }
