@@ -91,6 +91,14 @@ public class PoolingManager : SingletonGameObject<PoolingManager>
 		return null;
 	}
 
+	/// <summary>
+	/// True when a GameObject or particle pool holds items of this name.
+	/// </summary>
+	public bool ContainsObject(string theName)
+	{
+		return _pooledGameObjects.ContainsKey(theName) || _pooledParticles.ContainsKey(theName);
+	}
+
 	public void ReturnObjectToPool(GameObject obj, float delay = 0.0f)
 	{
 		// Matches on obj.name, which works only because Spawn strips the "(Clone)" suffix.
