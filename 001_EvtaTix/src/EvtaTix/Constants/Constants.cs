@@ -205,8 +205,8 @@ namespace EvtaTix.Constants
         public const string RocksUIBurstName = "RocksUIBurst";
         public const string RowBreakerBoosterEffectName = "RowBreakerBooster";
         public const string SandBurstName = "SandBurst";
-        public const string ScrollingDurationPerBoard = "ScrollingDurationPerBoard";
-        public const string ScrollingDurationPerGrid = "ScrollingDurationPerGrid";
+        public const float ScrollingDurationPerBoard = 0.5f;
+        public const float ScrollingDurationPerGrid = 0.1f;
         public const int SecondsInAMinute = 60;
         public const string ShuffleWindStormEffectName = "ShuffleWindStorm";
         public const string SingleBreakerBoosterEffectName = "SingleBreakerBooster";
