@@ -22,6 +22,7 @@ namespace EvtaTix.TransactionServer {
         private static readonly string STOREFRONT_URI = "storefront";
         private static readonly string TIME_URI = "time";
         
+        private static readonly string ASSETS_BASE_URL = EvtaTix.Constants.ServerSettings.Url("https://prod-assets.game.example/", "assets/");
         private static readonly string GAME_DATA_VERSION_FILENAME = "currentDataVersion.bytes";
         private static readonly string ASSETBUNDLE_DATA_VERSION_FILENAME = "currentAssetBundleDataVersion.bytes";
         
@@ -107,7 +108,7 @@ namespace EvtaTix.TransactionServer {
                 return;
             }
 
-            var dataVersionFilePath = "https://prod-assets.game.example/"
+            var dataVersionFilePath = ASSETS_BASE_URL
                                       + GAME_DATA_VERSION_FILENAME;
 
             ExecuteHTTPGet(dataVersionFilePath, (result) => {
@@ -136,7 +137,7 @@ namespace EvtaTix.TransactionServer {
                 return;
             }
             
-            var dataVersionFilePath = "https://prod-assets.game.example/"
+            var dataVersionFilePath = ASSETS_BASE_URL
                                       + ASSETBUNDLE_DATA_VERSION_FILENAME;
             
             ExecuteHTTPGet(dataVersionFilePath, (result) => {
@@ -172,7 +173,7 @@ namespace EvtaTix.TransactionServer {
                 DebugLog.LogError("Fatal error: trying to fetch remote file without having gotten version first");
                 return "/";
             }
-            return "https://prod-assets.game.example/"
+            return ASSETS_BASE_URL
                    + RemoteGameDataVersion
                    + "/";
         }
@@ -186,7 +187,7 @@ namespace EvtaTix.TransactionServer {
                 DebugLog.LogError("Fatal error: trying to fetch remote asset bundle file without having gotten version first");
                 return "/";
             }
-            return "https://prod-assets.game.example/"
+            return ASSETS_BASE_URL
                    + RemoteAssetBundleDataVersion
                    + "/";
         }

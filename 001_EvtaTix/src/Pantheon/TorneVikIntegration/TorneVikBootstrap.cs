@@ -45,7 +45,7 @@ namespace Pantheon.TorneVikIntegration
 
 			BuildType buildType = BuildType.Production;
 
-			_environment = new Environment() { selected = true, name = "production", url = "https://api.prod.service.example" };
+			_environment = new Environment() { selected = true, name = "production", url = EvtaTix.Constants.ServerSettings.Url("https://api.prod.service.example", string.Empty) };
 
 			TypeModel serializerModel = (TypeModel)Activator.CreateInstance(_serializersAssemblyName, _serializersAssemblyName).Unwrap();
 
