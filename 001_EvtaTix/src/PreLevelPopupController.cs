@@ -89,7 +89,7 @@ public class PreLevelPopupController : BaseLevelPopupController
 			EnableInteractables(false);
 			// The popup closes and the board loads only when the internet is reachable; otherwise
 			// the buttons are re-enabled.
-			SingletonGameObject<TransactionServer.GameDataTransactionManager>.Instance.AssertInternetReachability(() =>
+			SingletonGameObject<EvtaTix.TransactionServer.GameDataTransactionManager>.Instance.AssertInternetReachability(() =>
 			{
 				ClosePopup(LoadBoardScene);
 			}, () =>
@@ -102,7 +102,7 @@ public class PreLevelPopupController : BaseLevelPopupController
 	private void ConsumeEventLife()
 	{
 		EnableInteractables(false);
-		SingletonGameObject<TransactionServer.GuildTransactionManager>.Instance.ConsumeGuildEventLife((TransactionServer.TransactionResult result) =>
+		SingletonGameObject<EvtaTix.TransactionServer.GuildTransactionManager>.Instance.ConsumeGuildEventLife((EvtaTix.TransactionServer.TransactionResult result) =>
 		{
 			if (!result.Successful)
 			{
