@@ -15,19 +15,6 @@ namespace UnityPlayer
             new GameObject("FirstSceneManager").AddComponent<FirstSceneManager>();
         }
 
-        /// <summary>The game's managers, started once and kept (they mark themselves DontDestroyOnLoad).</summary>
-        public static void GameManagerScene()
-        {
-            Build("GameManager", "GameManager");
-            Build("TorneVikBootstrap", "Pantheon.TorneVikIntegration.TorneVikBootstrap", "TorneVik.Client.Services.BackgroundWork");
-            Build("UIManager", "UIManager");
-            Build("ScreenFader", "ScreenFader");
-            GameObject canvas = Build("GameCanvas", "GameCanvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<UnityEngine.UI.GraphicRaycaster>();
-            Build("EventSystem", "UnityEngine.EventSystems.EventSystem");
-        }
-
         /// <summary>A root GameObject holding the components of the named classes that are in the build.</summary>
         public static GameObject Build(string name, params string[] componentTypes)
         {

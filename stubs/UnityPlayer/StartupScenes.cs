@@ -1,0 +1,89 @@
+// Stand-in for the game's start-up scenes, which are not written: the game manager scene, the Startup scene
+// and the first region's map scene, with the GameObjects and components the start-up code looks up.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UnityPlayer
+{
+    public static partial class Scenes
+    {
+        /// <summary>The scene of the first region's map, as its region file names it.</summary>
+        public const string FirstMapScene = "Map_R1_Jungle";
+
+        /// <summary>
+        /// The game's managers, started once: GameManager keeps its object across scene loads, and the managers
+        /// that live as long as the game are its children. The canvas and the services' bootstrap keep themselves.
+        /// </summary>
+        public static void GameManagerScene()
+        {
+            var root = new GameObject("GameManager", typeof(RectTransform));
+            foreach (string manager in new[]
+            {
+                "UIManager", "GameSceneManager", "ScrimController", "EvtaTix.Match.Core.AudioManager", "ScreenFader",
+                "DownloadManager", "StreamingAssetsManager", "PlayerPersistenceManager", "PlayerClockManager",
+                "EvtaTix.TransactionServer.GameDataTransactionManager", "EvtaTix.TransactionServer.PlayerTransactionManager",
+                "EvtaTix.TransactionServer.GuildTransactionManager", "EvtaTix.TransactionServer.UserDataTransactionManager",
+                "EvtaTix.Store.StoreManager", "SocialManager", "PlayerEventsManager", "NotificationsManager",
+                "RandomNumberManager", "PoolingManager", "SequenceManager", "UnityEngine.EventSystems.EventSystem",
+            })
+            {
+                var child = new GameObject(ShortName(manager), typeof(RectTransform));
+                child.transform.SetParent(root.transform, false);
+                Add(child, manager);
+            }
+
+            // The audio manager's players sit on its object, as the prefab held them.
+            GameObject audio = root.transform.Find("AudioManager")?.gameObject;
+            if (audio != null)
+            {
+                Add(audio, "EvtaTix.Match.Core.MusicPlayer");
+                Add(audio, "RandomizedAmbientAudio");
+            }
+
+            // GameManager goes last, so that its Awake finds the managers above.
+            Add(root, "GameManager");
+            EngineHost.FillPlaceholders(root);
+
+            GameObject canvas = Build("GameCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<GraphicRaycaster>();
+            Add(canvas, "GameCanvas");
+            EngineHost.FillPlaceholders(canvas);
+
+            Build("TorneVikBootstrap", "TorneVik.Client.Services.BackgroundWork", "Pantheon.TorneVikIntegration.TorneVikBootstrap");
+        }
+
+        /// <summary>The start-up screen: StartupManager runs the start-up phases; its play button asks for the map.</summary>
+        public static void Startup()
+        {
+            GameObject screen = Build("StartupScreen");
+            screen.AddComponent<Canvas>();
+            screen.AddComponent<GraphicRaycaster>();
+            Component startupManager = Add(screen, "StartupManager");
+
+            var playButton = new GameObject("PlayButton", typeof(RectTransform));
+            playButton.transform.SetParent(screen.transform, false);
+            playButton.AddComponent<Image>();
+            Button button = playButton.AddComponent<Button>();
+            if (startupManager != null)
+            {
+                // The scene wires the button to StartupManager.OnPlayButton.
+                button.onClick.AddListener(() => startupManager.GetType().GetMethod("OnPlayButton").Invoke(startupManager, null));
+            }
+        }
+
+        /// <summary>The first region's map: MapController starts the map.</summary>
+        public static void Map_R1_Jungle()
+        {
+            GameObject map = Build("Map", "MapController");
+            map.AddComponent<Canvas>();
+            map.AddComponent<GraphicRaycaster>();
+        }
+
+        private static string ShortName(string typeName)
+        {
+            return typeName.Substring(typeName.LastIndexOf('.') + 1);
+        }
+    }
+}
