@@ -59,4 +59,3 @@ namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace Pantheon.NetworkSecurity { }
-namespace TorneVik.Services.Networking { }
