@@ -90,6 +90,7 @@ namespace GameServer
             State = state ?? new GameState();
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
+            TransactionRoutes.Add(this);
         }
 
         public GameState State { get; }
