@@ -60,4 +60,3 @@ namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace Pantheon.NetworkSecurity { }
-namespace TorneVik.Services.Networking { }
