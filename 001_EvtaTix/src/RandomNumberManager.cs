@@ -73,7 +73,7 @@ public class RandomNumberManager : SingletonGameObject<RandomNumberManager>
 
     /*This function is used to regenerate _currentBoardSessionSeed at the beginning of a board session (including skunk works, boost mode etc).
     It allows for a single function that both overrides the seed for board session determinism as well as also generating a randomly seeded session for the purpose of RNG during a board session. */
-    public uint RegenerateBoardSessionSeed(bool overrideSeed, uint seedForOverride)
+    public uint RegenerateBoardSessionSeed(bool overrideSeed = false, uint seedForOverride = 0)
     {
         // Reusing a given override seed reproduces the same board-session sequence.
         uint boardSessionSeed = overrideSeed ? seedForOverride : GetNewSeed();
@@ -82,7 +82,7 @@ public class RandomNumberManager : SingletonGameObject<RandomNumberManager>
         return boardSessionSeed;
     }
 
-    public int Range(int min, int max, bool boardSessionRandom)
+    public int Range(int min, int max, bool boardSessionRandom = true)
     {
         IRandom random = GetRandomInterface(boardSessionRandom);
         if (random == null)
@@ -96,7 +96,7 @@ public class RandomNumberManager : SingletonGameObject<RandomNumberManager>
         return random.Generate(min, max);                                                                
     }
 
-    public float Range(float min, float max, bool boardSessionRandom)
+    public float Range(float min, float max, bool boardSessionRandom = true)
     {
         IRandom random = GetRandomInterface(boardSessionRandom);
         if (random == null)
@@ -107,7 +107,7 @@ public class RandomNumberManager : SingletonGameObject<RandomNumberManager>
         return random.Generate(min, max);
     }
 
-    public float GenerateFloat(bool boardSessionRandom)
+    public float GenerateFloat(bool boardSessionRandom = true)
     {
         IRandom random = GetRandomInterface(boardSessionRandom);
         if (random == null)
