@@ -275,7 +275,7 @@ public class UIManager : SingletonGameObject<UIManager>
         return controller;
     }
 
-    public T AddComponent<T>(GameObject root) where T : ComponentController
+    public T AddComponent<T>(GameObject root = null) where T : ComponentController
     {
         string type = typeof (T).Name;
 
