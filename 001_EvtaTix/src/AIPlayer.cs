@@ -64,7 +64,7 @@ public class AIPlayer
         System.Collections.Generic.Dictionary<string, int> targets = null;
         // Regular boards use the session totals; other board types use the current per-board
         // targets.
-        if (BoardManager.Instance.CurrentSession.CurrentBoardType == BoardType.Regular)
+        if (BoardManager.Instance.CurrentSession.CurrentBoardType == GameBoardType.SingleBoard)
         {
             targets = BoardManager.Instance.CurrentSession.TotalTargets;
         }

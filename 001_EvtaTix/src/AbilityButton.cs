@@ -140,7 +140,7 @@ public class AbilityButton : MonoBehaviour
             return;
         }
 
-        if (currentBooster != BoosterType.None && (this._boostAvailable || debugMode) ) 
+        if (currentBooster != BoosterType.INVALID && (this._boostAvailable || debugMode) ) 
 		{
 			// activated state
 			if ( !this._isActivated )

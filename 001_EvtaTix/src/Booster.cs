@@ -139,6 +139,24 @@ public abstract class Booster
         return true;
     }
 
+    /// <summary>
+    /// The common run of a booster that acts on the piece picked: its booster piece is made on
+    /// that piece's cell (in the target's colour) and goes off with the current matches. False,
+    /// and nothing done, when no piece was picked or the piece is not affected.
+    /// </summary>
+    protected bool ExecuteOnTarget(BoardManager boardManager, BoardBaseObject[] targets, Action onComplete)
+    {
+        if (targets == null || targets.Length == 0 || targets[0] == null || !AffectedByBooster(targets[0]))
+        {
+            return false;
+        }
+
+        BoardBaseObject target = targets[0];
+        BoardBaseObject boosterPiece = CreateBoosterPiece(boardManager, target.Info, target.Info.Color, new Vector2(target.Info.Row, target.Info.Column));
+        PlaySound(0f);
+        return ProcessBoosterExecution(boardManager, boosterPiece, targets, onComplete);
+    }
+
     protected abstract void PlaySound(float delay);
 
     public abstract bool ExecuteBooster(BoardManager boardManager, BoardBaseObject[] targetBoardBaseObjects = null, Vector2 targetRowCol = new Vector2(), Action onComplete = null);
@@ -152,7 +170,7 @@ public abstract class Booster
     /// </summary>
     /// <param name="type">type of the booster</param>
     /// <returns>booster instance</returns>
-    public static Booster Create(BoosterType type, bool subtractsFromInventory)
+    public static Booster Create(BoosterType type, bool subtractsFromInventory = true)
     {
         Booster booster = null;
         switch (type)

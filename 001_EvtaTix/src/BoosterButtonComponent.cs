@@ -265,7 +265,7 @@ public class BoosterButtonComponent : ComponentController
 
 		switch( msg.Event )
 		{
-			case BoosterEvent.UpdateEvent.BOOSTER_USED:
+			case BoosterEvent.EventType.BOOSTER_EXECUTED:
 				BoosterStateOn = false;
 				// Clearing the materials puts back the default UI material on every part of the
 				// button.

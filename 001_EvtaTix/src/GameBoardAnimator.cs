@@ -90,7 +90,7 @@ public class GameBoardAnimator : MonoBehaviour
     /// Start the tween animation of each pooled collectible trail,
     /// call onTweenEnds once done
     /// </summary>
-    public void InitCollectibleTrail(Vector3 destination, Vector3 center, Action onTweenEnds)
+    public void InitCollectibleTrail(Vector3 destination, Vector3 center, Action onTweenEnds = null)
     {
         foreach (PooledItem<Component> p in _rendererGameObjects)
         {
@@ -105,7 +105,7 @@ public class GameBoardAnimator : MonoBehaviour
         }
     }
 
-    public void InitHiddenTrail(Vector3 destination, Action onTweenEnds)
+    public void InitHiddenTrail(Vector3 destination, Action onTweenEnds = null)
     {
         foreach (PooledItem<Component> p in _rendererGameObjects)
         {

@@ -21,7 +21,6 @@ namespace EvtaTix.Functions { }
 namespace EvtaTix.GameAnalytics { }
 namespace EvtaTix.GameModes { }
 namespace EvtaTix.Geo { }
-namespace EvtaTix.Input { }
 namespace EvtaTix.Kernel.Logging { }
 namespace EvtaTix.Leaderboards { }
 namespace EvtaTix.Levels { }

@@ -272,7 +272,7 @@ namespace EvtaTix.Match.Core
 
             // The default board type checks against the level's total targets; every other type
             // checks against the current targets.
-            if ( SingletonGameObject<BoardManager>.Instance.CurrentSession.CurrentBoardType == CurrentBoardType.DEFAULT )
+            if ( SingletonGameObject<BoardManager>.Instance.CurrentSession.CurrentBoardType == GameBoardType.SingleBoard )
             {
                 targets = SingletonGameObject<BoardManager>.Instance.CurrentSession.TotalTargets;
             }
@@ -637,7 +637,7 @@ namespace EvtaTix.Match.Core
                 // On the last waypoint, the landing direction is the main axis of the final move;
                 // for example, (0.2, -0.9) gives DOWN.
                 Gravity gravityDirection = (Mathf.Abs(direction.x) > Mathf.Abs(direction.y)) ?
-                    (direction.x > 0 ? Gravity.RIGHT : Gravity.LEFT) : (direction.y > 0 ? Gravity.UP : Gravity.DOWN);
+                    (direction.x > 0 ? Gravity.Right : Gravity.Left) : (direction.y > 0 ? Gravity.Up : Gravity.Down);
                 if (!IsActivated)
                 {
                     _landingAnimation = SingletonGameObject<VFXManager>.Instance

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using EvtaTix.Match.Utilities;
 using EvtaTix.Match.Unlock;
 
 namespace EvtaTix.Match.Core
@@ -949,9 +948,9 @@ namespace EvtaTix.Match.Core
 
             BoardPieceInfo newPiece = new BoardPieceInfo(bonusInfo.Row, bonusInfo.Column, 1, bonusInfo.BonusType, bonusInfo.BonusColor, true, true);
 
-            // Bonus types ordered before Regular3_2 get effect style 1 and the rest style 2, so
+            // Bonus types ordered before MatchFive get effect style 1 and the rest style 2, so
             // this depends on the order of the enum.
-            int effectType = bonusInfo.BonusType < BoardPieceType.Regular3_2 ? 1 : 2;
+            int effectType = bonusInfo.BonusType < BoardPieceType.MatchFive ? 1 : 2;
 
             BoardBaseObject replaceObject = CurrentBoard.GetPiece(bonusInfo.Row, bonusInfo.Column);
             if (replaceObject != null)

@@ -79,9 +79,9 @@ namespace EvtaTix.Match.Core
         {
             get
             {
-                // This relies on the enum order: every type before FIRST_BONUS_PIECE_TYPE is named
+                // This relies on the enum order: every type before the first bonus type (HMatchFour) is named
                 // by colour plus type, for example a Red Gem becomes "RedGem".
-                if (Type < BoardPieceType.FIRST_BONUS_PIECE_TYPE)
+                if (Type < BoardPieceType.HMatchFour)
                 {
                     return Color.ToString() + Type.ToString();
                 }

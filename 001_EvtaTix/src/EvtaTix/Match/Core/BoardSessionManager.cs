@@ -4,7 +4,6 @@ using System.Linq;
 using EvtaTix.Constants;
 using EvtaTix.Constants.Event;
 using EvtaTix.Database;
-using EvtaTix.Input;
 using EvtaTix.Utilities;
 using EvtaTix.LevelEditor;
 using UnityEngine;
@@ -168,7 +167,7 @@ namespace EvtaTix.Match.Core
 
                 // Random paths take their first objective from the path queue; fixed paths use the
                 // whole level's targets as the current ones.
-                if(DefinedBoardPaths.Type == ScrollingPath.PathType.Random)
+                if(DefinedBoardPaths.Type == ScrollingBoardType.ObjectiveTriggered)
                 {
                     LoadNewObjectives();
                 } else
@@ -370,12 +369,6 @@ namespace EvtaTix.Match.Core
         /// <returns></returns>
         public bool IsLevelObjectivesMet()
         {
-            // BehindBoard levels never finish through target counts here.
-            if(Mode == GameMode.BehindBoard)
-            {
-                return false;
-            }
-            
             if (IsLevelSucceed) return true;
 
             foreach(int value in TotalTargets.Values)
@@ -420,9 +413,6 @@ namespace EvtaTix.Match.Core
         /// <returns></returns>
         public bool IsCurrentObjectivesMet()
         {
-            if (Mode == GameMode.BehindBoard)
-                return false;
-
             bool objectiveMet = true;
             // Throws if CurrentTargets was never assigned, which can happen on a single-board
             // level.

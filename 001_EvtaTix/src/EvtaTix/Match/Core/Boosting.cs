@@ -177,7 +177,7 @@ namespace EvtaTix.Match.Core
 
         private void BoosterUIEventHandler(BoosterUIEvent msg)
         {
-            if (msg.Event == BoosterUIEvent.UpdateEvent.POWERUP_BUTTON_SELECTED)
+            if (msg.Event == BoosterUIEvent.UpdateEvent.BOOSTER_BUTTON_SELECTED)
             {
                 if (msg.Enabled)
                 {

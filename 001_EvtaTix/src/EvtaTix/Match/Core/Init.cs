@@ -54,7 +54,7 @@ namespace EvtaTix.Match.Core
             }
 
             // The board must stay still for longer than the settle duration before play starts.
-            if (this._pauseTimer > Constants.Constants.BoardSettleWaitingDuration)
+            if (this._pauseTimer > Constants.BoardSettleWaitingDuration)
             {
                 this._machine.changeState<Unstable>();
             }
@@ -69,7 +69,7 @@ namespace EvtaTix.Match.Core
 
             // The timer only accumulates while nothing updates or moves. Any movement resets it,
             // so the wait counts continuous stillness.
-            if (!this._context.CurrentBoard.UpdateBoard() && !this._context.CurrentBoard.CheckAnyPieceMoving())
+            if (!this._context.CurrentBoard.UpdateBoard(this._context.CurrentBoard.GetEmptySlotsCount()) && !this._context.CurrentBoard.CheckAnyPieceMoving())
             {
                 this._pauseTimer += deltaTime;
             }
@@ -87,7 +87,7 @@ namespace EvtaTix.Match.Core
 
         private void OnPrelevelSliderComplete()
         {
-            if (this._context.CurrentSession.CurrentBoardType == GameBoardType.NormalBoard)
+            if (this._context.CurrentSession.CurrentBoardType == GameBoardType.SingleBoard)
             {
                 PrelevelSequenceComplete();
             }

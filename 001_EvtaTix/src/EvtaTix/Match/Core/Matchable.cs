@@ -101,7 +101,7 @@ namespace EvtaTix.Match.Core
 
         private void BoosterUIEventHandler(BoosterUIEvent msg)
         {
-            if (msg.Event == BoosterUIEvent.UpdateEvent.POWERUP_BUTTON_SELECTED && msg.Enabled)
+            if (msg.Event == BoosterUIEvent.UpdateEvent.BOOSTER_BUTTON_SELECTED && msg.Enabled)
             {
                 this._context.CurrentBooster = msg.SelectedBooster;
 

@@ -57,7 +57,7 @@ namespace EvtaTix.Match.Core
 
         public override void reason()
         {
-            if (this._pauseTimer > Constants.Constants.BoardSettleWaitingDuration)
+            if (this._pauseTimer > Constants.BoardSettleWaitingDuration)
             {
                 this._machine.changeState<Unstable>();
             }

@@ -35,7 +35,7 @@ namespace EvtaTix.Match.Core
             // win or while bonus matches are queued.
             if (!this._context.CurrentSession.IsLevelSucceed && this._context.PendingMatches.Count == 0)
             {
-                if (this._context.Multiplier >= Constants.Constants.Tier1FeedbackMultiplier)
+                if (this._context.Multiplier >= Constants.Tier1FeedbackMultiplier)
                 {
                     this._isShowingFeedback = true;
                     if (this._context.CurrentSession.LevelEditingEnabled && SingletonGameObject<LevelTestManager>.Instance.ShouldUseAI)
@@ -160,7 +160,7 @@ namespace EvtaTix.Match.Core
                 ScrollingBoardType type = this._context.CurrentSession.DefinedBoardPaths.Type;
 
                 // area-driven scrolling
-                if (type == ScrollingBoardType.AreaDriven && this.IsCurrentAreaPassed())
+                if (type == ScrollingBoardType.ObjectiveTriggered && this.IsCurrentAreaPassed())
                 {
                     this._isScrolling = this._context.ScrollBoardToNextObjective(this.OnScrollComplete);
                     // Scrolling begins only when ScrollBoardToNextObjective reports it started.
@@ -244,9 +244,9 @@ namespace EvtaTix.Match.Core
             // Processes a random number of pending matches between the minimum and the total. If
             // the total is at or below the minimum, all are processed. For example, with a minimum
             // of 3 and 8 pending, 3 to 7 or 3 to 8 are processed depending on the Range bounds.
-            int minMatches = unhandledMatches <= Constants.Constants.PostLevelMinimumMatchProcessingCount
+            int minMatches = unhandledMatches <= Constants.PostLevelMinimumMatchProcessingCount
                                  ? unhandledMatches : SingletonGameObject<RandomNumberManager>.Instance
-                                        .Range(Constants.Constants.PostLevelMinimumMatchProcessingCount, unhandledMatches);
+                                        .Range(Constants.PostLevelMinimumMatchProcessingCount, unhandledMatches);
             foreach (MatchInfo match in this._context.PendingMatches.ToArray())
             {
                 if (minMatches == 0)

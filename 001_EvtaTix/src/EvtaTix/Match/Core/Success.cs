@@ -85,7 +85,7 @@ namespace EvtaTix.Match.Core
 
             this._pauseTimer += deltaTime;
             // The popup waits for both the delay and the game mode's ending animation.
-            if (this._pauseTimer > Constants.Constants.PostWinPopupDelay && PantheonGameMode.CurrentMode.FinishedEndingAnimation)
+            if (this._pauseTimer > Constants.PostWinPopupDelay && PantheonGameMode.CurrentMode.FinishedEndingAnimation)
             {
                 this.OpenPostWinPopup();
             }

@@ -12,7 +12,6 @@ using UnityEngine.UI;
 using I2.Loc;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI.Extensions;
-using Events = EvtaTix.Utilities.Events;
 using Debug = EvtaTix.Utilities.DebugLog;
 
 namespace EvtaTix.Match.UI
@@ -221,8 +220,8 @@ namespace EvtaTix.Match.UI
 
             _boosterSet.Init();
 
-            // Classic mode has no goal counters.
-            if (_session.Mode != BoardMode.Classic)
+            // A level with no mode has no goal counters.
+            if (_session.Mode != GameMode.None)
             {
                 InitObjectives();
             }

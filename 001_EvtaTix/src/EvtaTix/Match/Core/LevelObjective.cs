@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace EvtaTix.Match.Core
+{
+    /// <summary>
+    /// What a board (or a step of a scrolling path) asks for: a count per objective content id,
+    /// and for collection levels how many collectibles may be on the board at once.
+    /// </summary>
+    public class LevelObjective
+    {
+        public LevelObjective()
+        {
+            Objectives = new Dictionary<string, int>();
+        }
+
+        public LevelObjective(LevelObjective other)
+        {
+            Objectives = new Dictionary<string, int>(other.Objectives);
+            CollectibleMaxAllowedOnBoard = other.CollectibleMaxAllowedOnBoard;
+            CollectibleInitalCount = other.CollectibleInitalCount;
+        }
+
+        public Dictionary<string, int> Objectives { get; set; }
+
+        public int CollectibleMaxAllowedOnBoard { get; set; }
+
+        public int CollectibleInitalCount { get; set; }
+    }
+}
