@@ -60,7 +60,7 @@ namespace GameServer
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
-        private static Dictionary<string, int> Items(GameState state)
+        internal static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {
@@ -70,7 +70,7 @@ namespace GameServer
             return (Dictionary<string, int>)items;
         }
 
-        private static Dictionary<string, object> Lives(GameState state)
+        internal static Dictionary<string, object> Lives(GameState state)
         {
             if (!state.Progress.TryGetValue(LivesKey, out object lives))
             {
@@ -84,7 +84,7 @@ namespace GameServer
             return (Dictionary<string, object>)lives;
         }
 
-        private static RawReply Json(object value)
+        internal static RawReply Json(object value)
         {
             string text = value as string ?? JsonSerializer.Serialize(value);
             return new RawReply { Body = Encoding.UTF8.GetBytes(text), ContentType = "application/json" };
