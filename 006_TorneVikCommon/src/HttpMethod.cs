@@ -3,8 +3,8 @@ using ProtoBuf;
 namespace TorneVik.Common
 {
     /// <summary>
-    /// Explicit values 0 to 5 define this enum's own numbering, independent of any framework type
-    /// of the same name.
+    /// The numbers are the ones the protobuf model (002) reads and writes: 0 Get, 1 Delete, 2 Head,
+    /// 3 Options, 4 Post, 5 Put (the batched request's writer sends the value itself).
     /// </summary>
     [ProtoContract]
     public enum HttpMethod
@@ -12,21 +12,16 @@ namespace TorneVik.Common
         [ProtoEnum]
         Get = 0,
         [ProtoEnum]
-        Head = 1,
+        Head = 2,
         [ProtoEnum]
-        Post = 2,
+        Post = 4,
         [ProtoEnum]
-        Put = 3,
+        Put = 5,
         [ProtoEnum]
-        Delete = 4,
+        Delete = 1,
         [ProtoEnum]
-        Patch = 5,
-
-        /// <summary>
-        /// Members the protobuf model (002) writes. Each has the number the model writes for it,
-        /// or the next free number where a member that the same writer maps otherwise holds it.
-        /// </summary>
+        Patch = 6,
         [ProtoEnum]
-        Options = 6
+        Options = 3
     }
 }

@@ -95,6 +95,9 @@ namespace Game.Tests
 
             Assert.Equal(new[] { "heartbeat", "device/open" }, readRequests.ConvertAll(r => r.MethodName));
             Assert.Equal(HttpMethod.Post, readRequests[1].Method);
+            // The method goes out with the number of the model's HttpMethod table: Post is 4 in field 2.
+            byte[] post = Encode(new BatchedRequest { MethodName = "m", Method = HttpMethod.Post });
+            Assert.Equal(new byte[] { 0x10, 0x04 }, Slice(post, Array.IndexOf(post, (byte)0x10), 2));
             Assert.Equal("push", Decode<OpenRequest>(readRequests[1].Content.ToArray()).PushToken);
             Assert.Equal(2, readBatch.Data.Count);
             var readHeartbeat = Decode<Response<HeartbeatResponse>>(readBatch.Data[0]);
