@@ -18,7 +18,8 @@ namespace TorneVik.Client.Services
 	{
 		Low, // Inserted at back
 		High, // Inserted at front
-		Alone // Removes all pending requests - cancels queue and replaces with this item.
+		Alone, // Removes all pending requests - cancels queue and replaces with this item.
+		pNormal = Low // the Pantheon requests' name for a plain queued request (001's PantheonNetworkRequestFactory)
 	}
 
 	public enum SerializationMethod
