@@ -96,6 +96,7 @@ namespace GameServer
             State = state;
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
+            IdleRoutes.Add(this);
         }
 
         public GameState State { get; }

@@ -37,6 +37,11 @@ namespace GameServer
         public Dictionary<string, object> Progress { get; } = new Dictionary<string, object>();
 
         /// <summary>
+        /// The idle mode's config (IdleRoutes): runners, chests, coin values and timing.
+        /// </summary>
+        public IdleConfig IdleConfig { get; set; } = IdleConfig.Default();
+
+        /// <summary>
         /// Downloadable content: item name to zip, served at content-files/{item}.zip.
         /// </summary>
         public Dictionary<string, byte[]> Content { get; } = new Dictionary<string, byte[]>();
