@@ -333,6 +333,17 @@ public class UIManager : SingletonGameObject<UIManager>
         }
     }
 
+    /// <summary>
+    /// Closes every open popup, as the idle tutorials do before they show their own.
+    /// </summary>
+    public void RemoveAllActivePopups()
+    {
+        foreach (var popup in new List<PopupController>(ActivePopups))
+        {
+            ClosePopup(popup);
+        }
+    }
+
     private void Awake()
     {
         RaycastBlockers = new List<GameObject>();
