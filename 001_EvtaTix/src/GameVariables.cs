@@ -27,6 +27,8 @@ public class GameVariables
         public string[] disabledFeatures;
         public Dictionary<string, int> USDBundleMapping;
         public Dictionary<string, bool> characterContent;
+        public int idleBaseChestCost;
+        public int idleCoinTapCount;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -38,6 +40,14 @@ public class GameVariables
     public Dictionary<string, object> LeanplumDefaults { get; set; }
     public IdleTexts IdleTextsConfiguration { get; set; }
     public List<string> DisabledPassivePowerups { get; set; }
+    /// <summary>
+    /// Coins of the first idle chest; each chest costs this times its CostMultiplier.
+    /// </summary>
+    public int IdleBaseChestCost { get; set; }
+    /// <summary>
+    /// Tapped idle coins that count within one window of the server's.
+    /// </summary>
+    public int IdleCoinTapCount { get; set; }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null
