@@ -426,6 +426,10 @@ namespace EvtaTix.TransactionServer
         /// Builds a new value on every read, so two reads give different ids.
         /// </summary>
         public string ID { get { return DateTime.UtcNow.Ticks.ToString() + Guid.NewGuid(); } }
+        /// <summary>
+        /// A new id of the same form, for a transaction that has no result (the idle runner upgrade).
+        /// </summary>
+        public static string GetRandomID() { return DateTime.UtcNow.Ticks.ToString() + Guid.NewGuid(); }
         public long EconomyChecksum { get; private set; }
 
         public bool Successful
