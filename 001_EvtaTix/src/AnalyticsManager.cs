@@ -543,6 +543,67 @@ public class AnalyticsManager
 		CymetecPlatform.Instance.TrackCustomEvent(eventName, dict, trackMarketing);
 	}
 	
+	/// <summary>
+	/// Tracks the commodities an idle mode server call granted, each as a game transaction, and
+	/// returns the transaction id the other idle events name.
+	/// </summary>
+	public static string TrackIdleTransaction(string transactionType, string description, Pantheon.Common.Modules.Idle.IdleStatusAndTransactionResponse data)
+	{
+		string transactionId = TransactionResult.GetRandomID();
+		var dict = AnalyticsManager.BuildCommonMetricsDictionary();
+		if (data != null && data.Transaction != null && data.Transaction.Adjustments != null && data.Transaction.Adjustments.Adjustments != null)
+		{
+			foreach (var adjustment in data.Transaction.Adjustments.Adjustments)
+			{
+				CymetecPlatform.Instance.TrackGameTransaction(transactionType, description, transactionId, adjustment.CommodityKey, adjustment.Quantity, CymetecPlatform.Flatten(dict));
+			}
+		}
+		return transactionId;
+	}
+
+	public static void TrackIdleOpenChest(string chestId, string transactionId)
+	{
+		TrackIdleEvent("idle_open_chest", "chest", chestId, "transaction_id", transactionId);
+	}
+
+	public static void TrackIdleRandomDrop(string transactionId, int life, int hardCurrency)
+	{
+		TrackIdleEvent("idle_random_drop", "transaction_id", transactionId, "life", life, "hard_currency", hardCurrency);
+	}
+
+	public static void TrackIdleUpgradeCharacter(IdleRunner runner, string transactionId)
+	{
+		TrackIdleEvent("idle_upgrade_character", "character", runner.ID, "level", runner.Level + 1, "transaction_id", transactionId);
+	}
+
+	public static void TrackIdleHelp()
+	{
+		TrackIdleEvent("idle_help");
+	}
+
+	public static void TrackIdleStart()
+	{
+		TrackIdleEvent("idle_start");
+	}
+
+	public static void TrackIdleSessionComplete(int coinsPassive, int coinsManual, int coinsOffline)
+	{
+		TrackIdleEvent("idle_session_complete", "coins_passive", coinsPassive, "coins_manual", coinsManual, "coins_offline", coinsOffline);
+	}
+
+	/// <summary>
+	/// A custom event with the common metrics and the given name and value pairs.
+	/// </summary>
+	private static void TrackIdleEvent(string eventName, params object[] fields)
+	{
+		var dict = AnalyticsManager.BuildCommonMetricsDictionary();
+		for (int i = 0; i + 1 < fields.Length; i += 2)
+		{
+			dict[(string)fields[i]] = fields[i + 1];
+		}
+		TrackCustomEvent(eventName, dict);
+	}
+
 	public static void TrackLevelEnd(string levelID, string outcome, Dictionary<string, object> levelStats)
 	{
 		levelStats["outcome"] = outcome;
