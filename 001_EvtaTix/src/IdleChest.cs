@@ -199,7 +199,7 @@ public class IdleChest
 		_currentChestData = !String.IsNullOrEmpty(lastChest) ? IdleModeDataHelper.GetNextChestData(_allChestData, lastChest) : _allChestData[0];
 
 		// Example: base cost 100 with multiplier 1.5 requires 150 coins.
-		CoinsRequired = Mathf.RoundToInt(_baseChestCost * _currentChestData.CostMultiplier);
+		CoinsRequired = Mathf.RoundToInt((float)(_baseChestCost * _currentChestData.CostMultiplier));
 		// Must run before CoinsCollected is reassigned, since it measures offline coins against
 		// the previous collected count.
 		CalculateOfflineCoinsEarned(coinsCount);

@@ -1,3 +1,4 @@
+using Pantheon;
 using UnityEngine;
 using UnityEngine.UI;
 

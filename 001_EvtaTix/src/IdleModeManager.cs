@@ -725,7 +725,7 @@ public class IdleModeManager
                 {
                     // Each chest's cost is rounded separately, the same way GetChestsCollected
                     // rounds it.
-                    coins += Mathf.RoundToInt(baseCost * chestData.CostMultiplier);
+                    coins += Mathf.RoundToInt((float)(baseCost * chestData.CostMultiplier));
                     if (chestData.Key == _userData.LastChest)
                     {
                         break;
@@ -766,7 +766,7 @@ public class IdleModeManager
                 // With no chest collected yet, the first chest counts once enough coins cover its
                 // rounded cost.
                 var baseCost = SingletonGameObject<GameManager>.Instance.GameVariables.IdleBaseChestCost;
-                var cost = Mathf.RoundToInt(baseCost * config[0].CostMultiplier);
+                var cost = Mathf.RoundToInt((float)(baseCost * config[0].CostMultiplier));
                 chests = _userData.CoinCount >= cost ? 1 : 0;
             }
 

@@ -59,3 +59,4 @@ namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.Idle.Rewards { }
