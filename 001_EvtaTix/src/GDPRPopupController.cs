@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Cymetec;
+using Pantheon;
 
 public class GDPRPopupController : PopupController {
     [SerializeField]

@@ -358,7 +358,7 @@ public class MailManager
 
     private void OnRequestsLoaded(SocialEvent msg)
     {
-        if (msg.EventType != SocialEvent.Type.RequestsLoaded)
+        if (msg.EventType != SocialEvent.Type.ReceivedRequests)
         {
             return;
         }

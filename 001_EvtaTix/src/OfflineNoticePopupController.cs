@@ -18,7 +18,7 @@ public class OfflineNoticePopupController : PopupController
         // no-op
     }
 
-    public void Init(string buttonText, Action callback)
+    public void Init(string buttonText, Action callback = null)
     {
         _callback = callback;
         // A null label keeps the text set on the prefab.

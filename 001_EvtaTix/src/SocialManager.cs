@@ -380,7 +380,7 @@ public class SocialManager : SingletonGameObject<SocialManager>
     #region EventHandlers
     void OnMailEvent(MailEvent msg)
     {
-        if (msg.EventType != MailEvent.Type.GotMail)
+        if (msg.EventType != MailEvent.Type.Fetched)
         {
             return;
         }
