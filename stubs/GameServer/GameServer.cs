@@ -28,8 +28,9 @@ namespace GameServer
     /// </summary>
     public class RouteRequest
     {
-        internal RouteRequest(Server server, string method, string path, Dictionary<string, string> query, byte[] body)
+        internal RouteRequest(Server server, string method, string path, Dictionary<string, string> query, byte[] body, Dictionary<string, string> headers = null)
         {
+            Headers = headers ?? new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             Server = server;
             Method = method;
             Path = path;
@@ -44,6 +45,11 @@ namespace GameServer
         public Dictionary<string, string> Query { get; }
         public Dictionary<string, string> Values { get; } = new Dictionary<string, string>();
         public byte[] Body { get; }
+
+        /// <summary>
+        /// The call's headers, names in any case (the transaction server reads its identityId there).
+        /// </summary>
+        public Dictionary<string, string> Headers { get; }
 
         /// <summary>
         /// The user the query's c_user_id and c_session_token name, or null.
@@ -193,11 +199,14 @@ namespace GameServer
                 RawReply reply;
                 lock (State)
                 {
-                    reply = Dispatch(context.Request.HttpMethod, Uri.UnescapeDataString(path), query, body);
+                    var headers = context.Request.Headers.AllKeys.ToDictionary(key => key, key => context.Request.Headers[key], StringComparer.OrdinalIgnoreCase);
+                    reply = Dispatch(context.Request.HttpMethod, Uri.UnescapeDataString(path), query, body, headers);
                 }
                 response.StatusCode = reply.StatusCode;
                 response.ContentType = reply.ContentType;
                 response.Headers["Date"] = DateTime.UtcNow.ToString("r");
+                // The transaction server's clock, which the game's timers count on.
+                response.Headers["x-servertime-millis"] = new DateTimeOffset(State.Now).ToUnixTimeMilliseconds().ToString();
                 response.ContentLength64 = reply.Body.Length;
                 response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
             }
@@ -215,9 +224,9 @@ namespace GameServer
         /// <summary>
         /// Answers one call (also each call inside a $batch).
         /// </summary>
-        internal RawReply Dispatch(string method, string path, Dictionary<string, string> query, byte[] body)
+        internal RawReply Dispatch(string method, string path, Dictionary<string, string> query, byte[] body, Dictionary<string, string> headers = null)
         {
-            var request = new RouteRequest(this, method, path, query, body);
+            var request = new RouteRequest(this, method, path, query, body, headers);
             Route route;
             lock (_routes)
             {

@@ -23,6 +23,13 @@ namespace GameServer
     public class GameState
     {
         public ServerUser User { get; set; }
+
+        /// <summary>
+        /// How far the server's clock is ahead of this machine's; the transaction server reports
+        /// Now with each reply.
+        /// </summary>
+        public TimeSpan ClockOffset { get; set; }
+        public DateTime Now => DateTime.UtcNow + ClockOffset;
         public int NextUserId { get; set; } = 1001;
 
         /// <summary>
