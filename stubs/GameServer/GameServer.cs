@@ -97,6 +97,8 @@ namespace GameServer
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
             TransactionRoutes.Add(this);
+            TransactionServerRoutes.Add(this);
+            SocialRoutes.Add(this);
         }
 
         public GameState State { get; }

@@ -29,7 +29,7 @@ namespace GameServer
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
 
-            // The player: profile and inventory, lives, quests, level scores, guild
+            // The player: profile and inventory, lives, quests, level scores (the guild: TransactionServerRoutes)
             server.Put("game/player/init", r => Json(new
             {
                 playerInventory = new { inventory = Items(r.State) },
@@ -48,7 +48,6 @@ namespace GameServer
             server.Get("game/player/lives", r => Json(Lives(r.State)), needsUser: false);
             server.Get("game/player/quests", r => Json(new object[0]), needsUser: false);
             server.Get("game/player/levels", r => Json(new Dictionary<string, object>()), needsUser: false);
-            server.Get("game/guildMember", r => Json(string.Empty), needsUser: false);
 
             // Data files (versions, variables, regions) and asset bundles with their manifests
             server.Get("assets/{file}", r => ResourceFile(r["file"]), needsUser: false);
@@ -60,7 +59,7 @@ namespace GameServer
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
-        private static Dictionary<string, int> Items(GameState state)
+        internal static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {
@@ -84,7 +83,7 @@ namespace GameServer
             return (Dictionary<string, object>)lives;
         }
 
-        private static RawReply Json(object value)
+        internal static RawReply Json(object value)
         {
             string text = value as string ?? JsonSerializer.Serialize(value);
             return new RawReply { Body = Encoding.UTF8.GetBytes(text), ContentType = "application/json" };
