@@ -128,7 +128,7 @@ namespace GameServer
             object value;
             if (!state.Progress.TryGetValue(ProgressKey, out value))
             {
-                var now = DateTime.UtcNow;
+                var now = state.Now;
                 value = new IdlePlayer { LastCheckIn = now, DemonMonkeyTime = now + state.IdleConfig.RunLength };
                 state.Progress[ProgressKey] = value;
             }
@@ -142,7 +142,7 @@ namespace GameServer
         private static IdlePlayer CheckIn(GameState state)
         {
             var player = Player(state);
-            var now = DateTime.UtcNow;
+            var now = state.Now;
             var end = now < player.DemonMonkeyTime ? now : player.DemonMonkeyTime;
             if (end > player.LastCheckIn)
             {
@@ -157,7 +157,7 @@ namespace GameServer
         {
             var request = r.Read<IdleCoinRequest>() ?? new IdleCoinRequest();
             var player = CheckIn(r.State);
-            var now = DateTime.UtcNow;
+            var now = r.State.Now;
             if (now >= player.TappedCoinTimeout)
             {
                 player.TappedCoins = 0;
@@ -193,7 +193,7 @@ namespace GameServer
         private static object ResetChest(RouteRequest r)
         {
             var player = CheckIn(r.State);
-            if (DateTime.UtcNow < player.DemonMonkeyTime)
+            if (r.State.Now < player.DemonMonkeyTime)
             {
                 return new Error((int)ErrorCode.IdleResetNotAvailable, "The runners are still running");
             }
