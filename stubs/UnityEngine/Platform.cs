@@ -64,7 +64,28 @@ namespace UnityEngine
         public static string dataPath { get { return Folder("Data"); } }
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
-        public static string streamingAssetsPath { get { return Folder("StreamingAssets"); } }
+        /// <summary>
+        /// The data folder's StreamingAssets, holding the game's shipped ones (001_EvtaTix/StreamingAssets,
+        /// beside Resources) as a build copies them there.
+        /// </summary>
+        public static string streamingAssetsPath
+        {
+            get
+            {
+                string path = Folder("StreamingAssets");
+                string shipped = Path.Combine(Path.GetDirectoryName(AssetFiles.ResourcesRoot), "StreamingAssets");
+                if (Directory.Exists(shipped))
+                {
+                    foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+                    {
+                        string target = Path.Combine(path, Path.GetRelativePath(shipped, file));
+                        Directory.CreateDirectory(Path.GetDirectoryName(target));
+                        File.Copy(file, target, true);
+                    }
+                }
+                return path;
+            }
+        }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isEditor { get { return false; } }
