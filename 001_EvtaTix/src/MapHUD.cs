@@ -41,9 +41,14 @@ public class MapHUD : MonoBehaviour
     public Button SettingsButton { get { return _settingsButton; } }
     public Panel CurrentPanel { get; private set; }
 
+    /// <summary>
+    /// Loads the idle mode's config and the player's idle status, which the idle panel and the
+    /// Idle button's badge show once IdleModeManager is ready.
+    /// </summary>
     public void Init()
     {
         CurrentPanel = Panel.Map;
+        GameManager.Instance.IdleModeManager.LoadLatestData();
         _idle.Init();
         _idleButton.onClick.AddListener(HandleIdleButtonClicked);
         _homeButton.onClick.AddListener(HandleHomeButtonClicked);
