@@ -23,6 +23,13 @@ namespace GameServer
     public class GameState
     {
         public ServerUser User { get; set; }
+
+        /// <summary>
+        /// How far the server's clock is ahead of this machine's; the transaction server reports
+        /// Now with each reply.
+        /// </summary>
+        public TimeSpan ClockOffset { get; set; }
+        public DateTime Now => DateTime.UtcNow + ClockOffset;
         public int NextUserId { get; set; } = 1001;
 
         /// <summary>
@@ -35,6 +42,11 @@ namespace GameServer
         /// Free-form progress kept by the game's own routes (puzzle, idle, xp, tutorial).
         /// </summary>
         public Dictionary<string, object> Progress { get; } = new Dictionary<string, object>();
+
+        /// <summary>
+        /// The idle mode's config (IdleRoutes): runners, chests, coin values and timing.
+        /// </summary>
+        public IdleConfig IdleConfig { get; set; } = IdleConfig.Default();
 
         /// <summary>
         /// Downloadable content: item name to zip, served at content-files/{item}.zip.
