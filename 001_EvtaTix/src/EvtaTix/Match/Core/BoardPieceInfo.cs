@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 
 namespace EvtaTix.Match.Core
@@ -21,13 +20,13 @@ namespace EvtaTix.Match.Core
             info.ThirdColor ) { }
 
         /// <summary>
-        /// The Optional attributes give defaults that old-style callers can skip. FilmSide defaults
-        /// to Left, which is also its serialization default.
+        /// Callers may leave out everything after the colour: a piece is matchable and movable by
+        /// default. FilmSide defaults to Left, which is also its serialization default.
         /// </summary>
         public BoardPieceInfo( int row, int col, int layer, BoardPieceType newType, BoardPieceColor newColor, 
-            bool matchable, bool movable, [Optional, DefaultParameterValue(null)] BoardPieceInfo newPiece, 
-            [Optional, DefaultParameterValue( BoardPieceColor.RandomColor )] BoardPieceColor secondaryColor,
-            [Optional, DefaultParameterValue( Side.Left )] Side filmSide, BoardPieceColor thirdColor = BoardPieceColor.RandomColor  )
+            bool matchable = true, bool movable = true, BoardPieceInfo newPiece = null, 
+            BoardPieceColor secondaryColor = BoardPieceColor.RandomColor,
+            Side filmSide = Side.Left, BoardPieceColor thirdColor = BoardPieceColor.RandomColor  )
         {
             Row = row;
             Column = col;
