@@ -1,0 +1,262 @@
+// Stand-in for the board's Unity scenes, which are not written: the board scene (BoardManager with its
+// BoardHUD, GameBoardDoor and the "Board" object, and the board's pieces as the pooling manager's prefabs
+// held them) and the generic top screen loaded beside it. With the player's --level option the board
+// scene is the level-testing scene: the level file is read into LevelManager in the level editor's mode,
+// and LevelTestManager lets the AI play it TotalRuns times (none: the input script plays it).
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace UnityPlayer
+{
+    public static partial class Scenes
+    {
+        /// <summary>How many plays the AI makes of the --level file (the --runs option); 0 leaves the board to the input script.</summary>
+        public static int LevelTestRuns = 1;
+
+        /// <summary>The pieces' names as BoardPieceInfo.Name gives them: a colour and a type for gems.</summary>
+        private static readonly string[] GemColors = { "Blue", "Red", "Yellow", "Orange", "Green", "Purple", "Rainbow" };
+
+        private static readonly string[] BonusTypes = { "HMatchFour", "VMatchFour", "MatchT", "MatchL", "MatchFive", "MatchSix" };
+
+        private static readonly string[] BoosterNames =
+        {
+            "SINGLE_BREAKER", "ROW_BREAKER", "COLUMN_BREAKER", "PLUS_BREAKER", "FREE_SWAP", "COLOR_BREAKER",
+            "STAR_BREAKER", "X_BREAKER", "EXPLOSION_BREAKER", "DOUBLE_ROW_BREAKER", "DOUBLE_COLUMN_BREAKER",
+        };
+
+        /// <summary>
+        /// The board: its pieces join the pool before BoardManager wakes (it starts the pool), the door opens
+        /// on its animation's end, and the HUD sits on the game canvas.
+        /// </summary>
+        public static void BoardScene()
+        {
+            if (Player.LevelFile != null)
+            {
+                StartLevelTest(File.ReadAllText(Player.LevelFile));
+            }
+
+            AddBoardPrefabsToPool();
+
+            var board = new GameObject("Board");
+            board.AddComponent<SpriteRenderer>();
+
+            GameObject door = Build("GameBoardDoor");
+            door.AddComponent<Animator>();
+            // The door's opening clip ends with an animation event telling the board the doors are open.
+            door.AddComponent<AnimatorEvents>().Add("Popup", "SendDoorsOpenedEvent", 0.5f);
+            Add(door, "GameBoardDoor");
+            EngineHost.FillPlaceholders(door);
+
+            GameObject hud = Build("BoardHUD");
+            hud.AddComponent<Canvas>();
+            hud.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+            Add(hud, "EvtaTix.Match.UI.BoardHUD");
+            EngineHost.FillPlaceholders(hud);
+
+            var manager = new GameObject("BoardManager");
+            manager.SetActive(false);
+            Component boardManager = Add(manager, "EvtaTix.Match.Core.BoardManager");
+            if (boardManager != null)
+            {
+                SetField(boardManager, "_gameBoardDoor", door.GetComponent(EngineHost.FindType("GameBoardDoor")));
+                SetField(boardManager, "_boardHUD", hud.GetComponent(EngineHost.FindType("EvtaTix.Match.UI.BoardHUD")));
+                var mask = new GameObject("BoardMask");
+                mask.transform.SetParent(manager.transform, false);
+                SetField(boardManager, "_boardMask", mask);
+                var frame = new GameObject("BoardFrame");
+                frame.transform.SetParent(manager.transform, false);
+                SetField(boardManager, "_boardFrame", frame);
+            }
+            EngineHost.FillPlaceholders(manager);
+            manager.SetActive(true);
+        }
+
+        /// <summary>The top screen of the generic game mode, loaded beside the board by its HUD.</summary>
+        public static void GenericModeTopScreen()
+        {
+            GameObject screen = Build("GenericModeTopScreen");
+            var character = new GameObject("CharacterParent");
+            character.transform.SetParent(screen.transform, false);
+            screen.SetActive(false);
+            Component mode = Add(screen, "GenericGameMode");
+            if (mode != null)
+            {
+                SetField(mode, "_characterParentTransform", character.transform);
+            }
+            EngineHost.FillPlaceholders(screen);
+            screen.SetActive(true);
+        }
+
+        /// <summary>
+        /// The level-testing scene's set-up: the level editor's mode, the level from the file at its first
+        /// difficulty, and the AI on for the runs asked for.
+        /// </summary>
+        private static void StartLevelTest(string levelText)
+        {
+            Type editor = EngineHost.FindType("EvtaTix.LevelEditor.LevelEditorManager");
+            Type levelManagerType = EngineHost.FindType("EvtaTix.Match.Core.LevelManager");
+            Type testManagerType = EngineHost.FindType("LevelTestManager");
+            if (editor == null || levelManagerType == null || testManagerType == null)
+            {
+                Debug.LogError("BoardScene: the level-testing classes are not in the build");
+                return;
+            }
+
+            var editorObject = new GameObject("LevelEditorManager", typeof(RectTransform));
+            editorObject.SetActive(false);
+            editorObject.AddComponent(editor);
+            EngineHost.FillPlaceholders(editorObject);
+            editorObject.SetActive(true);
+
+            object levelManager = Instance(levelManagerType);
+            levelManagerType.GetMethod("ParseLevelFromInput").Invoke(levelManager, new object[] { levelText });
+            levelManagerType.GetMethod("SwitchDifficultyTo").Invoke(levelManager, new object[] { 1 });
+
+            object testManager = Instance(testManagerType);
+            testManagerType.GetProperty("ShouldUseAI").SetValue(testManager, LevelTestRuns > 0);
+            testManagerType.GetProperty("TotalRuns").SetValue(testManager, LevelTestRuns);
+        }
+
+        /// <summary>
+        /// The board's pieces as prefabs of the pooling manager, named as the board asks for them: the gems
+        /// by colour, the bonus pieces, the combo piece, the boosters, the slots and the spawner.
+        /// </summary>
+        private static void AddBoardPrefabsToPool()
+        {
+            Type poolingType = EngineHost.FindType("PoolingManager");
+            Type pooledType = EngineHost.FindType("PooledObject");
+            if (poolingType == null || pooledType == null)
+            {
+                return;
+            }
+
+            object pool = Instance(poolingType);
+            var list = (IList)poolingType.GetField("GameObjectList").GetValue(pool);
+            if (list == null)
+            {
+                list = (IList)Activator.CreateInstance(poolingType.GetField("GameObjectList").FieldType);
+                poolingType.GetField("GameObjectList").SetValue(pool, list);
+            }
+            if (poolingType.GetField("ParticleList").GetValue(pool) == null)
+            {
+                poolingType.GetField("ParticleList").SetValue(pool, Activator.CreateInstance(poolingType.GetField("ParticleList").FieldType));
+            }
+
+            foreach (string color in GemColors)
+            {
+                AddPrefab(list, pooledType, color + "Gem", "EvtaTix.Match.Core.Gem", color.ToUpperInvariant() + "_PIECE", null);
+            }
+            foreach (string bonus in BonusTypes)
+            {
+                AddPrefab(list, pooledType, bonus, "EvtaTix.Match.Core.BonusPiece", bonus.ToUpperInvariant() + "_PIECE", null);
+            }
+            AddPrefab(list, pooledType, "BonusComboPiece", "EvtaTix.Match.Core.BonusComboPiece", "BONUS_COMBO_PIECE", null);
+            foreach (string booster in BoosterNames)
+            {
+                AddPrefab(list, pooledType, booster, "EvtaTix.Match.Core.BoosterObject", booster, booster);
+            }
+            foreach (string slot in new[] { "EmptySlotB", "EmptySlotW", "InvisibleSlot" })
+            {
+                AddPrefab(list, pooledType, slot, "EvtaTix.Match.Core.Slot", slot, null);
+            }
+            AddPrefab(list, pooledType, "Spawner", "EvtaTix.Match.Core.Spawner", null, null);
+        }
+
+        /// <summary>
+        /// An inactive template (a prefab is not in the scene), holding its piece component last, as the pool
+        /// takes the last behaviour of an object as its component.
+        /// </summary>
+        private static void AddPrefab(IList list, Type pooledType, string name, string componentType, string contentId, string boosterType)
+        {
+            var template = new GameObject(name);
+            template.SetActive(false);
+            template.AddComponent<SpriteRenderer>();
+            Component component = Add(template, componentType);
+            if (component == null)
+            {
+                UnityEngine.Object.Destroy(template);
+                return;
+            }
+            if (contentId != null)
+            {
+                SetField(component, "_contentID", contentId);
+            }
+            if (boosterType != null)
+            {
+                FieldInfo type = component.GetType().GetField("_type", BindingFlags.Instance | BindingFlags.NonPublic);
+                type.SetValue(component, Enum.Parse(type.FieldType, boosterType));
+            }
+            object pooled = Activator.CreateInstance(pooledType);
+            pooledType.GetProperty("ThisGameObject").SetValue(pooled, template);
+            list.Add(pooled);
+        }
+
+        private static object Instance(Type singleton)
+        {
+            for (Type t = singleton; t != null; t = t.BaseType)
+            {
+                PropertyInfo instance = t.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+                if (instance != null)
+                {
+                    return instance.GetValue(null);
+                }
+            }
+            return null;
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stand-in for the animation events of an object's clips: when the named trigger is set on its
+    /// Animator, the named method of its behaviours is called once the clip's length has passed.
+    /// </summary>
+    public class AnimatorEvents : MonoBehaviour
+    {
+        private readonly System.Collections.Generic.List<(string trigger, string method, float delay)> _events =
+            new System.Collections.Generic.List<(string, string, float)>();
+
+        public AnimatorEvents Add(string trigger, string method, float clipLength)
+        {
+            _events.Add((trigger, method, clipLength));
+            return this;
+        }
+
+        private void Update()
+        {
+            Animator animator = GetComponent<Animator>();
+            if (animator == null)
+            {
+                return;
+            }
+            foreach (var e in _events)
+            {
+                if (animator.GetBool(e.trigger))
+                {
+                    animator.ResetTrigger(e.trigger);
+                    StartCoroutine(Fire(e.method, e.delay));
+                }
+            }
+        }
+
+        private IEnumerator Fire(string method, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            SendMessage(method, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}
