@@ -66,12 +66,29 @@ namespace UnityPlayer
                 var mask = new GameObject("BoardMask");
                 mask.transform.SetParent(manager.transform, false);
                 SetField(boardManager, "_boardMask", mask);
+                // The camera looks at the board's centre (it moves with the mask), a world unit to a
+                // hundred pixels: a slot's screen point is the screen's centre plus 100 per row and column
+                // from the board's centre.
+                var camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.transform.SetParent(mask.transform, false);
+                camera.transform.localPosition = new Vector3(0f, 0f, -10f);
+                Camera view = camera.AddComponent<Camera>();
+                view.orthographic = true;
+                view.orthographicSize = Screen.height / 200f;
                 var frame = new GameObject("BoardFrame");
                 frame.transform.SetParent(manager.transform, false);
                 SetField(boardManager, "_boardFrame", frame);
             }
             EngineHost.FillPlaceholders(manager);
             manager.SetActive(true);
+            Add(manager, "EvtaTix.Match.Core.BoardTouchInput");
+
+            // The level-testing scene has the top screen in it (the game loads the region's one beside the board).
+            if (Player.LevelFile != null)
+            {
+                GenericModeTopScreen();
+            }
         }
 
         /// <summary>The top screen of the generic game mode, loaded beside the board by its HUD.</summary>
@@ -173,7 +190,9 @@ namespace UnityPlayer
         {
             var template = new GameObject(name);
             template.SetActive(false);
+            template.layer = LayerMask.NameToLayer("Board");
             template.AddComponent<SpriteRenderer>();
+            template.AddComponent<BoxCollider2D>();
             Component component = Add(template, componentType);
             if (component == null)
             {
