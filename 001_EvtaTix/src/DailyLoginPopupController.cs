@@ -64,7 +64,7 @@ public class DailyLoginPopupController : PopupController, StorePopupEventHandler
 		Events.Instance.RemoveListener<TransactionErrorEvent>(OnTransactionError);
 		base.OnDestroy();
 	}
-	private void OnTransactionError(EvtaTix.Store.TransactionErrorEvent msg)
+	private void OnTransactionError(TransactionErrorEvent msg)
 	{
 		SetInteractablesEnabled(true);
 	}

@@ -9,10 +9,8 @@ using EvtaTix.Constants;
 using EvtaTix.Functions;
 using EvtaTix.Store;
 using EvtaTix.Utilities;
-using TransactionErrorEvent = EvtaTix.Store.TransactionErrorEvent;
 
 using I2.Loc;
-using Is = EvtaTix.Utilities.Is;
 
 
 /// <summary>
@@ -151,7 +149,7 @@ public class EventLifeRefillPopupController : PopupController, StorePopupEventHa
 
 	public override void OnDestroy()
 	{
-		Events.Instance.RemoveListener<EvtaTix.Store.TransactionErrorEvent>(OnTransactionError);
+		Events.Instance.RemoveListener<TransactionErrorEvent>(OnTransactionError);
 		Events.Instance.RemoveListener<GuildLivesUpdatedEvent>(OnGuildLivesUpdated);
 		base.OnDestroy();
 	}

@@ -19,6 +19,11 @@ public class InAppPurchaseManager
 
     public Storefront CurrentStorefront { get; private set; }
 
+    /// <summary>
+    /// Loads the storefronts and buys their listings with gems.
+    /// </summary>
+    public PurchaseManager PurchaseManager { get; private set; }
+
     public static InAppPurchaseManager Create()
     {
         return new InAppPurchaseManager();
@@ -26,11 +31,13 @@ public class InAppPurchaseManager
 
     /// <summary>
     /// Starts on the default storefront, the one PurchaseManager maps until live operations pick
-    /// another.
+    /// another, and has PurchaseManager load the storefronts once the services are up.
     /// </summary>
     public void Init()
     {
         CurrentStorefront = new Storefront { StorefrontId = "Default" };
+        PurchaseManager = new PurchaseManager();
+        PurchaseManager.LoadData();
     }
 
     /// <summary>

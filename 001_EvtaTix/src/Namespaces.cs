@@ -58,4 +58,5 @@ namespace EvtaTix.Utilities.Metrics { }
 namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
+namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }

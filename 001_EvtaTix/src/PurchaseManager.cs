@@ -15,7 +15,6 @@ using TorneVik.Client.Services;
 using TorneVik.Common;
 using TorneVik.MatchProto.Booster;
 using LineItemAdjustmentDto = TorneVik.Common.LineItemAdjustmentDto;
-using PurchasableProductEnum = EvtaTix.Match.Core.PurchasableProductEnum;
 
 /// <summary>
 /// Loads storefront listings, registers them as bundles, and buys items with gems.

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Pantheon;
 
 /// <summary>
 /// Plays the end-of-level XP reward: shows the top bar, emits one particle per XP point, rolls XP

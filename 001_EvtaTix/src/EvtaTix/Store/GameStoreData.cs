@@ -442,6 +442,30 @@ namespace EvtaTix.Store
             Type = type;
             GrantsUnlimitedLivesMillis = grantsUnlimitedLivesMillis;			
 		}
+
+        /// <summary>
+        /// A storefront listing as a bundle: its debit is the cost, its credit the reward, and one
+        /// sold through the app store is an IAP bundle.
+        /// </summary>
+        public BundleInfo(TorneVik.Common.StoreListingSkuDto listing)
+            : this(listing.Name, listing.IapSku != null ? BundleType.IAP : BundleType.Default, AdjustmentMap(listing.Debit), AdjustmentMap(listing.Credit))
+        {
+        }
+
+        private static Dictionary<string, int> AdjustmentMap(TorneVik.Common.InventoryAdjustmentDto adjustments)
+        {
+            var map = new Dictionary<string, int>();
+            if (adjustments != null && adjustments.Adjustments != null)
+            {
+                foreach (TorneVik.Common.LineItemAdjustmentDto line in adjustments.Adjustments)
+                {
+                    int quantity;
+                    map.TryGetValue(line.CommodityKey, out quantity);
+                    map[line.CommodityKey] = quantity + line.Quantity;
+                }
+            }
+            return map;
+        }
 		// Bundle type
         public BundleType Type
         {
