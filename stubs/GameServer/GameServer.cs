@@ -97,6 +97,7 @@ namespace GameServer
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
             TransactionRoutes.Add(this);
+            EconomyRoutes.Add(this);
         }
 
         public GameState State { get; }

@@ -25,7 +25,7 @@ namespace GameServer
             server.Get("game/player/leanplum/getVars", r => Json(new { response = new[] { new { vars = new Dictionary<string, object>() } } }), needsUser: false);
 
             // Economy: bundles by type, exchange rates, and the tags of every item the player can hold
-            server.Get("game/economy/bundles", r => Json(new Dictionary<string, object>()), needsUser: false);
+            server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
 
@@ -60,7 +60,7 @@ namespace GameServer
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
-        private static Dictionary<string, int> Items(GameState state)
+        internal static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {
@@ -70,7 +70,7 @@ namespace GameServer
             return (Dictionary<string, int>)items;
         }
 
-        private static Dictionary<string, object> Lives(GameState state)
+        internal static Dictionary<string, object> Lives(GameState state)
         {
             if (!state.Progress.TryGetValue(LivesKey, out object lives))
             {
@@ -81,10 +81,11 @@ namespace GameServer
                 };
                 state.Progress[LivesKey] = lives;
             }
+            EconomyRoutes.RefillOverTime((Dictionary<string, object>)lives, DateTimeOffset.UtcNow);
             return (Dictionary<string, object>)lives;
         }
 
-        private static RawReply Json(object value)
+        internal static RawReply Json(object value)
         {
             string text = value as string ?? JsonSerializer.Serialize(value);
             return new RawReply { Body = Encoding.UTF8.GetBytes(text), ContentType = "application/json" };
