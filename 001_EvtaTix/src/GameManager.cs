@@ -211,6 +211,7 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.LeanplumDefaults = serverData.LeanplumDefaults != null ? serverData.LeanplumDefaults : new Dictionary<string, object>();
         GameVariables.IdleTextsConfiguration = serverData.idleTextsConfiguration;
         GameVariables.DisabledPassivePowerups = serverData.disabledPassivePowerups;
+        GameVariables.FacebookConnectReward = serverData.facebookConnectReward;
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its
         // current value.

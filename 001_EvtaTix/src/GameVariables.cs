@@ -27,6 +27,7 @@ public class GameVariables
         public string[] disabledFeatures;
         public Dictionary<string, int> USDBundleMapping;
         public Dictionary<string, bool> characterContent;
+        public Dictionary<string, int> facebookConnectReward;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -38,6 +39,10 @@ public class GameVariables
     public Dictionary<string, object> LeanplumDefaults { get; set; }
     public IdleTexts IdleTextsConfiguration { get; set; }
     public List<string> DisabledPassivePowerups { get; set; }
+    /// <summary>
+    /// What connecting to Facebook earns, by item id (FacebookIncentiveWidget shows it).
+    /// </summary>
+    public Dictionary<string, int> FacebookConnectReward { get; set; }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null
