@@ -212,6 +212,8 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.IdleTextsConfiguration = serverData.idleTextsConfiguration;
         GameVariables.DisabledPassivePowerups = serverData.disabledPassivePowerups;
         GameVariables.FacebookConnectReward = serverData.facebookConnectReward;
+        GameVariables.IdleBaseChestCost = serverData.idleBaseChestCost;
+        GameVariables.IdleCoinTapCount = serverData.idleCoinTapCount;
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its
         // current value.

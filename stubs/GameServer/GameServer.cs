@@ -105,6 +105,7 @@ namespace GameServer
             TransactionRoutes.Add(this);
             TransactionServerRoutes.Add(this);
             SocialRoutes.Add(this);
+            IdleRoutes.Add(this);
         }
 
         public GameState State { get; }
