@@ -60,3 +60,4 @@ namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.Idle.Rewards { }
