@@ -29,6 +29,8 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
     public MailManager MailManager { get; private set; }
     public GuildManager GuildManager { get; private set; }
     public DisplayInventoryManager DisplayInventoryManager { get; private set; }
+    public InventoryManager InventoryManager { get; private set; }
+    public CommoditiesManager CommoditiesManager { get; private set; }
     public QuestManager QuestManager { get; private set; }
     public GameAdsManager AdsManager { get; private set; }
     public ExperimentManager ExperimentManager { get; private set; }
@@ -84,6 +86,8 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         MailManager = new MailManager();
         GuildManager = new GuildManager();
         DisplayInventoryManager = new DisplayInventoryManager();
+        InventoryManager = new InventoryManager();
+        CommoditiesManager = new CommoditiesManager();
         QuestManager = new QuestManager();
         AdsManager = new GameAdsManager();
         GameVariables = new GameVariables();
@@ -214,6 +218,7 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.FacebookConnectReward = serverData.facebookConnectReward;
         GameVariables.IdleBaseChestCost = serverData.idleBaseChestCost;
         GameVariables.IdleCoinTapCount = serverData.idleCoinTapCount;
+        GameVariables.PuzzleExtraMovesCost = serverData.puzzleExtraMovesCost;
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its
         // current value.

@@ -30,6 +30,7 @@ public class GameVariables
         public Dictionary<string, int> facebookConnectReward;
         public int idleBaseChestCost;
         public int idleCoinTapCount;
+        public int[] puzzleExtraMovesCost;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -53,6 +54,11 @@ public class GameVariables
     /// Tapped idle coins that count within one window of the server's.
     /// </summary>
     public int IdleCoinTapCount { get; set; }
+    /// <summary>
+    /// The hard currency price of each extra moves purchase in a level, in order; later purchases
+    /// pay the last price (PurchaseUtils).
+    /// </summary>
+    public int[] PuzzleExtraMovesCost { get; set; }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null

@@ -36,6 +36,22 @@ public class ItemEntry : ContentItemEntry, IComparable
         get { return ItemID.Contains(EvtaTix.Constants.Constants.CharacterCardSuffix); }
     }
 
+    /// <summary>
+    /// A timed pre-level booster, held as a buff for a while.
+    /// </summary>
+    public bool IsPrelevelBooster
+    {
+        get { return EvtaTix.Match.Core.BoosterUtils.PreLevelBoostersCommodityIDs.Contains(ItemID); }
+    }
+
+    /// <summary>
+    /// Unlimited lives, held as a buff for a while.
+    /// </summary>
+    public bool IsUnlimitedLives
+    {
+        get { return ItemID == EvtaTix.Match.Core.BoosterUtils.INFINITE_LIVES_ID; }
+    }
+
     public int CompareTo(object obj)
     {
         // A non-ItemEntry compares as equal, so mixed lists keep no defined order for those
