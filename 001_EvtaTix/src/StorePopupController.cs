@@ -59,19 +59,20 @@ public class StorePopupController : PopupController
 
 	public override void OnCancel()
 	{
-		if (_handler != null)
+		base.OnCancel();
+		if (_handler == null)
 		{
-			if (_purchaseSucceeded)
-			{
-				_handler.StorePopupPurchaseSucceeded();
-			}
-			else
-			{
-				_handler.StorePopupPurchaseCanceled();
-			}
+			return;
 		}
 
-		base.OnCancel();
+		if (_purchaseSucceeded)
+		{
+			_handler.StorePopupPurchaseSucceeded();
+		}
+		else
+		{
+			_handler.StorePopupPurchaseCanceled();
+		}
 	}
 
 	private void ShowListings()
