@@ -131,7 +131,7 @@ namespace GameServer
         {
             Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
             change(lives);
-            RefillOverTime(lives, DateTimeOffset.UtcNow);
+            RefillOverTime(lives, new DateTimeOffset(r.State.Now));
             return TransactionRoutes.Json(lives);
         }
 
@@ -149,7 +149,7 @@ namespace GameServer
 
             Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
             change(lives);
-            RefillOverTime(lives, DateTimeOffset.UtcNow);
+            RefillOverTime(lives, new DateTimeOffset(r.State.Now));
             return TransactionRoutes.Json(new { playerLives = lives, playerInventory = new { inventory = items } });
         }
 
@@ -162,7 +162,7 @@ namespace GameServer
 
         private static SpinDay Today(GameState state)
         {
-            DateTime today = DateTime.UtcNow.Date;
+            DateTime today = state.Now.Date;
             if (!state.Progress.TryGetValue(DailySpinKey, out object value) || ((SpinDay)value).Day != today)
             {
                 long last = value == null ? 0 : ((SpinDay)value).LastFreeSpinTimeMillis;
@@ -212,16 +212,16 @@ namespace GameServer
             }
 
             Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
+            long now = new DateTimeOffset(r.State.Now).ToUnixTimeMilliseconds();
             foreach (var other in prize.otherReward)
             {
-                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
                 lives["UnlimitedLivesExpirationTimeMillis"] = Math.Max(Long(lives, "UnlimitedLivesExpirationTimeMillis"), now) + other.Value;
             }
-            RefillOverTime(lives, DateTimeOffset.UtcNow);
+            RefillOverTime(lives, new DateTimeOffset(r.State.Now));
 
             if (due == "FREE_SPIN")
             {
-                day.LastFreeSpinTimeMillis = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                day.LastFreeSpinTimeMillis = now;
             }
             day.SpinCount++;
 

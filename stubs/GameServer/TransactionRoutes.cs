@@ -80,7 +80,7 @@ namespace GameServer
                 };
                 state.Progress[LivesKey] = lives;
             }
-            EconomyRoutes.RefillOverTime((Dictionary<string, object>)lives, DateTimeOffset.UtcNow);
+            EconomyRoutes.RefillOverTime((Dictionary<string, object>)lives, new DateTimeOffset(state.Now));
             return (Dictionary<string, object>)lives;
         }
 
