@@ -1,8 +1,8 @@
 /// <summary>
-/// A popup that sent the player to the store to afford something, told how the store visit ended.
+/// A popup that opened the store for want of funds, told how the store closed.
 /// </summary>
 public interface StorePopupEventHandler
 {
-    void StorePopupPurchaseSucceeded();
     void StorePopupPurchaseCanceled();
+    void StorePopupPurchaseSucceeded();
 }

@@ -104,6 +104,7 @@ namespace GameServer
             TorneVikRoutes.Add(this);
             TransactionRoutes.Add(this);
             LevelRoutes.Add(this);
+            EconomyRoutes.Add(this);
             TransactionServerRoutes.Add(this);
             SocialRoutes.Add(this);
             IdleRoutes.Add(this);
