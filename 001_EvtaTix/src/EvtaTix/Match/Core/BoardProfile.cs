@@ -65,6 +65,21 @@ namespace EvtaTix.Match.Core
         /// </summary>
         public List<BoardPieceInfo> SpawnQueue { get; set; }
 
+        /// <summary>
+        /// Rows of preset pieces above the board, SpawnPieces[row, column], as the level editor sets them.
+        /// </summary>
+        public int SpawnRows { get; set; }
+
+        public BoardPieceInfo[,] SpawnPieces { get; set; }
+
+        /// <summary>
+        /// An empty board of the size: no slots, pieces or spawners yet.
+        /// </summary>
+        public static BoardProfile GenerateNewBoard(int rowCount, int columnCount)
+        {
+            return new BoardProfile(rowCount, columnCount);
+        }
+
         public static float[] DefaultColorWeights()
         {
             float[] weights = new float[Constants.Constants.TotalColor];

@@ -25,5 +25,15 @@ namespace EvtaTix.Match.Core
         public int CollectibleMaxAllowedOnBoard { get; set; }
 
         public int CollectibleInitalCount { get; set; }
+
+        /// <summary>
+        /// No objectives and no collectible counts, as a new objective starts.
+        /// </summary>
+        public void Reset()
+        {
+            Objectives = new Dictionary<string, int>();
+            CollectibleMaxAllowedOnBoard = 0;
+            CollectibleInitalCount = 0;
+        }
     }
 }

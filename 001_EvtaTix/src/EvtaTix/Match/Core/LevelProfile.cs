@@ -41,6 +41,23 @@ namespace EvtaTix.Match.Core
             return AllLevelVariations[index];
         }
 
+        /// <summary>
+        /// Puts the variation in at a 1-based difficulty: it replaces the one there, or follows the last.
+        /// </summary>
+        public void AddNewDifficulty(SingleLevelProfile variation, int difficulty)
+        {
+            variation.DifficultyID = difficulty;
+            int index = difficulty - 1;
+            if (index < AllLevelVariations.Count)
+            {
+                AllLevelVariations[index] = variation;
+            }
+            else
+            {
+                AllLevelVariations.Add(variation);
+            }
+        }
+
         public SingleLevelProfile GetLevelByDifficulty(DifficultyLevel difficulty)
         {
             return GetLevelByDifficulty((int)difficulty);

@@ -55,6 +55,17 @@ namespace EvtaTix.Match.Core
         public int PiecesToChargePower { get; set; }
 
         /// <summary>
+        /// The loss prevention settings the level editor keeps beside the level's own: colour weights
+        /// (blue, red, yellow, orange, green, purple), objectives, and on a scrolling board the objectives
+        /// of each node of its path.
+        /// </summary>
+        public float[] LossPreventionColorWeights { get; set; }
+
+        public LevelObjective LossPreventionObjectives { get; set; }
+
+        public List<Dictionary<string, int>> LossPreventionGenericScrollingObjectives { get; set; }
+
+        /// <summary>
         /// Every objective of the level summed by content id: those of each board and, on a
         /// scrolling board, those of each step of its path.
         /// </summary>

@@ -17,7 +17,7 @@ namespace EvtaTix.Match.Core
             Name = "Slot";
         }
 
-        public SlotInfo(int row, int col, Gravity gravity, bool invisible)
+        public SlotInfo(int row, int col, Gravity gravity, bool invisible = false)
             : base(row, col, "Slot")
         {
             GravityDirection = gravity;

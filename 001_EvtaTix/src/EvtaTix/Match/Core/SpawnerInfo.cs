@@ -19,7 +19,7 @@ namespace EvtaTix.Match.Core
         {
         }
 
-        public SpawnerInfo(int row, int col, bool isSpecial, float[] colorWeights, List<KeyValuePair<BoardPieceInfo, float>> spawnTable)
+        public SpawnerInfo(int row, int col, bool isSpecial = false, float[] colorWeights = null, List<KeyValuePair<BoardPieceInfo, float>> spawnTable = null)
             :base(row, col, "Spawner")
         {
             IsSpecial = isSpecial;
