@@ -116,7 +116,7 @@ public class LevelDiffTool : MonoBehaviour
 
             // Indexes the old level by the new level's variation index, so both files must have at
             // least as many variations.
-            for(int i = 0; i < newLevel.Value.AllLevelVariations.Length; i++)
+            for(int i = 0; i < newLevel.Value.AllLevelVariations.Count; i++)
             {
                 var newLevelVar = newLevel.Value.AllLevelVariations[i];
                 var oldLevelVar = oldLevels[levelName].AllLevelVariations[i];
@@ -126,7 +126,7 @@ public class LevelDiffTool : MonoBehaviour
 
                 // Objective-following scrolling boards list objectives per path node and only the
                 // first board's weights; other boards list both per board.
-                if(newLevelVar.BoardType == GameBoardType.ScrollingBoard && newLevelVar.ScrollingPath.Type == ScrollingBoardType.ObjectiveFollowing)
+                if(newLevelVar.BoardType == GameBoardType.ScrollingBoard && newLevelVar.ScrollingPath.Type == ScrollingBoardType.ObjectiveTriggered)
                 {
                     string diff = "Scrolling path objectives: \n";
 
@@ -230,7 +230,7 @@ public class LevelDiffTool : MonoBehaviour
         oldLevels = new Dictionary<string, LevelProfile>();
 
         // Paths are split on '/' below, so names containing the other separator are not shortened.
-        string[] levelFileNames = Directory.GetFiles(_newLevelsPath, "*.BYTES");
+        string[] levelFileNames = Directory.GetFiles(_newLevelsPath, "*.bytes");
 
         try
         {

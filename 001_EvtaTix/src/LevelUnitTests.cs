@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EvtaTix.Enumerations;
 using EvtaTix.Match.Core;
 using UnityEngine;
 
@@ -49,7 +50,7 @@ public class LevelUnitTests
     static bool VerifyGravityFlag(LevelProfile level)
     {
         var hasGravity = DoesLevelHaveGravitySlots(level);
-        var flagged = (level.BoardVariationBitmask & ((uint)LevelProfile.BoardFlags.Gravity)) != 0;
+        var flagged = (level.BoardVariationBitmask & ((uint)BoardVariations.SPECIFIC_GRAVITY)) != 0;
         // Passes when gravity slots and the gravity flag are both present or both absent.
         var result = !(hasGravity ^ flagged);
         if (!result) { Warnings.Add("Gravity flag is not properly set in the level"); }
@@ -73,7 +74,7 @@ public class LevelUnitTests
                     {
                         s = slotArray[col, row];
                         if (s == null) { continue; }
-                        if (s.GravityDirection != GravityDirection.None)
+                        if (s.GravityDirection != Gravity.Down)
                         {
                             return true;
                         }

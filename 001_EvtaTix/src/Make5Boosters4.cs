@@ -94,7 +94,7 @@ public class Make5Boosters4 : MonoBehaviour
     public void SelectNewFolder()
     {
         if (_fileBrowser.IsBrowserOpen) { return; }
-        _fileBrowser.OpenSelectionBrowser(AssignNewFolder, true, null);
+        _fileBrowser.OpenSelectionBrowser(AssignNewFolder, true);
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class Make5Boosters4 : MonoBehaviour
     public void SelectOldFolder()
     {
         if (_fileBrowser.IsBrowserOpen) { return; }
-        _fileBrowser.OpenSelectionBrowser(AssignOldFolder, true, null);
+        _fileBrowser.OpenSelectionBrowser(AssignOldFolder, true);
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Collections.Generic;
 using EvtaTix.LevelEditor;
+using EvtaTix.Match.Core;
 using UnityEngine;
 using UnityEngine.UI;
 

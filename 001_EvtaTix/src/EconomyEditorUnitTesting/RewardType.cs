@@ -10,6 +10,13 @@ namespace EconomyEditorUnitTesting
         w,
         r,
         m,
-        t
+        t,
+
+        // The names the economy checks use for the same kinds.
+        none = n,
+        weightedReward = w,
+        reward = r,
+        map = m,
+        rewardTable = t
     }
 }

@@ -72,7 +72,7 @@ namespace EvtaTix.LevelEditor
         /// </summary>
         /// <param name="ReadComplete">The callback for read complete</param>
         /// <param name="forFolder">Is this for folder selection</param>
-        public void OpenSelectionBrowser(Action<string> ReadComplete, bool forFolder)
+        public void OpenSelectionBrowser(Action<string> ReadComplete, bool forFolder = false)
         {
             _browser = new FileBrowser();
             _browser.fileTexture = _file;

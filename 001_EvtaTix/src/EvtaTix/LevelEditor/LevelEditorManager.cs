@@ -46,6 +46,12 @@ namespace EvtaTix.LevelEditor
         public BoardPieceColor[] TriColorSelected { get; set; }
         public bool PassivePowerUpEnabled { get; set; }
 
+        /// <summary>
+        /// Which loss prevention variations the level is edited with (LevelVariationDisplay lists them).
+        /// </summary>
+        public bool LossPrevention1 { get; set; }
+        public bool LossPrevention2 { get; set; }
+
         [SerializeField]
         private Text _versionText;
         

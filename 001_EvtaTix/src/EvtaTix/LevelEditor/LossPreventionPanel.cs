@@ -103,7 +103,7 @@ namespace EvtaTix.LevelEditor
             _basePurpleWeight.text = weights[5].ToString();
 
             // Assign proper objectives as active based on level's gametypes
-            foreach (GameMode gameModes in _profile.GameTypes)
+            foreach (GameMode gameModes in new[] { _profile.GameType })
             {
                 switch (gameModes)
                 {

@@ -144,7 +144,7 @@ namespace EvtaTix.LevelEditor
 
             // A right click resets the cell to a movable random-colour gem on one layer.
             _currentBoard.BoardPieces[_row, _col] = new BoardPieceInfo
-                (_row, _col, 1, BoardPieceType.Gem, BoardPieceColor.RandomColor, isMovable: true, isInteractable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
+                (_row, _col, 1, BoardPieceType.Gem, BoardPieceColor.RandomColor, matchable: true, movable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
             DrawButton();
         }
 
@@ -186,8 +186,8 @@ namespace EvtaTix.LevelEditor
                     return;
 
                 _drawAdditionalSlotInfo = true;
-                _AdditionalSlotInfoToShow = "\n Bonus Creator Info: \n" + above.BonusToCreate.Color.ToString() + " "
-                    + above.BonusToCreate.Type.ToString();
+                _AdditionalSlotInfoToShow = "\n Bonus Creator Info: \n" + above.PieceToCreate.Color.ToString() + " "
+                    + above.PieceToCreate.Type.ToString();
             }
            
         }
@@ -526,7 +526,7 @@ namespace EvtaTix.LevelEditor
                 // rainbow.
                 BoardPieceType type = (BoardPieceType)Enum.Parse(typeof(BoardPieceType), firstMode);
                 _currentBoard.BoardPieces[_row, _col] = new BoardPieceInfo
-                    (_row, _col, 1, type, BoardPieceColor.Rainbow, isMovable: true, isInteractable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
+                    (_row, _col, 1, type, BoardPieceColor.Rainbow, matchable: true, movable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
             }
             else
             {
@@ -536,7 +536,7 @@ namespace EvtaTix.LevelEditor
                 BoardPieceColor color = (BoardPieceColor)Enum.Parse(typeof(BoardPieceColor), thirdMode);
 
                 _currentBoard.BoardPieces[_row, _col] = new BoardPieceInfo
-                    (_row, _col, 1, type, color, isMovable: true, isInteractable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
+                    (_row, _col, 1, type, color, matchable: true, movable: true, null, BoardPieceColor.RandomColor, Side.Left, BoardPieceColor.RandomColor);
             }
 
             DrawButton();
