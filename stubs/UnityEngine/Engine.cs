@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: the life cycle calls (Awake, OnEnable, Start, Update,
-// LateUpdate, OnDisable, OnDestroy, application callbacks) made by reflection as Unity makes them,
+// LateUpdate, OnGUI, OnDisable, OnDestroy, application callbacks) made by reflection as Unity makes them,
 // coroutines, Invoke, Destroy at the end of the frame, Instantiate's copy, scenes built from the
 // builders the host registers, and a frame loop with a fixed time step. EngineHost is the host's door.
 using System;
@@ -779,6 +779,7 @@ namespace UnityEngine
             RunCoroutines(false);
             RunInvokes();
             CallAll("LateUpdate");
+            CallAll("OnGUI");
             RunCoroutines(true);
             RunDestroys();
             RunSceneLoads();

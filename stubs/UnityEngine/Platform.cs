@@ -248,7 +248,7 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className) { }
     }
 
-    // ---- immediate-mode GUI: OnGUI is never called (no renderer); the calls draw nothing ----
+    // ---- immediate-mode GUI: OnGUI is called once a frame after LateUpdate; the calls draw nothing (no renderer) ----
     public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
 
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
