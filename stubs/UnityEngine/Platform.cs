@@ -61,7 +61,31 @@ namespace UnityEngine
             return path;
         }
 
-        public static string dataPath { get { return Folder("Data"); } }
+        /// <summary>
+        /// The data folder's Data, holding the game's shipped data files (001_EvtaTix/Data, beside Resources)
+        /// as a build copies them there; a file the game has since written there is kept.
+        /// </summary>
+        public static string dataPath
+        {
+            get
+            {
+                string path = Folder("Data");
+                string shipped = Path.Combine(Path.GetDirectoryName(AssetFiles.ResourcesRoot), "Data");
+                if (Directory.Exists(shipped))
+                {
+                    foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+                    {
+                        string target = Path.Combine(path, Path.GetRelativePath(shipped, file));
+                        if (!File.Exists(target))
+                        {
+                            Directory.CreateDirectory(Path.GetDirectoryName(target));
+                            File.Copy(file, target);
+                        }
+                    }
+                }
+                return path;
+            }
+        }
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
         /// <summary>
