@@ -2,16 +2,22 @@
 // real entries of its current directory (hiding names that match fileIgnorePattern) and returns a real path:
 // the one handed to FileBrowser.Choose (by the player's input script or by a caller), or none when
 // FileBrowser.Cancel is called. A chosen folder is returned as a path ending in a separator, so its
-// DirectoryName is the folder itself.
+// DirectoryName is the folder itself. A file is listed with the label the game's LevelPreviewer gives it (a
+// level's id and objectives, and the size of its board's thumbnail), as the browser and the game's scripts
+// share one assembly in the game.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Assets.Scripts.LevelLoadingProcess;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
 public class FileBrowser
 {
     private static readonly Queue<string> PendingChoices = new Queue<string>();
+
+    private static readonly MethodInfo Preview = EngineHost.FindType("LevelPreviewer")?.GetMethod("InfoLevel");
 
     private string _listed;
 
@@ -89,6 +95,17 @@ public class FileBrowser
         return Directory.GetDirectories(currentDirectory).Select(d => Path.GetFileName(d) + "/")
             .Concat(Directory.GetFiles(currentDirectory).Select(Path.GetFileName))
             .Where(name => ignore == null || !ignore.IsMatch(name))
-            .OrderBy(name => name);
+            .OrderBy(name => name)
+            .Select(name => name.EndsWith("/") ? name : Label(new FileInfo(Path.Combine(currentDirectory, name))));
+    }
+
+    private static string Label(FileInfo file)
+    {
+        if (!(Preview?.Invoke(null, new object[] { file }) is FileInformation info))
+        {
+            return file.Name;
+        }
+        Texture image = info.gc_.image;
+        return info.gc_.text.Replace("\n", ", ") + (image != null ? " (thumbnail " + image.width + "x" + image.height + ")" : "");
     }
 }
