@@ -15,6 +15,9 @@ namespace UnityPlayer
         /// <summary>The level file given with --level, for the scene builders that start on a board.</summary>
         public static string LevelFile { get; set; }
 
+        /// <summary>The folders given with --folder, for the level editor's tools, in the order given.</summary>
+        public static List<string> Folders { get; } = new List<string>();
+
         /// <summary>Every public static parameterless method of Scenes builds the scene of its name.</summary>
         public static void RegisterScenes()
         {

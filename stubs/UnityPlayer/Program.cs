@@ -3,7 +3,7 @@
 // GameObject with FirstSceneManager) and runs the frame loop.
 //
 //   dotnet run --project stubs/UnityPlayer -- [--frames N | --seconds S] [--input FILE] [--scene NAME]
-//                                             [--level FILE [--runs N]] [--fast]
+//                                             [--level FILE [--runs N]] [--folder DIR ...] [--fast]
 using System;
 using System.Globalization;
 using System.IO;
@@ -14,7 +14,7 @@ namespace UnityPlayer
     public static class Program
     {
         private const string Usage =
-            "usage: UnityPlayer [--frames N | --seconds S] [--input FILE] [--scene NAME] [--level FILE [--runs N]] [--fast]\n" +
+            "usage: UnityPlayer [--frames N | --seconds S] [--input FILE] [--scene NAME] [--level FILE [--runs N]] [--folder DIR ...] [--fast]\n" +
             "  --frames N    frames to run (default 600, ten seconds at 60 frames a second)\n" +
             "  --seconds S   game seconds to run instead\n" +
             "  --input FILE  input script, one line a touch: <frame> click|down|move|up <x> <y> or <name/path>,\n" +
@@ -22,6 +22,8 @@ namespace UnityPlayer
             "  --scene NAME  the scene to start in (default " + Player.FirstScene + ")\n" +
             "  --level FILE  a level file, for the scenes that start on a board (BoardScene: the AI tests it)\n" +
             "  --runs N      how many times the AI plays the --level file (default 1; 0: the input script plays)\n" +
+            "  --folder DIR  a folder the level editor's tools work on, handed to their file browser in the order\n" +
+            "                they ask (RandomLevelEditor), or the levels CheckIfLevelsHavePreGameBooster scans; repeatable\n" +
             "  --fast        do not keep frames to the clock";
 
         public static int Main(string[] args)
@@ -41,6 +43,7 @@ namespace UnityPlayer
                         case "--scene": scene = args[++i]; break;
                         case "--level": Player.LevelFile = Path.GetFullPath(args[++i]); break;
                         case "--runs": Scenes.LevelTestRuns = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                        case "--folder": Player.Folders.Add(Path.GetFullPath(args[++i])); break;
                         case "--fast": fast = true; break;
                         case "--help": Console.WriteLine(Usage); return 0;
                         default: throw new ArgumentException("unknown option " + args[i]);

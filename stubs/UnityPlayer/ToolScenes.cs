@@ -1,0 +1,367 @@
+// Stand-in for the level editor's Unity scenes, which are not written: the RandomLevelEditor scene (its start
+// menu, the main editor with its toolbars, board grid, settings dialogs and hotkeys, the play and save
+// toolbar, and beside them the level diff, the boosters copy, the top and bottom levels and the economy
+// editor, as the scene's panels refer to one another) and the scene of CheckIfLevelsHavePreGameBooster.
+// The folders these tools work on are picked in the file browser in the editor; the player's --folder
+// options hand them to the browser, in the order the tools ask.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UnityPlayer
+{
+    public static partial class Scenes
+    {
+        /// <summary>The level editor's scene: the start menu shows first, the main editor once a level is made or read.</summary>
+        public static void RandomLevelEditor()
+        {
+            HandFoldersToTheFileBrowser();
+            // The templates the panels instantiate rows from (a prefab is no part of the scene).
+            var prefabs = new GameObject("Prefabs", typeof(RectTransform));
+            prefabs.SetActive(false);
+
+            Build("FileBrowser", "EvtaTix.LevelEditor.FileBrowserController");
+            Build("LevelManager", "EvtaTix.Match.Core.LevelManager");
+            // The editor's manager wakes with its version label filled in.
+            var editorManager = new GameObject("LevelEditorManager", typeof(RectTransform));
+            editorManager.SetActive(false);
+            Add(editorManager, "EvtaTix.LevelEditor.LevelEditorManager");
+            EngineHost.FillPlaceholders(editorManager);
+            editorManager.SetActive(true);
+
+            GameObject canvas = Build("RandomLevelEditor");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<GraphicRaycaster>();
+            Build("EventSystem", "UnityEngine.EventSystems.EventSystem");
+
+            GameObject mainEditor = Child(canvas, "MainEditor", false);
+            GameObject startMenu = Child(canvas, "StartupMenu", false);
+            GameObject tools = Child(canvas, "Tools", false);
+            GameObject dialogs = Child(canvas, "Dialogs", false);
+
+            BuildMainEditor(mainEditor, startMenu, prefabs);
+            BuildDialogs(dialogs, prefabs);
+            (Component economyManager, Component boostersCopy) = BuildTools(tools, prefabs);
+
+            Component startup = Add(startMenu, "EvtaTix.LevelEditor.StartupMenuController");
+            Wire(startup, "_mainEditor", mainEditor);
+            Wire(startup, "_regionID", Field(startMenu, "RegionID", null, null));
+            Wire(startup, "_levelID", Field(startMenu, "LevelID", null, null));
+            Click(startMenu, "NewLevel", startup, "NewLevel");
+            Click(startMenu, "ImportLevel", startup, "ImportLevel");
+            Wire(startup, "_economyEditorButton", Click(startMenu, "EconomyOpenBtn", economyManager, "OpenEconomyEditor"));
+            Wire(startup, "_levelDiffButton", Click(startMenu, "LevelDiffBtn", boostersCopy, "OpenDiffTool"));
+
+            foreach (GameObject root in new[] { prefabs, canvas }) EngineHost.FillPlaceholders(root);
+            dialogs.SetActive(true);
+            tools.SetActive(true);
+            startMenu.SetActive(true);
+        }
+
+        /// <summary>
+        /// The scene that scans a folder of levels for the pre-game character booster on its start: the folder
+        /// is the editor's LevelTesting/ShouldNotHaveCharPowPreGameBooster under the data path, where the
+        /// player puts the levels of the --folder option.
+        /// </summary>
+        public static void CheckIfLevelsHavePreGameBooster()
+        {
+            string target = Path.Combine(Application.dataPath, "LevelTesting", "ShouldNotHaveCharPowPreGameBooster");
+            Directory.CreateDirectory(target);
+            foreach (string folder in Player.Folders)
+            {
+                foreach (string level in Directory.GetFiles(folder, "*.bytes"))
+                {
+                    File.Copy(level, Path.Combine(target, Path.GetFileName(level)), true);
+                }
+            }
+            Build("LevelManager", "EvtaTix.Match.Core.LevelManager");
+            Build("CheckIfLevelsHavePreGameBooster", "CheckIfLevelsHavePreGameBooster");
+        }
+
+        private static void HandFoldersToTheFileBrowser()
+        {
+            foreach (string folder in Player.Folders)
+            {
+                FileBrowser.Choose(folder);
+            }
+        }
+
+        private static void BuildMainEditor(GameObject editor, GameObject startMenu, GameObject prefabs)
+        {
+            // The left toolbar: the level's settings.
+            GameObject left = Child(editor, "LeftToolbar", false);
+            Component leftToolbar = Add(left, "EvtaTix.LevelEditor.LeftToolbarController");
+            Wire(leftToolbar, "_difficultyDropdown", Choice(left, "Difficulty", leftToolbar, "OnSelectDifficulty", "1", "2", "3"));
+            Wire(leftToolbar, "_moves", Field(left, "Moves", leftToolbar, "OnInputMoves"));
+            Wire(leftToolbar, "_piecesToChargePower", Field(left, "PiecesToChargePower", leftToolbar, "OnInputPiecesToChargePower"));
+            Wire(leftToolbar, "_boardTypeDropdown", Choice(left, "BoardType", leftToolbar, "OnSelectBoardType", EnumNames("EvtaTix.Match.Core.GameBoardType")));
+            Wire(leftToolbar, "_gameTypeDropdown", Choice(left, "GameType", leftToolbar, "OnSelectGameType", EnumNames("EvtaTix.Match.Core.GameMode")));
+            GameObject boardSettings = Child(left, "BoardSettings");
+            foreach (string settings in new[] { "SingleBoardSettings", "ScrollingBoardSettings", "MultipleBoardSettings" }) Child(boardSettings, settings, false);
+            Wire(leftToolbar, "_boardSettingsPanel", boardSettings);
+            foreach (string method in new[] { "OnEditObjectives", "OnEditBoosters", "OnEditPrelevelBoosters", "OnEditVariations", "OnCopyLevel", "CopyCurrentLevel", "PasteLevel" })
+                Click(left, method.Replace("On", ""), leftToolbar, method);
+            left.SetActive(true);
+
+            // The three linked toolbars choosing what a click on the board puts down.
+            GameObject widgets = Child(editor, "Widgets", false);
+            Component widgetsToolbar = Add(widgets, "EvtaTix.LevelEditor.WidgetsToolbarController");
+            GameObject toggle = Child(prefabs, "ToggleButton");
+            Component toggleButton = Add(toggle, "ToggleButton");
+            Wire(toggleButton, "_toggle", toggle.AddComponent<Toggle>());
+            Wire(toggleButton, "_btnText", Label(toggle, "Text"));
+            var group = widgets.AddComponent<ToggleGroup>();
+            foreach (string level in new[] { "First", "Second", "Third" })
+            {
+                GameObject bar = Child(widgets, level + "Toolbar");
+                Component toolbar = Add(bar, "EvtaTix.LevelEditor.ToolbarController");
+                Wire(toolbar, "_toggleBtn", toggle);
+                Wire(toolbar, "_group", level == "First" ? group : bar.AddComponent<ToggleGroup>());
+                Wire(widgetsToolbar, "_" + level.ToLowerInvariant() + "LevelToolbar", toolbar);
+            }
+            Wire(widgetsToolbar, "_optionSprites", Activator.CreateInstance(typeof(List<>).MakeGenericType(EngineHost.FindType("EvtaTix.LevelEditor.OptionSprite") ?? typeof(object))));
+            Wire(widgetsToolbar, "_triColorDropDowns", Enumerable.Range(1, 3).Select(i => Choice(widgets, "TriColor" + i, widgetsToolbar, "OnTriColorChanged", EnumNames("EvtaTix.Match.Core.BoardPieceColor"))).ToList());
+            widgets.SetActive(true);
+
+            // The board: one SlotButton a cell, laid out by the grid.
+            GameObject slot = Child(prefabs, "SlotButton");
+            slot.AddComponent<Image>();
+            Component slotButton = Add(slot, "EvtaTix.LevelEditor.SlotButton");
+            GameObject belts = Child(slot, "BeltDirections");
+            Wire(slotButton, "_beltDirectionObjs", EnumNames("EvtaTix.Match.Core.Direction").Select(d => Child(belts, d, false)).ToList());
+            GameObject board = Child(editor, "Board", false);
+            board.AddComponent<GridLayoutGroup>().cellSize = new Vector2(64f, 64f);
+            Wire(Add(board, "EvtaTix.LevelEditor.BoardEditorController"), "_slotButton", slot);
+            board.SetActive(true);
+
+            // The spawn queue and table rows, the colour weights, spawn rows and loss prevention settings.
+            GameObject queueRow = Row(prefabs, "QueueButton", "EvtaTix.LevelEditor.QueueButton", "_label");
+            Component queue = Add(Child(editor, "SpawnQueue"), "EvtaTix.LevelEditor.SpawneQueueScrollViewController");
+            Wire(queue, "_queueButton", queueRow);
+            Click(editor, "AddToQueue", queue, "AddToQueue");
+            Component table = Add(Child(editor, "SpawnTable"), "EvtaTix.LevelEditor.SpawnTableSetting");
+            Wire(table, "_queueButton", queueRow);
+            Wire(table, "_percentageInput", Field(editor, "Percentage", null, null));
+            Click(editor, "AddToTable", table, "AddtoTable");
+            GameObject weights = Child(editor, "ColorWeights");
+            Component colorWeights = Add(weights, "EvtaTix.LevelEditor.ColorWeightsSetting");
+            foreach (string color in new[] { "Red", "Blue", "Yellow", "Orange", "Purple", "Green" })
+                Wire(colorWeights, "_" + color.ToLowerInvariant() + "WeightsInput", Field(weights, color, colorWeights, "OnChangeWeights", color));
+            GameObject spawnRows = Child(editor, "SpawnPieces", false);
+            Component spawnPieces = Add(spawnRows, "EvtaTix.LevelEditor.SpawnPieceController");
+            Wire(spawnPieces, "_rowInput", Field(spawnRows, "Rows", spawnPieces, "Apply"));
+            GameObject lossPrevention = Child(editor, "LossPrevention", false);
+            Component lossPanel = Add(lossPrevention, "EvtaTix.LevelEditor.LossPreventionPanel");
+            Wire(lossPanel, "_lossPreventionGenericObjective", Row(prefabs, "LossPreventionObjective", "EvtaTix.LevelEditor.LossPreventionGenericObjective", "_objectiveText"));
+            Click(lossPrevention, "Refresh", lossPanel, "Refresh");
+            Click(lossPrevention, "AssignWeights", lossPanel, "AssignWeights");
+            Add(Label(editor, "LevelVariations").gameObject, "EvtaTix.LevelEditor.LevelVariationDisplay");
+
+            // The play and save toolbar, and the hotkeys.
+            GameObject playSave = Child(editor, "PlaySaveToolbar");
+            Component playSaveToolbar = Add(playSave, "EvtaTix.LevelEditor.PlaySaveToolbarController");
+            Wire(playSaveToolbar, "_mainEditor", editor);
+            Wire(playSaveToolbar, "_startupMenu", startMenu);
+            foreach (string action in new[] { "Play", "Save", "Quit" }) Click(playSave, action, playSaveToolbar, "On" + action);
+            GameObject hotkeys = Child(editor, "HotkeyMenu", false);
+            hotkeys.AddComponent<Button>();
+            Component hotkeyMenu = Add(hotkeys, "HotkeyMenu");
+            Wire(hotkeyMenu, "_widgetsToolbarControllerRef", widgetsToolbar);
+            GameObject hotkeyRow = Child(prefabs, "Hotkey");
+            for (int i = 0; i < 4; i++) Label(hotkeyRow, "Column" + i);
+            Wire(hotkeyMenu, "_hotkeyPrefab", hotkeyRow);
+            Wire(hotkeyMenu, "_hotkeyMenuPanel", Child(editor, "HotkeyMenuPanel", false));
+            GameObject hotkeyToggle = Child(hotkeys, "HotkeyToggle");
+            hotkeyToggle.AddComponent<Toggle>().image = hotkeyToggle.AddComponent<Image>();
+            Wire(hotkeyMenu, "_hotkeyToggle", hotkeyToggle.GetComponent<Toggle>());
+            Click(editor, "OpenHotkeyMenu", hotkeyMenu, "OpenHotkeyMenu");
+            Click(editor, "ToggleHotkeys", hotkeyMenu, "ToggleHotkeys");
+            hotkeys.SetActive(true);
+        }
+
+        /// <summary>The settings dialogs DialogManager shows one at a time, each with its close button.</summary>
+        private static void BuildDialogs(GameObject dialogs, GameObject prefabs)
+        {
+            Component manager = Add(dialogs, "EvtaTix.LevelEditor.DialogManager");
+            Wire(manager, "_dialog", Child(dialogs, "Dialog", false));
+            GameObject tableRow = Row(prefabs, "TableEntry", "EvtaTix.LevelEditor.TableEntry", "_label");
+            Label(tableRow, "ButtonText");
+            Wire(tableRow.GetComponent(EngineHost.FindType("EvtaTix.LevelEditor.TableEntry") ?? typeof(Transform)), "_btnText", tableRow.transform.Find("ButtonText").GetComponent<Text>());
+            var panels = new (string field, string type, string[] buttons)[]
+            {
+                ("_mainMenuConfirmation", null, new string[0]),
+                ("_genericSetting", "EvtaTix.LevelEditor.GenericSetting", new[] { "AddObjective" }),
+                ("_collectionSetting", "EvtaTix.LevelEditor.CollectionMode", new string[0]),
+                ("_clearBehindboardSetting", "EvtaTix.LevelEditor.ClearBehindBoardSetting", new string[0]),
+                ("_findBehindboardSetting", "EvtaTix.LevelEditor.FindBehindBoardSetting", new string[0]),
+                ("_objectiveScrollingSetting", null, new string[0]),
+                ("_collectibleFollowingSetting", "EvtaTix.LevelEditor.CollectibleFollowing", new[] { "AddNode" }),
+                ("_levelBoostersSetting", "EvtaTix.LevelEditor.LevelBoosterSetting", new[] { "AddBoosters" }),
+                ("_prelevelBoosterSetting", "EvtaTix.LevelEditor.PrelevelBoosterSetting", new string[0]),
+                ("_levelVariationSetting", "EvtaTix.LevelEditor.BoardVariationSetting", new[] { "AddVariations" }),
+                ("_warningMessageGameObject", "WarningMessage", new string[0]),
+            };
+            foreach (var panel in panels)
+            {
+                GameObject go = Child(dialogs, panel.field.TrimStart('_'), false);
+                Component setting = panel.type == null ? null : Add(go, panel.type);
+                Wire(setting, "_tableEntryPrefab", tableRow);
+                if (HasField(setting, "_nodePrefab")) Wire(setting, "_nodePrefab", Row(prefabs, "ScrollingNode", "EvtaTix.LevelEditor.ScrollingNodeButton", "_label"));
+                if (HasField(setting, "_boosterDropdown")) Wire(setting, "_boosterDropdown", Choice(go, "Booster", null, null, EnumNames("EvtaTix.Match.Core.BoosterType")));
+                if (HasField(setting, "_boardVariationDropdown")) Wire(setting, "_boardVariationDropdown", Choice(go, "Variation", null, null, EnumNames("EvtaTix.Enumerations.BoardVariations")));
+                if (HasField(setting, "_directionDropdown")) Wire(setting, "_directionDropdown", Choice(go, "Direction", null, null, EnumNames("EvtaTix.Match.Core.Side")));
+                foreach (string button in panel.buttons) Click(go, button, setting, button);
+                Click(go, "Close", manager, "OnClosePopup");
+                Wire(manager, panel.field, go);
+            }
+            Component playSave = dialogs.transform.parent.Find("MainEditor/PlaySaveToolbar")?.GetComponents<Component>().Last();
+            Click(dialogs.transform.Find("mainMenuConfirmation").gameObject, "Yes", playSave, "OnConfirmQuit");
+        }
+
+        /// <summary>
+        /// The tools beside the editor: the level diff and boosters copy over two folders of levels, the top
+        /// and bottom variants of a region's levels, and the economy editor; EconomyManager switches between them.
+        /// </summary>
+        private static (Component, Component) BuildTools(GameObject tools, GameObject prefabs)
+        {
+            GameObject diffSelection = Child(tools, "DiffSelection", false);
+            Component diffTool = Add(diffSelection, "LevelDiffTool");
+            foreach (string method in new[] { "SelectNewFolder", "SelectOldFolder", "DisplayDiffs" }) Click(diffSelection, method, diffTool, method);
+            GameObject diffPanel = Child(diffSelection, "DiffPanel", false);
+            Wire(diffTool, "_diffDisplayPanel", diffPanel);
+            Wire(diffTool, "_diffDisplayContent", Child(diffPanel, "Content").transform);
+            Wire(diffTool, "_diffPrefab", Label(prefabs, "Diff").gameObject);
+
+            GameObject boosters = Child(diffSelection, "Boosters");
+            Component boostersCopy = Add(boosters, "Make5Boosters4");
+            foreach (string method in new[] { "SelectNewFolder", "SelectOldFolder", "ChangeBoosters" }) Click(boosters, method, boostersCopy, method);
+            Wire(boostersCopy, "_diffSelection", diffSelection);
+
+            GameObject topAndBottom = Child(tools, "TopAndBottom");
+            Component topBottom = Add(topAndBottom, "ModifyForTopAndBottom");
+            Click(topAndBottom, "OpenChangePanel", topBottom, "OpenChangePanel");
+            GameObject changePanel = Child(topAndBottom, "ChangePanel", false);
+            Wire(topBottom, "_changePanel", changePanel);
+            Wire(topBottom, "_regionInput", Field(changePanel, "Region", null, null));
+            Wire(topBottom, "_currentLevelText", Label(changePanel, "CurrentLevel"));
+            Click(changePanel, "SelectLevelFolder", topBottom, "SelectLevelFolder");
+            Click(changePanel, "GetRegionXFiles", topBottom, "GetRegionXFiles");
+            GameObject changeButtons = Child(changePanel, "Buttons", false);
+            foreach (string method in new[] { "AssignEasy", "AssignMedium1", "AssignMedium2", "AssignHard", "AssignExtreme", "MoveToNextLevel" })
+                Click(changeButtons, method, topBottom, method);
+            Wire(topBottom, "_buttonsParent", changeButtons);
+            Wire(boostersCopy, "_topAndBottom15Parent", topAndBottom);
+
+            GameObject economy = Child(tools, "EconomyEditor", false);
+            Component economyEditor = Add(economy, "EconomyEditorSpace.EconomyEditor");
+            var fileSelect = Choice(economy, "FileSelect", economyEditor, "SelectFile");
+            fileSelect.captionText = Label(fileSelect.gameObject, "Caption");
+            Wire(economyEditor, "FileSelect", fileSelect);
+            Wire(economyEditor, "_bundleTypeList", new List<string>());
+            Wire(economyEditor, "OtherRewardOptions", new List<string>());
+            Wire(economyEditor, "_warningTextPrefab", Label(prefabs, "Warning").gameObject);
+            Wire(economyEditor, "_newFileNameInput", Field(economy, "NewFileName", null, null));
+            foreach (var prefab in new[] { ("_itemPanelPrefab", "ItemPanel"), ("_itemPrefab", "Item"), ("_exchangeRatePanelPrefab", "ExchangeRatePanel"),
+                         ("_exchangeRatePrefab", "ExchangeRate"), ("_bundlePanelPrefab", "BundlePanel"), ("_bundlePrefab", "Bundle") })
+                Wire(economyEditor, prefab.Item1, Row(prefabs, prefab.Item2, prefab.Item2, null));
+            foreach (string method in new[] { "GetFolderPath", "UnitTestAllFiles", "SaveCurrentEconomyData", "OpenTrailingCommaTest", "MakeNewEconomyFile" })
+                Click(economy, method, economyEditor, method);
+            Wire(boostersCopy, "_economyEditorParent", economy);
+
+            Component economyManager = Add(tools, "EconomyManager");
+            Wire(economyManager, "_economyEditorGameObject", economy);
+            Wire(economyManager, "_diffParent", diffSelection);
+            Wire(economyManager, "_topAndBottomParent", topAndBottom);
+            Click(economy, "Close", economyManager, "CloseEconomyEditor");
+            return (economyManager, boostersCopy);
+        }
+
+        private static GameObject Child(GameObject parent, string name, bool active = true)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent.transform, false);
+            go.SetActive(active);
+            return go;
+        }
+
+        private static Text Label(GameObject parent, string name)
+        {
+            return Child(parent, name).AddComponent<Text>();
+        }
+
+        /// <summary>A row template holding its component, with the label it writes to.</summary>
+        private static GameObject Row(GameObject prefabs, string name, string componentType, string labelField)
+        {
+            GameObject row = Child(prefabs, name);
+            Type type = EngineHost.FindType(componentType);
+            Component component = type != null && typeof(Component).IsAssignableFrom(type) ? row.AddComponent(type) : null;
+            if (labelField != null)
+            {
+                Wire(component, labelField, Label(row, "Label"));
+                row.AddComponent<Button>().onClick.AddListener(() => Invoke(component, "OnClick"));
+            }
+            return row;
+        }
+
+        /// <summary>A button that calls the method of the target, as the scene wires it.</summary>
+        private static Button Click(GameObject parent, string name, Component target, string method, params object[] args)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<Image>();
+            Button button = go.AddComponent<Button>();
+            button.onClick.AddListener(() => Invoke(target, method, args));
+            return button;
+        }
+
+        /// <summary>An input field; ending an edit calls the method of the target, if any.</summary>
+        private static InputField Field(GameObject parent, string name, Component target, string method, params object[] args)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<Image>();
+            InputField field = go.AddComponent<InputField>();
+            field.textComponent = Label(go, "Text");
+            if (method != null) field.onEndEdit.AddListener(text => Invoke(target, method, args));
+            return field;
+        }
+
+        private static Dropdown Choice(GameObject parent, string name, Component target, string method, params string[] options)
+        {
+            GameObject go = Child(parent, name);
+            Dropdown dropdown = go.AddComponent<Dropdown>();
+            dropdown.AddOptions(options.ToList());
+            if (method != null) dropdown.onValueChanged.AddListener(value => Invoke(target, method));
+            return dropdown;
+        }
+
+        /// <summary>Sets a serialized field of a component that is in the build.</summary>
+        private static void Wire(Component target, string name, object value)
+        {
+            if (target != null) SetField(target, name, value);
+        }
+
+        private static bool HasField(Component target, string name)
+        {
+            for (Type t = target?.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
+            return false;
+        }
+
+        private static string[] EnumNames(string typeName)
+        {
+            Type type = EngineHost.FindType(typeName);
+            return type == null ? new string[0] : Enum.GetNames(type);
+        }
+
+        private static void Invoke(Component target, string method, params object[] args)
+        {
+            if (target == null)
+            {
+                return;
+            }
+            target.GetType().GetMethod(method, args.Select(a => a.GetType()).ToArray())?.Invoke(target, args);
+        }
+    }
+}
