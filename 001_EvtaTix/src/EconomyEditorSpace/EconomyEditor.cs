@@ -864,7 +864,7 @@ namespace EconomyEditorSpace
 			}
 
 			//Update filepath variables in the unit test:
-			var backupDataPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(_economyPath, "..\\..\\"));
+			var backupDataPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(_economyPath, "../../"));
 			backupDataPath += "/Resources/Regions/";
 			unitTest.AssignRegionFilePath(backupDataPath);
 
