@@ -486,13 +486,13 @@ public class UIManager : SingletonGameObject<UIManager>
     /// <summary>
     /// Scans from the end because the last entry is the topmost popup.
     /// </summary>
-    public PopupController GetActivePopup<T>() where T : PopupController
+    public T GetActivePopup<T>() where T : PopupController
     {
         for (int i = ActivePopups.Count - 1; i >= 0; i--)
         {
             if (ActivePopups[i] is T)
             {
-                return ActivePopups[i];
+                return (T)ActivePopups[i];
             }
         }
 
@@ -503,6 +503,14 @@ public class UIManager : SingletonGameObject<UIManager>
     /// Each BlockInputType is a separate bit, so different systems can each hold a block. Blocking
     /// twice with the same type is a no-op and needs only one unblock.
     /// </summary>
+    /// <summary>
+    /// True while any system holds an input block.
+    /// </summary>
+    public bool BlockingInput
+    {
+        get { return _blockInputMask != 0; }
+    }
+
     public void BlockAllInput(BlockInputType blockType = BlockInputType.Default)
     {
         var mask = (uint) blockType;
