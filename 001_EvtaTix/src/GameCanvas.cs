@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using ArabicSupport;
@@ -90,6 +91,13 @@ public class GameCanvas : PersistentSingletonGameObject<GameCanvas> {
     /// <returns>The scale factor.</returns>
     public float GetScaleFactor() {
         return _canvas.scaleFactor;
+    }
+
+    /// <summary>
+    /// The resolution the canvas's layout is made for, which its scaler scales to the screen.
+    /// </summary>
+    public Vector2 GetReferenceResolution() {
+        return GetComponent<CanvasScaler>().referenceResolution;
     }
 
     /// <summary>
