@@ -246,6 +246,34 @@ public class RegionData : IVersionableData
         return null;
     }
 
+    /// <summary>
+    /// The region's level markers in path order.
+    /// </summary>
+    public List<LevelMarkerData> GetAllLevelMarkerData()
+    {
+        List<LevelMarkerData> levels = new List<LevelMarkerData>();
+        foreach (RegionMarkerData markerData in MarkerDataById.Values)
+        {
+            LevelMarkerData levelMarkerData = markerData as LevelMarkerData;
+            if (levelMarkerData != null)
+            {
+                levels.Add(levelMarkerData);
+            }
+        }
+
+        levels.Sort((a, b) => a.Order.CompareTo(b.Order));
+        return levels;
+    }
+
+    /// <summary>
+    /// The sequence the level's marker plays once when the level loads; empty for none.
+    /// </summary>
+    public string GetOneTimeLevelSequenceForLevelId(int levelId)
+    {
+        LevelMarkerData levelMarkerData = GetMarkerDataForLevelId(levelId);
+        return levelMarkerData != null ? levelMarkerData.OneTimeLevelSequenceId : string.Empty;
+    }
+
     public LevelMarkerData GetMarkerDataForMarkerID(int markerId)
     {
         return GetRegionMarkerData(markerId) as LevelMarkerData;
