@@ -39,3 +39,16 @@ public class GameModeAssetBundle : DownloadedBundle
     public GameModeAssetBundle(string contentName) : base(contentName) { }
     public GameModeAssetBundle(string contentName, int regionId) : base(contentName, regionId) { }
 }
+
+/// <summary>
+/// A region's map scene, downloaded when the region's scene is not in the build.
+/// </summary>
+public class MapSceneBundle : DownloadedBundle
+{
+    public MapSceneBundle(string contentName) : base(contentName) { }
+}
+
+public class UIAssetBundle : DownloadedBundle
+{
+    public UIAssetBundle(string contentName) : base(contentName) { }
+}

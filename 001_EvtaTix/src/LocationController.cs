@@ -245,6 +245,13 @@ public class LocationController : SingletonGameObject<LocationController>
     }
 
 	/// <summary>
+	/// A puzzle's content item names its level as "Level" and the level id.
+	/// </summary>
+	private static int GetLevelId(PuzzleDto puzzle) {
+		return int.Parse(puzzle.ContentItem.Substring("Level".Length));
+	}
+
+	/// <summary>
 	/// secondTry is true after a data refresh; the end-of-content popup opens only then, so stale
 	/// data cannot claim the content is finished.
 	/// </summary>
@@ -256,13 +263,13 @@ public class LocationController : SingletonGameObject<LocationController>
 		if(SingletonGameObject<GameManager>.Instance.TempleOfChampionsDataManager.IsRunning() && SingletonGameObject<GameManager>.Instance.PuzzleProgressManager.HasCompletedAllPuzzles) {
 			var toc = SingletonGameObject<GameManager>.Instance.TempleOfChampionsDataManager;
 			var puzzle = toc.GetCurrentPuzzle();
-			SingletonGameObject<UIManager>.Instance.OpenPopup<PreLevelPopupController>().Init(puzzle, true);
+			SingletonGameObject<UIManager>.Instance.OpenPopup<PreLevelPopupController>().Init(SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId, GetLevelId(puzzle));
 		} else if (!SingletonGameObject<GameManager>.Instance.PuzzleProgressManager.HasCompletedAllPuzzles) {
 			var locIndex = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager.GetCurrentLocationIndex();
 			var locationId = SingletonGameObject<GameManager>.Instance.LocationDataManager.GetLocationId(locIndex);
 			var index = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager.GetCurrentPuzzleIndex();
 			var puzzle = SingletonGameObject<GameManager>.Instance.LocationDataManager.GetPuzzle (locationId, index);
-			SingletonGameObject<UIManager>.Instance.OpenPopup<PreLevelPopupController>().Init(puzzle, false);
+			SingletonGameObject<UIManager>.Instance.OpenPopup<PreLevelPopupController>().Init(SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId, GetLevelId(puzzle));
 		} else if(secondTry) {
 			// The refresh callback may run after another popup opened, so the popup count is
 			// checked again.

@@ -170,6 +170,14 @@ public class MapController : SingletonGameObject<MapController>
         _mapHud.Init();
     }
 
+    /// <summary>
+    /// The map starts once its scene's objects are awake; the player taps a marker to open its UI.
+    /// </summary>
+    private void Start()
+    {
+        Init(false);
+    }
+
     #endregion
 
     #region Init
@@ -993,7 +1001,7 @@ public class MapController : SingletonGameObject<MapController>
         return true;
     }
 
-    public bool MoveCameraToMarkerId(int markerId, float duration, bool delayUIUntilMovementComplete, bool moveProgressMarker, float delay, bool startAtCurrentPosition, bool showUI = false, System.Action onComplete = null)
+    public bool MoveCameraToMarkerId(int markerId, float duration = Constants.MoveCameraToMarkerDuration, bool delayUIUntilMovementComplete = true, bool moveProgressMarker = false, float delay = 0.0f, bool startAtCurrentPosition = true, bool showUI = false, System.Action onComplete = null)
     {
         if(!MapGeometryManager.Instance.MapMarkersById.ContainsKey(markerId))
         {

@@ -111,7 +111,7 @@ public class MapEnergyMeter : MonoBehaviour
 			return;
 		}
 
-		SingletonGameObject<BuildableCameraSystem>.Instance.ActivateCamera(buildableMarkerId, true, 0f);
+		SingletonGameObject<BuildableCameraSystem>.Instance.ActivateCamera(buildableMarkerId, true);
 
 		MapMarker marker = SingletonGameObject<MapController>.Instance.GetMapMarkerByMarkerId(buildableMarkerId);
 		SingletonGameObject<MapController>.Instance.ShowMarkerUI(marker);
@@ -207,7 +207,7 @@ public class MapEnergyMeter : MonoBehaviour
 		// example a 1920 reference at ratio 0.78 gives 748.8, and at scale factor 0.5 this becomes
 		// 374.4. Only y changes, so the bolt keeps its spawn x.
 		float moveTargetY = SingletonGameObject<GameCanvas>.Instance.GetReferenceResolution().y * 0.5f * _step1MoveTargetYRatio;
-		target.y = moveTargetY * SingletonGameObject<GameCanvas>.Instance.GetScaleFactor().y;
+		target.y = moveTargetY * SingletonGameObject<GameCanvas>.Instance.GetScaleFactor();
 
 		// The bolt is passed as the completion parameter because step 2 has no other handle on it.
 		LeanTween.move((RectTransform)bolt.transform, target, _step1Duration)

@@ -56,3 +56,9 @@ public class ShowWelcomeTextEvent : GameEvent {
     public TextType Type { get; set; }
     public int LevelId { get; set; }
 	}
+
+/// <summary>
+/// The line animation towards the next level marker has finished (raised by the energy meter).
+/// </summary>
+public class LevelMarkerAnimationCompleteEvent : GameEvent {
+}

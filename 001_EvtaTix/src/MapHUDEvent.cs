@@ -16,6 +16,7 @@ public class MapHUDEvent : GameEvent
         CAMPSITE_BUTTON_SELECTED,
         CAMPSITE_CHARACTER_SELECTED,
         CAMPSITE_CHARACTER_BUY_SUCCESS,
+        ENERGY_BUTTON_SELECTED,
     }
 
     public Type EventType

@@ -1,11 +1,13 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using EvtaTix.Utilities;
 
 /// <summary>
 /// Base for map markers. It registers itself with the map geometry manager and re-evaluates its
-/// state whenever the player's inventory changes.
+/// state whenever the player's inventory changes, or a sequence asks for it. A tap on it goes to the
+/// map (MapController.OnMarkerClicked).
 /// </summary>
-public abstract class MapMarker : MonoBehaviour
+public abstract class MapMarker : MonoBehaviour, IPointerClickHandler
 {
     public static readonly string LAYER_NAME    = "MapMarker";
 
@@ -81,6 +83,7 @@ public abstract class MapMarker : MonoBehaviour
         SingletonGameObject<MapGeometryManager>.Instance.RegisterMapMarker(this);
 
         Events.Instance.AddListener<PlayerInventoryUpdatedEvent>(OnPlayerInventoryUpdated, false);
+        Events.Instance.AddListener<SequenceEvent>(OnSequenceEvent, false);
 
         // Collected once here. Colliders added to children later are never toggled or resized.
         _inputColliders = this.GetComponentsInChildren<Collider>();
@@ -93,11 +96,25 @@ public abstract class MapMarker : MonoBehaviour
     protected virtual void OnDestroy()
     {
         Events.Instance.RemoveListener<PlayerInventoryUpdatedEvent>(OnPlayerInventoryUpdated);
+        Events.Instance.RemoveListener<SequenceEvent>(OnSequenceEvent);
     }
 
     private void OnPlayerInventoryUpdated(PlayerInventoryUpdatedEvent e)
     {
         RefreshState();
+    }
+
+    private void OnSequenceEvent(SequenceEvent e)
+    {
+        if (e.Event == SequenceEvent.EventType.SEQUENCE_ITEM_REFRESH_MAP_MARKER && e.RefreshMarkerID == MarkerId)
+        {
+            RefreshState();
+        }
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        SingletonGameObject<MapController>.Instance.OnMarkerClicked(this);
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ namespace EvtaTix.Collections.ObjectModel { }
 namespace EvtaTix.Collections.Specialized { }
 namespace EvtaTix.Common { }
 namespace EvtaTix.Constants.Event { }
+namespace EvtaTix.Content { }
 namespace EvtaTix.ContentManagement { }
 namespace EvtaTix.Core { }
 namespace EvtaTix.Cosmetics { }
@@ -59,3 +60,8 @@ namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.PuzzleScape { }
+namespace Pantheon.PuzzleEngine.CellEngine { }
+namespace Pantheon.PuzzleEngine.Model { }
+namespace TorneVik.Common.Dtos { }
+namespace TorneVik.Common.Modules.Chat { }

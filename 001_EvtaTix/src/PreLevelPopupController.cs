@@ -15,6 +15,7 @@ public class PreLevelPopupController : BaseLevelPopupController
 	[SerializeField] private Button _playButton;
 	[SerializeField] protected HorizontalLayoutGroup _prelevelBoosterSet;
 	[SerializeField] private GameObject _eventProgressionWidgetRoot;
+	[SerializeField] private Image _tutorialBackground;
 
 	/// <summary>
 	/// Only the first instance registers. Any instance that is destroyed clears it, even one that
@@ -27,6 +28,38 @@ public class PreLevelPopupController : BaseLevelPopupController
 	private bool _isLadderEvent;
 
 	private List<PrelevelBoosterComponent> _prelevelBoosterComponents = new List<PrelevelBoosterComponent>();
+
+	/// <summary>
+	/// The backing a map tutorial shows behind the booster slots while it points at them.
+	/// </summary>
+	public Image TutorialBackground { get { return _tutorialBackground; } }
+
+	public GameObject GetBoosterBtnParent()
+	{
+		return _prelevelBoosterSet.gameObject;
+	}
+
+	/// <summary>
+	/// A frame later, the booster slots draw above the tutorial's scrim; the tutorial turns the
+	/// override off when it ends.
+	/// </summary>
+	public void OverrideSortingNextFrame()
+	{
+		StartCoroutine(OverrideSorting());
+	}
+
+	private System.Collections.IEnumerator OverrideSorting()
+	{
+		yield return null;
+		GameObject boosterParent = GetBoosterBtnParent();
+		Canvas canvas = boosterParent.GetComponent<Canvas>();
+		if (canvas == null)
+		{
+			canvas = boosterParent.AddComponent<Canvas>();
+		}
+		canvas.overrideSorting = true;
+	}
+
 	protected override void Awake()
 	{
 		base.Awake();
