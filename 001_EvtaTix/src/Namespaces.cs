@@ -59,9 +59,11 @@ namespace EvtaTix.Utilities.Metrics { }
 namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
+namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
 namespace Pantheon.Common.Modules.PuzzleScape { }
 namespace Pantheon.PuzzleEngine.CellEngine { }
 namespace Pantheon.PuzzleEngine.Model { }
 namespace TorneVik.Common.Dtos { }
 namespace TorneVik.Common.Modules.Chat { }
+namespace Pantheon.Common.Modules.Idle.Rewards { }
