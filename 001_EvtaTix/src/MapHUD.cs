@@ -37,7 +37,14 @@ public class MapHUD : MonoBehaviour
     [SerializeField]
     private Button _settingsButton = null;
 
+    [SerializeField]
+    private MapBuildablePhotoTrail _buildableItemTrail = null;
+
     public IdlePanelController Idle { get { return _idle; } }
+    /// <summary>
+    /// The photo that carries a level's rewards to the next buildable after the level.
+    /// </summary>
+    public MapBuildablePhotoTrail BuildableItemTrail { get { return _buildableItemTrail; } }
     public Button SettingsButton { get { return _settingsButton; } }
     public Panel CurrentPanel { get; private set; }
 
