@@ -36,6 +36,16 @@ public class MapBuildablePhotoTrail : MonoBehaviour
         LeanTween.rotate(gameObject.transform as RectTransform, -350, InitialDuration).setEase(LeanTweenType.linear).setDelay(delay);
     }
 
+    /// <summary>
+    /// Takes the photo straight to the buildable marker's place on the canvas, then calls back.
+    /// </summary>
+    public void FinalTweenToBuildable(BuildableMarker marker, Action callback)
+    {
+        _finalDestination = SingletonGameObject<GameCanvas>.Instance.WorldToCanvasPosition(marker.transform.position);
+        _finalCallback = callback;
+        FinalTween();
+    }
+
     void ConstructInitialPath()
     {
         // Applied to the stored destination, so both the path end and its control point move up.
