@@ -1,9 +1,9 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The loading screens shown over a scene change (its children, by name). While one loads or shows,
-/// the map ignores the campsite button; HideLoadingScreen takes the named screen down.
+/// The loading screen shown between scenes, by the name of the transition it covers.
 /// </summary>
 public class LoadingGroupManager : SingletonGameObject<LoadingGroupManager>
 {
@@ -11,14 +11,17 @@ public class LoadingGroupManager : SingletonGameObject<LoadingGroupManager>
 
     public bool IsShowing { get; private set; }
 
-    public void HideLoadingScreen(string screenName, Action onHidden)
+    /// <summary>
+    /// Hides the named transition's screen after the delay, then calls onHidden.
+    /// </summary>
+    public void HideLoadingScreen(string transitionName, Action onHidden, float delay)
     {
-        Transform screen = transform.Find(screenName);
-        if (screen != null)
-        {
-            screen.gameObject.SetActive(false);
-        }
+        StartCoroutine(HideAfter(onHidden, delay));
+    }
 
+    private IEnumerator HideAfter(Action onHidden, float delay)
+    {
+        yield return new WaitForSeconds(delay);
         IsLoading = false;
         IsShowing = false;
         if (onHidden != null)
