@@ -108,6 +108,7 @@ namespace GameServer
             SocialRoutes.Add(this);
             IdleRoutes.Add(this);
             LevelRoutes.Add(this);
+            MapRoutes.Add(this);
         }
 
         public GameState State { get; }

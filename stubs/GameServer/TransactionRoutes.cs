@@ -29,7 +29,7 @@ namespace GameServer
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
 
-            // The player: profile and inventory, lives, quests, level scores (the guild: TransactionServerRoutes)
+            // The player: profile and inventory, lives, level scores (quests: MapRoutes; the guild: TransactionServerRoutes)
             server.Put("game/player/init", r => Json(new
             {
                 playerInventory = new { inventory = Items(r.State) },
@@ -46,7 +46,6 @@ namespace GameServer
                 },
             }), needsUser: false);
             server.Get("game/player/lives", r => Json(Lives(r.State)), needsUser: false);
-            server.Get("game/player/quests", r => Json(new object[0]), needsUser: false);
             server.Get("game/player/levels", r => Json(new Dictionary<string, object>()), needsUser: false);
 
             // Data files (versions, variables, regions) and asset bundles with their manifests
