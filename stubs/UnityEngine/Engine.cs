@@ -666,7 +666,6 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (value is Events.UnityEventBase) return Activator.CreateInstance(t, true);
             if (t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract)
             {
                 object copy = RuntimeHelpers.GetUninitializedObject(t);

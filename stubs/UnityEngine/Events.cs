@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine's UnityEngine.Events: UnityEvent and UnityAction, holding the listeners
-// added at run time and calling them in order.
+// added at run time and calling them in order, after the persistent calls a prefab gives (a target object
+// and a method name, as a button's On Click list in the inspector; a copy of the prefab calls its own copy).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -10,19 +13,44 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
+    /// <summary>A prefab's call: the method of that name on the target, or on a component of the target's object.</summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        [SerializeField] internal Object m_Target;
+        [SerializeField] internal string m_MethodName;
+
+        internal void Invoke()
+        {
+            GameObject go = m_Target as GameObject ?? (m_Target as Component)?.gameObject;
+            IEnumerable<object> candidates = new object[] { m_Target }.Concat(go != null ? go.GetComponents<Component>() : new Component[0]);
+            foreach (object target in candidates)
+            {
+                MethodInfo method = target?.GetType().GetMethod(m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (method == null) continue;
+                try { method.Invoke(target, null); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+                return;
+            }
+            Debug.LogWarning("No method " + m_MethodName + " on " + (go != null ? go.name : "a missing object"));
+        }
+    }
+
     [Serializable]
     public abstract class UnityEventBase
     {
         private readonly List<Delegate> _listeners = new List<Delegate>();
+        [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         protected void Add(Delegate d) { if (d != null) _listeners.Add(d); }
         protected void Remove(Delegate d) { int i = _listeners.LastIndexOf(d); if (i >= 0) _listeners.RemoveAt(i); }
         public void RemoveAllListeners() { _listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
         internal int ListenerCount { get { return _listeners.Count; } }
 
         protected void Call(params object[] args)
         {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray()) call.Invoke();
             foreach (Delegate d in _listeners.ToArray())
             {
                 try { d.DynamicInvoke(args); }

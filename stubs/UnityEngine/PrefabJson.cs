@@ -243,7 +243,7 @@ namespace UnityEngine
                 string path = reference.Substring(1);
                 Transform found = path.Length == 0 ? ctx.Root.transform : ctx.Root.transform.Find(path);
                 if (found == null) return null;
-                if (t == typeof(GameObject)) return found.gameObject;
+                if (t == typeof(GameObject) || t == typeof(Object)) return found.gameObject;
                 return found.gameObject.GetComponent(t);
             }
             return ctx.Files?.Load(reference, t);
