@@ -1,5 +1,5 @@
-// Stand-in for the game's start-up scenes, which are not written: the game manager scene, the Startup scene
-// and the first region's map scene, with the GameObjects and components the start-up code looks up.
+// Stand-in for the game's start-up scenes, which are not written: the game manager scene and the Startup scene,
+// with the GameObjects and components the start-up code looks up (the first region's map: MapScenes.cs).
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,14 +71,6 @@ namespace UnityPlayer
                 // The scene wires the button to StartupManager.OnPlayButton.
                 button.onClick.AddListener(() => startupManager.GetType().GetMethod("OnPlayButton").Invoke(startupManager, null));
             }
-        }
-
-        /// <summary>The first region's map: MapController starts the map.</summary>
-        public static void Map_R1_Jungle()
-        {
-            GameObject map = Build("Map", "MapController");
-            map.AddComponent<Canvas>();
-            map.AddComponent<GraphicRaycaster>();
         }
 
         private static string ShortName(string typeName)
