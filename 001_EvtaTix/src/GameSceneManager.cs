@@ -99,7 +99,8 @@ public class GameSceneManager : SingletonGameObject<GameSceneManager>
     /// <summary>
     /// Makes the region current and loads its map scene. Returns false when the region is unknown,
     /// disabled or its scene is not on this device; regionId 0 stands for the highest unlocked
-    /// region.
+    /// region. A scene not on the device yet is downloaded first (DownloadManager shows the
+    /// download's progress), and the map loads once it is there.
     /// </summary>
     public bool LoadMapSceneIfAvailable(int regionId = 0)
     {
@@ -119,6 +120,11 @@ public class GameSceneManager : SingletonGameObject<GameSceneManager>
         if (!IsDownloadableSceneCached(regionData.SceneName))
         {
             DebugLog.LogWarning("Map scene not downloaded yet: " + regionData.SceneName);
+            SingletonGameObject<DownloadManager>.Instance.AssertContentAvailableLocally(
+                new List<string> { GetMapSceneAssetBundleUrl(regionData.SceneName) },
+                I2.Loc.ScriptLocalization.Get(regionData.Name),
+                () => LoadMapSceneIfAvailable(regionId),
+                null);
             return false;
         }
 

@@ -41,6 +41,13 @@ namespace UnityPlayer
                 Add(audio, "RandomizedAmbientAudio");
             }
 
+            // The map scenes the build holds, as its build settings list them; other regions' maps are downloaded.
+            Type sceneManager = EngineHost.FindType("GameSceneManager");
+            if (sceneManager != null)
+            {
+                Set(root.transform.Find("GameSceneManager").GetComponent(sceneManager), "_bundledMapScenes", new System.Collections.Generic.List<string> { FirstMapScene });
+            }
+
             // GameManager goes last, so that its Awake finds the managers above.
             Add(root, "GameManager");
             EngineHost.FillPlaceholders(root);
