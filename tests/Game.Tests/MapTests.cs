@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using GameServer;
+using UnityEngine;
+using UnityPlayer;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The map and meta game (001) as the player starts them: the start-up, the play button, the first
+    /// region's map scene, against the game-server stand-in.
+    /// </summary>
+    [Collection(UnityEngineCollection.Name)]
+    public class MapTests : IDisposable
+    {
+        private readonly Server _server;
+        private readonly HttpClient _http = new HttpClient();
+
+        public MapTests()
+        {
+            EngineHost.Reset();
+            EngineHost.PaceRealTime = true;
+            _server = Server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Quit();
+            EngineHost.PaceRealTime = false;
+            _server.Stop();
+        }
+
+        /// <summary>The player won these levels before this run, as the server keeps them.</summary>
+        private void LevelsWon(params int[] levelIds)
+        {
+            foreach (int levelId in levelIds)
+            {
+                string report = "{\"Item1\":\"" + levelId + "\",\"Item2\":1000,\"Item3\":1,\"Item4\":false,\"Item5\":false,\"Item6\":\"\"}";
+                _http.PostAsync(_server.Url + "/game/player/level", new StringContent(report, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            }
+        }
+
+        private string ServerQuestState(string questId)
+        {
+            string quests = _http.GetStringAsync(_server.Url + "/game/player/quests").Result;
+            var states = Newtonsoft.Json.JsonConvert.DeserializeAnonymousType(quests, new[] { new { id = "", state = "" } });
+            return states.Where(q => q.id == questId).Select(q => q.state).FirstOrDefault();
+        }
+
+        /// <summary>Start-up to the map: the start-up completes, the play button loads the region's map.</summary>
+        private static void StartMap()
+        {
+            bool startupComplete = false;
+            Player.Boot();
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+            Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
+
+            SingletonGameObject<StartupManager>.Instance.OnPlayButton();
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists
+                && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 600));
+            EngineHost.Run(5);
+        }
+
+        private static MapMarker.State MarkerState(int markerId)
+        {
+            return SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(markerId).CurrentState;
+        }
+
+        [Fact]
+        public void TheMarkersShowThePlayersProgress()
+        {
+            LevelsWon(1);
+            StartMap();
+
+            Assert.Equal(MapMarker.State.Completed, MarkerState(1));
+            Assert.Equal(MapMarker.State.Enabled, MarkerState(2));
+            Assert.Equal(MapMarker.State.Disabled, MarkerState(3));
+            // The buildable waits on the third level, the exit on the buildable.
+            Assert.Equal(MapMarker.State.Disabled, MarkerState(4));
+            Assert.Equal(MapMarker.State.Disabled, MarkerState(5));
+            // The map opens on the marker the player goes to next.
+            Assert.Equal(2, SingletonGameObject<MapController>.Instance.GetHighestUnlockedMarkerId());
+        }
+
+        [Fact]
+        public void TheBuildablesSequenceRunsItsItemsInOrderAndItsCinematicToTheEnd()
+        {
+            LevelsWon(1, 2, 3);
+            StartMap();
+            var started = new List<string>();
+            bool cinematicEnded = false, sequenceEnded = false;
+            Events.Instance.AddListener<SequenceEvent>(e =>
+            {
+                if (e.Event == SequenceEvent.EventType.SEQUENCE_ITEM_START) started.Add(e.SequenceItem.GetType().Name);
+                if (e.Event == SequenceEvent.EventType.SEQUENCE_END) sequenceEnded = true;
+            });
+            Events.Instance.AddListener<BuildableCinematicEndedEvent>(e => cinematicEnded = true);
+
+            // What a bought buildable's marker asks for: its cinematic, which the map's sequence plays.
+            Events.Instance.Raise(new PlayBuildableCinematic { mapMarkerId = 4 });
+            Assert.True(EngineHost.RunUntil(() => cinematicEnded && sequenceEnded, 1200));
+
+            Assert.Equal(new[] { "PlayCinematic", "ContinueCinematic", "WaitForCinematicComplete" }, started);
+            Assert.False(SingletonGameObject<SequenceManager>.Instance.IsSequenceRunning);
+        }
+
+        [Fact]
+        public void ABuildableBoughtWithItsCostCompletesItsQuest()
+        {
+            LevelsWon(1, 2, 3);
+            StartMap();
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            int softCurrency = EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY");
+            bool bought = false;
+
+            player.RequestBuyBuildableBundleWithSoftCurrency("R1_BUILDABLE_1", 1, 4, () => bought = true);
+            Assert.True(EngineHost.RunUntil(() => bought && ServerQuestState("R1_QUEST_BUILDABLE") != null, 600));
+
+            Assert.True(player.DoesPlayerOwnBuildable("R1_BUILDABLE_1"));
+            Assert.Equal(softCurrency - 300, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY"));
+            Assert.Equal("COMPLETED", ServerQuestState("R1_QUEST_BUILDABLE"));
+            Assert.Equal(MapMarker.State.Completed, MarkerState(4));
+            // The levels' quest was already met by the three levels won; the exit opens behind the buildable.
+            Assert.True(player.HasCompletedQuest("R1_QUEST_LEVELS"));
+            Assert.Equal(MapMarker.State.Enabled, MarkerState(5));
+        }
+
+        [Fact]
+        public void ADownloadedBundleIsWrittenToTheCacheAndReadBackFromIt()
+        {
+            StartMap();
+            GameCaching caching = SingletonGameObject<GameManager>.Instance.Caching;
+            const string url = "map_r2_arctic";
+            caching.RemoveFromCache(url);
+            AssetBundle loaded = null;
+
+            caching.LoadLatestAssetBundle(url, bundle => loaded = bundle, () => Assert.Fail("download failed"));
+            Assert.True(EngineHost.RunUntil(() => loaded != null, 600));
+            Assert.Equal("Map_R2_Arctic\n", loaded.LoadAsset<TextAsset>("scene").text);
+            string cacheFolder = Path.Combine(Application.persistentDataPath, "GameCaching");
+            Assert.NotEmpty(Directory.GetFiles(cacheFolder, "*", SearchOption.AllDirectories));
+
+            loaded.Unload(false);
+            loaded = null;
+            int bundleRequests = _server.State.Log.Count(line => line.StartsWith("GET assets/") && !line.EndsWith(".manifest") && line.Contains(url));
+            caching.LoadLatestAssetBundle(url, bundle => loaded = bundle, () => Assert.Fail("cache read failed"));
+            Assert.True(EngineHost.RunUntil(() => loaded != null, 600));
+
+            // The second load comes from the cache: the server is not asked for the bundle again.
+            Assert.Equal(bundleRequests, _server.State.Log.Count(line => line.StartsWith("GET assets/") && !line.EndsWith(".manifest") && line.Contains(url)));
+            Assert.Equal("Map_R2_Arctic\n", loaded.LoadAsset<TextAsset>("scene").text);
+        }
+    }
+}
