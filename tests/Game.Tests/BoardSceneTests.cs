@@ -1,0 +1,242 @@
+using System.Collections.Generic;
+using System.IO;
+using EvtaTix.Match.Core;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityPlayer;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Level play (001) through BoardManager as the board scene joins it: the level-testing scene of the
+    /// player's --level option, with the level written here.
+    /// </summary>
+    [Collection(UnityEngineCollection.Name)]
+    public class BoardSceneTests
+    {
+        private static readonly Dictionary<char, BoardPieceColor> Colors = new Dictionary<char, BoardPieceColor>
+        {
+            { 'B', BoardPieceColor.Blue }, { 'R', BoardPieceColor.Red }, { 'Y', BoardPieceColor.Yellow },
+            { 'O', BoardPieceColor.Orange }, { 'G', BoardPieceColor.Green }, { 'P', BoardPieceColor.Purple },
+        };
+
+        /// <summary>A one-board level from its rows, top row first, every piece's colour given; spawners on top.</summary>
+        private static LevelProfile Level(int moves, Dictionary<string, int> objectives, params string[] rows)
+        {
+            int rowCount = rows.Length, columnCount = rows[0].Length;
+            var board = new BoardProfile(rowCount, columnCount);
+            for (int row = 0; row < rowCount; row++)
+            {
+                for (int col = 0; col < columnCount; col++)
+                {
+                    board.Slots[row, col] = new SlotInfo(row, col, Gravity.Down, false);
+                    board.BoardPieces[row, col] = new BoardPieceInfo(row, col, 1, BoardPieceType.Gem, Colors[rows[rowCount - 1 - row][col]]);
+                }
+            }
+            for (int col = 0; col < columnCount; col++)
+            {
+                board.Spawners[rowCount - 1, col] = new SpawnerInfo(rowCount - 1, col, false, null, null);
+            }
+            foreach (var objective in objectives)
+            {
+                board.BoardObjectives.Objectives[objective.Key] = objective.Value;
+            }
+
+            var variation = new SingleLevelProfile { LevelID = 1, DifficultyID = 1, Moves = moves, GameType = GameMode.Generic };
+            variation.LevelBoards.Add(board);
+            var level = new LevelProfile();
+            level.AllLevelVariations.Add(variation);
+            level.AllowedBoosters.Add(BoosterType.ROW_BREAKER);
+            return level;
+        }
+
+        private static readonly Dictionary<string, int> ManyBlues = new Dictionary<string, int> { { "BLUE_PIECE", 99 } };
+
+        private static BoardManager StartBoard(LevelProfile level, int aiRuns = 0)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "BoardSceneTests.bytes");
+            File.WriteAllText(file, LevelDataParser.GetLevelString(level));
+            Player.LevelFile = file;
+            Scenes.LevelTestRuns = aiRuns;
+            Player.Boot("GameManagerScene");
+            EngineHost.LoadScene("BoardScene", LoadSceneMode.Additive);
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 3000));
+            return BoardManager.Instance;
+        }
+
+        /// <summary>A tap on a slot, as BoardTouchInput hands it on.</summary>
+        private static void Tap(BoardManager board, int row, int col)
+        {
+            Vector3 point = board.CurrentBoard.GetSlot(row, col).CachedTransform.position;
+            Events.Instance.Raise(new TouchEvent { TouchPoint = point, TouchState = TouchPhase.Began, TouchCount = 1 });
+            EngineHost.Step();
+            Events.Instance.Raise(new TouchEvent { TouchPoint = point, TouchState = TouchPhase.Ended, TouchCount = 1 });
+            EngineHost.Step();
+        }
+
+        private static void Swap(BoardManager board, int row1, int col1, int row2, int col2)
+        {
+            Tap(board, row1, col1);
+            Tap(board, row2, col2);
+        }
+
+        private static void Settle(BoardManager board)
+        {
+            EngineHost.Step();
+            Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>() || board.IsBoardInState<Fail>() || board.IsBoardInState<Success>(), 3000));
+        }
+
+        [Fact]
+        public void ASwapThatMatchesClearsThePiecesSpendsAMoveAndTheSpawnersRefillTheBoard()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"));
+            var states = new List<System.Type>();
+            Events.Instance.AddListener<BoardStateEvent>(e => { if (e.Event == BoardStateEvent.StateEvent.STATE_CHANGED) states.Add(e.CurrentStateType); });
+            BoardBaseObject[] bottom = { board.CurrentBoard.GetPiece(1, 0), board.CurrentBoard.GetPiece(0, 1), board.CurrentBoard.GetPiece(1, 2) };
+
+            // The blue of row 0 goes up between the blues of row 1: B B B.
+            Swap(board, 0, 1, 1, 1);
+            Settle(board);
+
+            Assert.All(bottom, piece => Assert.True(piece.IsDestroyed || !piece.gameObject.activeSelf));
+            Assert.Equal(9, board.CurrentSession.Moves);
+            Assert.True(board.CurrentSession.TotalTargets["BLUE_PIECE"] <= 96);
+            Assert.True(board.CurrentSession.Score > 0);
+            for (int row = 0; row < 5; row++)
+            {
+                for (int col = 0; col < 5; col++)
+                {
+                    Assert.NotNull(board.CurrentBoard.GetPiece(row, col));
+                }
+            }
+            // The board's states, driven by the StateKit machine: the swap, its matches, the cascade, back to play.
+            Assert.Equal(new[] { typeof(Swapping), typeof(Matching), typeof(Unstable) }, states.GetRange(0, 3));
+            Assert.Equal(typeof(Matchable), states[states.Count - 1]);
+        }
+
+        [Fact]
+        public void ASwapThatMatchesNothingIsUndoneAndCostsNoMove()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"));
+            BoardBaseObject red = board.CurrentBoard.GetPiece(0, 0), orange = board.CurrentBoard.GetPiece(0, 1);
+
+            Swap(board, 0, 0, 0, 1);
+            Settle(board);
+
+            Assert.Same(red, board.CurrentBoard.GetPiece(0, 0));
+            Assert.Same(orange, board.CurrentBoard.GetPiece(0, 1));
+            Assert.Equal(10, board.CurrentSession.Moves);
+        }
+
+        [Fact]
+        public void FourInARowLeaveTheirBonusPieceWhereThePieceWasSwappedIn()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BBYBO",
+                "ROBYG"));
+
+            // The blue of row 0 goes up into row 1's gap: B B B B.
+            Swap(board, 1, 2, 0, 2);
+            Settle(board);
+
+            BoardBaseObject bonus = board.CurrentBoard.GetPiece(1, 2);
+            Assert.Equal(BoardPieceType.HMatchFour, bonus.Info.Type);
+            Assert.Equal(BoardPieceColor.Blue, bonus.Info.Color);
+        }
+
+        [Fact]
+        public void RunningOutOfMovesFailsTheLevelAndMeetingItsObjectivesWinsIt()
+        {
+            var results = new List<LevelStatEvent.EventType>();
+            BoardManager board = StartBoard(Level(1, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"));
+            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
+
+            Swap(board, 0, 1, 1, 1);
+            Settle(board);
+
+            Assert.True(board.IsBoardInState<Fail>());
+            Assert.Equal(new[] { LevelStatEvent.EventType.Lose }, results);
+
+            results.Clear();
+            board = StartBoard(Level(5, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"));
+            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
+
+            Swap(board, 0, 1, 1, 1);
+            Assert.True(EngineHost.RunUntil(() => results.Count > 0, 5000));
+
+            Assert.Equal(new[] { LevelStatEvent.EventType.Win }, results);
+            Assert.True(board.CurrentSession.IsLevelSucceed);
+        }
+
+        [Fact]
+        public void ARowBreakerPickedFromItsButtonClearsTheRowOfThePieceTapped()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"));
+            BoardBaseObject[] row2 = new BoardBaseObject[5];
+            for (int col = 0; col < 5; col++)
+            {
+                row2[col] = board.CurrentBoard.GetPiece(2, col);
+            }
+
+            Events.Instance.Raise(new BoosterUIEvent
+            {
+                Event = BoosterUIEvent.UpdateEvent.BOOSTER_BUTTON_SELECTED,
+                Booster = BoosterType.ROW_BREAKER,
+                SelectedBooster = Booster.Create(BoosterType.ROW_BREAKER),
+                Enabled = true,
+            });
+            EngineHost.Step();
+            Assert.True(board.IsBoardInState<Boosting>());
+            Tap(board, 2, 3);
+            Settle(board);
+
+            Assert.All(row2, piece => Assert.True(piece.IsDestroyed || !piece.gameObject.activeSelf));
+            // A booster is no move.
+            Assert.Equal(10, board.CurrentSession.Moves);
+        }
+
+        [Fact]
+        public void TheAIPlaysALevelToItsEndAndTheTestManagerKeepsItsStatistics()
+        {
+            var results = new List<LevelStatEvent.EventType>();
+            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
+            LevelProfile level = LevelProfile.GenerateRandomLevel(7);
+
+            BoardManager board = StartBoard(level, aiRuns: 1);
+            Assert.True(EngineHost.RunUntil(() => results.Contains(LevelStatEvent.EventType.Win) || results.Contains(LevelStatEvent.EventType.Lose), 60 * 600));
+
+            Assert.True(board.CurrentSession.MovesMade > 0);
+            Assert.True(LevelTestManager.Instance.ShowStats);
+            Assert.False(LevelTestManager.Instance.ShouldUseAI);
+        }
+    }
+}
