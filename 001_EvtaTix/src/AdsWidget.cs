@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Offers a rewarded video for a placement (extra moves, ...) inside a popup. It shows only while
+/// Offers a rewarded video for a placement (extra moves, lives, ...) inside a popup; the popup that
+/// added it listens for the ad's events and grants the reward. The watch button works only while
 /// the ads manager has a video to play there.
 /// </summary>
 public class AdsWidget : WidgetController
@@ -15,17 +16,21 @@ public class AdsWidget : WidgetController
     public void Init(RewardedVideoPlacement placement)
     {
         Placement = placement;
+        RegisterInteractableElements(_watchButton);
         Init();
         TransitionIn();
+        EnableInteractables(true);
     }
 
     public void EnableInteractables(bool enable)
     {
-        SetInteractablesEnabled(enable);
-        if (_watchButton != null)
-        {
-            _watchButton.interactable = enable;
-        }
+        SetInteractablesEnabled(enable && SingletonGameObject<GameManager>.Instance.AdsManager.IsRewardedVideoAdAvailable(Placement));
+    }
+
+    public void OnWatchButton()
+    {
+        SetInteractablesEnabled(false);
+        SingletonGameObject<GameManager>.Instance.AdsManager.ShowRewardedVideo(Placement);
     }
 
     public virtual void TransitionIn(WidgetAnimationState state = WidgetAnimationState.EnterEdgeWidgetPortrait)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Raised by an animator's state behaviour when one of its states is entered or left, so the
-/// objects that run an animation know when a state is done.
+/// An animator entered or left a state (raised by state machine behaviours such as
+/// SlideInTextAnimBehaviour); listeners filter by SourceAnimator.
 /// </summary>
 public class AnimatorEvent : GameEvent
 {
@@ -12,11 +12,8 @@ public class AnimatorEvent : GameEvent
         STATE_EXIT
     }
 
-    public Animator SourceAnimator { get; set; }
-
-    public EventType Event { get; set; }
-
-    public AnimatorStateInfo SourceStateInfo { get; set; }
-
-    public int SourceLayerIndex { get; set; }
+    public EventType Event;
+    public Animator SourceAnimator;
+    public AnimatorStateInfo SourceStateInfo;
+    public int SourceLayerIndex;
 }

@@ -1,6 +1,5 @@
 /// <summary>
-/// Raised when the player's ladder event has changed (a level of it reported, the event
-/// completed).
+/// PlayerEventsManager's current ladder event or its checkpoint changed.
 /// </summary>
 public class LadderEventUpdatedEvent : GameEvent
 {

@@ -25,11 +25,11 @@ namespace GameServer
             server.Get("game/player/leanplum/getVars", r => Json(new { response = new[] { new { vars = new Dictionary<string, object>() } } }), needsUser: false);
 
             // Economy: bundles by type, exchange rates, and the tags of every item the player can hold
-            server.Get("game/economy/bundles", r => Json(new Dictionary<string, object>()), needsUser: false);
+            server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
 
-            // The player: profile and inventory, lives, quests, level scores, guild
+            // The player: profile and inventory, lives, quests, level scores (the guild: TransactionServerRoutes)
             server.Put("game/player/init", r => Json(new
             {
                 playerInventory = new { inventory = Items(r.State) },
@@ -48,7 +48,6 @@ namespace GameServer
             server.Get("game/player/lives", r => Json(Lives(r.State)), needsUser: false);
             server.Get("game/player/quests", r => Json(new object[0]), needsUser: false);
             server.Get("game/player/levels", r => Json(new Dictionary<string, object>()), needsUser: false);
-            server.Get("game/guildMember", r => Json(string.Empty), needsUser: false);
 
             // Data files (versions, variables, regions) and asset bundles with their manifests
             server.Get("assets/{file}", r => ResourceFile(r["file"]), needsUser: false);
@@ -81,6 +80,7 @@ namespace GameServer
                 };
                 state.Progress[LivesKey] = lives;
             }
+            EconomyRoutes.RefillOverTime((Dictionary<string, object>)lives, new DateTimeOffset(state.Now));
             return (Dictionary<string, object>)lives;
         }
 
