@@ -11,6 +11,7 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
     private const string PassivePowerDataKey = "UserPassivePowerData";
 
     [SerializeField] private GameObject _characterPrefab = null;
+    [SerializeField] private string _selectedCharacter = string.Empty;
 
     private Dictionary<string, bool> _characterContent = new Dictionary<string, bool>();
 
@@ -46,6 +47,14 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
     public void SetCharacterContentAvailability(Dictionary<string, bool> characterContent)
     {
         _characterContent = characterContent ?? new Dictionary<string, bool>();
+    }
+
+    /// <summary>
+    /// The name of the character the player plays with.
+    /// </summary>
+    public string GetSelectedCharacter()
+    {
+        return _selectedCharacter;
     }
 
     public CharacterAbility GetCurrentCharacterPower()
