@@ -7,7 +7,7 @@ public abstract class BezierBaseTrail : MonoBehaviour
 
     protected Vector3 _destination;
 
-    public virtual void Init(Vector3 destination, float duration, Action onTweenEnds)
+    public virtual void Init(Vector3 destination, float duration, Action onTweenEnds = null)
     {
         // The caller's callback runs before the object returns to the pool, so it still sees the
         // trail at the destination.
@@ -32,7 +32,7 @@ public abstract class BezierBaseTrail : MonoBehaviour
 
     protected abstract void ConstructPath();
 
-    private void OnReachDestination()
+    protected virtual void OnReachDestination()
     {
         SingletonGameObject<PoolingManager>.Instance.ReturnObjectToPool(gameObject, 0);
     }

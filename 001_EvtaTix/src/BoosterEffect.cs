@@ -35,7 +35,7 @@ public class BoosterEffect : MonoBehaviour
         
         // Runs after the callback, so the callback still sees this object before it goes back to
         // the pool.
-        SingletonGameObject<PoolingManager>.Instance.ReturnObjectToPool(go:  base.gameObject, deactivationDelay:  0f);
+        SingletonGameObject<PoolingManager>.Instance.ReturnObjectToPool(obj:  base.gameObject, delay:  0f);
     }
     public void OnAnimationEvent()
     {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class Extensions
 {
@@ -14,5 +15,13 @@ public static class Extensions
         }
 
         return hash;
+    }
+
+    /// <summary>
+    /// True while the animator's base layer is in the state of this name.
+    /// </summary>
+    public static bool CurrentStateHasName(this Animator animator, string stateName)
+    {
+        return animator.GetCurrentAnimatorStateInfo(0).IsName(stateName);
     }
 }

@@ -1,3 +1,4 @@
+using Pantheon;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using UnityEngine.U2D;
 using EZCameraShake;
 
-using BoardEffectsAndCreationDict = System.Collections.Generic.Dictionary<EvtaTix.Match.Level.BoardEffectsAndCreation, EvtaTix.Match.Core.BoardBaseObject>;
 using SpecialToProcess = System.Collections.Generic.Dictionary<EvtaTix.Match.Core.BoardBaseObject, EvtaTix.Match.Core.Slot>;
 using EvtaTix.Enumerations;
 
@@ -1840,7 +1839,7 @@ public class VFXManager : SingletonGameObject<VFXManager>
         StartCoroutine(InitPrefabAfterWait(name, position, delay, rotation, destroyDelay, parent));
     }
 
-    private IEnumerator InitPrefabAfterWait(string name, Vector3 position, float delay, Quaternion rotation = default(Quaternion), float destroyDelay = -1, Transform parent = null, bool recycle = false)
+    private IEnumerator InitPrefabAfterWait(string name, Vector3 position, float delay = 0, Quaternion rotation = default(Quaternion), float destroyDelay = -1, Transform parent = null, bool recycle = false)
     {
         if (delay > 0)
         {

@@ -1,0 +1,7 @@
+/// <summary>
+/// The letter animations a celebration word plays (CelebrationData.Animations); new data has none.
+/// </summary>
+public enum LetterAnimations
+{
+    None
+}
