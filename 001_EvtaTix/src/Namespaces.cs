@@ -59,4 +59,6 @@ namespace EvtaTix.Utilities.Metrics { }
 namespace EvtaTix.Utilities.Misc { }
 namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
+namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.Idle.Rewards { }
