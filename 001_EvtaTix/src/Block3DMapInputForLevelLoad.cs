@@ -59,7 +59,7 @@ public class Block3DMapInputForLevelLoad : SequenceItem
 
 	private void HandleSceneEvent(SceneEvent msg)
 	{
-		if (msg.Event == SceneEvent.SceneState.Loaded)
+		if (msg.Event == SceneEvent.EventType.LEVEL_WAS_LOADED)
 		{
 			StopSequenceItem();
 		}

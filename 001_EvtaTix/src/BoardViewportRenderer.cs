@@ -107,7 +107,7 @@ public class BoardViewportRenderer : MonoBehaviour
 
     private void OnNewGameObject(SpriteMaskUpdateEvent msg)
     {
-        if (msg.EventType == SpriteMaskUpdateEvent.MaskUpdateEvent.Silhouette)
+        if (msg.EventType == SpriteMaskUpdateEvent.Type.Silhouette)
         {
             _allRenderers = GetComponentsInChildren<Renderer>();
             RefreshRenderers();

@@ -34,7 +34,7 @@ public class ChestRewardComponent : ComponentController
     private BuildableMarkerData _buildableMarkerData;
     private long _unlimitedLivesMillis;
 
-    public void Init(string bundleId, Dictionary<string, int> rewards, Action onComplete, bool buildableReward = true)
+    public void Init(string bundleId, Dictionary<string, int> rewards, Action onComplete = null, bool buildableReward = true)
     {
         _onComplete = onComplete;
         _buildableMarkerData = null;

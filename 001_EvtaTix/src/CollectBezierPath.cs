@@ -17,6 +17,7 @@ public class CollectBezierPath {
 	private List<Vector3> _controlPoints;
 	public LeanTweenType EaseType;
 	public float ExtraTime;
+	public float ExtraDelay;
 	public RuntimeAnimatorController AnimatorController;
 
 	public Vector3 TargetScale = Vector3.one;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,6 +16,31 @@ public static class Extensions
         }
 
         return hash;
+    }
+
+    /// <summary>
+    /// A set of the items, each once.
+    /// </summary>
+    public static HashSet<T> ToHashset<T>(this IEnumerable<T> source)
+    {
+        return new HashSet<T>(source);
+    }
+
+    /// <summary>
+    /// Adds the item unless the set holds it; true when it was added.
+    /// </summary>
+    public static bool TryAddToHashset<T>(this HashSet<T> set, T item)
+    {
+        return set.Add(item);
+    }
+
+    /// <summary>
+    /// Milliseconds since the Unix epoch, as the servers send times (the inverse of
+    /// PlayerClockManager.DateTimeFromMillisFromEpoch).
+    /// </summary>
+    public static long EpochMs(this DateTime time)
+    {
+        return (long)(time - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ namespace EvtaTix.Collections.ObjectModel { }
 namespace EvtaTix.Collections.Specialized { }
 namespace EvtaTix.Common { }
 namespace EvtaTix.Constants.Event { }
+namespace EvtaTix.Content { }
 namespace EvtaTix.ContentManagement { }
 namespace EvtaTix.Core { }
 namespace EvtaTix.Cosmetics { }
@@ -32,6 +33,7 @@ namespace EvtaTix.Match.Data { }
 namespace EvtaTix.Match.ExportCodecs.v1 { }
 namespace EvtaTix.Match.HelpText { }
 namespace EvtaTix.Match.Levels { }
+namespace EvtaTix.Match.Utilities { }
 namespace EvtaTix.Match.Social { }
 namespace EvtaTix.Match.Unlock { }
 namespace EvtaTix.MatchGame.Core.Gravities { }
@@ -62,3 +64,5 @@ namespace DataSchema { }
 namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
 namespace Pantheon.Common.Modules.Idle.Rewards { }
+namespace Pantheon.Common.Models { }
+namespace TorneVik.Client.Events { }

@@ -36,4 +36,16 @@ public class ProgressProp : MonoBehaviour
 			gameObject.SetActive(hideBeforeMarker);
 		}
 	}
+
+	/// <summary>
+	/// Shows or hides the prop again for the highest completed marker id (ProgressPropManager),
+	/// by the same rule as at Start.
+	/// </summary>
+	public void Refresh(int highestCompletedMarkerId)
+	{
+		bool forceAppear = !String.IsNullOrEmpty(sequenceDependency) &&
+			PlayerPersistenceManager.Instance.HasCompletedFTUEStep(sequenceDependency);
+		bool inRange = highestCompletedMarkerId >= markerMin && highestCompletedMarkerId <= markerMax;
+		gameObject.SetActive(forceAppear || inRange ? hideBeforeMarker : !hideBeforeMarker);
+	}
 }

@@ -5,7 +5,8 @@ public class SpriteMaskUpdateEvent : GameEvent
     public enum Type
     {
         Mask,
-        Unmask
+        Unmask,
+        Silhouette
     }
 
     public Type EventType { get; set; }

@@ -12,7 +12,7 @@ public class UnityLogger : ILogger
 	{
 		switch (level)
 		{
-			case LogLevel.Verbose:
+			case LogLevel.Trace:
 			case LogLevel.Debug:
 			case LogLevel.Info:
 				UnityEngine.Debug.Log(message); break;

@@ -272,6 +272,11 @@ public static class LeanTween
         return value(gameObject, from, to, time).setOnUpdate(callOnUpdate);
     }
 
+    public static LTDescr value(GameObject gameObject, Action<Vector3> callOnUpdate, Vector3 from, Vector3 to, float time)
+    {
+        return Add(gameObject, time, () => r => callOnUpdate(Vector3.LerpUnclamped(from, to, r)));
+    }
+
     public static LTDescr delayedCall(float delayTime, Action callback)
     {
         return Add(null, delayTime, () => r => { }).setOnComplete(callback);
