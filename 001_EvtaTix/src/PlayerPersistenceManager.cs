@@ -585,7 +585,7 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 	/// The step is added to the profile locally before the request. completeCallback runs on both
 	/// success and failure.
 	/// </summary>
-	public void CompleteFTUEStep( string ftueStep, Action completeCallback )
+	public void CompleteFTUEStep( string ftueStep, Action completeCallback = null )
 	{
 		string ftueNumber = FTUESharedContentManager.Instance.GetFTUENumber( ftueStep );
 		if ( ftueNumber == null )
@@ -613,7 +613,7 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 		});
 	}
 
-	public void EquipVehicle( string vehicle, Action completeCallback )
+	public void EquipVehicle( string vehicle, Action completeCallback = null )
 	{
 		if ( !VehicleUtilities.IsOwned( vehicle ) )
 		{
