@@ -214,6 +214,11 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.FacebookConnectReward = serverData.facebookConnectReward;
         GameVariables.IdleBaseChestCost = serverData.idleBaseChestCost;
         GameVariables.IdleCoinTapCount = serverData.idleCoinTapCount;
+        if (serverData.pointsData != null)
+        {
+            serverData.pointsData.Init();
+            GameVariables.PointsData = serverData.pointsData;
+        }
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its
         // current value.

@@ -30,6 +30,7 @@ public class GameVariables
         public Dictionary<string, int> facebookConnectReward;
         public int idleBaseChestCost;
         public int idleCoinTapCount;
+        public PointsData.PointsData pointsData;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -53,6 +54,10 @@ public class GameVariables
     /// Tapped idle coins that count within one window of the server's.
     /// </summary>
     public int IdleCoinTapCount { get; set; }
+    /// <summary>
+    /// The points a level scores: per move left, per combo, bonus piece and booster (ScoreCalcs).
+    /// </summary>
+    public PointsData.PointsData PointsData { get; set; }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null
