@@ -138,7 +138,7 @@ public class SocialScoresComponent : MonoBehaviour {
 	private void UpdateScores(BoardHUDUpdateEvent evt) {
 		// Score events are ignored while a pass animation runs, so scores gained then are only
 		// picked up by the next event, whose difference also covers them.
-		if (evt.Event != BoardHUDUpdateEvent.EventType.SCORE || _isPassing) {
+		if (evt.Event != BoardHUDUpdateEvent.UpdateEvent.UPDATE_SCORE || _isPassing) {
 			return;
 		}
 
