@@ -3,50 +3,51 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Offers a rewarded video for a placement beside a popup; the popup that added it listens for
-/// the ad's events and grants the reward.
+/// Offers a rewarded video for a placement (extra moves, lives, ...) inside a popup; the popup that
+/// added it listens for the ad's events and grants the reward. The watch button works only while
+/// the ads manager has a video to play there.
 /// </summary>
 public class AdsWidget : WidgetController
 {
-	[SerializeField]
-	private Button _watchButton;
+    [SerializeField] private Button _watchButton = null;
 
-	private RewardedVideoPlacement _placement;
+    public RewardedVideoPlacement Placement { get; private set; }
 
-	/// <summary>
-	/// The watch button is enabled only while a video is ready for the placement.
-	/// </summary>
-	public AdsWidget Init(RewardedVideoPlacement placement)
-	{
-		_placement = placement;
-		RegisterInteractableElements(_watchButton);
+    public void Init(RewardedVideoPlacement placement)
+    {
+        Placement = placement;
+        RegisterInteractableElements(_watchButton);
+        Init();
+        TransitionIn();
+        EnableInteractables(true);
+    }
 
-		if (_animator != null)
-		{
-			_animator.SetTrigger("EnterPortraitWithWidgets");
-		}
+    public void EnableInteractables(bool enable)
+    {
+        SetInteractablesEnabled(enable && SingletonGameObject<GameManager>.Instance.AdsManager.IsRewardedVideoAdAvailable(Placement));
+    }
 
-		Init();
-		EnableInteractables(true);
-		return this;
-	}
+    public void OnWatchButton()
+    {
+        SetInteractablesEnabled(false);
+        SingletonGameObject<GameManager>.Instance.AdsManager.ShowRewardedVideo(Placement);
+    }
 
-	public void EnableInteractables(bool enable)
-	{
-		SetInteractablesEnabled(enable && SingletonGameObject<GameManager>.Instance.AdsManager.IsRewardedVideoAdAvailable(_placement));
-	}
+    public virtual void TransitionIn(WidgetAnimationState state = WidgetAnimationState.EnterEdgeWidgetPortrait)
+    {
+        SetState(state);
+    }
 
-	public void TransitionOut()
-	{
-		if (_animator != null)
-		{
-			_animator.SetTrigger("ExitPortraitWithWidgets");
-		}
-	}
+    public virtual void TransitionOut(WidgetAnimationState state = WidgetAnimationState.ExitEdgeWidgetPortrait)
+    {
+        SetState(state);
+    }
 
-	public void OnWatchButton()
-	{
-		SetInteractablesEnabled(false);
-		SingletonGameObject<GameManager>.Instance.AdsManager.ShowRewardedVideo(_placement);
-	}
+    private void SetState(WidgetAnimationState state)
+    {
+        if (_animator != null)
+        {
+            _animator.SetTrigger(state.ToString());
+        }
+    }
 }

@@ -1,14 +1,13 @@
 /// <summary>
-/// A gameplay moment that has a sound: a collected piece starting its flight to the HUD
-/// (COLLECT_PIECE_TWEEN) and the HUD counting it (HUD_UPDATE_COLLECT_COUNT). Name is the collected
-/// item's id, whose content entry names the sound (AudioGameplayEventListener).
+/// Asks for a gameplay sound: an objective's count going down on the HUD, or a collected piece
+/// flying to it. Name is the piece's objective id.
 /// </summary>
 public class AudioEvent : GameEvent
 {
     public enum EventType
     {
-        COLLECT_PIECE_TWEEN,
-        HUD_UPDATE_COLLECT_COUNT
+        HUD_UPDATE_COLLECT_COUNT,
+        COLLECT_PIECE_TWEEN
     }
 
     public EventType Event { get; set; }

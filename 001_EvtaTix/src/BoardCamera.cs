@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The board scene's camera. A camera shake (VFXManager) moves it off its place; when the shake
-/// fades out, CorrectShake brings it back to where it stood at start over the fade.
+/// The camera over the board. A camera shake moves it; once the shake fades it is put back where
+/// it stood.
 /// </summary>
 public class BoardCamera : SingletonGameObject<BoardCamera>
 {
@@ -14,19 +14,14 @@ public class BoardCamera : SingletonGameObject<BoardCamera>
         _restPosition = transform.localPosition;
     }
 
-    public void CorrectShake(float duration)
+    public void CorrectShake(float fadeOut)
     {
-        StartCoroutine(ReturnToRest(duration));
+        StartCoroutine(ReturnToRest(fadeOut));
     }
 
-    private IEnumerator ReturnToRest(float duration)
+    private IEnumerator ReturnToRest(float delay)
     {
-        Vector3 fromPosition = transform.localPosition;
-        for (float t = 0f; t < duration; t += Time.deltaTime)
-        {
-            transform.localPosition = Vector3.Lerp(fromPosition, _restPosition, t / duration);
-            yield return null;
-        }
+        yield return new WaitForSeconds(delay);
         transform.localPosition = _restPosition;
     }
 }

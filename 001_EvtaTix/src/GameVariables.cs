@@ -31,6 +31,7 @@ public class GameVariables
         public int idleBaseChestCost;
         public int idleCoinTapCount;
         public PointsData.PointsData pointsData;
+        public int[] puzzleExtraMovesCost;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -58,6 +59,10 @@ public class GameVariables
     /// The points a level scores: per move left, per combo, bonus piece and booster (ScoreCalcs).
     /// </summary>
     public PointsData.PointsData PointsData { get; set; }
+    /// The hard currency price of each extra moves purchase in a level, in order; later purchases
+    /// pay the last price (PurchaseUtils).
+    /// </summary>
+    public int[] PuzzleExtraMovesCost { get; set; }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null

@@ -515,7 +515,7 @@ public class VFXManager : SingletonGameObject<VFXManager>
         {
             // Only pieces with a regular color that are regular or bonus types get the ripple
             // activation.
-            if (!BoardPieceUtilities.IsRegularColor(piece.Info.Color) || (!BoardPieceUtilities.IsBonusPiece(piece.Info.Type) && piece.Info.Type != BoardPieceType.Regular))
+            if (!BoardPieceUtilities.IsRegularColor(piece.Info.Color) || (!BoardPieceUtilities.IsBonusPiece(piece.Info.Type) && piece.Info.Type != BoardPieceType.Gem))
             {
                 continue;
             }
