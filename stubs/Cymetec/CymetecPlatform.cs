@@ -1,7 +1,7 @@
 // Stand-in for the Cymetec platform SDK (Cymetec): analytics, push notifications, deep links, help desk,
 // permissions, ads and experiments. A service that is not rebuilt: events and settings are logged, no push
-// or deep link arrives, no ad is ever filled, permissions are not granted and experiment variables keep their
-// defaults.
+// arrives, a deep link only when a test or script opens one, no ad is ever filled, permissions are not
+// granted and experiment variables keep their defaults.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,8 +81,43 @@ namespace Cymetec
             Log("startup complete");
         }
 
+        private readonly List<Uri> _heldDeepLinks = new List<Uri>();
+        private bool _readyForDeepLinks;
+
+        /// <summary>
+        /// The game may now be handed deep links: those that came before are handed over.
+        /// </summary>
         public void SetReadyForDeepLinks()
         {
+            _readyForDeepLinks = true;
+            List<Uri> held = new List<Uri>(_heldDeepLinks);
+            _heldDeepLinks.Clear();
+            held.ForEach(HandDeepLink);
+        }
+
+        /// <summary>
+        /// The device opens the game with a link (a test's or a script's doing, as no device is here);
+        /// it is held until the game is ready for deep links.
+        /// </summary>
+        public void OpenDeepLink(Uri link)
+        {
+            if (_readyForDeepLinks)
+            {
+                HandDeepLink(link);
+            }
+            else
+            {
+                _heldDeepLinks.Add(link);
+            }
+        }
+
+        private void HandDeepLink(Uri link)
+        {
+            Log("deep link", link);
+            if (OnDeepLinkRequested != null)
+            {
+                OnDeepLinkRequested(link);
+            }
         }
 
         public void TryToApproveNotifications()
