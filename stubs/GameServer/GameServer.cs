@@ -106,6 +106,7 @@ namespace GameServer
             TransactionServerRoutes.Add(this);
             SocialRoutes.Add(this);
             IdleRoutes.Add(this);
+            LevelRoutes.Add(this);
         }
 
         public GameState State { get; }

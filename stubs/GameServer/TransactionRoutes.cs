@@ -69,7 +69,7 @@ namespace GameServer
             return (Dictionary<string, int>)items;
         }
 
-        private static Dictionary<string, object> Lives(GameState state)
+        internal static Dictionary<string, object> Lives(GameState state)
         {
             if (!state.Progress.TryGetValue(LivesKey, out object lives))
             {
