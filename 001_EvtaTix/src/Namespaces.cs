@@ -9,6 +9,7 @@ namespace EvtaTix.Collections.ObjectModel { }
 namespace EvtaTix.Collections.Specialized { }
 namespace EvtaTix.Common { }
 namespace EvtaTix.Constants.Event { }
+namespace EvtaTix.Content { }
 namespace EvtaTix.ContentManagement { }
 namespace EvtaTix.Core { }
 namespace EvtaTix.Cosmetics { }
@@ -60,4 +61,9 @@ namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.PuzzleScape { }
+namespace Pantheon.PuzzleEngine.CellEngine { }
+namespace Pantheon.PuzzleEngine.Model { }
+namespace TorneVik.Common.Dtos { }
+namespace TorneVik.Common.Modules.Chat { }
 namespace Pantheon.Common.Modules.Idle.Rewards { }

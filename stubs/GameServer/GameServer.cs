@@ -103,6 +103,7 @@ namespace GameServer
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
             TransactionRoutes.Add(this);
+            EconomyRoutes.Add(this);
             TransactionServerRoutes.Add(this);
             SocialRoutes.Add(this);
             IdleRoutes.Add(this);

@@ -25,7 +25,7 @@ namespace GameServer
             server.Get("game/player/leanplum/getVars", r => Json(new { response = new[] { new { vars = new Dictionary<string, object>() } } }), needsUser: false);
 
             // Economy: bundles by type, exchange rates, and the tags of every item the player can hold
-            server.Get("game/economy/bundles", r => Json(new Dictionary<string, object>()), needsUser: false);
+            server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
 
@@ -80,6 +80,7 @@ namespace GameServer
                 };
                 state.Progress[LivesKey] = lives;
             }
+            EconomyRoutes.RefillOverTime((Dictionary<string, object>)lives, DateTimeOffset.UtcNow);
             return (Dictionary<string, object>)lives;
         }
 
