@@ -62,10 +62,10 @@ namespace Pantheon
 			}
 		}
 
-		private void HandleRewardSequenceEvent(RewardSequenceEvent e)
+		private void HandleRewardSequenceEvent(XpAwardSequenceEvent e)
 		{
 			// update next star chest level after level reward is shown
-			if (e.State == RewardSequenceEvent.EventType.Finished)
+			if (e.SequenceEvent == XpAwardSequenceEvent.EventType.Finished)
 			{
 				// The chest number is refreshed after the reward sequence finishes, not on the
 				// level change, so it does not jump ahead during the reward display.
@@ -221,7 +221,7 @@ namespace Pantheon
 
 			Events.Instance.AddListener<TopBarPanelEvent>(HandleTopBarPanelEvent);
 
-			Events.Instance.AddListener<RewardSequenceEvent>(HandleRewardSequenceEvent);
+			Events.Instance.AddListener<XpAwardSequenceEvent>(HandleRewardSequenceEvent);
 		}
 
 		private void Start()
@@ -250,7 +250,7 @@ namespace Pantheon
 
 			Events.Instance.RemoveListener<TopBarPanelEvent>(HandleTopBarPanelEvent);
 
-			Events.Instance.RemoveListener<RewardSequenceEvent>(HandleRewardSequenceEvent);
+			Events.Instance.RemoveListener<XpAwardSequenceEvent>(HandleRewardSequenceEvent);
 		}
 	}
 }
