@@ -62,6 +62,11 @@ namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.PuzzleScape { }
+namespace Pantheon.PuzzleEngine.CellEngine { }
+namespace Pantheon.PuzzleEngine.Model { }
+namespace TorneVik.Common.Dtos { }
+namespace TorneVik.Common.Modules.Chat { }
 namespace Pantheon.Common.Modules.Idle.Rewards { }
 namespace Pantheon.Common.Models { }
 namespace TorneVik.Client.Events { }
