@@ -1,17 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// One lightning arc of a colour breaker, drawn from one piece to the next.
+/// A pooled lightning bolt ("LightningBolt") of the match-5/6 arcs: PointToPointSystem lays it from
+/// one board piece to the next; its art spans one unit along its x axis.
 /// </summary>
 public class Bolt : MonoBehaviour
 {
-    public Vector3 StartPosition { get; private set; }
-    public Vector3 EndPosition { get; private set; }
-
-    public void Arc(Vector3 start, Vector3 end)
+    public void Strike(Vector3 from, Vector3 to)
     {
-        StartPosition = start;
-        EndPosition = end;
-        transform.position = (start + end) / 2f;
+        Vector3 span = to - from;
+        transform.position = from;
+        transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(span.y, span.x) * Mathf.Rad2Deg);
+        transform.localScale = new Vector3(span.magnitude, 1f, 1f);
     }
 }

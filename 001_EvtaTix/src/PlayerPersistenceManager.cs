@@ -613,7 +613,7 @@ public class PlayerPersistenceManager : SingletonGameObject<PlayerPersistenceMan
 		});
 	}
 
-	public void EquipVehicle( string vehicle, Action completeCallback )
+	public void EquipVehicle( string vehicle, Action completeCallback = null )
 	{
 		if ( !VehicleUtilities.IsOwned( vehicle ) )
 		{
