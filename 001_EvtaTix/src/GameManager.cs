@@ -218,11 +218,6 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.FacebookConnectReward = serverData.facebookConnectReward;
         GameVariables.IdleBaseChestCost = serverData.idleBaseChestCost;
         GameVariables.IdleCoinTapCount = serverData.idleCoinTapCount;
-        if (serverData.pointsData != null)
-        {
-            serverData.pointsData.Init();
-            GameVariables.PointsData = serverData.pointsData;
-        }
         GameVariables.PuzzleExtraMovesCost = serverData.puzzleExtraMovesCost;
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its

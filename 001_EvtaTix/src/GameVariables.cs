@@ -30,7 +30,6 @@ public class GameVariables
         public Dictionary<string, int> facebookConnectReward;
         public int idleBaseChestCost;
         public int idleCoinTapCount;
-        public PointsData.PointsData pointsData;
         public int[] puzzleExtraMovesCost;
     }
 
@@ -56,9 +55,6 @@ public class GameVariables
     /// </summary>
     public int IdleCoinTapCount { get; set; }
     /// <summary>
-    /// The points a level scores: per move left, per combo, bonus piece and booster (ScoreCalcs).
-    /// </summary>
-    public PointsData.PointsData PointsData { get; set; }
     /// The hard currency price of each extra moves purchase in a level, in order; later purchases
     /// pay the last price (PurchaseUtils).
     /// </summary>
