@@ -9,6 +9,7 @@ namespace EvtaTix.Collections.ObjectModel { }
 namespace EvtaTix.Collections.Specialized { }
 namespace EvtaTix.Common { }
 namespace EvtaTix.Constants.Event { }
+namespace EvtaTix.Content { }
 namespace EvtaTix.ContentManagement { }
 namespace EvtaTix.Core { }
 namespace EvtaTix.Cosmetics { }
@@ -31,6 +32,7 @@ namespace EvtaTix.Match.Data { }
 namespace EvtaTix.Match.ExportCodecs.v1 { }
 namespace EvtaTix.Match.HelpText { }
 namespace EvtaTix.Match.Levels { }
+namespace EvtaTix.Match.Utilities { }
 namespace EvtaTix.Match.Social { }
 namespace EvtaTix.Match.Unlock { }
 namespace EvtaTix.MatchGame.Core.Gravities { }
@@ -60,4 +62,11 @@ namespace EvtaTix.UtilityMonoBehaviors { }
 namespace DataSchema { }
 namespace TorneVik.MatchProto.Booster { }
 namespace Pantheon.NetworkSecurity { }
+namespace Pantheon.Common.Modules.PuzzleScape { }
+namespace Pantheon.PuzzleEngine.CellEngine { }
+namespace Pantheon.PuzzleEngine.Model { }
+namespace TorneVik.Common.Dtos { }
+namespace TorneVik.Common.Modules.Chat { }
 namespace Pantheon.Common.Modules.Idle.Rewards { }
+namespace Pantheon.Common.Models { }
+namespace TorneVik.Client.Events { }

@@ -103,11 +103,12 @@ namespace GameServer
             Model = (TypeModel)Activator.CreateInstance(typeof(Pantheon.Client.Serializers));
             TorneVikRoutes.Add(this);
             TransactionRoutes.Add(this);
-            LevelRoutes.Add(this);
             EconomyRoutes.Add(this);
             TransactionServerRoutes.Add(this);
             SocialRoutes.Add(this);
             IdleRoutes.Add(this);
+            LevelRoutes.Add(this);
+            MapRoutes.Add(this);
         }
 
         public GameState State { get; }
