@@ -44,5 +44,46 @@ namespace Game.Tests
                 Assert.Equal(5, xp.GetLevelRequiredForCommodity("NoSuchReward"));
             }
         }
+
+        [Fact]
+        public void AWeightedTableDrawsEachEntryByItsWeight()
+        {
+            var table = new WeightedTable<string>(0, new System.Random(7));
+            table.Add("never", 0);
+            table.Add("rare", 1);
+            table.Add("common", 3);
+
+            int common = 0;
+            for (int i = 0; i < 4000; ++i)
+            {
+                string drawn = table.Get();
+                Assert.NotEqual("never", drawn);
+                if (drawn == "common")
+                {
+                    ++common;
+                }
+            }
+            // Three of every four draws, give or take.
+            Assert.InRange(common, 2800, 3200);
+        }
+
+        [Fact]
+        public void ALevelUpRewardTableRollsItsSpreadOfDistinctIdsByWeight()
+        {
+            var table = Newtonsoft.Json.JsonConvert.DeserializeObject<LevelUpRewardTable>(@"{
+                ""Characters"": { ""Spreads"": [ { ""Value"": 1, ""Weight"": 1 } ],
+                                ""IDs"": [ { ""Value"": ""hero"", ""Weight"": 0 }, { ""Value"": ""sidekick"", ""Weight"": 5 } ] },
+                ""Items"": { ""Spreads"": [ { ""Value"": 3, ""Weight"": 0 }, { ""Value"": 2, ""Weight"": 4 } ],
+                           ""IDs"": [ { ""Value"": ""Gem"", ""Weight"": 1 }, { ""Value"": ""Life"", ""Weight"": 9 }, { ""Value"": ""Coin"", ""Weight"": 0 } ] } }");
+            table.Init();
+
+            for (int roll = 0; roll < 20; ++roll)
+            {
+                LevelUpRewardTable.Rewards rewards = table.CalculateRewards();
+                Assert.Equal(new[] { "sidekick" }, rewards.CharacterIds);
+                // Two ids, each at most once, never the one weighted 0.
+                Assert.Equal(new[] { "Gem", "Life" }, System.Linq.Enumerable.OrderBy(rewards.ItemIds, id => id));
+            }
+        }
     }
 }
