@@ -85,5 +85,19 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Gem", "Life" }, System.Linq.Enumerable.OrderBy(rewards.ItemIds, id => id));
             }
         }
+
+        [Fact]
+        public void EveryOfferedBoosterHasACommodityKeyThatMapsBackToIt()
+        {
+            var offered = EvtaTix.Match.Core.BoosterUtils.AvailableOrderedNormalBoosters;
+            offered.AddRange(EvtaTix.Match.Core.BoosterUtils.AvailableOrderedPreLevelBoosters);
+            foreach (var type in offered)
+            {
+                string key = InventoryUtils.GetCommodityKeyForBoosterType(type);
+                Assert.NotEqual(string.Empty, key);
+                Assert.Equal(type, InventoryUtils.GetBoosterTypeForCommodityKey(key));
+            }
+            Assert.Equal(EvtaTix.Match.Core.BoosterType.INVALID, InventoryUtils.GetBoosterTypeForCommodityKey("NoSuchBooster"));
+        }
     }
 }

@@ -46,6 +46,8 @@ namespace EvtaTix.Match.Core
         Binoculars      = 26,
         Balloon         = 27,
         Goggle          = 28,
+        Virus           = 29,
+        Spreader        = 30,
         
         /// <summary>
         /// Booster sits at 1000, apart from the board piece numbers.

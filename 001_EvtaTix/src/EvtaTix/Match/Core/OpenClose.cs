@@ -16,13 +16,13 @@ namespace EvtaTix.Match.Core
             SetSprite(info.IsMatchable);
         }
 
-        public override void Matched(bool isAdjacentMatch = false, float visualDelay = 0f, int scoreToShow = 0)
+        public override void Matched(bool isAdjacentMatch = false, float visualDelay = 0f)
         {
             // While closed, a match does nothing: the piece is not removed and no collection event
             // fires.
             if (Info.IsMatchable)
             {
-                base.Matched(isAdjacentMatch, visualDelay, scoreToShow);
+                base.Matched(isAdjacentMatch, visualDelay);
                 RaiseCollectionEvent(visualDelay);
             }
         }
