@@ -62,7 +62,7 @@ public class BoardViewportRenderer : MonoBehaviour
     void Update()
     {
         // This dereferences the board manager, which stays null if no instance existed at Start.
-        if(_currentBoardManager.CurrentSession == null || _currentBoardManager.CurrentSession.CurrentBoardType == BoardType.NONE)
+        if(_currentBoardManager.CurrentSession == null)
         {
             return;
         }

@@ -41,7 +41,7 @@ public class ChestRewardComponent : ComponentController
 
         // Parse chest reward BundleItems from rewards
         _unlimitedLivesMillis =
-            GameStoreData.Instance.GetBundleUnlimitedLivesMillis(bundleId);
+            GameStoreUtils.GetUnlimitedLivesGrantedInMillis(bundleId);
 
         // Check for rewards and infinite lives
         if (rewards == null && _unlimitedLivesMillis == 0)

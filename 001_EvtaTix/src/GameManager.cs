@@ -219,6 +219,9 @@ public class GameManager : PersistentSingletonGameObject<GameManager>
         GameVariables.IdleBaseChestCost = serverData.idleBaseChestCost;
         GameVariables.IdleCoinTapCount = serverData.idleCoinTapCount;
         GameVariables.PuzzleExtraMovesCost = serverData.puzzleExtraMovesCost;
+        GameVariables.PuzzleStarMultipliers = serverData.puzzleStarMultipliers;
+        GameVariables.TempleOfChampionsBonusStars = serverData.templeOfChampionsBonusStars;
+        GameVariables.AllIdleTutStageData = serverData.idleTutorialStages;
 
         // A zero or negative timeout from the server is ignored, and the ads manager keeps its
         // current value.

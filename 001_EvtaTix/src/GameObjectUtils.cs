@@ -8,7 +8,7 @@ public static class GameObjectUtils
     /// <summary>
     /// Puts the object and all its children on the named layer.
     /// </summary>
-    public static void SetGameObjectLayerRecursively(GameObject gameObject, string layerName)
+    public static void SetGameObjectLayerRecursively(this GameObject gameObject, string layerName)
     {
         SetGameObjectLayerRecursively(gameObject, LayerMask.NameToLayer(layerName));
     }

@@ -31,6 +31,9 @@ public class GameVariables
         public int idleBaseChestCost;
         public int idleCoinTapCount;
         public int[] puzzleExtraMovesCost;
+        public float[] puzzleStarMultipliers;
+        public int templeOfChampionsBonusStars;
+        public AllIdleTutorialStageData idleTutorialStages;
     }
 
     public bool AllowUnlimitedLives { get; set; }
@@ -59,6 +62,27 @@ public class GameVariables
     /// pay the last price (PurchaseUtils).
     /// </summary>
     public int[] PuzzleExtraMovesCost { get; set; }
+    /// <summary>
+    /// Each star's share of a level's points, as a multiple of the level's star value, in star
+    /// order (LevelSessionData's boundaries).
+    /// </summary>
+    public float[] PuzzleStarMultipliers { get; set; }
+    /// <summary>
+    /// The stars a Temple of Champions level adds to those won.
+    /// </summary>
+    public int TempleOfChampionsBonusStars { get; set; }
+    /// <summary>
+    /// The idle mode's tutorial steps, stage by stage (TutorialManager).
+    /// </summary>
+    public AllIdleTutorialStageData AllIdleTutStageData { get; set; }
+
+    /// <summary>
+    /// The multiplier of a star; stars past the list take the last one.
+    /// </summary>
+    public float GetPuzzleStarMultiplier(int star)
+    {
+        return PuzzleStarMultipliers[System.Math.Min(star, PuzzleStarMultipliers.Length - 1)];
+    }
 
     /// <summary>
     /// Returns the set for the highest minimum build number not above clientBuildNumber, or null

@@ -12,4 +12,5 @@ public class InboxDataItem
 
     public BundleData Payload;
     public bool HasBeenProcessed;
+    public bool IsGift;
 }

@@ -8,7 +8,7 @@ public static class MathsUtils
     /// Linear remap. For example, 5 in 0..10 maps to 50 in 0..100. If oldMax equals oldMin, the
     /// division yields infinity or NaN.
     /// </summary>
-    public static float ConvertRatio(float oldValue, float oldMax, float oldMin, float newMax, float newMin)
+    public static float ConvertRatio(this float oldValue, float oldMax, float oldMin, float newMax, float newMin)
     {
         float oldRange = (oldMax - oldMin);
         float newRange = (newMax - newMin);

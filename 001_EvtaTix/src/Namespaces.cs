@@ -32,7 +32,6 @@ namespace EvtaTix.Match.Data { }
 namespace EvtaTix.Match.ExportCodecs.v1 { }
 namespace EvtaTix.Match.HelpText { }
 namespace EvtaTix.Match.Levels { }
-namespace EvtaTix.Match.Utilities { }
 namespace EvtaTix.Match.Social { }
 namespace EvtaTix.Match.Unlock { }
 namespace EvtaTix.MatchGame.Core.Gravities { }

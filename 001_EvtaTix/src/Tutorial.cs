@@ -134,7 +134,7 @@ public class Tutorial
             SetupPopup(_data.TextboxPosition, buttonAction);
         }
 
-        if(_data.BoosterType != BoosterType.NONE && _data.PassCondition == PassCondition.SelectBooster)
+        if(_data.BoosterType != BoosterType.INVALID && _data.PassCondition == PassCondition.SelectBooster)
         {
             int activeBoosterAmount = SingletonGameObject<GameManager>.Instance.LevelSessionData.GetAvailableInLevelBoosterQuantity(_data.BoosterType);
             // The player is given one free unit only when they have none, so the highlighted

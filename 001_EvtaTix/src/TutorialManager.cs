@@ -276,7 +276,7 @@ public class TutorialManager
 
     private void HandleLevelEvent(LevelEvent evt)
     {
-        if (evt.Type == LevelEvent.EventType.INIT_COMPLETE)
+        if (evt.Type == LevelEvent.EventType.Start)
         {
             // Board tutorials are rebuilt for every level; the camera is created once and reused
             // across levels.
@@ -331,7 +331,7 @@ public class TutorialManager
 
     private void ReadMapTuts(int locationId)
     {
-        GameManager.Instance.LevelDataManager.GetDataById(locationId, (data) =>
+        LevelData data = GameManager.Instance.LevelDataManager.GetDataById(locationId);
         {
             if (data == null)
             {
@@ -346,7 +346,7 @@ public class TutorialManager
 
             GetMapTuts(data.LevelProfile.MapTutorials);
 
-        });
+        }
     }
 
     private void OnBoardReady(BoardStateEvent evt)

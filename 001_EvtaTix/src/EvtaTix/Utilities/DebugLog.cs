@@ -15,6 +15,11 @@ namespace EvtaTix.Utilities
             UnityEngine.Debug.LogWarning(message);
         }
 
+        public static void LogWarning(object message, UnityEngine.Object context)
+        {
+            UnityEngine.Debug.LogWarning(message, context);
+        }
+
         public static void LogError(object message)
         {
             UnityEngine.Debug.LogError(message);

@@ -1963,6 +1963,51 @@ namespace EvtaTix.Match.Core
             return _conveyorBelts;
         }
 
+        /// <summary>
+        /// Belts with a node inside the visible area (the board tutorial highlights them).
+        /// </summary>
+        public List<Conveyor> GetAllVisibleConveyorBelts()
+        {
+            return _conveyorBelts.FindAll(belt => belt.Info.LinkedNodes.Exists(node => CurrentVisibleArea.InsideVisibleArea(node.Position.row, node.Position.column)));
+        }
+
+        /// <summary>
+        /// The board tutorial's names for the size: columns across, rows up.
+        /// </summary>
+        public int Width { get { return ColCount; } }
+        public int Height { get { return RowCount; } }
+
+        public Collector[,] Collectors { get { return _collectors; } }
+
+        /// <summary>
+        /// The pieces standing on a behind-board piece, visible ones only.
+        /// </summary>
+        public List<BoardBaseObject> GetAllPieceOnBehindBoardPieces()
+        {
+            return GetAllVisiblePieces().FindAll(piece => GetBehindBoardPiece(piece.Info.Row, piece.Info.Column) != null);
+        }
+
+        public List<BoardBaseObject> GetAllCagedPieces()
+        {
+            return GetAllVisiblePieces().FindAll(piece => piece.IsCaged);
+        }
+
+        /// <summary>
+        /// The portals at the ends of the slots' tunnels, each once.
+        /// </summary>
+        public List<Portal> GetAllPortals()
+        {
+            var portals = new List<Portal>();
+            foreach (var slot in _slots)
+            {
+                if (slot != null && slot.Tunnel != null && slot.Tunnel.Portal != null && !portals.Contains(slot.Tunnel.Portal))
+                {
+                    portals.Add(slot.Tunnel.Portal);
+                }
+            }
+            return portals;
+        }
+
         /**
          * Swappers in BehindBoard will swap 2 of them together each time the board stops
          * Return true if swapped happens

@@ -50,7 +50,12 @@ namespace EvtaTix.Match.Core
         /// <summary>
         /// Booster sits at 1000, apart from the board piece numbers.
         /// </summary>
-        Booster         = 1000
+        Booster         = 1000,
+
+        /// <summary>
+        /// No type: a tutorial step that highlights no piece type (TutorialData).
+        /// </summary>
+        NONE            = -1
 
     }
 }

@@ -29,7 +29,9 @@ namespace EvtaTix.Match.Core
         CHARACTER_BOOST                 = 1003,
         
         // Booster that grants extra move
-        EXTRA_MOVE                      = 1004
+        EXTRA_MOVE                      = 1004,
+
+        MATCH4_RANDOM_REPLACEMENT       = 1005
         
     }
 }

@@ -9,7 +9,7 @@ namespace EvtaTix.Match.Core
         /// <summary>
         /// EXTRA_MOVE counts as pre-level here but is not in AvailableOrderedPreLevelBoosters.
         /// </summary>
-        public static bool IsBoosterTypePreLevel(BoosterType boosterType)
+        public static bool IsBoosterTypePreLevel(this BoosterType boosterType)
         {
             switch (boosterType)
             {

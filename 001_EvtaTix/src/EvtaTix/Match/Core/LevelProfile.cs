@@ -14,6 +14,8 @@ namespace EvtaTix.Match.Core
             AllLevelVariations = new List<SingleLevelProfile>();
             AllowedBoosters = new List<BoosterType>();
             PrelevelBoosters = new List<BoosterType>();
+            Tutorials = new List<TutorialData>();
+            MapTutorials = new List<MapTutorialData>();
         }
 
         public List<SingleLevelProfile> AllLevelVariations { get; set; }
@@ -21,6 +23,13 @@ namespace EvtaTix.Match.Core
         public List<BoosterType> AllowedBoosters { get; set; }
 
         public List<BoosterType> PrelevelBoosters { get; set; }
+
+        /// <summary>
+        /// The level's board tutorial steps and the map's steps after it (TutorialManager).
+        /// </summary>
+        public List<TutorialData> Tutorials { get; set; }
+
+        public List<MapTutorialData> MapTutorials { get; set; }
 
         /// <summary>
         /// Bits of BoardVariations.

@@ -11,7 +11,7 @@ namespace EvtaTix.Match.Core
     {
         public Transform CachedTransform { get { return transform; } }
 
-        public SpriteRenderer PortalRenderer { get { return GetComponent<SpriteRenderer>(); } }
+        public GameObject PortalRenderer { get { return gameObject; } }
 
         public bool IsOpened { get; private set; }
 

@@ -64,6 +64,11 @@ namespace EvtaTix.Match.Core
         // board this piece belongs to
         private Board _board;
 
+        /// <summary>
+        /// The board the slot stands on (SlotBGSprites looks at its neighbours there).
+        /// </summary>
+        public Board Board { get { return _board; } }
+
         // cached transform of this board object
         private Transform _thisTransform;
 

@@ -101,6 +101,12 @@ namespace EvtaTix.Match.UI
 
         public bool IsPowerCharged { get { return _powerReady; } }
 
+        /// <summary>
+        /// The star bar and the moves counter, as the board tutorial points its arrow at them.
+        /// </summary>
+        public Pantheon.StarBar StarBar { get { return GetComponentInChildren<Pantheon.StarBar>(true); } }
+        public GameObject MovesUI { get { return _movesLabel.gameObject; } }
+
         public float GetTopHeight()
         {
             return _dividerBar.sizeDelta.y;
