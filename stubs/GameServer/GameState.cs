@@ -70,7 +70,11 @@ namespace GameServer
         /// </summary>
         public Dictionary<string, List<StoreListingSkuDto>> Storefronts { get; } = new Dictionary<string, List<StoreListingSkuDto>>
         {
-            ["Main"] = new List<StoreListingSkuDto> { Listing("GemsSmall", "com.tornevik.pantheon.gems.small", "USD", 199, "Gem", 100) },
+            ["Main"] = new List<StoreListingSkuDto>
+            {
+                Listing("GemsSmall", "com.tornevik.pantheon.gems.small", "USD", 199, "Gem", 100),
+                Listing("SingleBreakerPack", null, "Gem", 30, "SingleBreaker", 3),
+            },
             ["Lives"] = new List<StoreListingSkuDto> { Listing("RefillLives", null, "Gem", 20, "Life", 5) }
         };
         public string StoreVersion { get; set; } = "1";

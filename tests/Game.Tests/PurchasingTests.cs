@@ -74,7 +74,7 @@ namespace Game.Tests
                 Assert.True(ServicesHost.RunUntil(() => changed && !storefronts.IsUpdatingStoreListings));
 
                 var listings = storefronts.GetSkusForStorefront("Main").ToList();
-                Assert.Equal(new[] { "GemsSmall" }, listings.Select(l => l.Name));
+                Assert.Equal(new[] { "GemsSmall", "SingleBreakerPack" }, listings.Select(l => l.Name));
                 Assert.Equal("$0.99", purchases.GetLocalizedPrice(listings[0]));
                 Assert.Equal(TestStore.ListPrice, purchases.GetLocalizedPriceDecimal(listings[0]));
                 Assert.Equal("USD", purchases.GetLocalCurrencyIso(listings[0]));
