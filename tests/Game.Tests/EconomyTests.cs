@@ -45,6 +45,53 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Buys the Main storefront's SingleBreakerPack (30 gems for 3 single breakers) with the gems the server
+        /// holds, as the store does; what the callback was handed, or null when it was not called.
+        /// </summary>
+        private static InventoryAdjustmentDto PurchaseWithGems(ServicesHost host, int gems)
+        {
+            host.SignUp("gems@example.com", "secret");
+            CommonServiceFactory.Register(new PantheonNetworkRequestFactory());
+            host.Server.State.Inventory["Gem"] = gems;
+            InventoryAdjustmentDto credited = null;
+            new PurchaseManager().PurchaseWithGems("SingleBreakerPack", credit => credited = credit);
+            // The purchase, then the inventory that PurchaseManager reloads after it.
+            Assert.True(ServicesHost.RunUntil(() => host.Server.State.Log.Contains("POST store/internal/purchase")
+                && (credited == null || host.Server.State.Log.Contains("GET inventory/me/inventory"))));
+            ServicesHost.RunUntil(() => false, 0.5);
+            return credited;
+        }
+
+        [Fact]
+        public void AGemPurchaseTakesTheGemsGivesTheItemsAndReloadsTheInventory()
+        {
+            using (var host = new ServicesHost())
+            {
+                InventoryAdjustmentDto credited = PurchaseWithGems(host, 50);
+
+                Assert.Equal("SingleBreaker", Assert.Single(credited.Adjustments).CommodityKey);
+                Assert.Equal(20, host.Server.State.Inventory["Gem"]);
+                Assert.Equal(3, host.Server.State.Inventory["SingleBreaker"]);
+                Inventory inventory = CommonServiceFactory.GetService<InventoryService>().Inventory;
+                Assert.Equal(20, inventory.GetQuantity("Gem"));
+                Assert.Equal(3, inventory.GetQuantity("SingleBreaker"));
+            }
+        }
+
+        [Fact]
+        public void AGemPurchaseWithTooFewGemsIsRefusedWithNothingTakenOrGiven()
+        {
+            using (var host = new ServicesHost())
+            {
+                Assert.Null(PurchaseWithGems(host, 29));
+
+                Assert.Equal(29, host.Server.State.Inventory["Gem"]);
+                Assert.False(host.Server.State.Inventory.ContainsKey("SingleBreaker"));
+                Assert.DoesNotContain("GET inventory/me/inventory", host.Server.State.Log);
+            }
+        }
+
         [Fact]
         public void AWeightedTableDrawsEachEntryByItsWeight()
         {
