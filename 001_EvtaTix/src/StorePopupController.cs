@@ -112,7 +112,8 @@ public class StorePopupController : PopupController
 
 	/// <summary>
 	/// A pack with an app-store sku goes to the platform store; the others are bought with gems
-	/// on the server, or, short of gems, the store turns to the gem packs.
+	/// on the server, or, short of gems, NotEnoughResourcesPopupController offers to make up the
+	/// difference and buys the pack once that is confirmed.
 	/// </summary>
 	public void OnBuy(string listingName)
 	{
@@ -132,11 +133,17 @@ public class StorePopupController : PopupController
 		Inventory inventory = CommonServiceFactory.GetService<InventoryService>().Inventory;
 		if (listing.Debit.Adjustments.Any(a => inventory.GetQuantity(a.CommodityKey) < a.Quantity))
 		{
-			_hardCurrency = true;
-			ShowListings();
+			// The listing is the bundle PurchaseManager registered under its name.
+			SingletonGameObject<UIManager>.Instance.OpenPopup<NotEnoughResourcesPopupController>()
+				.Init(listing.Name.ToUpper(), () => PurchaseWithGems(listing));
 			return;
 		}
 
+		PurchaseWithGems(listing);
+	}
+
+	private void PurchaseWithGems(StoreListingSkuDto listing)
+	{
 		SetInteractablesEnabled(false);
 		InAppPurchaseManager.Instance.PurchaseManager.PurchaseWithGems(listing.Name, credit =>
 		{
