@@ -8,6 +8,14 @@ using TorneVik.Common;
 /// </summary>
 public class InventoryManager
 {
+    /// <summary>
+    /// Each reload of the services' inventory is told to the panels as the player's inventory update.
+    /// </summary>
+    public InventoryManager()
+    {
+        DomainEvents.RegisterDomainEventHandler<InventoryUpdatedEvent>(e => Events.Instance.Raise(new PlayerInventoryUpdatedEvent()));
+    }
+
     public int GetGemsQuantity()
     {
         return GetCommodityItemQuantity(Currency.Gem);
