@@ -76,6 +76,11 @@ namespace GameServer
             public Dictionary<string, int> otherReward { get; set; } = new Dictionary<string, int>();
         }
 
+        /// <summary>
+        /// The rewarded videos a player may watch a day for each reward; none is ever shown here.
+        /// </summary>
+        public const int AdsADay = 5;
+
         private static readonly Random Random = new Random();
 
         public static void Add(Server server)
@@ -93,7 +98,11 @@ namespace GameServer
 
             // Incentivised ads: the server notes the view it is told of; no ad network fills here
             server.Post("game/ad/init", r => TransactionRoutes.Json(new Dictionary<string, object>()), needsUser: false);
-            server.Get("game/ad/caps", r => TransactionRoutes.Json(new { currencyTypeStatuses = new Dictionary<string, object>() }), needsUser: false);
+            server.Get("game/ad/caps", r => TransactionRoutes.Json(new
+            {
+                currencyTypeStatuses = new[] { "INCENTIVIZED_HARD_CURRENCY", "INCENTIVIZED_LIVES" }
+                    .ToDictionary(type => type, type => new { dailyLimit = AdsADay, currentDailyCount = 0 }),
+            }), needsUser: false);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace GameServer
             // Connection test and experiments
             server.Map("HEAD", "game/time", r => Json(string.Empty), needsUser: false);
             server.Post("game/player/leanplum/startSession", r => Json(new Dictionary<string, object>()), needsUser: false);
-            server.Get("game/player/leanplum/getVars", r => Json(new { response = new[] { new { vars = new Dictionary<string, object>() } } }), needsUser: false);
+            server.Get("game/player/leanplum/getVars", r => Json(new { response = new[] { new { vars = ExperimentVariables } } }), needsUser: false);
 
             // Economy: bundles by type, exchange rates, and the tags of every item the player can hold
             server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
@@ -56,10 +56,22 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The experiment variables the player is given: the features a missing variable turns off (the daily
+        /// spin, the life lifter) on, and the rewarded videos offered for gems and lives.
+        /// </summary>
+        public static readonly Dictionary<string, object> ExperimentVariables = new Dictionary<string, object>
+        {
+            { "enable_dailyspin", true },
+            { "enable_life_lifter_purchase", true },
+            { "ads_video_hardcurrency_enabled", true },
+            { "ads_video_lives_enabled", true },
+        };
+
+        /// <summary>
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
-        internal static Dictionary<string, int> Items(GameState state)
+        public static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {
@@ -69,7 +81,7 @@ namespace GameServer
             return (Dictionary<string, int>)items;
         }
 
-        internal static Dictionary<string, object> Lives(GameState state)
+        public static Dictionary<string, object> Lives(GameState state)
         {
             if (!state.Progress.TryGetValue(LivesKey, out object lives))
             {
