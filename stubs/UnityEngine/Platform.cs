@@ -258,11 +258,14 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T Call<T>(string methodName, params object[] args) { return Result<T>(); }
         public void Call(string methodName, params object[] args) { }
-        public T Get<T>(string fieldName) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+        public T Get<T>(string fieldName) { return Result<T>(); }
+        public T GetStatic<T>(string fieldName) { return Result<T>(); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(); }
+
+        // No Java runs here: a Java object asked for is a plain one, any other value its default.
+        private static T Result<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
         public void CallStatic(string methodName, params object[] args) { }
         public void Dispose() { }
     }

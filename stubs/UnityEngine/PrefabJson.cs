@@ -108,7 +108,12 @@ namespace UnityEngine
                     {
                         if (Object.IsAlive(f.GetValue(c) as Object)) continue;
                         Type t = f.FieldType;
-                        if (Placeholders.IsArt(t)) f.SetValue(c, Placeholders.Create(t, f.Name));
+                        // A serialized list or array that nothing filled is empty, as Unity serializes it, never null.
+                        if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+                        {
+                            if (f.GetValue(c) == null) f.SetValue(c, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t));
+                        }
+                        else if (Placeholders.IsArt(t)) f.SetValue(c, Placeholders.Create(t, f.Name));
                         else if (depth < 2 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
                         {
                             var holder = new GameObject(f.Name, typeof(RectTransform));
@@ -192,10 +197,14 @@ namespace UnityEngine
                 FieldInfo field = f;
                 object value = Convert(p.Value, f.FieldType, ctx, v => field.SetValue(target, v));
                 if (value != Deferred) f.SetValue(target, value);
+                // A struct is copied in: once the references inside it resolve, it is copied in again.
+                if (IsStruct(f.FieldType)) ctx.References.Add(() => field.SetValue(target, value));
             }
         }
 
         private static readonly object Deferred = new object();
+
+        private static bool IsStruct(Type t) { return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t != typeof(decimal); }
 
         private static object Convert(JsonElement e, Type t, Context ctx, Action<object> setLater)
         {
@@ -226,6 +235,7 @@ namespace UnityEngine
                     if (!t.IsArray) list.Add(elementType.IsValueType ? Activator.CreateInstance(elementType) : null);
                     object v = Convert(items[i], elementType, ctx, x => list[index] = x);
                     if (v != Deferred) list[i] = v;
+                    if (IsStruct(elementType)) ctx.References.Add(() => list[index] = v);
                 }
                 return list;
             }
