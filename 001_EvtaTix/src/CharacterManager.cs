@@ -68,7 +68,6 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
         {
             _selectedCharacter = PlayerPrefs.GetString(SelectedCharacterKey);
         }
-        CurrentAbility = GetSelectedPower(_selectedCharacter);
     }
 
     public override void OnDestroy()
@@ -92,6 +91,7 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
             characterOutfits.AddRange(outfits.FindAll(outfit => outfit.StartsWith(character + "_")));
             _outfitsByCharacter[character] = characterOutfits;
         }
+        CurrentAbility = GetSelectedPower(_selectedCharacter);
         Events.Instance.Raise(new CharactersRetrievedEvent());
     }
 
@@ -203,12 +203,13 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
     }
 
     /// <summary>
-    /// A character's power until the player equips another: the first power, as the board starts
-    /// with it.
+    /// A character's power until the player equips another: the one its prefab carries.
     /// </summary>
     public CharacterAbility GetDefaultCharacterPower(string character)
     {
-        return default(CharacterAbility);
+        GameObject prefab = GetCharacterPrefab(character);
+        SplitScreenCharacter runner = prefab != null ? prefab.GetComponent<SplitScreenCharacter>() : null;
+        return runner != null ? runner.AbilityPower : default(CharacterAbility);
     }
 
     public CharacterAbility GetSelectedPower(string character)
@@ -235,8 +236,26 @@ public class CharacterManager : SingletonGameObject<CharacterManager>
         return (BoosterType)((int)ability + (int)BoosterType.SINGLE_BREAKER);
     }
 
+    /// <summary>
+    /// The selected outfit's prefab as the characters' content holds it; the scene's own prefab
+    /// where the content has none.
+    /// </summary>
     public GameObject GetSelectedCharacterPrefab()
     {
-        return _characterPrefab;
+        GameObject prefab = GetCharacterPrefab(GetCurrentOutfit());
+        return prefab != null ? prefab : _characterPrefab;
+    }
+
+    /// <summary>
+    /// A character's or outfit's prefab; one that ships with the build is loaded on first ask.
+    /// </summary>
+    private GameObject GetCharacterPrefab(string outfit)
+    {
+        if (!SingletonGameObject<GameManager>.Exists)
+        {
+            return null;
+        }
+        CharacterContentManager.Instance.LoadPrebundledCharacterElements(new List<string> { outfit });
+        return CharacterContentManager.Instance.GetPrefab(outfit);
     }
 }

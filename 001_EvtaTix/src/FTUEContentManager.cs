@@ -34,7 +34,14 @@ public class FTUEContentManager : BaseContentManager<FTUEItemEntry>
         public bool isStatic;
     }
 
-    private Dictionary<string, BundledContentInfo> _appBundledContentPaths;
+    // Keys are asset file names matched against contentName; entries with isStatic false load
+    // only on request as region content. Filled where it is declared: Initialize runs from the
+    // base constructor, before this class's constructor body, and reads it.
+    private Dictionary<string, BundledContentInfo> _appBundledContentPaths = new Dictionary<string, BundledContentInfo>
+    {
+        { "map_r1_jungle_ftue.asset", new BundledContentInfo { path = "Redemption/FTUEContent/Map_R1_Jungle_FTUE", isStatic = false } },
+        { "noregion_ftue.asset", new BundledContentInfo { path = "Redemption/FTUEContent/NoRegion_FTUE", isStatic = true } },
+    };
     #endregion
 
     #region Static Variables/Functions
@@ -62,11 +69,6 @@ public class FTUEContentManager : BaseContentManager<FTUEItemEntry>
 
     public FTUEContentManager()
     {
-        _appBundledContentPaths = new Dictionary<string, BundledContentInfo>();
-        // Keys are asset file names matched against contentName; entries with isStatic false load
-        // only on request as region content.
-        _appBundledContentPaths.Add("map_r1_jungle_ftue.asset", new BundledContentInfo { path = "Redemption/FTUEContent/Map_R1_Jungle_FTUE", isStatic = false });
-        _appBundledContentPaths.Add("noregion_ftue.asset", new BundledContentInfo { path = "Redemption/FTUEContent/NoRegion_FTUE", isStatic = true });
     }
 
     #region Abstract Implementation 

@@ -431,6 +431,13 @@ public class StartupManager : MonoBehaviour
 
     private void OnStoreDataLoadedSuccessfully(StoreDataUpdatedEvent ev)
     {
+        // PurchaseManager raises the same event for its storefronts, which may come first; the
+        // phase waits for the store's own data, which the player's inventory is read against.
+        if (!StoreManager.Instance.AllDataLoaded)
+        {
+            return;
+        }
+
         Events.Instance.RemoveListener<StoreDataUpdatedEvent>(OnStoreDataLoadedSuccessfully);
 
         _phaseCompletionTracker.MarkConditionComplete(StartupPhase.StoreData);

@@ -420,7 +420,9 @@ public class TutorialManager
 
     private void SceneLoaded(SceneTypeLoadEvent sceneEvent)
     {
-        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP)
+        // The map's tutorials follow the puzzle the player is on, known once the puzzle progress
+        // has arrived.
+        if (sceneEvent.Event == SceneTypeLoadEvent.EventType.MAP && GameManager.Instance.PuzzleProgressManager.IsInit())
         {
             _mapTutorialsAfterCurrentLevel.Clear();
             int locationIndex = GameManager.Instance.PuzzleProgressManager.GetCurrentLocationIndex();

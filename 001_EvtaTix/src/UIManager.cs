@@ -416,8 +416,9 @@ public class UIManager : SingletonGameObject<UIManager>
         // popup leaves the canvas hierarchy at once.
         popup.transform.SetParent(null);
 
-        // The close event carries no controller; listeners cannot tell which popup closed.
-        Events.Instance.Raise(new PopupEvent(null, PopupEvent.EventType.ClosePopup));
+        // The close event carries the popup that closed (TutorialManager waits on the offline
+        // notice's).
+        Events.Instance.Raise(new PopupEvent(popup, PopupEvent.EventType.ClosePopup));
 
         // Releasing after removal from ActivePopups lets RefreshScrim move the scrim onto the next
         // blocker in the same call.

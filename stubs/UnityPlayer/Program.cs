@@ -3,7 +3,7 @@
 // GameObject with FirstSceneManager) and runs the frame loop.
 //
 //   dotnet run --project stubs/UnityPlayer -- [--frames N | --seconds S] [--input FILE] [--scene NAME]
-//                                             [--level FILE [--runs N]] [--folder DIR ...] [--fast]
+//                                             [--level FILE [--runs N]] [--folder DIR ...] [--fast] [--no-server]
 using System;
 using System.Globalization;
 using System.IO;
@@ -14,7 +14,7 @@ namespace UnityPlayer
     public static class Program
     {
         private const string Usage =
-            "usage: UnityPlayer [--frames N | --seconds S] [--input FILE] [--scene NAME] [--level FILE [--runs N]] [--folder DIR ...] [--fast]\n" +
+            "usage: UnityPlayer [--frames N | --seconds S] [--input FILE] [--scene NAME] [--level FILE [--runs N]] [--folder DIR ...] [--fast] [--no-server]\n" +
             "  --frames N    frames to run (default 600, ten seconds at 60 frames a second)\n" +
             "  --seconds S   game seconds to run instead\n" +
             "  --input FILE  input script, one line a touch: <frame> click|down|move|up <x> <y> or <name/path>,\n" +
@@ -24,13 +24,14 @@ namespace UnityPlayer
             "  --runs N      how many times the AI plays the --level file (default 1; 0: the input script plays)\n" +
             "  --folder DIR  a folder the level editor's tools work on, handed to their file browser in the order\n" +
             "                they ask (RandomLevelEditor), or the levels CheckIfLevelsHavePreGameBooster scans; repeatable\n" +
-            "  --fast        do not keep frames to the clock";
+            "  --fast        do not keep frames to the clock\n" +
+            "  --no-server   start no game server stand-in: the game finds its server down";
 
         public static int Main(string[] args)
         {
             int frames = 600;
             string input = null, scene = Player.FirstScene;
-            bool fast = false;
+            bool fast = false, noServer = false;
             try
             {
                 for (int i = 0; i < args.Length; i++)
@@ -45,6 +46,7 @@ namespace UnityPlayer
                         case "--runs": Scenes.LevelTestRuns = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
                         case "--folder": Player.Folders.Add(Path.GetFullPath(args[++i])); break;
                         case "--fast": fast = true; break;
+                        case "--no-server": noServer = true; break;
                         case "--help": Console.WriteLine(Usage); return 0;
                         default: throw new ArgumentException("unknown option " + args[i]);
                     }
@@ -63,8 +65,10 @@ namespace UnityPlayer
                 Console.Error.WriteLine("no scene " + scene);
                 return 2;
             }
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", StartGameServer());
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", noServer ? UnusedUrl() : StartGameServer());
             Player.Boot(scene, input != null ? File.ReadAllLines(input) : null);
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
+                Console.WriteLine("UnityPlayer: scene " + loaded.name + " loaded (" + mode + ") at frame " + Time.frameCount);
             EngineHost.PaceRealTime = !fast;
             EngineHost.Run(frames);
             Console.WriteLine("UnityPlayer: ran " + Time.frameCount + " frames, " + Time.time.ToString("0.00", CultureInfo.InvariantCulture)
@@ -84,5 +88,15 @@ namespace UnityPlayer
         }
 
         private static void StopGameServer() { _server?.Stop(); }
+
+        /// <summary>An address of 127.0.0.1 where nothing listens.</summary>
+        private static string UnusedUrl()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return "http://127.0.0.1:" + port;
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace UnityPlayer
                 "EvtaTix.TransactionServer.GameDataTransactionManager", "EvtaTix.TransactionServer.PlayerTransactionManager",
                 "EvtaTix.TransactionServer.GuildTransactionManager", "EvtaTix.TransactionServer.UserDataTransactionManager",
                 "EvtaTix.Store.StoreManager", "SocialManager", "PlayerEventsManager", "NotificationsManager",
-                "RandomNumberManager", "PoolingManager", "SequenceManager", "UnityEngine.EventSystems.EventSystem",
+                "RandomNumberManager", "PoolingManager", "SequenceManager", "CharacterManager", "UnityEngine.EventSystems.EventSystem",
             })
             {
                 var child = new GameObject(ShortName(manager), typeof(RectTransform));
@@ -46,6 +46,13 @@ namespace UnityPlayer
             if (sceneManager != null)
             {
                 Set(root.transform.Find("GameSceneManager").GetComponent(sceneManager), "_bundledMapScenes", new System.Collections.Generic.List<string> { FirstMapScene });
+            }
+
+            // The runner the player starts with, as the scene sets it (it ships with the build: BundledCharacters).
+            Type characterManager = EngineHost.FindType("CharacterManager");
+            if (characterManager != null)
+            {
+                Set(root.transform.Find("CharacterManager").GetComponent(characterManager), "_selectedCharacter", "SCARLETT_FOX");
             }
 
             // GameManager goes last, so that its Awake finds the managers above.

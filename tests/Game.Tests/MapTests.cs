@@ -23,6 +23,7 @@ namespace Game.Tests
 
         public MapTests()
         {
+            GameLaunch.New();
             EngineHost.Reset();
             EngineHost.PaceRealTime = true;
             _server = Server.Start();
@@ -31,6 +32,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            GameLaunch.End();
             EngineHost.Quit();
             EngineHost.PaceRealTime = false;
             _server.Stop();

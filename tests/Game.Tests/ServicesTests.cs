@@ -25,6 +25,13 @@ namespace Game.Tests
         public ServicesHost()
         {
             EngineHost.Reset();
+            // The services are one per process: a game a test started before may have left them running.
+            if (TorneVikServices.IsInitialized)
+            {
+                var shutDown = false;
+                TorneVikServices.ShutDown(() => shutDown = true);
+                Assert.True(RunUntil(() => shutDown));
+            }
             Server = Server.Start();
             var gameObject = new GameObject("TorneVikBootstrap");
             Runner = gameObject.AddComponent<BackgroundWork>();

@@ -1,18 +1,73 @@
+using System;
 using System.Collections.Generic;
+using GameServer;
+using TorneVik.Client.Services;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityPlayer;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The start-up chain (001): the phase tracker StartupManager waits on.
+    /// The start-up chain (001): the phase tracker StartupManager waits on, and the game started as the player
+    /// starts it, from FirstSceneManager, against the game-server stand-in.
     /// </summary>
-    public class StartupTests
+    /// <summary>
+    /// What is one per process and starts anew with each launch of the game on a device: the client services and
+    /// the Facebook SDK. A test that starts the game calls New first (another test's game may have left them
+    /// running) and End once done.
+    /// </summary>
+    public static class GameLaunch
+    {
+        public static void New()
+        {
+            End();
+            typeof(Facebook.Unity.FB).GetProperty("IsInitialized").SetValue(null, false);
+        }
+
+        public static void End()
+        {
+            if (TorneVikServices.IsInitialized)
+            {
+                TorneVikServices.ShutDown();
+            }
+        }
+    }
+
+    [Collection(UnityEngineCollection.Name)]
+    public class StartupTests : IDisposable
     {
         private enum Phase
         {
             ConnectionTest,
             Authentication,
             GameVariables,
+        }
+
+        private Server _server;
+
+        public void Dispose()
+        {
+            if (_server == null)
+            {
+                return;
+            }
+            GameLaunch.End();
+            EngineHost.Quit();
+            EngineHost.PaceRealTime = false;
+            _server.Stop();
+        }
+
+        /// <summary>The player's start with the input script given, against a new game server stand-in.</summary>
+        private void Boot(params string[] inputScript)
+        {
+            GameLaunch.New();
+            _server = Server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            EngineHost.PaceRealTime = true;
+            Player.Boot(Player.FirstScene, inputScript);
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null && SingletonGameObject<StartupManager>.Exists, 60));
         }
 
         [Fact]
@@ -38,6 +93,44 @@ namespace Game.Tests
             Assert.Equal(1, completions);
             Assert.True(tracker.AllConditionsMet);
             Assert.Equal(100f, tracker.PercentPhasesComplete);
+        }
+
+        [Fact]
+        public void FromTheFirstSceneTheStartUpCompletesAndPlayTappedEarlyOpensTheFirstRegionsMap()
+        {
+            // The play button is tapped while the start-up still runs: the map waits for the start-up.
+            Boot("30 click StartupScreen/PlayButton");
+            bool startupComplete = false;
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+
+            Assert.True(EngineHost.RunUntil(() => startupComplete, 1800));
+            Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.FirstMapScene && SingletonGameObject<MapController>.Exists, 600));
+            EngineHost.Run(10);
+
+            Assert.Equal(GameSceneManager.SceneType.MapScene, SingletonGameObject<GameSceneManager>.Instance.CurrentSceneType);
+            Assert.Equal(1, SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId);
+            // The store's data came before the player's inventory, which is read against it.
+            Assert.Equal(50, EvtaTix.Store.GameStoreData.Instance.GetHardCurrencyBalance());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<ErrorPopupController>());
+        }
+
+        [Fact]
+        public void AClientBelowTheServersMinimumVersionIsAskedToUpdateAndTheStartUpStops()
+        {
+            Boot();
+            // The server's game variables, for every build, ask for a build above this client's.
+            int minimum = SingletonGameObject<GameManager>.Instance.ClientBuildNumber + 1;
+            string variables = "{\"0\": {\"allowUnlimitedLives\": false, \"minClientVersion\": " + minimum + "}}";
+            _server.Get("assets/{version}/Variables/variables.json", r => new RawReply { Body = System.Text.Encoding.UTF8.GetBytes(variables) }, needsUser: false);
+            bool startupComplete = false;
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+
+            Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<ClientUpdatePopupController>() != null, 1800));
+            EngineHost.Run(120);
+
+            Assert.Equal(minimum, SingletonGameObject<GameManager>.Instance.GameVariables.MinimumClientVersion);
+            Assert.False(startupComplete);
+            Assert.Equal("Startup", SceneManager.GetActiveScene().name);
         }
     }
 }

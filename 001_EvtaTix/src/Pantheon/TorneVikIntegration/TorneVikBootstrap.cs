@@ -86,6 +86,25 @@ namespace Pantheon.TorneVikIntegration
 			CommonServiceFactory.Register<PantheonNetworkRequestFactory>(networkRequestFactory);
 		}
 
+		/// <summary>
+		/// A device whose services hold no user yet (none kept from an earlier run) starts as a new
+		/// guest, as the parts that wait on UserService.IsLoggedIn need one.
+		/// </summary>
+		private System.Collections.IEnumerator Start()
+		{
+			yield return new WaitUntil(() => TorneVikServices.IsInitialized);
+			if (!UserService.Instance.IsLoggedIn)
+			{
+				UserService.Instance.Create(error =>
+				{
+					if (error != null)
+					{
+						DebugLog.LogError("Could not create the services' guest user: " + error);
+					}
+				});
+			}
+		}
+
 		private DeviceInfo BuildDeviceInfo(int gamesEnum, string bundle, BuildType buildType)
 		{
 			UnityDeviceInfo deviceInfo = new UnityDeviceInfo(gamesEnum, bundle, buildType);
