@@ -21,10 +21,25 @@ public class InventoryManager
         return GetCommodityItemQuantity(Currency.Gem);
     }
 
+    /// <summary>
+    /// 0 while the device holds no inventory yet: it is loaded then, and the panels are told when it is in.
+    /// </summary>
     public int GetCommodityItemQuantity(string commodityKey)
     {
-        return CommonServiceFactory.GetService<InventoryService>().Inventory.GetQuantity(commodityKey);
+        Inventory inventory = CommonServiceFactory.GetService<InventoryService>().Inventory;
+        if (inventory == null)
+        {
+            if (!_loading)
+            {
+                _loading = true;
+                RequestManager.UpdateInventory(() => _loading = false);
+            }
+            return 0;
+        }
+        return inventory.GetQuantity(commodityKey);
     }
+
+    private bool _loading;
 
     /// <summary>
     /// The most lives the player can hold, as the transaction server reports them.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using EvtaTix.Store;
 using I2.Loc;
 using TorneVik.Client.Purchasing;
 using TorneVik.Client.Services;
@@ -133,9 +134,15 @@ public class StorePopupController : PopupController
 		Inventory inventory = CommonServiceFactory.GetService<InventoryService>().Inventory;
 		if (listing.Debit.Adjustments.Any(a => inventory.GetQuantity(a.CommodityKey) < a.Quantity))
 		{
-			// The listing is the bundle PurchaseManager registered under its name.
+			// The listing is the bundle PurchaseManager registers under its name; the store's own data,
+			// reloaded after it, clears the registry.
+			string bundleId = listing.Name.ToUpper();
+			if (!GameStoreData.Instance.ItemExists(bundleId))
+			{
+				GameStoreData.Instance.RegisterBundle(new BundleInfo(listing));
+			}
 			SingletonGameObject<UIManager>.Instance.OpenPopup<NotEnoughResourcesPopupController>()
-				.Init(listing.Name.ToUpper(), () => PurchaseWithGems(listing));
+				.Init(bundleId, () => PurchaseWithGems(listing));
 			return;
 		}
 
