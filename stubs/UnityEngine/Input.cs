@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Input (the device): touches, mouse buttons and keys come from the input
 // script the player is given, one line a touch: "<frame> <action> <x> <y>" or "<frame> <action> <name/path>".
 // Actions: click (down at the frame, up the next), down, move, up, key <KeyCode> (down, up the next
-// frame), type <name/path> <text> (an InputField's text as typed). With no script there is no input.
+// frame), type <name/path> <text> (an InputField's text as typed, or the Dropdown's option of that text
+// chosen). With no script there is no input.
 // A press reaches the UI through the EventSystem's pointer (EventSystems.cs).
 using System;
 using System.Collections.Generic;
@@ -188,6 +189,13 @@ namespace UnityEngine
                 {
                     string[] parts = line.Text.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
                     GameObject target = FindByPath(parts[0]) ?? throw new ArgumentException("no object " + parts[0]);
+                    UI.Dropdown dropdown = target.GetComponent<UI.Dropdown>();
+                    if (dropdown != null)
+                    {
+                        int option = dropdown.options.FindIndex(o => o.text == (parts.Length > 1 ? parts[1] : ""));
+                        dropdown.value = option >= 0 ? option : throw new ArgumentException(parts[0] + " has no option " + parts[1]);
+                        break;
+                    }
                     UI.InputField field = target.GetComponent<UI.InputField>() ?? throw new ArgumentException(parts[0] + " has no InputField");
                     field.Type(parts.Length > 1 ? parts[1] : "");
                     break;

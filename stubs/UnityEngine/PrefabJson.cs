@@ -35,14 +35,13 @@ namespace UnityEngine
                     catch (Exception e) when (e is BadImageFormatException || e is FileLoadException || e is FileNotFoundException) { }
                 }
             }
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            // A full name first, in every assembly (a global class before another's class of that short name).
+            Type[] all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a =>
             {
-                Type[] types;
-                try { types = a.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
-                t = types.FirstOrDefault(x => x.FullName == name) ?? types.FirstOrDefault(x => x.Name == name);
-                if (t != null) break;
-            }
+                try { return a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); }
+            }).ToArray();
+            t = all.FirstOrDefault(x => x.FullName == name) ?? all.FirstOrDefault(x => x.Name == name);
             return TypeCache[name] = t;
         }
 
