@@ -27,6 +27,19 @@ namespace EvtaTix.Match.Core
         public int CollectibleInitalCount { get; set; }
 
         /// <summary>
+        /// The objectives as a level's preview lists them, e.g. "RED_PIECE 15, YELLOW_PIECE 15".
+        /// </summary>
+        public override string ToString()
+        {
+            var objectives = new List<string>();
+            foreach (KeyValuePair<string, int> objective in Objectives)
+            {
+                objectives.Add(objective.Key + " " + objective.Value);
+            }
+            return string.Join(", ", objectives);
+        }
+
+        /// <summary>
         /// No objectives and no collectible counts, as a new objective starts.
         /// </summary>
         public void Reset()
