@@ -66,11 +66,10 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
         ResetValues(); // reset all measured values to defaults
         _storedFrames = new List<float>(); // initialize list for frame fps data
         _activeModules = new List<BenchmarkModule>(); // initialize list for benchmark modules
+        Events.Instance.AddListener<LevelEvent>(OnLevelEvent);
     }
 
     public override void OnDestroy() {
-        // The LevelEvent listener is only removed here; the matching AddListener is not in this
-        // class.
         Events.Instance.RemoveListener<LevelEvent>(OnLevelEvent);
         base.OnDestroy();
     }

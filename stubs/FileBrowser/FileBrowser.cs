@@ -1,10 +1,10 @@
 // Stand-in for the FileBrowser IMGUI file picker (global namespace) that the level editor opens. It lists the
 // real entries of its current directory (hiding names that match fileIgnorePattern) and returns a real path:
-// the one handed to FileBrowser.Choose (by the player's input script or by a caller), or none when
-// FileBrowser.Cancel is called. A chosen folder is returned as a path ending in a separator, so its
-// DirectoryName is the folder itself. A file is listed with the label the game's LevelPreviewer gives it (a
-// level's id and objectives, and the size of its board's thumbnail), as the browser and the game's scripts
-// share one assembly in the game.
+// the one handed to FileBrowser.Choose (by the player's --folder options or by a caller), chosen once the
+// browser has gone to that path's folder and listed it, or none when FileBrowser.Cancel is called. A chosen
+// folder is returned as a path ending in a separator, so its DirectoryName is the folder itself. A file is
+// listed with the label the game's LevelPreviewer gives it (a level's id and objectives, and the size of its
+// board's thumbnail), as the browser and the game's scripts share one assembly in the game.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -65,13 +65,21 @@ public class FileBrowser
             return false;
         }
 
-        string choice = PendingChoices.Dequeue();
+        string choice = PendingChoices.Peek();
+        string path = choice == null ? null : Path.GetFullPath(Path.Combine(currentDirectory, choice));
+        string folder = path == null || Directory.Exists(path) ? path : Path.GetDirectoryName(path);
+        if (folder != null && Path.TrimEndingDirectorySeparator(folder) != Path.TrimEndingDirectorySeparator(currentDirectory))
+        {
+            // The user goes to the folder first: it is listed on the next frame, and the choice made there.
+            currentDirectory = folder;
+            return false;
+        }
+        PendingChoices.Dequeue();
         if (choice == null)
         {
             outputFile = null;
             return true;
         }
-        string path = Path.GetFullPath(Path.Combine(currentDirectory, choice));
         if (Directory.Exists(path))
         {
             currentDirectory = path;

@@ -264,9 +264,7 @@ namespace UnityPlayer
             Wire(economyEditor, "OtherRewardOptions", new List<string>());
             Wire(economyEditor, "_warningTextPrefab", Label(prefabs, "Warning").gameObject);
             Wire(economyEditor, "_newFileNameInput", Field(economy, "NewFileName", null, null));
-            foreach (var prefab in new[] { ("_itemPanelPrefab", "ItemPanel"), ("_itemPrefab", "Item"), ("_exchangeRatePanelPrefab", "ExchangeRatePanel"),
-                         ("_exchangeRatePrefab", "ExchangeRate"), ("_bundlePanelPrefab", "BundlePanel"), ("_bundlePrefab", "Bundle") })
-                Wire(economyEditor, prefab.Item1, Row(prefabs, prefab.Item2, prefab.Item2, null));
+            BuildEconomyRows(economyEditor, prefabs);
             foreach (string method in new[] { "GetFolderPath", "UnitTestAllFiles", "SaveCurrentEconomyData", "OpenTrailingCommaTest", "MakeNewEconomyFile" })
                 Click(economy, method, economyEditor, method);
             Wire(boostersCopy, "_economyEditorParent", economy);
@@ -277,6 +275,105 @@ namespace UnityPlayer
             Wire(economyManager, "_topAndBottomParent", topAndBottom);
             Click(economy, "Close", economyManager, "CloseEconomyEditor");
             return (economyManager, boostersCopy);
+        }
+
+        /// <summary>
+        /// The economy editor's row templates, as its prefabs hold them: an item with its tags, an exchange rate,
+        /// a bundle panel a bundle type, and a bundle with its cost and reward lists, each row with its buttons
+        /// and the amount fields whose edits it reports.
+        /// </summary>
+        private static void BuildEconomyRows(Component editor, GameObject prefabs)
+        {
+            GameObject listRow = Child(prefabs, "ItemForList");
+            Component itemForList = Add(listRow, "ItemForList");
+            Wire(itemForList, "_nameText", Label(listRow, "Name"));
+            Wire(itemForList, "_amountInput", Edit(listRow, "Amount", itemForList, "AmountChange"));
+            Press(listRow, "Delete", itemForList, "Delete");
+            GameObject mapRow = Child(prefabs, "ItemForMap");
+            Add(mapRow, "ItemForMap");
+
+            GameObject tag = Child(prefabs, "Tag");
+            Label(tag, "Text");
+            Persistent(tag.AddComponent<Button>().onClick, Add(tag, "TagButton"), "OnClick");
+            GameObject item = Child(prefabs, "Item");
+            Component itemComponent = Add(item, "Item");
+            Wire(itemComponent, "_itemNameText", Label(item, "Name"));
+            Wire(itemComponent, "_tagButton", tag);
+            GameObject addTag = Child(item, "AddTagSelect");
+            addTag.AddComponent<Dropdown>();
+            Wire(itemComponent, "_addTagGameObject", addTag);
+            Wire(itemComponent, "_contentTransform", Child(item, "Tags").transform);
+            Press(item, "AddTag", itemComponent, "AddTag");
+            Press(item, "DeleteItem", itemComponent, "DeleteItem");
+            GameObject itemPanel = Child(prefabs, "ItemPanel");
+            Component itemPanelComponent = Add(itemPanel, "ItemPanel");
+            Wire(itemPanelComponent, "_itemPrefab", item);
+            Wire(itemPanelComponent, "_itemNameInput", Field(itemPanel, "NewItemName", null, null));
+            Press(itemPanel, "MakeNewItem", itemPanelComponent, "MakeNewItem");
+
+            GameObject rate = Child(prefabs, "ExchangeRate");
+            Component rateComponent = Add(rate, "ExchangeRate");
+            Wire(rateComponent, "_exchangeRateNameText", Label(rate, "Name"));
+            Wire(rateComponent, "_rateInput", Edit(rate, "Rate", rateComponent, "AssignRate"));
+            Press(rate, "Delete", rateComponent, "DeleteExchangeRate");
+            GameObject ratePanel = Child(prefabs, "ExchangeRatePanel");
+            Component ratePanelComponent = Add(ratePanel, "ExchangeRatePanel");
+            Wire(ratePanelComponent, "ContentTransform", Child(ratePanel, "Content").transform);
+            Wire(ratePanelComponent, "_exchangeRateSpawnPrefab", rate);
+            Press(ratePanel, "MakeNewExchangeRate", ratePanelComponent, "MakeNewExchangeRate");
+
+            GameObject bundle = Child(prefabs, "Bundle");
+            Component bundleComponent = Add(bundle, "Bundle");
+            Wire(bundleComponent, "BundleNameText", Label(bundle, "Name"));
+            foreach (var list in new[] { ("_costList", "CostList", "AddCost"), ("_rewardList", "RewardList", "AddReward"),
+                         ("_rewardMap", "RewardMap", "AddReward"), ("_otherRewards", "OtherRewardScript", "AddReward") })
+            {
+                GameObject holder = Child(bundle, list.Item2);
+                Component component = Add(holder, list.Item2);
+                Wire(component, "_itemForListPrefab", listRow);
+                Wire(component, "_otherRewardItemPrefab", listRow);
+                Wire(component, "_itemForMapPrefab", mapRow);
+                Press(holder, list.Item3, component, list.Item3);
+                Wire(bundleComponent, list.Item1, component);
+            }
+            Press(bundle, "Delete", bundleComponent, "DeleteBundle");
+            GameObject bundlePanel = Child(prefabs, "BundlePanel");
+            Component bundlePanelComponent = Add(bundlePanel, "BundlePanel");
+            Wire(bundlePanelComponent, "BundleNameText", Label(bundlePanel, "Name"));
+            Wire(bundlePanelComponent, "ContentTransform", Child(bundlePanel, "Content").transform);
+            Wire(bundlePanelComponent, "NewBundleNameInput", Field(bundlePanel, "NewBundleName", null, null));
+            Press(bundlePanel, "AddBundle", bundlePanelComponent, "AddBundle");
+
+            foreach (var prefab in new[] { ("_itemPanelPrefab", itemPanel), ("_itemPrefab", item), ("_exchangeRatePanelPrefab", ratePanel),
+                         ("_exchangeRatePrefab", rate), ("_bundlePanelPrefab", bundlePanel), ("_bundlePrefab", bundle) })
+                Wire(editor, prefab.Item1, prefab.Item2);
+        }
+
+        /// <summary>A button of a row template whose click calls the method of the row's own copy of the component.</summary>
+        private static void Press(GameObject parent, string name, Component target, string method)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<Image>();
+            Persistent(go.AddComponent<Button>().onClick, target, method);
+        }
+
+        /// <summary>An input field of a row template; ending an edit calls the method of the row's own copy of the component.</summary>
+        private static InputField Edit(GameObject parent, string name, Component target, string method)
+        {
+            InputField field = Field(parent, name, null, null);
+            Persistent(field.onEndEdit, target, method);
+            return field;
+        }
+
+        /// <summary>A prefab's persistent call (the inspector's event list), which a copy of the prefab makes on its own copy.</summary>
+        private static void Persistent(UnityEngine.Events.UnityEventBase unityEvent, Component target, string method)
+        {
+            if (target == null) return;
+            var call = Activator.CreateInstance(typeof(UnityEngine.Events.PersistentCall), true);
+            SetField(call, "m_Target", target);
+            SetField(call, "m_MethodName", method);
+            ((System.Collections.IList)typeof(UnityEngine.Events.UnityEventBase)
+                .GetField("m_PersistentCalls", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(unityEvent)).Add(call);
         }
 
         private static GameObject Child(GameObject parent, string name, bool active = true)

@@ -39,6 +39,7 @@ namespace Game.Tests
             browser.OpenFileSavingBrowser(saved, "Level1203.bytes", ok => result = ok);
             FileBrowser.Choose(folder);
             EngineHost.Step();
+            EngineHost.Step();
 
             Assert.True(result);
             Assert.False(browser.IsBrowserOpen);
@@ -65,8 +66,10 @@ namespace Game.Tests
             tool.SelectNewFolder();
             FileBrowser.Choose(newFolder);
             EngineHost.Step();
+            EngineHost.Step();
             tool.SelectOldFolder();
             FileBrowser.Choose(oldFolder);
+            EngineHost.Step();
             EngineHost.Step();
             var output = tool.CheckLevelDiffs();
 
@@ -74,6 +77,39 @@ namespace Game.Tests
             int second = output.IndexOf("Difficulty 2");
             Assert.Equal("Old moves: " + LevelDataParser.ParseLevelString(shipped).GetLevelByDifficulty(2).Moves + ", New moves: 19", output[second + 1]);
             Assert.Contains("Level: Level1_TOP\n", File.ReadAllText(Path.Combine(Application.dataPath, "LevelChanges.txt")));
+        }
+
+        [Fact]
+        public void ABenchmarkModuleIsTimedFromItsStartToItsFinishAndSentAsTheBenchmarkmoduleEvent()
+        {
+            EngineHost.Reset();
+            new GameObject("GameCanvas").AddComponent<GameCanvas>();
+            var benchmark = new GameObject("BenchmarkSystem").AddComponent<BenchmarkSystem>();
+            EngineHost.FillPlaceholders(benchmark.gameObject);
+            // What GameManager does with the JSON of a benchmark_mode resource.
+            benchmark.EnableBenchmarking(Newtonsoft.Json.JsonConvert.DeserializeObject<BenchmarkConfig>("{\"Mode\":\"low_end\"}"));
+            Assert.Equal("low_end", benchmark.CurrentBenchmarkMode);
+
+            var log = new StringWriter();
+            TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);
+            try
+            {
+                benchmark.StartModule("Startup", string.Empty);
+                for (int i = 0; i < 101; i++) EngineHost.Step();
+                System.Threading.Thread.Sleep(20);
+                benchmark.FinishModule("Startup");
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+
+            string sent = log.ToString().Split('\n').Single(l => l.StartsWith("Cymetec: event benchmarkmodule"));
+            Assert.Contains("module_id=Module_Startup", sent);
+            System.TimeSpan elapsed = System.TimeSpan.Parse(System.Text.RegularExpressions.Regex.Match(sent, "elapsed_time=([^,]+)").Groups[1].Value);
+            Assert.True(elapsed >= System.TimeSpan.FromMilliseconds(20), sent);
+            Assert.Matches("average_fps=(60|59\\.9)", sent);
         }
 
         [Fact]
