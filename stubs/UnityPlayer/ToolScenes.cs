@@ -111,7 +111,7 @@ namespace UnityPlayer
             Component widgetsToolbar = Add(widgets, "EvtaTix.LevelEditor.WidgetsToolbarController");
             GameObject toggle = Child(prefabs, "ToggleButton");
             Component toggleButton = Add(toggle, "ToggleButton");
-            Wire(toggleButton, "_toggle", toggle.AddComponent<Toggle>());
+            Wire(toggleButton, "_toggle", toggle.GetComponent<Toggle>() ?? toggle.AddComponent<Toggle>());
             Wire(toggleButton, "_btnText", Label(toggle, "Text"));
             var group = widgets.AddComponent<ToggleGroup>();
             foreach (string level in new[] { "First", "Second", "Third" })
