@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using EvtaTix.LevelEditor;
 using EvtaTix.Match.Core;
 using UnityEngine;
+using UnityPlayer;
 using Xunit;
 
 namespace Game.Tests
@@ -21,33 +23,38 @@ namespace Game.Tests
             return folder;
         }
 
-        [Fact]
-        public void AnEditedLevelSavedThroughTheFileBrowserReadsBackEqual()
+        private static string ToolsData(string name, [CallerFilePath] string source = "")
         {
-            EngineHost.Reset();
-            string folder = NewFolder("save");
-            // What the start menu's new level and the left toolbar's copy make.
-            LevelProfile level = LevelProfile.GenerateRandomLevel(1203);
-            SingleLevelProfile hard = new SingleLevelProfile(level.GetLevelByDifficulty(1));
-            hard.Moves = 12;
-            hard.LevelBoards[0].Slots[0, 0] = new SlotInfo(0, 0, Gravity.Left);
-            level.AddNewDifficulty(hard, 3);
-            string saved = LevelDataParser.GetLevelString(level);
-            bool? result = null;
+            return Path.Combine(Path.GetDirectoryName(source), "Data", "Tools", name);
+        }
 
-            FileBrowserController browser = FileBrowserController.Instance;
-            browser.OpenFileSavingBrowser(saved, "Level1203.bytes", ok => result = ok);
-            FileBrowser.Choose(folder);
-            EngineHost.Step();
-            EngineHost.Step();
+        [Fact]
+        public void TheLevelEditorsClicksMakeARandomLevelChangeASlotAndSettingsAndSaveAFileTheLevelManagerReadsBackEqual()
+        {
+            string folder = NewFolder("editor");
+            Player.Folders.Add(folder);
+            try
+            {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("level_editor.txt")));
+            }
+            finally
+            {
+                Player.Folders.Clear();
+            }
+            for (int i = 0; i < 40; i++) EngineHost.Step();
 
-            Assert.True(result);
-            Assert.False(browser.IsBrowserOpen);
-            LevelProfile read = LevelDataParser.ParseLevelString(File.ReadAllText(Path.Combine(folder, "Level1203.bytes")));
-            Assert.Equal(saved, LevelDataParser.GetLevelString(read));
-            Assert.Equal(3, read.GetLevelByDifficulty(3).DifficultyID);
-            Assert.Equal(12, read.GetLevelByDifficulty(3).Moves);
-            Assert.Equal(Gravity.Left, read.GetLevelByDifficulty(3).LevelBoards[0].Slots[0, 0].GravityDirection);
+            LevelManager levelManager = LevelManager.Instance;
+            string saved = File.ReadAllText(Path.Combine(folder, "Level1203.bytes"));
+            Assert.Equal(levelManager.ParseLevelToOutput(), saved);
+            levelManager.ParseLevelFromInput(saved);
+            Assert.Equal(saved, levelManager.ParseLevelToOutput());
+            SingleLevelProfile normal = levelManager.AllLevelInfos.GetLevelByDifficulty(1);
+            Assert.Equal(1203, normal.LevelID);
+            Assert.Equal(33, normal.Moves);
+            Assert.Equal(GameMode.Collection, normal.GameType);
+            Assert.Equal(new[] { BoosterType.ROW_BREAKER }, levelManager.AllLevelInfos.AllowedBoosters);
+            BoardPieceInfo piece = normal.LevelBoards[0].BoardPieces[0, 0];
+            Assert.Equal((BoardPieceType.Gem, BoardPieceColor.Red), (piece.Type, piece.Color));
         }
 
         [Fact]
