@@ -4,6 +4,7 @@ using GameServer;
 using TorneVik.Client.Services;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using UnityPlayer;
 using Xunit;
 
@@ -112,6 +113,40 @@ namespace Game.Tests
             // The store's data came before the player's inventory, which is read against it.
             Assert.Equal(50, EvtaTix.Store.GameStoreData.Instance.GetHardCurrencyBalance());
             Assert.Null(UnityEngine.Object.FindObjectOfType<ErrorPopupController>());
+        }
+
+        [Fact]
+        public void APhaseTheServerFailsOpensTheErrorPopupWhoseRetryRestartsTheStartUp()
+        {
+            Boot();
+            // The game variables fail, as a transaction error, until the error popup is up.
+            bool failing = true;
+            string variables = System.IO.File.ReadAllText(System.IO.Path.Combine(ResourcesFolder(), "Variables", "variables.json"));
+            _server.Get("assets/{version}/Variables/variables.json", r => failing
+                ? new RawReply { Body = new byte[0], StatusCode = 500 }
+                : new RawReply { Body = System.Text.Encoding.UTF8.GetBytes(variables) }, needsUser: false);
+            bool restarted = false, startupComplete = false;
+            Events.Instance.AddListener<ApplicationRestartEvent>(e => restarted = true);
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+
+            Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<ErrorPopupController>() != null, 1800));
+            Assert.False(startupComplete);
+            failing = false;
+            Button retry = UnityEngine.Object.FindObjectOfType<ErrorPopupController>().GetComponentInChildren<Button>();
+            retry.onClick.Invoke();
+
+            Assert.True(EngineHost.RunUntil(() => restarted && startupComplete, 1800));
+            Assert.Equal("Startup", SceneManager.GetActiveScene().name);
+        }
+
+        private static string ResourcesFolder()
+        {
+            for (var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string resources = System.IO.Path.Combine(dir.FullName, "001_EvtaTix", "Resources");
+                if (System.IO.Directory.Exists(resources)) return resources;
+            }
+            throw new InvalidOperationException("001_EvtaTix/Resources not found");
         }
 
         [Fact]
