@@ -31,6 +31,7 @@ namespace EvtaTix.Match.Core
         // Booster that grants extra move
         EXTRA_MOVE                      = 1004,
 
+        // Replaces a random gem (Match4ReplacementBooster)
         MATCH4_RANDOM_REPLACEMENT       = 1005
         
     }
