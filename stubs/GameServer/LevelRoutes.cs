@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
-// reports (a life taken at the start, the loss, the win with its score) and the level scores they keep, and
-// the puzzle server's level end, which moves the player's puzzle progress on.
+// reports (the loss, the win with its score; the start, which takes a life, is the economy's) and the level
+// scores they keep, and the puzzle server's level end, which moves the player's puzzle progress on.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.Json;
@@ -15,12 +15,6 @@ namespace GameServer
 
         public static void Add(Server server)
         {
-            server.Post("game/player/level/start", r =>
-            {
-                Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
-                lives["CurrentNumLives"] = System.Math.Max(0, (int)lives["CurrentNumLives"] - 1);
-                return TransactionRoutes.Json(lives);
-            }, needsUser: false);
             server.Post("game/player/level/loss", r => TransactionRoutes.Json(new Dictionary<string, object>()), needsUser: false);
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
             server.Get("game/player/levels", r => TransactionRoutes.Json(Levels(r.State)), needsUser: false);
