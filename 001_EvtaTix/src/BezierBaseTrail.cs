@@ -32,7 +32,7 @@ public abstract class BezierBaseTrail : MonoBehaviour
 
     protected abstract void ConstructPath();
 
-    private void OnReachDestination()
+    protected virtual void OnReachDestination()
     {
         SingletonGameObject<PoolingManager>.Instance.ReturnObjectToPool(gameObject, 0);
     }

@@ -32,6 +32,7 @@ namespace EvtaTix.Match.Data { }
 namespace EvtaTix.Match.ExportCodecs.v1 { }
 namespace EvtaTix.Match.HelpText { }
 namespace EvtaTix.Match.Levels { }
+namespace EvtaTix.Match.Utilities { }
 namespace EvtaTix.Match.Social { }
 namespace EvtaTix.Match.Unlock { }
 namespace EvtaTix.MatchGame.Core.Gravities { }
@@ -67,3 +68,5 @@ namespace Pantheon.PuzzleEngine.Model { }
 namespace TorneVik.Common.Dtos { }
 namespace TorneVik.Common.Modules.Chat { }
 namespace Pantheon.Common.Modules.Idle.Rewards { }
+namespace Pantheon.Common.Models { }
+namespace TorneVik.Client.Events { }
