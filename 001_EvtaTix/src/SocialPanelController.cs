@@ -47,9 +47,12 @@ public class SocialPanelController : SingletonGameObject<SocialPanelController>
         SelectTab(tab);
     }
 
+    /// <summary>
+    /// The tab buttons stand on the panel's edge: a click opens the panel on that tab.
+    /// </summary>
     public void OnTabClick(SocialPanelTabIconButton button)
     {
-        SelectTab((SocialPanelTabs)Enum.Parse(typeof(SocialPanelTabs), button.TabName));
+        OpenPanel((SocialPanelTabs)Enum.Parse(typeof(SocialPanelTabs), button.TabName));
     }
 
     /// <summary>
