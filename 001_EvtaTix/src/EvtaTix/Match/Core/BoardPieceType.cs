@@ -46,11 +46,18 @@ namespace EvtaTix.Match.Core
         Binoculars      = 26,
         Balloon         = 27,
         Goggle          = 28,
+        Virus           = 29,
+        Spreader        = 30,
         
         /// <summary>
         /// Booster sits at 1000, apart from the board piece numbers.
         /// </summary>
-        Booster         = 1000
+        Booster         = 1000,
+
+        /// <summary>
+        /// No type: a tutorial step that highlights no piece type (TutorialData).
+        /// </summary>
+        NONE            = -1
 
     }
 }
