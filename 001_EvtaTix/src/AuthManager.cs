@@ -168,7 +168,10 @@ public class AuthManager
 			}
 			else
 			{
+				// A restart (after a Facebook logout, or a start-up retry) finds Facebook already
+				// initialised; the identity is still requested, as the start-up waits for it.
 				FB.ActivateApp();
+				cognitoProvider.GetIdentityIdAsync(HandleIdentityResult);
 			}
 		}
 	}
