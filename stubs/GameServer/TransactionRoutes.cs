@@ -58,7 +58,7 @@ namespace GameServer
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
-        internal static Dictionary<string, int> Items(GameState state)
+        public static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {

@@ -1,50 +1,208 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using EvtaTix.Store;
+using EvtaTix.TransactionServer;
+using GameServer;
 using Newtonsoft.Json;
 using Pantheon;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityPlayer;
 using Xunit;
+using Constants = EvtaTix.Constants.Constants;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Social and live events (001, issue 14): event timers, guilds, the inbox, deep links, sign-in.
+    /// Social and live events (001, issue 14) through the game's classes against the transaction server's
+    /// stand-in: guilds, event timers, the inbox.
     /// </summary>
     [Collection(UnityEngineCollection.Name)]
-    public class SocialTests
+    public class SocialTests : IDisposable
     {
+        /// <summary>
+        /// One server for these tests: the transaction managers read GAME_SERVER_URL once, at their first call.
+        /// </summary>
+        private static readonly Server SharedServer = Server.Start();
+
+        private readonly Server _server;
+        private readonly GameManager _game;
+
+        /// <summary>
+        /// The game's managers, started as the game manager scene starts them, with the player's identity
+        /// (AuthManager.Init, as the start-up asks for it), against a fresh server state.
+        /// </summary>
+        public SocialTests()
+        {
+            _server = SharedServer;
+            _server.State.Progress.Clear();
+            _server.State.ClockOffset = TimeSpan.Zero;
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            EngineHost.PaceRealTime = true;
+            Player.Boot("GameManagerScene");
+            EngineHost.Run(3);
+            _game = SingletonGameObject<GameManager>.Instance;
+            _game.AuthManager.Init();
+            Assert.True(EngineHost.RunUntil(() => _game.AuthManager.Authenticated, 300));
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Quit();
+            EngineHost.PaceRealTime = false;
+        }
+
+        private static TransactionResult Call(Action<Action<TransactionResult>> request)
+        {
+            TransactionResult result = null;
+            request(r => result = r);
+            Assert.True(EngineHost.RunUntil(() => result != null, 600));
+            return result;
+        }
+
+        private static PlayerGuild PlayerGuild
+        {
+            get { return SingletonGameObject<PlayerPersistenceManager>.Instance.PlayerGuild; }
+        }
+
         private static long Millis(DateTime time)
         {
             return new DateTimeOffset(time).ToUnixTimeMilliseconds();
         }
 
         [Fact]
-        public void AnEventTimerCountsDownOnTheServersClockAndEndsWhenTheServerSaysTheEventHasEnded()
+        public void AGuildIsCreatedItsChatIsSentAndReadBackAndItsLeaderDeletesIt()
         {
-            EngineHost.Reset();
+            GuildTransactionManager guilds = GuildTransactionManager.Instance;
+            Assert.True(Call(cb => guilds.CreateGuild("Otters", "We swim", "otter", "en", true, cb)).Successful);
+            // A player in a guild cannot found another.
+            Assert.Equal(409, Call(cb => guilds.CreateGuild("Beavers", "", "beaver", "en", true, cb)).StatusCode);
+
+            _game.GuildManager.GetPlayerGuild();
+            Assert.True(EngineHost.RunUntil(() => PlayerGuild != null, 600));
+            Assert.Equal("Otters", PlayerGuild.Guild.Name);
+            Assert.Equal(1, PlayerGuild.Guild.Size);
+            Assert.Equal(_game.AuthManager.IdentityId, PlayerGuild.GuildMember.UserId);
+            Assert.True(GuildUtils.IAmGuildLeader());
+
+            Assert.True(Call(cb => guilds.PostGuildMessage(JsonConvert.SerializeObject(new { Body = "Hello, club!" }), cb)).Successful);
+            List<GuildMessage> messages = JsonConvert.DeserializeObject<List<GuildMessage>>(Call(cb => guilds.FetchGuildMessages(0, cb)).Data);
+            GuildMessage message = Assert.Single(messages);
+            Assert.Equal("Hello, club!", message.Body);
+            Assert.Equal(PlayerGuild.Guild.ID, message.GuildID);
+            // The chat shows it as the player's own, framed as the leader's.
+            Assert.Equal(_game.AuthManager.IdentityId, message.CreatorUserID);
+            Assert.Equal(GuildUtils.ROLE_LEADER, message.CreatorGuildRole);
+
+            // What the settings' club button does for a leader.
+            bool unset = false;
+            Events.EventDelegate<GuildUnsetEvent> onUnset = e => unset = true;
+            Events.Instance.AddListener(onUnset);
+            _game.GuildManager.DeleteGuild();
+            Assert.True(EngineHost.RunUntil(() => unset, 600));
+            Events.Instance.RemoveListener(onUnset);
+
+            Assert.Null(PlayerGuild);
+            Assert.Empty(TransactionServerRoutes.Guilds(_server.State));
+        }
+
+        [Fact]
+        public void APlayerJoinsAGuildAsAMemberRankedByScoreAndLeavesIt()
+        {
+            var rivals = new ServerGuild { ID = "rivals", Name = "Rivals", IsOpen = true };
+            rivals.Members.Add(new ServerGuildMember { UserId = "ann", PlayerName = "Ann", Role = TransactionServerRoutes.Leader, Score = 300 });
+            TransactionServerRoutes.Guilds(_server.State).Add(rivals);
+
+            // As a guild invite's acceptance does (SocialManager).
+            _game.GuildManager.JoinGuild("rivals");
+            Assert.True(EngineHost.RunUntil(() => PlayerGuild != null, 600));
+            Assert.Equal("Rivals", PlayerGuild.Guild.Name);
+            Assert.Equal(2, PlayerGuild.Guild.Size);
+            Assert.Equal(GuildUtils.ROLE_MEMBER, PlayerGuild.GuildMember.Role);
+            // Ann's score puts the new member second.
+            Assert.Equal(2, PlayerGuild.GuildMember.Rank);
+            Assert.False(GuildUtils.IAmGuildLeader());
+
+            List<GuildMember> members = JsonConvert.DeserializeObject<List<GuildMember>>(Call(cb => GuildTransactionManager.Instance.FetchGuildMembers("rivals", cb)).Data);
+            Assert.Equal(new[] { "Ann", "Guest" }, members.Select(m => m.PlayerName));
+            Assert.Equal(new[] { 1, 2 }, members.Select(m => m.Rank));
+
+            // A member may not delete the guild; the settings' club button makes it leave instead.
+            Assert.Equal(403, Call(cb => GuildTransactionManager.Instance.DeleteGuild(cb)).StatusCode);
+            _game.GuildManager.QuitGuild(_game.AuthManager.IdentityId);
+            Assert.True(EngineHost.RunUntil(() => PlayerGuild == null, 600));
+
+            Assert.Equal(new[] { "ann" }, rivals.Members.Select(m => m.UserId));
+        }
+
+        [Fact]
+        public void TheLadderEventsTimerCountsDownOnTheServersClockAndEndsWhenTheServerSaysItHasEnded()
+        {
             // The server's clock runs three hours ahead of this machine's.
-            DateTime serverNow = DateTime.UtcNow.AddHours(3);
-            PlayerClockManager clock = SingletonGameObject<PlayerClockManager>.Instance;
-            clock.UpdateTimestamp(Millis(serverNow));
-            var ladder = JsonConvert.DeserializeObject<PlayerLadderEvent>(
-                "{\"eventId\":\"ladder1\",\"startTimeMillis\":" + Millis(serverNow.AddMinutes(-5)) + ",\"endTimeMillis\":" + Millis(serverNow.AddSeconds(90)) + ",\"regionId\":7}");
+            _server.State.ClockOffset = TimeSpan.FromHours(3);
+            DateTime serverNow = _server.State.Now;
+            SocialRoutes.State(_server.State).LadderEvents.Add(new ServerLadderEvent
+            {
+                EventId = "ladder1", RegionId = 2,
+                StartTimeMillis = Millis(serverNow.AddMinutes(-5)), EndTimeMillis = Millis(serverNow.AddSeconds(90))
+            });
+
+            PlayerEventsManager events = SingletonGameObject<PlayerEventsManager>.Instance;
+            events.FetchCurrentLadderEvent();
+            Assert.True(EngineHost.RunUntil(() => events.CurrentLadderEvent != null, 600));
+            PlayerLadderEvent ladder = events.CurrentLadderEvent;
+            Assert.Equal(2, ladder.RegionId);
+            Assert.True(ladder.IsEventActive);
+
             var text = new GameObject("Countdown").AddComponent<Text>();
             int expired = 0;
             var timer = new EventTimer<PlayerLadderEvent>(text, ladder, text) { OnTimerExpired = () => expired++ };
-
             timer.StartTimer();
             EngineHost.Run(2);
-
-            Assert.True(ladder.IsEventActive);
-            Assert.Contains(text.text, new[] { "01:30", "01:29" });
+            Assert.Contains(text.text, new[] { "01:30", "01:29", "01:28" });
             Assert.Equal(0, expired);
 
-            // A later reply moves the server's clock past the event's end.
-            clock.UpdateTimestamp(Millis(serverNow.AddSeconds(91)));
+            // Two minutes pass on the server: its next reply moves the game's clock past the end, and no
+            // ladder event runs any more.
+            _server.State.ClockOffset += TimeSpan.FromMinutes(2);
+            events.FetchCurrentLadderEvent();
+            Assert.True(EngineHost.RunUntil(() => events.CurrentLadderEvent == null, 600));
             EngineHost.Run(30);
 
             Assert.True(ladder.Expired);
             Assert.Equal(1, expired);
+        }
+
+        [Fact]
+        public void AnInboxRewardIsListedAndClaimedIntoTheInventory()
+        {
+            // The items the economy knows, as the start-up loads them.
+            SingletonGameObject<StoreManager>.Instance.FetchRemoteData();
+            Assert.True(EngineHost.RunUntil(() => GameStoreData.Instance.ItemExists(Constants.HardCurrencyItemID), 600));
+
+            MailManager mail = _game.MailManager;
+            bool populated = false;
+            Events.EventDelegate<MailEvent> onMail = e => populated |= e.EventType == MailEvent.Type.Populated;
+            Events.Instance.AddListener(onMail);
+            mail.GetMail();
+            Assert.True(EngineHost.RunUntil(() => populated, 600));
+            Events.Instance.RemoveListener(onMail);
+
+            // A new player's welcome gift.
+            InboxDataItem gift = Assert.Single(mail.Mail);
+            Assert.Equal(MailManager.MAIL_CUSTOMER_SERVICE, gift.Type);
+            Assert.Equal(10, gift.Payload.reward[Constants.HardCurrencyItemID]);
+
+            // What the inbox's claim button does.
+            mail.ConsumeMail(new List<string> { gift.ID });
+            Assert.True(EngineHost.RunUntil(() => mail.Mail.Count == 0, 600));
+
+            Assert.Equal(60, GameStoreData.Instance.GetHardCurrencyBalance());
+            Assert.Equal(60, TransactionRoutes.Items(_server.State)[Constants.HardCurrencyItemID]);
+            Assert.Empty(SocialRoutes.State(_server.State).Mail);
+            // Claimed once: the server refuses it again.
+            Assert.Equal(404, Call(cb => PlayerTransactionManager.Instance.ConsumeMail(gift.ID, cb)).StatusCode);
         }
     }
 }
