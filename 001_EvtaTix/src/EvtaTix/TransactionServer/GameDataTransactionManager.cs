@@ -22,7 +22,10 @@ namespace EvtaTix.TransactionServer {
         private static readonly string STOREFRONT_URI = "storefront";
         private static readonly string TIME_URI = "time";
         
-        private static readonly string ASSETS_BASE_URL = EvtaTix.Constants.ServerSettings.Url("https://prod-assets.game.example/", "assets/");
+        private static string ASSETS_BASE_URL
+        {
+            get { return EvtaTix.Constants.ServerSettings.Url("https://prod-assets.game.example/", "assets/"); }
+        }
         private static readonly string GAME_DATA_VERSION_FILENAME = "currentDataVersion.bytes";
         private static readonly string ASSETBUNDLE_DATA_VERSION_FILENAME = "currentAssetBundleDataVersion.bytes";
         

@@ -15,7 +15,13 @@ namespace EvtaTix.TransactionServer
     /// </summary>
     public abstract class TransactionManager<T> : SingletonGameObject<T> where T : MonoBehaviour
     {
-        protected static readonly string GAME_SERVER_BASE_URL = Constants.ServerSettings.Url("https://game-server.example/game/", "game/");
+        /// <summary>
+        /// Read from the setting at each request, so that a server the setting names later is the one called.
+        /// </summary>
+        protected static string GAME_SERVER_BASE_URL
+        {
+            get { return Constants.ServerSettings.Url("https://game-server.example/game/", "game/"); }
+        }
 
         private static readonly int FirstByteTimeoutSeconds = 10;
         private static readonly int LastByteTimeoutSeconds = 20;
