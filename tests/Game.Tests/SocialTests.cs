@@ -6,6 +6,7 @@ using EvtaTix.TransactionServer;
 using GameServer;
 using Newtonsoft.Json;
 using Pantheon;
+using TorneVik.Client.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityPlayer;
@@ -47,8 +48,17 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => _game.AuthManager.Authenticated, 300));
         }
 
+        /// <summary>
+        /// The services the game manager scene's bootstrap started stop with the game.
+        /// </summary>
         public void Dispose()
         {
+            if (TorneVikServices.IsInitialized)
+            {
+                bool stopped = false;
+                TorneVikServices.ShutDown(() => stopped = true);
+                EngineHost.RunUntil(() => stopped, 600);
+            }
             EngineHost.Quit();
             EngineHost.PaceRealTime = false;
         }
