@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using EvtaTix.Store;
 using EvtaTix.TransactionServer;
+using Facebook.Unity;
 using GameServer;
 using Newtonsoft.Json;
 using Pantheon;
@@ -40,6 +42,10 @@ namespace Game.Tests
             _server.State.Progress.Clear();
             _server.State.ClockOffset = TimeSpan.Zero;
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            // Each test is a new run of the game: the Facebook SDK starts uninitialised, and the game's event
+            // hub holds none of an earlier run's listeners.
+            typeof(FB).GetProperty(nameof(FB.IsInitialized)).SetValue(null, false);
+            typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
             EngineHost.PaceRealTime = true;
             Player.Boot("GameManagerScene");
             EngineHost.Run(3);
@@ -69,6 +75,14 @@ namespace Game.Tests
             request(r => result = r);
             Assert.True(EngineHost.RunUntil(() => result != null, 600));
             return result;
+        }
+
+        /// <summary>
+        /// A popup's prefab registered with UIManager, as its UI content's loading does.
+        /// </summary>
+        private static void RegisterPopup(string prefabPath)
+        {
+            SingletonGameObject<UIManager>.Instance.RegisterPopup(Resources.Load<GameObject>(prefabPath).GetComponent<PopupController>());
         }
 
         private static PlayerGuild PlayerGuild
@@ -213,6 +227,38 @@ namespace Game.Tests
             Assert.Empty(SocialRoutes.State(_server.State).Mail);
             // Claimed once: the server refuses it again.
             Assert.Equal(404, Call(cb => PlayerTransactionManager.Instance.ConsumeMail(gift.ID, cb)).StatusCode);
+        }
+    
+        [Fact]
+        public void AFacebookLoginAnswersCancelledAndTheGameStaysAGuest()
+        {
+            RegisterPopup("Content/Social/ProcessingPopup");
+            string identity = _game.AuthManager.IdentityId;
+            var opened = new List<string>();
+            bool loginCompleted = false;
+            Events.EventDelegate<PopupEvent> onPopup = e =>
+            {
+                if (e.Type == PopupEvent.EventType.OpenPopup) opened.Add(e.PopupController.GetType().Name);
+            };
+            Events.EventDelegate<AuthEvent> onAuth = e => loginCompleted |= e.EventType == AuthEvent.Type.FBLoginRequestComplete;
+            Events.Instance.AddListener(onPopup);
+            Events.Instance.AddListener(onAuth);
+
+            // What the settings' and the incentive's Facebook buttons do for a player not logged in.
+            Events.Instance.Raise(new AuthEvent { EventType = AuthEvent.Type.FBLoginRequested });
+            EngineHost.Run(60);
+            Events.Instance.RemoveListener(onPopup);
+            Events.Instance.RemoveListener(onAuth);
+
+            // The login waited on Facebook, which answered cancelled: the wait is over and nothing followed.
+            Assert.Equal(new[] { nameof(ProcessingPopupController) }, opened);
+            Assert.False(SingletonGameObject<UIManager>.Instance.IsPopupActive<ProcessingPopupController>());
+            Assert.False(loginCompleted);
+            Assert.False(FB.IsLoggedIn);
+            Assert.False(_game.AuthManager.IsFacebookLoggedIn);
+            // Still the same guest, whose progress nobody offered to overwrite.
+            Assert.Equal(identity, _game.AuthManager.IdentityId);
+            Assert.DoesNotContain(_server.State.Log, call => call.Contains("player/progress") || call.Contains("facebookData"));
         }
     }
 }
