@@ -15,16 +15,14 @@ namespace Game.Tests
     /// starts it, from FirstSceneManager, against the game-server stand-in.
     /// </summary>
     /// <summary>
-    /// What is one per process and starts anew with each launch of the game on a device: the client services and
-    /// the Facebook SDK. A test that starts the game calls New first (another test's game may have left them
-    /// running) and End once done.
+    /// What is one per process and starts anew with each launch of the game on a device: the client services. A
+    /// test that starts the game calls New first (another test's game may have left them running) and End once done.
     /// </summary>
     public static class GameLaunch
     {
         public static void New()
         {
             End();
-            typeof(Facebook.Unity.FB).GetProperty("IsInitialized").SetValue(null, false);
         }
 
         public static void End()
