@@ -41,10 +41,19 @@ namespace Game.Tests
             {
                 Player.Folders.Clear();
             }
-            for (int i = 0; i < 40; i++) EngineHost.Step();
-
-            LevelManager levelManager = LevelManager.Instance;
-            string saved = File.ReadAllText(Path.Combine(folder, "Level1203.bytes"));
+            LevelManager levelManager;
+            string saved;
+            try
+            {
+                for (int i = 0; i < 40; i++) EngineHost.Step();
+                levelManager = LevelManager.Instance;
+                saved = File.ReadAllText(Path.Combine(folder, "Level1203.bytes"));
+            }
+            finally
+            {
+                // The editor's scene sets the game's edit mode for good; the other tests play the game.
+                LevelEditorManager.IsEditMode = false;
+            }
             Assert.Equal(levelManager.ParseLevelToOutput(), saved);
             levelManager.ParseLevelFromInput(saved);
             Assert.Equal(saved, levelManager.ParseLevelToOutput());
