@@ -5,14 +5,14 @@ using EconomyEditorSpace;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityPlayer;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The economy checks (001) over the shipped economy: the validator the game's economy service runs and
-    /// the economy editor's checks of all its files. Their classes name the store's InventoryItem, so these
-    /// tests come into the build with 001's core (Game.Tests.csproj leaves this file out until then).
+    /// The economy tools (001) over the shipped economy: the validator the game's economy service runs, the
+    /// economy editor's checks of all its files, and the editor itself run by its input script.
     /// </summary>
     [Collection(UnityEngineCollection.Name)]
     public class ToolsEconomyTests
@@ -38,6 +38,34 @@ namespace Game.Tests
             broken.LoadEconomyFromJson(brokenEconomy.ToString());
             Exception failure = Assert.Throws<Exception>(() => EconomyUnitTests.EconomyUnitTest.RunTests(broken));
             Assert.Equal("Bundle COLUMN_BREAKER_3", failure.Message);
+        }
+
+        [Fact]
+        public void TheEconomyEditorLoadsTheEconomyTakesAChangedCostByItsInputScriptAndSavesItOnceTheChecksPass()
+        {
+            // The economy's folder as the editor's project holds it: Data/Economy, with Resources/Regions two folders up.
+            string assets = Path.Combine(Path.GetTempPath(), "tools-tests-economy-" + Path.GetRandomFileName());
+            string economy = Path.Combine(assets, "Data", "Economy");
+            Directory.CreateDirectory(economy);
+            Directory.CreateDirectory(Path.Combine(assets, "Resources", "Regions"));
+            foreach (string file in new[] { "core_economy.json", "character_economy.json" })
+                File.WriteAllText(Path.Combine(economy, file), ShippedEconomy(file));
+            File.WriteAllText(Path.Combine(assets, "Resources", "Regions", "Region1.bytes"), Resources.Load<TextAsset>("Regions/Region1").text);
+
+            Player.Folders.Add(economy);
+            try
+            {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsTests.ToolsData("economy_editor.txt")));
+                for (int i = 0; i < 30; i++) EngineHost.Step();
+            }
+            finally
+            {
+                Player.Folders.Clear();
+                EvtaTix.LevelEditor.LevelEditorManager.IsEditMode = false;
+            }
+
+            string saved = File.ReadAllText(Path.Combine(economy, "core_economy.json"));
+            Assert.Equal(600, JsonConvert.DeserializeObject<EconomyData>(saved).buildableBundles["R1_BUILDABLE_1"].cost["SOFT_CURRENCY"]);
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Game.Tests
             return folder;
         }
 
-        private static string ToolsData(string name, [CallerFilePath] string source = "")
+        internal static string ToolsData(string name, [CallerFilePath] string source = "")
         {
             return Path.Combine(Path.GetDirectoryName(source), "Data", "Tools", name);
         }
