@@ -71,7 +71,7 @@ namespace Prime31.StateKit
             Type newType = typeof(R);
             if (_currentState != null && _currentState.GetType() == newType)
             {
-                return (R)_currentState;
+                return _currentState as R;
             }
 
             SKState<T> next = _states[newType];
@@ -89,7 +89,8 @@ namespace Prime31.StateKit
                 onStateChanged();
             }
 
-            return (R)_currentState;
+            // A state's begin may already have moved the machine on: then the current state is no R.
+            return _currentState as R;
         }
     }
 }
