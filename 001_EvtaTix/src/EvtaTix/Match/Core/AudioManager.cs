@@ -171,7 +171,8 @@ namespace EvtaTix.Match.Core
 
         private AudioClipInfo GetClipInfo(string soundId)
         {
-            var soundContent = SingletonGameObject<GameManager>.Instance.SoundContentManager;
+            // The level editor plays the board with no game manager, and so with no sound content.
+            var soundContent = SingletonGameObject<GameManager>.Exists ? SingletonGameObject<GameManager>.Instance.SoundContentManager : null;
             if (string.IsNullOrEmpty(soundId) || soundContent == null || !soundContent.ContainsItemId(soundId))
             {
                 return null;
