@@ -21,6 +21,11 @@ public class GameSceneManager : SingletonGameObject<GameSceneManager>
 
     public const string StartupSceneName = "Startup";
     public const string BoardSceneName = "BoardScene";
+    /// <summary>
+    /// The generic game mode's top screen, which the level editor's board loads: its sessions have no
+    /// region (they play as the first region, whose top screen it is).
+    /// </summary>
+    private const string GenericModeTopScreenName = "GenericModeTopScreen";
     private const string SharedDownloadableUIBundleName = "shareddownloadableui";
     private const string SharedFTUEAssetName = "FTUEEnumerations";
     private const string LanguagesAssetBundleName = "languages";
@@ -167,6 +172,12 @@ public class GameSceneManager : SingletonGameObject<GameSceneManager>
     /// </summary>
     public string LoadGameModeTopScreen()
     {
+        if (EvtaTix.LevelEditor.LevelEditorManager.IsEditMode)
+        {
+            SceneManager.LoadSceneAsync(GenericModeTopScreenName, LoadSceneMode.Additive);
+            return GenericModeTopScreenName;
+        }
+
         RegionData region = SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion;
         if (region == null || region.TopScreens == null || region.TopScreens.Length == 0)
         {
