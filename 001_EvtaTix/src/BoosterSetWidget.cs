@@ -50,6 +50,12 @@ public class BoosterSetWidget : MonoBehaviour
     /// </summary>
     public void ButtonCleanup()
     {
+        // At the HUD's teardown the board's session is gone, and with it the counts to show.
+        if (!BoardManager.Exists || BoardManager.Instance.CurrentSession == null)
+        {
+            return;
+        }
+
         foreach (BoosterButtonComponent button in _buttons.Values)
         {
             if (button != null)

@@ -40,6 +40,27 @@ namespace UnityPlayer
 
             AddBoardPrefabsToPool();
 
+            // The board's effects, holding the pieces' animation clips: blank clips of a quarter second,
+            // one for each clip name of the game's constants (a side's clips for each side).
+            GameObject vfx = Build("VFXManager", "VFXManager");
+            Type vfxType = EngineHost.FindType("VFXManager");
+            if (vfxType != null)
+            {
+                var clips = new System.Collections.Generic.List<AnimationClip>();
+                foreach (FieldInfo constant in EngineHost.FindType("EvtaTix.Constants.Constants").GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (constant.Name.EndsWith("AnimationName") || constant.Name.EndsWith("AnimName"))
+                    {
+                        string clip = (string)constant.GetValue(null);
+                        foreach (string side in clip.Contains("$SIDE$") ? new[] { "Up", "Down", "Left", "Right" } : new[] { "" })
+                        {
+                            clips.Add(new AnimationClip { name = clip.Replace("$SIDE$", side), length = 0.25f, legacy = true });
+                        }
+                    }
+                }
+                SetField(vfx.GetComponent(vfxType), "_animationsClips", clips);
+            }
+
             var board = new GameObject("Board");
             board.AddComponent<SpriteRenderer>();
 
@@ -53,7 +74,12 @@ namespace UnityPlayer
             GameObject hud = Build("BoardHUD");
             hud.AddComponent<Canvas>();
             hud.AddComponent<UnityEngine.UI.GraphicRaycaster>();
-            Add(hud, "EvtaTix.Match.UI.BoardHUD");
+            Component boardHUD = Add(hud, "EvtaTix.Match.UI.BoardHUD");
+            if (boardHUD != null)
+            {
+                // The power meter's backing art: charging and ready.
+                SetField(boardHUD, "_powerBackingStates", new Sprite[2]);
+            }
             EngineHost.FillPlaceholders(hud);
 
             var manager = new GameObject("BoardManager");
@@ -79,16 +105,21 @@ namespace UnityPlayer
                 var frame = new GameObject("BoardFrame");
                 frame.transform.SetParent(manager.transform, false);
                 SetField(boardManager, "_boardFrame", frame);
+                // The backdrop behind the board glows while a power is on, its frame's line with it.
+                Renderer frameRenderer = frame.AddComponent<SpriteRenderer>();
+                var backdrop = new GameObject("BoardBackdrop", typeof(RectTransform));
+                backdrop.transform.SetParent(manager.transform, false);
+                Component boardBackdrop = Add(backdrop, "BoardBackdrop");
+                if (boardBackdrop != null)
+                {
+                    boardBackdrop.GetType().GetField("FrameRenderer").SetValue(boardBackdrop, frameRenderer);
+                }
             }
             EngineHost.FillPlaceholders(manager);
             manager.SetActive(true);
             Add(manager, "EvtaTix.Match.Core.BoardTouchInput");
+            manager.AddComponent<BoardLog>();
 
-            // The level-testing scene has the top screen in it (the game loads the region's one beside the board).
-            if (Player.LevelFile != null)
-            {
-                GenericModeTopScreen();
-            }
         }
 
         /// <summary>The top screen of the generic game mode, loaded beside the board by its HUD.</summary>
@@ -102,6 +133,13 @@ namespace UnityPlayer
             if (mode != null)
             {
                 SetField(mode, "_characterParentTransform", character.transform);
+                // The fallback character's prefab (a prefab is no part of the scene): a runner with its animator.
+                var fallback = new GameObject("FallbackCharacter");
+                fallback.SetActive(false);
+                fallback.AddComponent<Animator>();
+                Add(fallback, "SplitScreenCharacter");
+                EngineHost.FillPlaceholders(fallback);
+                SetField(mode, "_fallbackCharacter", fallback);
             }
             EngineHost.FillPlaceholders(screen);
             screen.SetActive(true);
@@ -122,6 +160,15 @@ namespace UnityPlayer
                 return;
             }
 
+            // The editor's scene holds the random number manager, started before its play loads the board,
+            // the screen fader, and the game canvas that the board's HUD and popups join.
+            Build("RandomNumberManager", "RandomNumberManager");
+            Build("ScreenFader", "ScreenFader");
+            GameObject canvas = Build("GameCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+            Add(canvas, "GameCanvas");
+            EngineHost.FillPlaceholders(canvas);
             var editorObject = new GameObject("LevelEditorManager", typeof(RectTransform));
             editorObject.SetActive(false);
             editorObject.AddComponent(editor);
@@ -168,7 +215,9 @@ namespace UnityPlayer
             }
             foreach (string bonus in BonusTypes)
             {
-                AddPrefab(list, pooledType, bonus, "EvtaTix.Match.Core.BonusPiece", bonus.ToUpperInvariant() + "_PIECE", null);
+                // The rainbow pieces' ids are BoardPieceUtilities.GetRainbowPieceID's.
+                string id = bonus == "MatchFive" ? "MATCH_FIVE_PIECE" : bonus == "MatchSix" ? "MATCH_SIX_PIECE" : bonus.ToUpperInvariant() + "_PIECE";
+                AddPrefab(list, pooledType, bonus, "EvtaTix.Match.Core.BonusPiece", id, null);
             }
             AddPrefab(list, pooledType, "BonusComboPiece", "EvtaTix.Match.Core.BonusComboPiece", "BONUS_COMBO_PIECE", null);
             foreach (string booster in BoosterNames)
@@ -180,6 +229,69 @@ namespace UnityPlayer
                 AddPrefab(list, pooledType, slot, "EvtaTix.Match.Core.Slot", slot, null);
             }
             AddPrefab(list, pooledType, "Spawner", "EvtaTix.Match.Core.Spawner", null, null);
+
+            Type particleType = EngineHost.FindType("PooledParticle");
+            var particles = (IList)poolingType.GetField("ParticleList").GetValue(pool);
+            foreach (string effect in BoardEffects)
+            {
+                string[] parts = effect.Split(':');
+                foreach (string color in parts[0].Contains("$COLOR$") ? GemColors : new[] { "" })
+                {
+                    AddEffect(parts.Length > 1 ? list : particles, parts.Length > 1 ? pooledType : particleType,
+                        parts[0].Replace("$COLOR$", color), parts.Length > 1 ? parts[1] : null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The board's pooled effects by name (a colour's effects for each colour), and after a colon the
+        /// behaviour of those that carry one (the pool's objects; the others are its particles): trails,
+        /// the collect swoosh, the feedback animator, the score text, the booster effects and the bolt.
+        /// </summary>
+        private static readonly string[] BoardEffects =
+        {
+            "PieceHighlight", "PieceHighlightFTUE", "PieceInteractionGlow", "FailSpark", "PieceActivated",
+            "PieceBreaking_$COLOR$", "PieceBreakingEffectSpecial_$COLOR$", "PieceCollect_$COLOR$",
+            "PieceCollectTrail_$COLOR$", "PieceTransformationFlash", "SlotActivated", "BonusBurst", "BonusCreator",
+            "BonusPieceBlastBurst_$COLOR$", "Tier1BonusPieceCreation", "Tier2BonusPieceCreation", "DualColorBurst",
+            "AOE3ExplosionBlue", "AOE3ExplosionGreen", "AOE3ExplosionOrange", "AOE3ExplosionPurple", "AOE3ExplosionRed",
+            "AOE3ExplosionYellow", "Match5BeamHitBurst", "Match5End", "Match5IdolFX_$COLOR$", "Match5x2End",
+            "Match5x2Intro", "Match5x2SlotCover", "Match5x6Intro", "Match6BeamHitBurst", "Match6PieceActivation",
+            "Match6x2Intro", "M5PieceActivationEffect_$COLOR$", "M55PieceActivationEffect_$COLOR$",
+            "M6PieceHitActivationEffect", "ShuffleWindStorm", "GravityNotification", "ColorChangingGlow_$COLOR$",
+            "FreeSwapBoosterSwapTrails_$COLOR$", "SwapperGlowEffect_$COLOR$", "GoalsBurst_$COLOR$",
+            "CollectSwoosh:CollectSwoosh", "BoardAnimator:GameBoardAnimator", "PieceScoring_$COLOR$:FloatingScore",
+            "BonusPieceTrailPrefab:BonusPieceTrail", "M5IdolTrail_$COLOR$:PassivePowerupTrail",
+            "PostLevelWinCountdownTrail:PassivePowerupTrail", "LightningBolt:Bolt",
+            "SingleBreakerBooster:BoosterEffect", "RowBreakerBooster:BoosterEffect", "ColumnBreakerBooster:BoosterEffect",
+            "PlusBreakerBooster:BoosterEffect", "FreeSwap:BoosterEffect", "ColorBreaker:BoosterEffect",
+            "StarBreaker:BoosterEffect", "XBreaker:BoosterEffect", "ExplosionBreaker:BoosterEffect",
+            "DoubleRow:BoosterEffect", "DoubleColumn:BoosterEffect",
+        };
+
+        /// <summary>
+        /// An effect's inactive template: blank art, a pooled particle that goes back to the pool as soon
+        /// as it plays, or a pooled object with its behaviour, which returns it itself.
+        /// </summary>
+        private static void AddEffect(IList list, Type pooledType, string name, string componentType)
+        {
+            // An effect whose behaviour needs its prefab's settings ships as one (Content/Board/Effects).
+            GameObject template = Resources.Load<GameObject>("Content/Board/Effects/" + name);
+            if (template == null)
+            {
+                template = new GameObject(name);
+                template.SetActive(false);
+                template.AddComponent<SpriteRenderer>();
+                if (componentType != null)
+                {
+                    Add(template, componentType);
+                    EngineHost.FillPlaceholders(template);
+                }
+            }
+            object pooled = Activator.CreateInstance(pooledType);
+            pooledType.GetProperty("ThisGameObject").SetValue(pooled, template);
+            pooledType.GetProperty("AutoCleanup")?.SetValue(pooled, true);
+            list.Add(pooled);
         }
 
         /// <summary>
@@ -192,7 +304,13 @@ namespace UnityPlayer
             template.SetActive(false);
             template.layer = LayerMask.NameToLayer("Board");
             template.AddComponent<SpriteRenderer>();
-            template.AddComponent<BoxCollider2D>();
+            // The pieces are hit by the board's touches; a slot is hit-tested by its sprite's bounds.
+            if (!componentType.EndsWith(".Slot") && !componentType.EndsWith(".Spawner"))
+            {
+                template.AddComponent<BoxCollider2D>();
+            }
+            // The pieces' clips play through their legacy Animation.
+            template.AddComponent<Animation>();
             Component component = Add(template, componentType);
             if (component == null)
             {

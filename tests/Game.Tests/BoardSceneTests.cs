@@ -13,7 +13,7 @@ namespace Game.Tests
     /// player's --level option, with the level written here.
     /// </summary>
     [Collection(UnityEngineCollection.Name)]
-    public class BoardSceneTests
+    public class BoardSceneTests : System.IDisposable
     {
         private static readonly Dictionary<char, BoardPieceColor> Colors = new Dictionary<char, BoardPieceColor>
         {
@@ -53,15 +53,43 @@ namespace Game.Tests
 
         private static readonly Dictionary<string, int> ManyBlues = new Dictionary<string, int> { { "BLUE_PIECE", 99 } };
 
+        /// <summary>
+        /// The player starts each level test as a fresh program: the game's event bus holds none of the
+        /// listeners that the objects of the tests before left on it.
+        /// </summary>
+        public BoardSceneTests()
+        {
+            var listeners = (System.Collections.IDictionary)typeof(Events)
+                .GetField("_delegates", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(Events.Instance);
+            listeners.Clear();
+        }
+
+        /// <summary>The level editor leaves the board through QuitBoard, which ends its states and their listeners.</summary>
+        public void Dispose()
+        {
+            if (BoardManager.Exists)
+            {
+                BoardManager.Instance.QuitBoard();
+            }
+            // The level editor's flag outlives its scene; the tests after these play as the game.
+            EvtaTix.LevelEditor.LevelEditorManager.IsEditMode = false;
+        }
+
         private static BoardManager StartBoard(LevelProfile level, int aiRuns = 0)
         {
+            if (BoardManager.Exists)
+            {
+                BoardManager.Instance.QuitBoard();
+            }
             string file = Path.Combine(Path.GetTempPath(), "BoardSceneTests.bytes");
             File.WriteAllText(file, LevelDataParser.GetLevelString(level));
             Player.LevelFile = file;
             Scenes.LevelTestRuns = aiRuns;
-            Player.Boot("GameManagerScene");
-            EngineHost.LoadScene("BoardScene", LoadSceneMode.Additive);
-            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 3000));
+            // The level editor's play loads the board scene on its own (no game manager), as the player's --level does.
+            Player.Boot("BoardScene");
+            // The AI moves as soon as the board is matchable; a player finds it waiting there.
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && (aiRuns > 0 ? BoardManager.Instance.CurrentSession != null : BoardManager.Instance.IsBoardInState<Matchable>()), 3000));
             return BoardManager.Instance;
         }
 
@@ -79,6 +107,26 @@ namespace Game.Tests
         {
             Tap(board, row1, col1);
             Tap(board, row2, col2);
+        }
+
+        /// <summary>
+        /// Whether each piece was cleared by the board's first matches: read as the board enters Matching,
+        /// which has matched them, before the refill hands their pooled objects on to new pieces.
+        /// </summary>
+        private static List<bool> ClearedByTheFirstMatches(IEnumerable<BoardBaseObject> pieces)
+        {
+            var cleared = new List<bool>();
+            Events.Instance.AddListener<BoardStateEvent>(e =>
+            {
+                if (e.Event == BoardStateEvent.StateEvent.STATE_CHANGED && e.CurrentStateType == typeof(Matching) && cleared.Count == 0)
+                {
+                    foreach (BoardBaseObject piece in pieces)
+                    {
+                        cleared.Add(piece.IsDestroyed);
+                    }
+                }
+            });
+            return cleared;
         }
 
         private static void Settle(BoardManager board)
@@ -99,12 +147,13 @@ namespace Game.Tests
             var states = new List<System.Type>();
             Events.Instance.AddListener<BoardStateEvent>(e => { if (e.Event == BoardStateEvent.StateEvent.STATE_CHANGED) states.Add(e.CurrentStateType); });
             BoardBaseObject[] bottom = { board.CurrentBoard.GetPiece(1, 0), board.CurrentBoard.GetPiece(0, 1), board.CurrentBoard.GetPiece(1, 2) };
+            List<bool> cleared = ClearedByTheFirstMatches(bottom);
 
             // The blue of row 0 goes up between the blues of row 1: B B B.
             Swap(board, 0, 1, 1, 1);
             Settle(board);
 
-            Assert.All(bottom, piece => Assert.True(piece.IsDestroyed || !piece.gameObject.activeSelf));
+            Assert.Equal(new[] { true, true, true }, cleared);
             Assert.Equal(9, board.CurrentSession.Moves);
             Assert.True(board.CurrentSession.TotalTargets["BLUE_PIECE"] <= 96);
             Assert.True(board.CurrentSession.Score > 0);
@@ -162,28 +211,30 @@ namespace Game.Tests
         public void RunningOutOfMovesFailsTheLevelAndMeetingItsObjectivesWinsIt()
         {
             var results = new List<LevelStatEvent.EventType>();
+            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
             BoardManager board = StartBoard(Level(1, ManyBlues,
                 "GOPYG",
                 "OGYPO",
                 "PYGOR",
                 "BYBRP",
                 "RBPOY"));
-            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
+            results.Clear();
 
             Swap(board, 0, 1, 1, 1);
             Settle(board);
+            // The failed board reports the loss on its next update.
+            Assert.True(EngineHost.RunUntil(() => results.Count > 0, 5000));
 
             Assert.True(board.IsBoardInState<Fail>());
             Assert.Equal(new[] { LevelStatEvent.EventType.Lose }, results);
 
-            results.Clear();
             board = StartBoard(Level(5, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
                 "GOPYG",
                 "OGYPO",
                 "PYGOR",
                 "BYBRP",
                 "RBPOY"));
-            Events.Instance.AddListener<LevelStatEvent>(e => results.Add(e.Type));
+            results.Clear();
 
             Swap(board, 0, 1, 1, 1);
             Assert.True(EngineHost.RunUntil(() => results.Count > 0, 5000));
@@ -193,7 +244,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARowBreakerPickedFromItsButtonClearsTheRowOfThePieceTapped()
+        public void ARowBreakerPickedOnItsButtonClearsTheRowOfThePieceTapped()
         {
             BoardManager board = StartBoard(Level(10, ManyBlues,
                 "GOPYG",
@@ -206,20 +257,17 @@ namespace Game.Tests
             {
                 row2[col] = board.CurrentBoard.GetPiece(2, col);
             }
+            List<bool> cleared = ClearedByTheFirstMatches(row2);
 
-            Events.Instance.Raise(new BoosterUIEvent
-            {
-                Event = BoosterUIEvent.UpdateEvent.BOOSTER_BUTTON_SELECTED,
-                Booster = BoosterType.ROW_BREAKER,
-                SelectedBooster = Booster.Create(BoosterType.ROW_BREAKER),
-                Enabled = true,
-            });
+            // The HUD holds a button for each booster the level allows.
+            BoosterButtonComponent button = System.Array.Find(Object.FindObjectsOfType<BoosterButtonComponent>(), b => b.BoosterButtonType == BoosterType.ROW_BREAKER);
+            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             EngineHost.Step();
             Assert.True(board.IsBoardInState<Boosting>());
             Tap(board, 2, 3);
             Settle(board);
 
-            Assert.All(row2, piece => Assert.True(piece.IsDestroyed || !piece.gameObject.activeSelf));
+            Assert.Equal(new[] { true, true, true, true, true }, cleared);
             // A booster is no move.
             Assert.Equal(10, board.CurrentSession.Moves);
         }

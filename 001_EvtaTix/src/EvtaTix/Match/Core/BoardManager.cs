@@ -105,8 +105,9 @@ namespace EvtaTix.Match.Core
 
             if (ContentManager.Instance != null)
             {
-                // Board elements for region 1 are loaded when no persistence manager exists.
-                if(SingletonGameObject<PlayerPersistenceManager>.Exists)
+                // Board elements for region 1 are loaded when no persistence manager exists, and
+                // in the level editor, whose sessions always use region 1.
+                if(SingletonGameObject<PlayerPersistenceManager>.Exists && !LevelEditorManager.IsEditMode)
                     ContentManager.Instance.LoadBoardElements(SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId);
                 else
                     ContentManager.Instance.LoadBoardElements(1);
