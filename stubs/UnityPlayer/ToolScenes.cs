@@ -1,7 +1,8 @@
 // Stand-in for the level editor's Unity scenes, which are not written: the RandomLevelEditor scene (its start
 // menu, the main editor with its toolbars, board grid, settings dialogs and hotkeys, the play and save
-// toolbar, and beside them the level diff, the boosters copy, the top and bottom levels and the economy
-// editor, as the scene's panels refer to one another) and the scene of CheckIfLevelsHavePreGameBooster.
+// toolbar, what its test play's board finds beside it, and beside them the level diff, the boosters copy,
+// the top and bottom levels and the economy editor, as the scene's panels refer to one another) and the
+// scene of CheckIfLevelsHavePreGameBooster.
 // The folders these tools work on are picked in the file browser in the editor; the player's --folder
 // options hand them to the browser, in the order the tools ask.
 using System;
@@ -25,6 +26,15 @@ namespace UnityPlayer
 
             Build("FileBrowser", "EvtaTix.LevelEditor.FileBrowserController");
             Build("LevelManager", "EvtaTix.Match.Core.LevelManager");
+            // What the test play's board finds beside it: the random number manager, the screen fader, and the
+            // game canvas that the board's HUD and popups join.
+            Build("RandomNumberManager", "RandomNumberManager");
+            Build("ScreenFader", "ScreenFader");
+            GameObject gameCanvas = Build("GameCanvas");
+            gameCanvas.AddComponent<Canvas>();
+            gameCanvas.AddComponent<GraphicRaycaster>();
+            Add(gameCanvas, "GameCanvas");
+            EngineHost.FillPlaceholders(gameCanvas);
             // The editor's manager wakes with its version label filled in.
             var editorManager = new GameObject("LevelEditorManager", typeof(RectTransform));
             editorManager.SetActive(false);

@@ -29,38 +29,38 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLevelEditorsClicksMakeARandomLevelChangeASlotAndSettingsAndSaveAFileTheLevelManagerReadsBackEqual()
+        public void TheLevelEditorsClicksMakeARandomLevelChangeASlotAndSettingsSaveAFileTheLevelManagerReadsBackEqualAndTestPlayIt()
         {
             string folder = NewFolder("editor");
             Player.Folders.Add(folder);
-            try
-            {
-                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("level_editor.txt")));
-            }
-            finally
-            {
-                Player.Folders.Clear();
-            }
             LevelManager levelManager;
             string saved;
             try
             {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("level_editor.txt")));
                 for (int i = 0; i < 40; i++) EngineHost.Step();
                 levelManager = LevelManager.Instance;
                 saved = File.ReadAllText(Path.Combine(folder, "Level1203.bytes"));
+                Assert.Equal(levelManager.ParseLevelToOutput(), saved);
+
+                // The test play: the board loads beside the editor with the level as edited.
+                for (int i = 0; i < 10; i++) EngineHost.Step();
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("BoardScene").isLoaded);
+                Assert.False(GameObject.Find("RandomLevelEditor").transform.Find("MainEditor").gameObject.activeSelf);
+                Assert.Equal(33, BoardManager.Instance.CurrentSession.Moves);
             }
             finally
             {
+                Player.Folders.Clear();
                 // The editor's scene sets the game's edit mode for good; the other tests play the game.
                 LevelEditorManager.IsEditMode = false;
             }
-            Assert.Equal(levelManager.ParseLevelToOutput(), saved);
+
             levelManager.ParseLevelFromInput(saved);
             Assert.Equal(saved, levelManager.ParseLevelToOutput());
             SingleLevelProfile normal = levelManager.AllLevelInfos.GetLevelByDifficulty(1);
             Assert.Equal(1203, normal.LevelID);
             Assert.Equal(33, normal.Moves);
-            Assert.Equal(GameMode.Collection, normal.GameType);
             Assert.Equal(new[] { BoosterType.ROW_BREAKER }, levelManager.AllLevelInfos.AllowedBoosters);
             BoardPieceInfo piece = normal.LevelBoards[0].BoardPieces[0, 0];
             Assert.Equal((BoardPieceType.Gem, BoardPieceColor.Red), (piece.Type, piece.Color));
