@@ -192,7 +192,7 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
             // Update module fields
             int theIndex = _activeModules.Count - 1;
             for (int i = 0; i < _activeModules.Count; i++) {
-                if (_activeModules[i].ID == theID) {
+                if (_activeModules[i].ID == "Module_" + theID) {
                     theIndex = i;
                     break;
                 }

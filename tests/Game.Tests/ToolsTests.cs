@@ -112,8 +112,10 @@ namespace Game.Tests
             try
             {
                 benchmark.StartModule("Startup", string.Empty);
-                for (int i = 0; i < 101; i++) EngineHost.Step();
                 System.Threading.Thread.Sleep(20);
+                // A module started later is open too: finishing "Startup" ends the one started under that id.
+                benchmark.StartModule("Play_Level_1", string.Empty);
+                for (int i = 0; i < 101; i++) EngineHost.Step();
                 benchmark.FinishModule("Startup");
             }
             finally
@@ -121,8 +123,7 @@ namespace Game.Tests
                 System.Console.SetOut(console);
             }
 
-            string sent = log.ToString().Split('\n').Single(l => l.StartsWith("Cymetec: event benchmarkmodule"));
-            Assert.Contains("module_id=Module_Startup", sent);
+            string sent = log.ToString().Split('\n').Single(l => l.StartsWith("Cymetec: event benchmarkmodule") && l.Contains("module_id=Module_Startup,"));
             System.TimeSpan elapsed = System.TimeSpan.Parse(System.Text.RegularExpressions.Regex.Match(sent, "elapsed_time=([^,]+)").Groups[1].Value);
             Assert.True(elapsed >= System.TimeSpan.FromMilliseconds(20), sent);
             Assert.Matches("average_fps=(60|59\\.9)", sent);
