@@ -109,7 +109,9 @@ namespace UnityEngine
                         if (Object.IsAlive(f.GetValue(c) as Object)) continue;
                         Type t = f.FieldType;
                         if (Placeholders.IsArt(t)) f.SetValue(c, Placeholders.Create(t, f.Name));
-                        else if (depth < 2 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
+                        // The engine's own components keep their empty references (a Toggle with no group).
+                        else if (depth < 2 && c.GetType().Assembly != typeof(Object).Assembly
+                                 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
                         {
                             var holder = new GameObject(f.Name, typeof(RectTransform));
                             holder.transform.SetParent(go.transform, false);
