@@ -30,7 +30,7 @@ namespace Game.Tests
         private static readonly Server SharedServer = Server.Start();
 
         private readonly Server _server;
-        private readonly GameManager _game;
+        private GameManager _game;
 
         /// <summary>
         /// The game's managers, started as the game manager scene starts them, with the player's identity
@@ -41,7 +41,12 @@ namespace Game.Tests
             _server = SharedServer;
             _server.State.Progress.Clear();
             _server.State.ClockOffset = TimeSpan.Zero;
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            _game = StartGame(_server);
+        }
+
+        private static GameManager StartGame(Server server)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
             // Each test is a new run of the game: the Facebook SDK starts uninitialised, and the game's event
             // hub holds none of an earlier run's listeners.
             typeof(FB).GetProperty(nameof(FB.IsInitialized)).SetValue(null, false);
@@ -49,15 +54,22 @@ namespace Game.Tests
             EngineHost.PaceRealTime = true;
             Player.Boot("GameManagerScene");
             EngineHost.Run(3);
-            _game = SingletonGameObject<GameManager>.Instance;
-            _game.AuthManager.Init();
-            Assert.True(EngineHost.RunUntil(() => _game.AuthManager.Authenticated, 300));
+            GameManager game = SingletonGameObject<GameManager>.Instance;
+            game.AuthManager.Init();
+            Assert.True(EngineHost.RunUntil(() => game.AuthManager.Authenticated, 300));
+            return game;
         }
 
         /// <summary>
         /// The services the game manager scene's bootstrap started stop with the game.
         /// </summary>
         public void Dispose()
+        {
+            StopGame();
+            EngineHost.PaceRealTime = false;
+        }
+
+        private static void StopGame()
         {
             if (TorneVikServices.IsInitialized)
             {
@@ -66,7 +78,6 @@ namespace Game.Tests
                 EngineHost.RunUntil(() => stopped, 600);
             }
             EngineHost.Quit();
-            EngineHost.PaceRealTime = false;
         }
 
         private static TransactionResult Call(Action<Action<TransactionResult>> request)
@@ -259,6 +270,56 @@ namespace Game.Tests
             // Still the same guest, whose progress nobody offered to overwrite.
             Assert.Equal(identity, _game.AuthManager.IdentityId);
             Assert.DoesNotContain(_server.State.Log, call => call.Contains("player/progress") || call.Contains("facebookData"));
+        }
+    
+        /// <summary>
+        /// The settings popup as the map's settings button opens it.
+        /// </summary>
+        private static SettingsPopupController OpenSettings()
+        {
+            RegisterPopup("Content/Social/SettingsPopup");
+            SettingsPopupController settings = SingletonGameObject<UIManager>.Instance.OpenPopup<SettingsPopupController>();
+            settings.Init();
+            return settings;
+        }
+
+        private static Toggle SettingsToggle(SettingsPopupController settings, string name)
+        {
+            return settings.transform.Find(name).GetComponent<Toggle>();
+        }
+
+        [Fact]
+        public void SettingsTurnTheMusicAndNotificationsOffAndAreShownSoAfterARestart()
+        {
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            player.MusicDisabled = false;
+            player.NotificationsDisabled = false;
+            try
+            {
+                SettingsPopupController settings = OpenSettings();
+                Assert.False(SettingsToggle(settings, "MusicToggle").isOn);
+                Assert.True(SettingsToggle(settings, "NotificationToggle").isOn);
+                // With no guild there is no club button.
+                Assert.False(settings.transform.Find("GuildButton").gameObject.activeSelf);
+
+                SettingsToggle(settings, "MusicToggle").isOn = true;
+                SettingsToggle(settings, "NotificationToggle").isOn = false;
+                Assert.True(player.MusicDisabled);
+                Assert.True(player.NotificationsDisabled);
+
+                // The game runs again.
+                StopGame();
+                _game = StartGame(_server);
+                settings = OpenSettings();
+                Assert.True(SettingsToggle(settings, "MusicToggle").isOn);
+                Assert.False(SettingsToggle(settings, "NotificationToggle").isOn);
+                Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.MusicDisabled);
+            }
+            finally
+            {
+                SingletonGameObject<PlayerPersistenceManager>.Instance.MusicDisabled = false;
+                SingletonGameObject<PlayerPersistenceManager>.Instance.NotificationsDisabled = false;
+            }
         }
     }
 }
