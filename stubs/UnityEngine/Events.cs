@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's UnityEngine.Events: UnityEvent and UnityAction, holding the listeners
 // added at run time and calling them in order, after the persistent calls a prefab gives (a target object
-// and a method name, as a button's On Click list in the inspector; a copy of the prefab calls its own copy).
+// and a method name, with an object argument when one is given, as a button's On Click list in the inspector;
+// a copy of the prefab calls its own copy).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,8 @@ namespace UnityEngine.Events
     {
         [SerializeField] internal Object m_Target;
         [SerializeField] internal string m_MethodName;
+        /// <summary>The object the call passes, when the inspector gives one (a list row's own item, a tab's button).</summary>
+        [SerializeField] internal Object m_ObjectArgument;
 
         internal void Invoke()
         {
@@ -26,13 +29,23 @@ namespace UnityEngine.Events
             IEnumerable<object> candidates = new object[] { m_Target }.Concat(go != null ? go.GetComponents<Component>() : new Component[0]);
             foreach (object target in candidates)
             {
-                MethodInfo method = target?.GetType().GetMethod(m_MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                MethodInfo method = target?.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(m => m.Name == m_MethodName && m.GetParameters().Length == (m_ObjectArgument != null ? 1 : 0));
                 if (method == null) continue;
-                try { method.Invoke(target, null); }
+                object[] args = m_ObjectArgument != null ? new[] { Argument(method.GetParameters()[0].ParameterType) } : null;
+                try { method.Invoke(target, args); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
                 return;
             }
             Debug.LogWarning("No method " + m_MethodName + " on " + (go != null ? go.name : "a missing object"));
+        }
+
+        /// <summary>The argument as the method takes it: the object, or its object's component of that type.</summary>
+        private object Argument(Type type)
+        {
+            if (type.IsInstanceOfType(m_ObjectArgument)) return m_ObjectArgument;
+            GameObject go = m_ObjectArgument as GameObject ?? (m_ObjectArgument as Component)?.gameObject;
+            return go != null && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : null;
         }
     }
 
