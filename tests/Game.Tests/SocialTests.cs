@@ -215,23 +215,22 @@ namespace Game.Tests
             // The items the economy knows, as the start-up loads them.
             SingletonGameObject<StoreManager>.Instance.FetchRemoteData();
             Assert.True(EngineHost.RunUntil(() => GameStoreData.Instance.ItemExists(Constants.HardCurrencyItemID), 600));
+            // The social panel, as the map's HUD holds it: its inbox tab is tapped.
+            GameObject socialPanel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Content/Social/SocialPanel"));
+            socialPanel.transform.Find("Tabs/Inbox").GetComponent<Button>().onClick.Invoke();
 
+            // A new player's welcome gift is listed.
             MailManager mail = _game.MailManager;
-            bool populated = false;
-            Events.EventDelegate<MailEvent> onMail = e => populated |= e.EventType == MailEvent.Type.Populated;
-            Events.Instance.AddListener(onMail);
-            mail.GetMail();
-            Assert.True(EngineHost.RunUntil(() => populated, 600));
-            Events.Instance.RemoveListener(onMail);
-
-            // A new player's welcome gift.
+            var list = socialPanel.transform.Find("Panel/Inbox/List").GetComponent<InboxListView>();
+            Assert.True(EngineHost.RunUntil(() => list.DataSource.Count == 1, 600));
             InboxDataItem gift = Assert.Single(mail.Mail);
             Assert.Equal(MailManager.MAIL_CUSTOMER_SERVICE, gift.Type);
             Assert.Equal(10, gift.Payload.reward[Constants.HardCurrencyItemID]);
+            InboxItemComponent row = list.Container.GetComponentsInChildren<InboxItemComponent>().Single(r => r.gameObject.activeInHierarchy);
 
-            // What the inbox's claim button does.
-            mail.ConsumeMail(new List<string> { gift.ID });
-            Assert.True(EngineHost.RunUntil(() => mail.Mail.Count == 0, 600));
+            // Its claim button is tapped.
+            row.ButtonAccept.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => mail.Mail.Count == 0 && list.DataSource.Count == 0, 600));
 
             Assert.Equal(60, GameStoreData.Instance.GetHardCurrencyBalance());
             Assert.Equal(60, TransactionRoutes.Items(_server.State)[Constants.HardCurrencyItemID]);
@@ -320,6 +319,32 @@ namespace Game.Tests
                 SingletonGameObject<PlayerPersistenceManager>.Instance.MusicDisabled = false;
                 SingletonGameObject<PlayerPersistenceManager>.Instance.NotificationsDisabled = false;
             }
+        }
+    
+        [Fact]
+        public void ADeepLinkReachesItsCommandWhichOpensTheSocialPanelOnTheInbox()
+        {
+            // The social panel, as the map's HUD holds it.
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Content/Social/SocialPanel"));
+            SocialPanelController panel = SingletonGameObject<SocialPanelController>.Instance;
+            Assert.False(panel.IsOpen());
+            bool received = false;
+            Events.EventDelegate<DeepLinkReceivedEvent> onLink = e => received = true;
+            Events.Instance.AddListener(onLink);
+
+            // The device opens the game with the link; the map then handles the links waiting.
+            Cymetec.CymetecPlatform.Instance.OpenDeepLink(new Uri("hunters://open/social/inbox"));
+            Assert.True(received);
+            Events.Instance.RemoveListener(onLink);
+            Assert.Equal(0, _game.Commands.QueuedCommandsCount);
+            SingletonGameObject<NotificationsManager>.Instance.ProcessPendingDeepLinks();
+            Assert.Equal(1, _game.Commands.QueuedCommandsCount);
+
+            _game.Commands.ExecuteCommand();
+            Assert.True(panel.IsOpen());
+            Assert.IsType<InboxPanelWidget>(panel.GetActiveWidgetController());
+            // The inbox asks for the player's mail as it opens.
+            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("GET game/mail/messages"), 600));
         }
     }
 }
