@@ -8,7 +8,6 @@ using Facebook.Unity;
 using GameServer;
 using Newtonsoft.Json;
 using Pantheon;
-using TorneVik.Client.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityPlayer;
@@ -47,9 +46,8 @@ namespace Game.Tests
         private static GameManager StartGame(Server server)
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-            // Each test is a new run of the game: the Facebook SDK starts uninitialised, and the game's event
-            // hub holds none of an earlier run's listeners.
-            typeof(FB).GetProperty(nameof(FB.IsInitialized)).SetValue(null, false);
+            // Each test is a new run of the game: the game's event hub holds none of an earlier run's listeners.
+            GameLaunch.New();
             typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
             EngineHost.PaceRealTime = true;
             Player.Boot("GameManagerScene");
@@ -60,9 +58,6 @@ namespace Game.Tests
             return game;
         }
 
-        /// <summary>
-        /// The services the game manager scene's bootstrap started stop with the game.
-        /// </summary>
         public void Dispose()
         {
             StopGame();
@@ -71,12 +66,7 @@ namespace Game.Tests
 
         private static void StopGame()
         {
-            if (TorneVikServices.IsInitialized)
-            {
-                bool stopped = false;
-                TorneVikServices.ShutDown(() => stopped = true);
-                EngineHost.RunUntil(() => stopped, 600);
-            }
+            GameLaunch.End();
             EngineHost.Quit();
         }
 
