@@ -120,16 +120,18 @@ namespace Game.Tests
             Assert.Equal(_game.AuthManager.IdentityId, message.CreatorUserID);
             Assert.Equal(GuildUtils.ROLE_LEADER, message.CreatorGuildRole);
 
-            // What the settings' club button does for a leader.
-            bool unset = false;
-            Events.EventDelegate<GuildUnsetEvent> onUnset = e => unset = true;
-            Events.Instance.AddListener(onUnset);
-            _game.GuildManager.DeleteGuild();
-            Assert.True(EngineHost.RunUntil(() => unset, 600));
-            Events.Instance.RemoveListener(onUnset);
+            // The leader deletes it from the settings: the club button, then yes.
+            SettingsPopupController settings = OpenSettings();
+            Transform clubButton = settings.transform.Find("GuildButton");
+            Assert.True(clubButton.gameObject.activeSelf);
+            clubButton.GetComponent<Button>().onClick.Invoke();
+            ConfirmationPopupController confirmation = UnityEngine.Object.FindObjectOfType<ConfirmationPopupController>();
+            confirmation.transform.Find("YesButton").GetComponent<Button>().onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => PlayerGuild == null, 600));
+            EngineHost.Run(2);
 
-            Assert.Null(PlayerGuild);
             Assert.Empty(TransactionServerRoutes.Guilds(_server.State));
+            Assert.False(clubButton.gameObject.activeSelf);
         }
 
         [Fact]
@@ -267,6 +269,7 @@ namespace Game.Tests
         private static SettingsPopupController OpenSettings()
         {
             RegisterPopup("Content/Social/SettingsPopup");
+            RegisterPopup("Content/Social/ConfirmationPopup");
             SettingsPopupController settings = SingletonGameObject<UIManager>.Instance.OpenPopup<SettingsPopupController>();
             settings.Init();
             return settings;
