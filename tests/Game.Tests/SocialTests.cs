@@ -46,8 +46,11 @@ namespace Game.Tests
         private static GameManager StartGame(Server server)
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-            // Each test is a new run of the game: the game's event hub holds none of an earlier run's listeners.
+            // Each test is a new run of the game: the Facebook SDK starts uninitialised (its initialisation is
+            // where AuthManager starts listening for login requests), and the game's event hub holds none of an
+            // earlier run's listeners.
             GameLaunch.New();
+            typeof(FB).GetProperty(nameof(FB.IsInitialized)).SetValue(null, false);
             typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
             EngineHost.PaceRealTime = true;
             Player.Boot("GameManagerScene");
