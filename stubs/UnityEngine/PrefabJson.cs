@@ -113,7 +113,9 @@ namespace UnityEngine
                             if (f.GetValue(c) == null) f.SetValue(c, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t));
                         }
                         else if (Placeholders.IsArt(t)) f.SetValue(c, Placeholders.Create(t, f.Name));
-                        else if (depth < 2 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
+                        // The engine's own components keep their empty references (a Toggle with no group).
+                        else if (depth < 2 && c.GetType().Assembly != typeof(Object).Assembly
+                                 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
                         {
                             var holder = new GameObject(f.Name, typeof(RectTransform));
                             holder.transform.SetParent(go.transform, false);
