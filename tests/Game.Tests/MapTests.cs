@@ -109,7 +109,9 @@ namespace Game.Tests
             Events.Instance.Raise(new PlayBuildableCinematic { mapMarkerId = 4 });
             Assert.True(EngineHost.RunUntil(() => cinematicEnded && sequenceEnded, 1200));
 
-            Assert.Equal(new[] { "PlayCinematic", "ContinueCinematic", "WaitForCinematicComplete" }, started);
+            // The first step plays the cinematic and lets it go on; the step's last item stops as it enables, so the
+            // second step starts before that item's own start is told.
+            Assert.Equal(new[] { "PlayCinematic", "WaitForCinematicComplete", "ContinueCinematic" }, started);
             Assert.False(SingletonGameObject<SequenceManager>.Instance.IsSequenceRunning);
         }
 
