@@ -62,7 +62,14 @@ namespace UnityPlayer
             GameObject canvas = Build("GameCanvas");
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<GraphicRaycaster>();
-            Add(canvas, "GameCanvas");
+            Component gameCanvas = Add(canvas, "GameCanvas");
+            // The canvas's UI groups fade through the CanvasGroup each holds.
+            foreach (string group in new[] { "_hudUIGroup", "_popupUIGroup", "_loadingUIGroup", "_cinematicUIGroup" })
+            {
+                GameObject groupObject = Child(canvas, group);
+                groupObject.AddComponent<CanvasGroup>();
+                Set(gameCanvas, group, Add(groupObject, "UIGroup"));
+            }
             EngineHost.FillPlaceholders(canvas);
 
             Build("TorneVikBootstrap", "TorneVik.Client.Services.BackgroundWork", "Pantheon.TorneVikIntegration.TorneVikBootstrap");
