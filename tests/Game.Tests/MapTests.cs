@@ -70,6 +70,13 @@ namespace Game.Tests
             EngineHost.Run(5);
         }
 
+        /// <summary>A tap on the object of that path (or a child of that path under any object), next frame.</summary>
+        private static void Tap(string path)
+        {
+            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
+            EngineHost.Run(3);
+        }
+
         private static MapMarker.State MarkerState(int markerId)
         {
             return SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(markerId).CurrentState;
@@ -116,16 +123,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABuildableBoughtWithItsCostCompletesItsQuest()
+        public void ABuildableBoughtFromItsPopupPlaysItsCinematicAndCompletesItsQuest()
         {
             LevelsWon(1, 2, 3);
             StartMap();
             PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
             int softCurrency = EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY");
-            bool bought = false;
+            bool cinematicEnded = false;
+            Events.Instance.AddListener<BuildableCinematicEndedEvent>(e => cinematicEnded = true);
 
-            player.RequestBuyBuildableBundleWithSoftCurrency("R1_BUILDABLE_1", 1, 4, () => bought = true);
-            Assert.True(EngineHost.RunUntil(() => bought && ServerQuestState("R1_QUEST_BUILDABLE") != null, 600));
+            Tap("MapGeometry/Markers/BuildableMarker_4");
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<BuildablePopupController>(), 120));
+            Tap("BuildButton");
+            Assert.True(EngineHost.RunUntil(() => cinematicEnded && ServerQuestState("R1_QUEST_BUILDABLE") != null, 1200));
 
             Assert.True(player.DoesPlayerOwnBuildable("R1_BUILDABLE_1"));
             Assert.Equal(softCurrency - 300, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY"));
