@@ -325,6 +325,7 @@ public class StartupManager : MonoBehaviour
             UpdateLanguagesAssetBundle();
             StartStoreDataLoad();
             StartLevelDataLoad();
+            GameManager.Instance.XPDataManager.LoadLatestData();
 
             Events.Instance.AddListener<SharedDownloadableUIReadyEvent>(OnSharedDownloadableUIReady);
             GameSceneManager.Instance.UpdateSharedUIAssetBundle();
