@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using GameServer;
 using TorneVik.Client.Services;
 using UnityEngine;
@@ -14,8 +15,8 @@ namespace Game.Tests
     /// starts it, from FirstSceneManager, against the game-server stand-in.
     /// </summary>
     /// <summary>
-    /// What is one per process and starts anew with each launch of the game on a device: the client services and
-    /// the Facebook SDK. A test that starts the game calls New first (another test's game may have left them
+    /// What is one per process and starts anew with each launch of the game on a device: the client services,
+    /// the Facebook SDK and the game's event hub (Events, whose listeners a launch's managers leave behind). A test that starts the game calls New first (another test's game may have left them
     /// running) and End once done.
     /// </summary>
     public static class GameLaunch
@@ -24,6 +25,7 @@ namespace Game.Tests
         {
             End();
             typeof(Facebook.Unity.FB).GetProperty("IsInitialized").SetValue(null, false);
+            typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
         }
 
         public static void End()
