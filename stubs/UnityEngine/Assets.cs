@@ -340,6 +340,9 @@ namespace UnityEngine
 
         private static AssetFiles Files { get { return _files ?? (_files = AssetFiles.FromDirectory(AssetFiles.ResourcesRoot)); } }
 
+        /// <summary>A new run loads the assets anew (an asset's OnEnable registers it with the run's objects).</summary>
+        internal static void Reset() { _files = null; }
+
         public static Object Load(string path) { return Files.Load(path, typeof(Object)); }
         public static Object Load(string path, Type systemTypeInstance) { return Files.Load(path, systemTypeInstance); }
         public static T Load<T>(string path) where T : Object { return (T)Files.Load(path, typeof(T)); }

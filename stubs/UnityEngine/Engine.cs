@@ -126,6 +126,7 @@ namespace UnityEngine
             FrameCount = 0; GameTime = UnscaledTime = DeltaTime = 0f; TimeScale = 1f;
             Random.InitState(0);
             InputScript.Load(new string[0]);
+            Resources.Reset();
             SceneManager.ClearEvents();
             EventSystems.PointerInput.Reset();
         }
