@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Text;
 using GameServer;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityPlayer;
 using Xunit;
 
@@ -28,6 +29,13 @@ namespace Game.Tests
             EngineHost.PaceRealTime = true;
             _server = Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            // The player has had today's free spin: no daily login popup waits over the map.
+            Post("/game/player/dailySpin", "{\"Item1\":\"FREE_SPIN\"}");
+        }
+
+        private void Post(string path, string json)
+        {
+            _http.PostAsync(_server.Url + path, new StringContent(json, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
         }
 
         public void Dispose()
@@ -44,7 +52,7 @@ namespace Game.Tests
             foreach (int levelId in levelIds)
             {
                 string report = "{\"Item1\":\"" + levelId + "\",\"Item2\":1000,\"Item3\":1,\"Item4\":false,\"Item5\":false,\"Item6\":\"\"}";
-                _http.PostAsync(_server.Url + "/game/player/level", new StringContent(report, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+                Post("/game/player/level", report);
             }
         }
 
@@ -144,6 +152,34 @@ namespace Game.Tests
             // The levels' quest was already met by the three levels won; the exit opens behind the buildable.
             Assert.True(player.HasCompletedQuest("R1_QUEST_LEVELS"));
             Assert.Equal(MapMarker.State.Enabled, MarkerState(5));
+        }
+
+        [Fact]
+        public void TheExitMarkerDownloadsTheNextRegionsMapAndOpensIt()
+        {
+            LevelsWon(1, 2, 3);
+            // A new install: no region's map downloaded yet.
+            string cacheFolder = Path.Combine(Application.persistentDataPath, "GameCaching");
+            if (Directory.Exists(cacheFolder))
+            {
+                Directory.Delete(cacheFolder, true);
+            }
+            StartMap();
+            bool bought = false;
+            SingletonGameObject<PlayerPersistenceManager>.Instance.RequestBuyBuildableBundleWithSoftCurrency("R1_BUILDABLE_1", 1, 4, () => bought = true);
+            Assert.True(EngineHost.RunUntil(() => bought && MarkerState(5) == MapMarker.State.Enabled, 600));
+            bool downloadShown = false;
+            Events.Instance.AddListener<PopupEvent>(e => downloadShown |= e.PopupController is BundleDownloadPopupController);
+
+            Tap("MapGeometry/Markers/ExitMarker_5");
+            Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Map_R2_Arctic"
+                && SingletonGameObject<MapController>.Exists && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 2, 1200));
+            EngineHost.Run(5);
+
+            Assert.True(downloadShown);
+            Assert.Equal(2, SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId);
+            Assert.True(SingletonGameObject<GameSceneManager>.Instance.IsDownloadableSceneCached("Map_R2_Arctic"));
+            Assert.Equal(MapMarker.State.Enabled, MarkerState(1));
         }
 
         [Fact]
