@@ -1,8 +1,8 @@
 // Stand-in for the idle panel of the map scenes, which are not written: the map HUD's Idle and Home buttons and
 // the idle panel they move to, as the idle classes look them up: the panel (IdlePanelController) with its runner
 // list (IdleRunnerControl prefab), its chest (IdleChestPanelControl), the area the player taps for coins
-// (IdleCoinSpawnerControl, IdleCoin prefab), the coins' target (IdleCoinDooberTarget) and the random rewards'
-// spawner. References no builder sets get placeholders (EngineHost.FillPlaceholders).
+// (IdleCoinSpawnerControl, IdleCoin prefab), the coins' target (IdleCoinDooberTarget), the runners' window
+// (IdleRunnerWindowControl) and the random rewards' spawner. References no builder sets get placeholders (EngineHost.FillPlaceholders).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,6 +46,13 @@ namespace UnityPlayer
             Set(spawner, "_coinParent", Child(unlocked, "Coins").transform);
             Component coinTarget = Add(panel, "IdleCoinDooberTarget");
             Set(coinTarget, "_coinTarget", chestPanel.transform);
+
+            // The runners' window: the selected runner runs its lane over the scrolling background (content item
+            // IdleBackground), its coins coming down the lane.
+            Component window = Add(Child(unlocked, "RunnerWindow"), "IdleRunnerWindowControl");
+            Set(window, "_defaultBackgroundId", "IdleBackground");
+            Set(window, "_coinPrefab", Resources.Load<GameObject>("Content/Idle/IdleCoin"));
+            Set(window, "_obstaclePrefab", Resources.Load<GameObject>("Content/Idle/IdleObstacle"));
 
             Component rewards = Add(Child(unlocked, "RandomRewards"), "IdleRandomRewardSpawner");
             Set(rewards, "_randomRewardPrefab", Resources.Load<GameObject>("Content/Idle/IdleRandomReward"));

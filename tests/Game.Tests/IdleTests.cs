@@ -161,8 +161,12 @@ namespace Game.Tests
             StartMap();
             OpenIdlePanel();
             var spawner = Find<IdleCoinSpawnerControl>("Map/MapHUD/IdlePanel/UnlockedPanel/CoinSpawner");
-            // The first runner unlocks on the player's first visit: its level is claimed from the server.
+            // The first runner unlocks on the player's first visit: its level is claimed from the server. Selected,
+            // it runs its lane, where its coin comes on the tick.
             Assert.Equal(1, Idle.GetRunnerById("Runner1").Level);
+            var lane = GameObject.Find("Map/MapHUD/IdlePanel/UnlockedPanel/RunnerWindow").GetComponentInChildren<IdleRunnerWindowLaneControl>();
+            Assert.Equal("Runner1", lane.RunnerId);
+            Assert.Contains(lane.GetComponentsInChildren<IdleCoin>(), coin => coin.Type == IdleCoin.CoinType.LaneSpawned);
 
             for (int i = 0; i < 19; i++)
             {
