@@ -79,6 +79,7 @@ namespace UnityPlayer
             {
                 // The power meter's backing art: charging and ready.
                 SetField(boardHUD, "_powerBackingStates", new Sprite[2]);
+                SetField(boardHUD, "_abilityButton", AbilityButton(hud));
             }
             EngineHost.FillPlaceholders(hud);
 
@@ -120,6 +121,32 @@ namespace UnityPlayer
             Add(manager, "EvtaTix.Match.Core.BoardTouchInput");
             manager.AddComponent<BoardLog>();
 
+        }
+
+        /// <summary>
+        /// The character's power button on the HUD ("BoardHUD/AbilityButton"): its icon, and its button
+        /// wired to the press, as the HUD's prefab holds it.
+        /// </summary>
+        private static Component AbilityButton(GameObject hud)
+        {
+            var buttonObject = new GameObject("AbilityButton", typeof(RectTransform));
+            buttonObject.SetActive(false);
+            buttonObject.transform.SetParent(hud.transform, false);
+            buttonObject.AddComponent<UnityEngine.UI.Image>();
+            UnityEngine.UI.Button button = buttonObject.AddComponent<UnityEngine.UI.Button>();
+            var icon = new GameObject("Icon", typeof(RectTransform));
+            icon.transform.SetParent(buttonObject.transform, false);
+            icon.AddComponent<UnityEngine.UI.Image>();
+            Component ability = Add(buttonObject, "AbilityButton");
+            if (ability != null)
+            {
+                SetField(ability, "_thisButton", button);
+                SetField(ability, "_spriteHolder", icon);
+                button.onClick.AddListener(() => ability.GetType().GetMethod("OnPressed").Invoke(ability, null));
+            }
+            EngineHost.FillPlaceholders(buttonObject);
+            buttonObject.SetActive(true);
+            return ability;
         }
 
         /// <summary>The top screen of the generic game mode, loaded beside the board by its HUD.</summary>
@@ -284,7 +311,19 @@ namespace UnityPlayer
                 template.AddComponent<SpriteRenderer>();
                 if (componentType != null)
                 {
-                    Add(template, componentType);
+                    if (componentType == "BoosterEffect")
+                    {
+                        // A booster's clip: its trigger plays it, its events call the effect's hit and end
+                        // (the effect's behaviour goes last: the pool hands it on as the object's component).
+                        template.AddComponent<Animator>();
+                        template.AddComponent<AnimatorEvents>().Add("Play", "OnAnimationEvent", 0.25f).Add("Play", "OnAnimationEnd", 0.5f);
+                    }
+                    Component behaviour = Add(template, componentType);
+                    if (componentType == "BoosterEffect")
+                    {
+                        SetField(behaviour, "_animator", template.GetComponent<Animator>());
+                        SetField(behaviour, "_animationTriggerName", "Play");
+                    }
                     EngineHost.FillPlaceholders(template);
                 }
             }
@@ -364,12 +403,16 @@ namespace UnityPlayer
     /// </summary>
     public class AnimatorEvents : MonoBehaviour
     {
-        private readonly System.Collections.Generic.List<(string trigger, string method, float delay)> _events =
-            new System.Collections.Generic.List<(string, string, float)>();
+        // Serialized as a clip's events are, so that an instantiated copy (a pooled effect) keeps them.
+        [SerializeField] private System.Collections.Generic.List<string> _triggers = new System.Collections.Generic.List<string>();
+        [SerializeField] private System.Collections.Generic.List<string> _methods = new System.Collections.Generic.List<string>();
+        [SerializeField] private System.Collections.Generic.List<float> _delays = new System.Collections.Generic.List<float>();
 
         public AnimatorEvents Add(string trigger, string method, float clipLength)
         {
-            _events.Add((trigger, method, clipLength));
+            _triggers.Add(trigger);
+            _methods.Add(method);
+            _delays.Add(clipLength);
             return this;
         }
 
@@ -380,12 +423,14 @@ namespace UnityPlayer
             {
                 return;
             }
-            foreach (var e in _events)
+            var fired = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < _triggers.Count; i++)
             {
-                if (animator.GetBool(e.trigger))
+                if (fired.Contains(_triggers[i]) || animator.GetBool(_triggers[i]))
                 {
-                    animator.ResetTrigger(e.trigger);
-                    StartCoroutine(Fire(e.method, e.delay));
+                    animator.ResetTrigger(_triggers[i]);
+                    fired.Add(_triggers[i]);
+                    StartCoroutine(Fire(_methods[i], _delays[i]));
                 }
             }
         }

@@ -76,7 +76,7 @@ namespace Game.Tests
             EvtaTix.LevelEditor.LevelEditorManager.IsEditMode = false;
         }
 
-        private static BoardManager StartBoard(LevelProfile level, int aiRuns = 0)
+        private static BoardManager StartBoard(LevelProfile level, int aiRuns = 0, params BoosterType[] preLevelBoosters)
         {
             if (BoardManager.Exists)
             {
@@ -88,6 +88,8 @@ namespace Game.Tests
             Scenes.LevelTestRuns = aiRuns;
             // The level editor's play loads the board scene on its own (no game manager), as the player's --level does.
             Player.Boot("BoardScene");
+            // The boosters the editor applies before its play (its toggles fill this list).
+            EvtaTix.LevelEditor.LevelEditorManager.Instance.AppliedPreLevelBooster.AddRange(preLevelBoosters);
             // The AI moves as soon as the board is matchable; a player finds it waiting there.
             Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && (aiRuns > 0 ? BoardManager.Instance.CurrentSession != null : BoardManager.Instance.IsBoardInState<Matchable>()), 3000));
             return BoardManager.Instance;
@@ -270,6 +272,60 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, true, true, true }, cleared);
             // A booster is no move.
             Assert.Equal(10, board.CurrentSession.Moves);
+        }
+
+        [Fact]
+        public void PreLevelBoostersPutARainbowPieceOnTheBoardAndAddMovesBeforeTheFirstSwap()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY"), 0, BoosterType.MATCH5_RANDOM_REPLACEMENT, BoosterType.EXTRA_MOVE);
+
+            int rainbows = 0;
+            for (int row = 0; row < 5; row++)
+            {
+                for (int col = 0; col < 5; col++)
+                {
+                    BoardBaseObject piece = board.CurrentBoard.GetPiece(row, col);
+                    rainbows += piece.Info.Type == BoardPieceType.MatchFive && piece.Info.Color == BoardPieceColor.Rainbow ? 1 : 0;
+                }
+            }
+            Assert.Equal(1, rainbows);
+            Assert.Equal(13, board.CurrentSession.Moves);
+        }
+
+        [Fact]
+        public void APowerChargedByMatchedPiecesFiresFromItsButtonOnThePieceTappedAndCostsNoMove()
+        {
+            LevelProfile level = Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "BYBRP",
+                "RBPOY");
+            level.AllLevelVariations[0].PiecesToChargePower = 3;
+            BoardManager board = StartBoard(level);
+            bool charged = false;
+            Events.Instance.AddListener<PowerFullyChargedEvent>(e => charged = true);
+
+            Swap(board, 0, 1, 1, 1);
+            Settle(board);
+            Assert.True(charged);
+
+            // The first character's power: the single breaker, on the piece tapped.
+            BoardBaseObject target = board.CurrentBoard.GetPiece(2, 3);
+            List<bool> cleared = ClearedByTheFirstMatches(new[] { target });
+            GameObject.Find("BoardHUD/AbilityButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.Step();
+            Assert.True(board.IsBoardInState<Boosting>());
+            Tap(board, 2, 3);
+            Settle(board);
+
+            Assert.Equal(new[] { true }, cleared);
+            Assert.Equal(9, board.CurrentSession.Moves);
         }
 
         [Fact]
