@@ -65,6 +65,12 @@ namespace UnityPlayer
                 Console.Error.WriteLine("no scene " + scene);
                 return 2;
             }
+            // The server stand-in remembers no user from a run before, so the device starts each run anew too
+            // (a new guest), unless GAME_DATA_DIR names its folder.
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DATA_DIR")))
+            {
+                Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "unityplayer-" + Guid.NewGuid().ToString("N")));
+            }
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", noServer ? UnusedUrl() : StartGameServer());
             Player.Boot(scene, input != null ? File.ReadAllLines(input) : null);
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) =>
