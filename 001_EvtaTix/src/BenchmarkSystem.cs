@@ -66,11 +66,10 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
         ResetValues(); // reset all measured values to defaults
         _storedFrames = new List<float>(); // initialize list for frame fps data
         _activeModules = new List<BenchmarkModule>(); // initialize list for benchmark modules
+        Events.Instance.AddListener<LevelEvent>(OnLevelEvent);
     }
 
     public override void OnDestroy() {
-        // The LevelEvent listener is only removed here; the matching AddListener is not in this
-        // class.
         Events.Instance.RemoveListener<LevelEvent>(OnLevelEvent);
         base.OnDestroy();
     }
@@ -193,7 +192,7 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
             // Update module fields
             int theIndex = _activeModules.Count - 1;
             for (int i = 0; i < _activeModules.Count; i++) {
-                if (_activeModules[i].ID == theID) {
+                if (_activeModules[i].ID == "Module_" + theID) {
                     theIndex = i;
                     break;
                 }
