@@ -243,6 +243,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithNoLifeLeftALevelsPlayButtonOffersTheRefillPopupAndGemsBuyTheLivesBack()
+        {
+            StartMap();
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            for (int i = 0; i < 5; i++)
+            {
+                player.ConsumeLife(1, 1);
+            }
+            Assert.True(EngineHost.RunUntil(() => Convert.ToInt32(TransactionRoutes.Lives(_server.State)["CurrentNumLives"]) == 0, 600));
+            Dictionary<string, int> items = TransactionRoutes.Items(_server.State);
+            int hardCurrency = items["HARD_CURRENCY"];
+
+            Tap("MapGeometry/Markers/LevelMarker_1", 60);
+            Tap(Popup<PreLevelPopupController>(), "PlayButton");
+            var refill = Popup<LifeRefillPopupController>();
+            Assert.NotNull(refill);
+            Assert.Equal("10", Text(refill, "BuyButton/Price"));
+            // The time until the next life counts down.
+            Assert.NotEmpty(Text(refill, "Countdown/Timer"));
+            Assert.True(refill.transform.Find("AskButton").gameObject.activeInHierarchy);
+
+            Tap(refill, "BuyButton");
+            Assert.True(EngineHost.RunUntil(() => player.CurrentLives == 5, 600));
+            Assert.Equal(hardCurrency - 10, items["HARD_CURRENCY"]);
+            EngineHost.Run(60);
+            Assert.Null(Popup<LifeRefillPopupController>());
+        }
+
+        [Fact]
         public void ARewardedVideoFindsNoAdSoTheGameShowsItsFailureAndGrantsNothing()
         {
             StartMap();
