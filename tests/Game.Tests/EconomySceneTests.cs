@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using EvtaTix.Ads;
+using EvtaTix.Match.Core;
 using EvtaTix.Store;
 using GameServer;
 using TorneVik.Client.Services;
@@ -240,6 +241,41 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => player.CurrentLives == 5, 600));
             Assert.True(player.HasMaxLives);
             Assert.Equal(livesCalls + 1, Calls("GET game/player/lives"));
+        }
+
+        [Fact]
+        public void ALevelPlayedFromTheMapSpendsALifeOnItsFirstMove()
+        {
+            StartMap();
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            Tap("MapGeometry/Markers/LevelMarker_1", 60);
+            Tap(Popup<PreLevelPopupController>(), "PlayButton");
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists
+                && BoardManager.Instance.IsBoardInState<Matchable>(), 3000));
+            Assert.Equal(5, player.CurrentLives);
+
+            // The board's first swap, as BoardTouchInput hands on the two taps: a piece of a possible move,
+            // with the neighbour that matches it.
+            BoardManager board = BoardManager.Instance;
+            BoardBaseObject mover = MatchSolver.GetPossibleMoves(board.CurrentBoard)[0].Movers[0];
+            foreach (var (row, col) in new[] { (0, 1), (0, -1), (1, 0), (-1, 0) })
+            {
+                if (board.CurrentSession.MovesMade > 0 || board.CurrentBoard.GetSlot(mover.Info.Row + row, mover.Info.Column + col) == null)
+                {
+                    continue;
+                }
+                foreach (Slot slot in new[] { board.CurrentBoard.GetSlot(mover.Info.Row, mover.Info.Column), board.CurrentBoard.GetSlot(mover.Info.Row + row, mover.Info.Column + col) })
+                {
+                    Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Began, TouchCount = 1 });
+                    EngineHost.Step();
+                    Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Ended, TouchCount = 1 });
+                    EngineHost.Step();
+                }
+                EngineHost.RunUntil(() => board.IsBoardInState<Matchable>(), 600);
+            }
+            Assert.True(EngineHost.RunUntil(() => Convert.ToInt32(TransactionRoutes.Lives(_server.State)["CurrentNumLives"]) == 4, 600));
+            Assert.Equal(4, player.CurrentLives);
+            Assert.Equal(1, Calls("POST game/player/level/start"));
         }
 
         [Fact]
