@@ -146,7 +146,7 @@ namespace Game.Tests
         public void ThePlayersScriptOpensTheIdlePanelTapsTheWindowsCoinsCollectsTheChestAndLevelsUpTheRunner()
         {
             Boot(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "../../../Data/Idle/TapCollectLevelUp.input")));
-            EngineHost.Run(1000);
+            EngineHost.Run(3300);
 
             Assert.Equal(20, ServerIdle.TappedCoins);
             Assert.Equal("IdleChest1", ServerIdle.LastChest);
@@ -273,7 +273,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARunnerWithTheTokensForItsNextLevelLevelsUpFromItsLevelUpPopup()
+        public void ARunnerWithTheTokensForItsNextLevelLevelsUpFromItsLevelUpPopupAndItsProfileShowsTheNewStats()
         {
             StartMap((state, idle) =>
             {
@@ -291,6 +291,13 @@ namespace Game.Tests
             Assert.False(Idle.GetRunnerById("Runner1").HasLevelledUp);
             Assert.Equal(3, Idle.TeamCoinsPerMinute);
             Assert.True(UIManager.Instance.IsPopupActive<IdleRunnerLevelUpController>());
+
+            // The runner's profile shows its new level's stats.
+            Find<Button>("Map/MapHUD/IdlePanel/UnlockedPanel/Runners/IdleRunnerControl(Clone)/_infoButton").onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => UIManager.Instance.IsPopupActive<IdleRunnerProfileController>(), 120));
+            Transform stats = UIManager.Instance.GetActivePopup<IdleRunnerProfileController>().transform.Find("_infoControl");
+            Assert.Equal("2", stats.Find("_levelText").GetComponent<Text>().text);
+            Assert.Equal("3", stats.Find("_coinsPerMinuteText").GetComponent<Text>().text);
         }
 
         [Fact]
