@@ -249,6 +249,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestTheDeviceShowsFullButTheServersCoinsDoNotCoverIsRefusedAndGrantsNothing()
+        {
+            // The device saw the chest's 10 coins; the server holds 2 by the time the collect arrives.
+            StartMap((state, idle) =>
+            {
+                idle.RunnerLevels["Runner1"] = 1;
+                idle.LastCheckIn = DateTime.UtcNow.AddMinutes(-6);
+                DeviceLastVisit(TimeSpan.FromMinutes(1));
+                PlayerPersistenceManager.Instance.SetIdleCoinCount(10);
+            });
+            Assert.True(Idle.IdleChest.HasPendingRewards);
+            ServerIdle.Coins = 2;
+            ServerIdle.LastCheckIn = DateTime.UtcNow;
+
+            Idle.CollectChestRewards();
+            Assert.True(EngineHost.RunUntil(() => ServerRequests("POST idle/me/collect") == 1, 300));
+            EngineHost.Run(30);
+
+            Assert.Null(ServerIdle.LastChest);
+            Assert.False(_server.State.Inventory.ContainsKey("RunnerTokens.Runner1"));
+            Assert.Equal("IdleChest1", Idle.IdleChest.ChestId);
+            Assert.False(UIManager.Instance.IsPopupActive<RewardsController>());
+        }
+
+        [Fact]
         public void AfterTheRunTheRunButtonResetsTheChestAndTheRunnersRunAgain()
         {
             // The runners' four hours ran out a minute ago.
