@@ -225,7 +225,8 @@ namespace GameServer
             catch (Exception ex)
             {
                 Console.WriteLine("GameServer: " + ex);
-                response.StatusCode = 500;
+                // A server stopped with the call in flight has disposed of the response, or its headers are sent.
+                try { response.StatusCode = 500; } catch (Exception) { }
             }
             finally
             {

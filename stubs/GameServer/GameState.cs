@@ -39,7 +39,8 @@ namespace GameServer
         public Dictionary<string, int> StartingInventory { get; } = new Dictionary<string, int> { { "Gem", 50 }, { "Life", 5 } };
 
         /// <summary>
-        /// Free-form progress kept by the game's own routes (puzzle, idle, xp, tutorial).
+        /// Free-form progress kept by the game's own routes (puzzle, idle, xp, tutorial): the transaction server's,
+        /// which a new services user (CreateUser) leaves as it is.
         /// </summary>
         public Dictionary<string, object> Progress { get; } = new Dictionary<string, object>();
 
@@ -113,7 +114,6 @@ namespace GameServer
             {
                 Inventory[item.Key] = item.Value;
             }
-            Progress.Clear();
             PurchaseCounts.Clear();
             ActiveBuffs.Clear();
             return User;

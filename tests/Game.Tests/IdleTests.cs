@@ -42,12 +42,7 @@ namespace Game.Tests
         /// </summary>
         private void Boot(params string[] inputScript)
         {
-            GameLaunch.New();
-            if (Directory.Exists(Application.persistentDataPath))
-            {
-                Directory.Delete(Application.persistentDataPath, true);
-            }
-            PlayerPrefs.DeleteAll();
+            GameLaunch.NewInstall();
             _server = Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
             EngineHost.PaceRealTime = true;

@@ -24,7 +24,7 @@ namespace Game.Tests
 
         public MapTests()
         {
-            GameLaunch.New();
+            GameLaunch.NewInstall();
             EngineHost.Reset();
             EngineHost.PaceRealTime = true;
             _server = Server.Start();

@@ -28,6 +28,20 @@ namespace Game.Tests
             typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
         }
 
+        /// <summary>
+        /// A launch on a new install: nothing kept on the device (its files and player prefs), as the guest user an
+        /// earlier test's game kept there is unknown to a new game server.
+        /// </summary>
+        public static void NewInstall()
+        {
+            New();
+            if (System.IO.Directory.Exists(Application.persistentDataPath))
+            {
+                System.IO.Directory.Delete(Application.persistentDataPath, true);
+            }
+            PlayerPrefs.DeleteAll();
+        }
+
         public static void End()
         {
             if (TorneVikServices.IsInitialized)
