@@ -68,8 +68,8 @@ public abstract class IntroSocialPanelTab<T> : SequenceItemPopupUI where T : HUD
 
     private void OnMapHUDEvent(MapHUDEvent msg)
     {
-        // Only social-button clicks are handled; every other HUD event is ignored.
-        if(msg.EventType != MapHUDEvent.Type.SocialButtonClicked)
+        // Only tab selections are handled; every other HUD event is ignored.
+        if(msg.EventType != MapHUDEvent.Type.SOCIAL_PANEL_TAB_SELECTED)
         {
             return;
         }
