@@ -17,8 +17,12 @@ namespace UnityEngine
         public static Vector2 right { get { return new Vector2(1f, 0f); } }
         public static Vector2 up { get { return new Vector2(0f, 1f); } }
 
+        // A JSON writer stores a vector by its fields, as Unity serializes it (normalized would loop).
+        [System.Runtime.Serialization.IgnoreDataMember]
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        [System.Runtime.Serialization.IgnoreDataMember]
         public float sqrMagnitude { get { return x * x + y * y; } }
+        [System.Runtime.Serialization.IgnoreDataMember]
         public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
         public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }

@@ -83,6 +83,7 @@ namespace EvtaTix.Match.Core
             Events.Instance.RemoveListener<BoardDoorsOpenedEvent>(OnBoardDoorsOpened);
             // Clears slot visitors queued during setup so they do not carry into play.
             this._context.CurrentBoard.ClearSlotVisitorsQueue();
+            Events.Instance.Raise(new BoardStateEvent { Event = BoardStateEvent.StateEvent.LEAVING_INIT, PreviousStateType = this.GetType() });
         }
 
         private void OnPrelevelSliderComplete()
