@@ -8,7 +8,6 @@ using Facebook.Unity;
 using GameServer;
 using Newtonsoft.Json;
 using Pantheon;
-using TorneVik.Client.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityPlayer;
@@ -30,7 +29,7 @@ namespace Game.Tests
         private static readonly Server SharedServer = Server.Start();
 
         private readonly Server _server;
-        private readonly GameManager _game;
+        private GameManager _game;
 
         /// <summary>
         /// The game's managers, started as the game manager scene starts them, with the player's identity
@@ -41,32 +40,37 @@ namespace Game.Tests
             _server = SharedServer;
             _server.State.Progress.Clear();
             _server.State.ClockOffset = TimeSpan.Zero;
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
-            // Each test is a new run of the game: the Facebook SDK starts uninitialised, and the game's event
-            // hub holds none of an earlier run's listeners.
+            _game = StartGame(_server);
+        }
+
+        private static GameManager StartGame(Server server)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+            // Each test is a new run of the game: the Facebook SDK starts uninitialised (its initialisation is
+            // where AuthManager starts listening for login requests), and the game's event hub holds none of an
+            // earlier run's listeners.
+            GameLaunch.New();
             typeof(FB).GetProperty(nameof(FB.IsInitialized)).SetValue(null, false);
             typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
             EngineHost.PaceRealTime = true;
             Player.Boot("GameManagerScene");
             EngineHost.Run(3);
-            _game = SingletonGameObject<GameManager>.Instance;
-            _game.AuthManager.Init();
-            Assert.True(EngineHost.RunUntil(() => _game.AuthManager.Authenticated, 300));
+            GameManager game = SingletonGameObject<GameManager>.Instance;
+            game.AuthManager.Init();
+            Assert.True(EngineHost.RunUntil(() => game.AuthManager.Authenticated, 300));
+            return game;
         }
 
-        /// <summary>
-        /// The services the game manager scene's bootstrap started stop with the game.
-        /// </summary>
         public void Dispose()
         {
-            if (TorneVikServices.IsInitialized)
-            {
-                bool stopped = false;
-                TorneVikServices.ShutDown(() => stopped = true);
-                EngineHost.RunUntil(() => stopped, 600);
-            }
-            EngineHost.Quit();
+            StopGame();
             EngineHost.PaceRealTime = false;
+        }
+
+        private static void StopGame()
+        {
+            GameLaunch.End();
+            EngineHost.Quit();
         }
 
         private static TransactionResult Call(Action<Action<TransactionResult>> request)
@@ -119,16 +123,18 @@ namespace Game.Tests
             Assert.Equal(_game.AuthManager.IdentityId, message.CreatorUserID);
             Assert.Equal(GuildUtils.ROLE_LEADER, message.CreatorGuildRole);
 
-            // What the settings' club button does for a leader.
-            bool unset = false;
-            Events.EventDelegate<GuildUnsetEvent> onUnset = e => unset = true;
-            Events.Instance.AddListener(onUnset);
-            _game.GuildManager.DeleteGuild();
-            Assert.True(EngineHost.RunUntil(() => unset, 600));
-            Events.Instance.RemoveListener(onUnset);
+            // The leader deletes it from the settings: the club button, then yes.
+            SettingsPopupController settings = OpenSettings();
+            Transform clubButton = settings.transform.Find("GuildButton");
+            Assert.True(clubButton.gameObject.activeSelf);
+            clubButton.GetComponent<Button>().onClick.Invoke();
+            ConfirmationPopupController confirmation = UnityEngine.Object.FindObjectOfType<ConfirmationPopupController>();
+            confirmation.transform.Find("YesButton").GetComponent<Button>().onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => PlayerGuild == null, 600));
+            EngineHost.Run(2);
 
-            Assert.Null(PlayerGuild);
             Assert.Empty(TransactionServerRoutes.Guilds(_server.State));
+            Assert.False(clubButton.gameObject.activeSelf);
         }
 
         [Fact]
@@ -204,23 +210,22 @@ namespace Game.Tests
             // The items the economy knows, as the start-up loads them.
             SingletonGameObject<StoreManager>.Instance.FetchRemoteData();
             Assert.True(EngineHost.RunUntil(() => GameStoreData.Instance.ItemExists(Constants.HardCurrencyItemID), 600));
+            // The social panel, as the map's HUD holds it: its inbox tab is tapped.
+            GameObject socialPanel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Content/Social/SocialPanel"));
+            socialPanel.transform.Find("Tabs/Inbox").GetComponent<Button>().onClick.Invoke();
 
+            // A new player's welcome gift is listed.
             MailManager mail = _game.MailManager;
-            bool populated = false;
-            Events.EventDelegate<MailEvent> onMail = e => populated |= e.EventType == MailEvent.Type.Populated;
-            Events.Instance.AddListener(onMail);
-            mail.GetMail();
-            Assert.True(EngineHost.RunUntil(() => populated, 600));
-            Events.Instance.RemoveListener(onMail);
-
-            // A new player's welcome gift.
+            var list = socialPanel.transform.Find("Panel/Inbox/List").GetComponent<InboxListView>();
+            Assert.True(EngineHost.RunUntil(() => list.DataSource.Count == 1, 600));
             InboxDataItem gift = Assert.Single(mail.Mail);
             Assert.Equal(MailManager.MAIL_CUSTOMER_SERVICE, gift.Type);
             Assert.Equal(10, gift.Payload.reward[Constants.HardCurrencyItemID]);
+            InboxItemComponent row = list.Container.GetComponentsInChildren<InboxItemComponent>().Single(r => r.gameObject.activeInHierarchy);
 
-            // What the inbox's claim button does.
-            mail.ConsumeMail(new List<string> { gift.ID });
-            Assert.True(EngineHost.RunUntil(() => mail.Mail.Count == 0, 600));
+            // Its claim button is tapped.
+            row.ButtonAccept.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => mail.Mail.Count == 0 && list.DataSource.Count == 0, 600));
 
             Assert.Equal(60, GameStoreData.Instance.GetHardCurrencyBalance());
             Assert.Equal(60, TransactionRoutes.Items(_server.State)[Constants.HardCurrencyItemID]);
@@ -259,6 +264,83 @@ namespace Game.Tests
             // Still the same guest, whose progress nobody offered to overwrite.
             Assert.Equal(identity, _game.AuthManager.IdentityId);
             Assert.DoesNotContain(_server.State.Log, call => call.Contains("player/progress") || call.Contains("facebookData"));
+        }
+    
+        /// <summary>
+        /// The settings popup as the map's settings button opens it.
+        /// </summary>
+        private static SettingsPopupController OpenSettings()
+        {
+            RegisterPopup("Content/Social/SettingsPopup");
+            RegisterPopup("Content/Social/ConfirmationPopup");
+            SettingsPopupController settings = SingletonGameObject<UIManager>.Instance.OpenPopup<SettingsPopupController>();
+            settings.Init();
+            return settings;
+        }
+
+        private static Toggle SettingsToggle(SettingsPopupController settings, string name)
+        {
+            return settings.transform.Find(name).GetComponent<Toggle>();
+        }
+
+        [Fact]
+        public void SettingsTurnTheMusicAndNotificationsOffAndAreShownSoAfterARestart()
+        {
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            player.MusicDisabled = false;
+            player.NotificationsDisabled = false;
+            try
+            {
+                SettingsPopupController settings = OpenSettings();
+                Assert.False(SettingsToggle(settings, "MusicToggle").isOn);
+                Assert.True(SettingsToggle(settings, "NotificationToggle").isOn);
+                // With no guild there is no club button.
+                Assert.False(settings.transform.Find("GuildButton").gameObject.activeSelf);
+
+                SettingsToggle(settings, "MusicToggle").isOn = true;
+                SettingsToggle(settings, "NotificationToggle").isOn = false;
+                Assert.True(player.MusicDisabled);
+                Assert.True(player.NotificationsDisabled);
+
+                // The game runs again.
+                StopGame();
+                _game = StartGame(_server);
+                settings = OpenSettings();
+                Assert.True(SettingsToggle(settings, "MusicToggle").isOn);
+                Assert.False(SettingsToggle(settings, "NotificationToggle").isOn);
+                Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.MusicDisabled);
+            }
+            finally
+            {
+                SingletonGameObject<PlayerPersistenceManager>.Instance.MusicDisabled = false;
+                SingletonGameObject<PlayerPersistenceManager>.Instance.NotificationsDisabled = false;
+            }
+        }
+    
+        [Fact]
+        public void ADeepLinkReachesItsCommandWhichOpensTheSocialPanelOnTheInbox()
+        {
+            // The social panel, as the map's HUD holds it.
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Content/Social/SocialPanel"));
+            SocialPanelController panel = SingletonGameObject<SocialPanelController>.Instance;
+            Assert.False(panel.IsOpen());
+            bool received = false;
+            Events.EventDelegate<DeepLinkReceivedEvent> onLink = e => received = true;
+            Events.Instance.AddListener(onLink);
+
+            // The device opens the game with the link; the map then handles the links waiting.
+            Cymetec.CymetecPlatform.Instance.OpenDeepLink(new Uri("hunters://open/social/inbox"));
+            Assert.True(received);
+            Events.Instance.RemoveListener(onLink);
+            Assert.Equal(0, _game.Commands.QueuedCommandsCount);
+            SingletonGameObject<NotificationsManager>.Instance.ProcessPendingDeepLinks();
+            Assert.Equal(1, _game.Commands.QueuedCommandsCount);
+
+            _game.Commands.ExecuteCommand();
+            Assert.True(panel.IsOpen());
+            Assert.IsType<InboxPanelWidget>(panel.GetActiveWidgetController());
+            // The inbox asks for the player's mail as it opens.
+            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("GET game/mail/messages"), 600));
         }
     }
 }
