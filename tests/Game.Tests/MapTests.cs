@@ -26,11 +26,15 @@ namespace Game.Tests
         {
             GameLaunch.New();
             EngineHost.Reset();
+            // A new install: nothing kept on the device (no user of another server, no region's map downloaded).
+            if (Directory.Exists(Application.persistentDataPath))
+            {
+                Directory.Delete(Application.persistentDataPath, true);
+            }
+            PlayerPrefs.DeleteAll();
             EngineHost.PaceRealTime = true;
             _server = Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
-            // The player has had today's free spin: no daily login popup waits over the map.
-            Post("/game/player/dailySpin", "{\"Item1\":\"FREE_SPIN\"}");
         }
 
         private void Post(string path, string json)
@@ -63,12 +67,18 @@ namespace Game.Tests
             return states.Where(q => q.id == questId).Select(q => q.state).FirstOrDefault();
         }
 
-        /// <summary>Start-up to the map: the start-up completes, the play button loads the region's map.</summary>
-        private static void StartMap()
+        /// <summary>
+        /// Start-up to the map: the start-up completes, the play button loads the region's map. The levels given
+        /// are won as soon as the new install's user is made (a new user starts with no progress), and the day's spin had.
+        /// </summary>
+        private void StartMap(params int[] levelsWon)
         {
             bool startupComplete = false;
             Player.Boot();
-            Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null && _server.State.User != null, 600));
+            LevelsWon(levelsWon);
+            // The player has had today's free spin: no daily login popup waits over the map.
+            Post("/game/player/dailySpin", "{\"Item1\":\"FREE_SPIN\"}");
             Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
             Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
 
@@ -93,8 +103,7 @@ namespace Game.Tests
         [Fact]
         public void TheMarkersShowThePlayersProgress()
         {
-            LevelsWon(1);
-            StartMap();
+            StartMap(1);
 
             Assert.Equal(MapMarker.State.Completed, MarkerState(1));
             Assert.Equal(MapMarker.State.Enabled, MarkerState(2));
@@ -109,8 +118,7 @@ namespace Game.Tests
         [Fact]
         public void TheBuildablesSequenceRunsItsItemsInOrderAndItsCinematicToTheEnd()
         {
-            LevelsWon(1, 2, 3);
-            StartMap();
+            StartMap(1, 2, 3);
             var started = new List<string>();
             bool cinematicEnded = false, sequenceEnded = false;
             Events.Instance.AddListener<SequenceEvent>(e =>
@@ -133,8 +141,7 @@ namespace Game.Tests
         [Fact]
         public void ABuildableBoughtFromItsPopupPlaysItsCinematicAndCompletesItsQuest()
         {
-            LevelsWon(1, 2, 3);
-            StartMap();
+            StartMap(1, 2, 3);
             PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
             int softCurrency = EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY");
             bool cinematicEnded = false;
@@ -155,16 +162,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFirstLevelsTutorialShowsOnItsBoardOnceAndIsRecorded()
+        {
+            StartMap();
+            var started = new List<int>();
+            Events.Instance.AddListener<TutorialStartedEvt>(e => started.Add(e.startedTutorial.TutorialId));
+
+            Tap("MapGeometry/Markers/LevelMarker_1");
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<PreLevelPopupController>(), 120));
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 1200));
+            Tap("ContinueButton");
+            Assert.True(EngineHost.RunUntil(() => !SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 120));
+            Assert.True(EngineHost.RunUntil(() => _server.State.Progress.ContainsKey("map.tutorials"), 300));
+
+            // The level's tutorials done, the level's id is kept as finished: its board shows them no more.
+            Assert.Equal(new[] { 101 }, started);
+            Assert.Contains("1", (List<string>)_server.State.Progress["map.tutorials"]);
+            Assert.Null(GameManager.Instance.TutorialManager.CurrentTutorial);
+        }
+
+        [Fact]
         public void TheExitMarkerDownloadsTheNextRegionsMapAndOpensIt()
         {
-            LevelsWon(1, 2, 3);
-            // A new install: no region's map downloaded yet.
-            string cacheFolder = Path.Combine(Application.persistentDataPath, "GameCaching");
-            if (Directory.Exists(cacheFolder))
-            {
-                Directory.Delete(cacheFolder, true);
-            }
-            StartMap();
+            StartMap(1, 2, 3);
             bool bought = false;
             SingletonGameObject<PlayerPersistenceManager>.Instance.RequestBuyBuildableBundleWithSoftCurrency("R1_BUILDABLE_1", 1, 4, () => bought = true);
             Assert.True(EngineHost.RunUntil(() => bought && MarkerState(5) == MapMarker.State.Enabled, 600));
