@@ -100,6 +100,8 @@ public abstract class PopupController : InteractableUIElement
 	{
 		if (_animator == null)
 		{
+			// A popup with no transition to play is in at once.
+			Events.Instance.Raise(new PopupEvent(this, PopupEvent.EventType.TransitionInComplete));
 			return;
 		}
 
