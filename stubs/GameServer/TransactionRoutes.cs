@@ -28,7 +28,7 @@ namespace GameServer
             server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
             // Rates in tenths of hard currency: the storefront's gems, which the store's items cost, one for one
             server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int> { { "Gem", 10 } }), needsUser: false);
-            server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => new string[0])), needsUser: false);
+            server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => ItemTags.TryGetValue(item, out string[] tags) ? tags : new string[0])), needsUser: false);
 
             // The player: profile and inventory, lives, level scores (quests: MapRoutes; the guild: TransactionServerRoutes)
             server.Put("game/player/init", r => Json(new
@@ -71,11 +71,21 @@ namespace GameServer
         /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
         /// starting items.
         /// </summary>
+        /// <summary>
+        /// The tags of the items that have any: the runner the game ships with and its second outfit (the runner
+        /// select lists the CHARACTER items, each with the OUTFIT items named after it).
+        /// </summary>
+        public static readonly Dictionary<string, string[]> ItemTags = new Dictionary<string, string[]>
+        {
+            ["SCARLETT_FOX"] = new[] { "CHARACTER" },
+            ["SCARLETT_FOX_OUTFIT_1"] = new[] { "OUTFIT" },
+        };
+
         public static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))
             {
-                items = new Dictionary<string, int> { { "HARD_CURRENCY", 50 }, { "SOFT_CURRENCY", 500 } };
+                items = new Dictionary<string, int> { { "HARD_CURRENCY", 50 }, { "SOFT_CURRENCY", 500 }, { "SCARLETT_FOX", 1 }, { "SCARLETT_FOX_OUTFIT_1", 1 } };
                 state.Progress[ItemsKey] = items;
             }
             return (Dictionary<string, int>)items;

@@ -183,6 +183,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRunnerSelectFromTheCampsiteKeepsTheOutfitChosen()
+        {
+            // The campsite opens from level 10 on.
+            StartMap(10);
+            CharacterManager characters = SingletonGameObject<CharacterManager>.Instance;
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Assert.Equal("SCARLETT_FOX", characters.GetCurrentOutfit());
+
+            Tap("Map/RunnerSelectButton");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<RunnerSelectMapPopupController>()
+                && !ui.GetActivePopup<RunnerSelectMapPopupController>().Loading, 300));
+            Tap("NormalBacking/Portrait");
+            Tap("DetailBacking/DetailsButton");
+            Assert.True(EngineHost.RunUntil(() => GameObject.Find("OutfitGrid") != null && GameObject.Find("OutfitGrid").transform.childCount == 2, 300));
+            // The outfit worn shows as selected; the other one's select button is the one to tap.
+            Tap("SelectButton");
+            Tap("DoneButton");
+            Assert.True(EngineHost.RunUntil(() => !ui.IsPopupActive<RunnerSelectMapPopupController>(), 300));
+
+            Assert.Equal("SCARLETT_FOX_OUTFIT_1", characters.GetCurrentOutfit());
+            Assert.Equal("SCARLETT_FOX", characters.GetSelectedCharacter());
+        }
+
+        [Fact]
         public void TheExitMarkerDownloadsTheNextRegionsMapAndOpensIt()
         {
             StartMap(1, 2, 3);
