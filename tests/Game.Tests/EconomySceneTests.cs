@@ -253,6 +253,10 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => BoardManager.Exists
                 && BoardManager.Instance.IsBoardInState<Matchable>(), 3000));
             Assert.Equal(5, player.CurrentLives);
+            // The first level's tutorial shows its objectives first, and the day's free spin, queued on the map,
+            // opens as the tutorial closes: the player goes on past both.
+            Tap(Popup<TutorialPopupController>(), "ContinueButton");
+            Tap(Popup<DailyLoginPopupController>(), "CloseButton");
 
             // The board's first swap, as BoardTouchInput hands on the two taps: a piece of a possible move,
             // with the neighbour that matches it.
