@@ -59,6 +59,20 @@ namespace UnityPlayer
                     }
                 }
                 SetField(vfx.GetComponent(vfxType), "_animationsClips", clips);
+
+                // The win celebration it plays as a level is won, a prefab (held under an inactive object, out of
+                // the scene's play): its clip's end event hands the win on.
+                var prefabs = new GameObject("Prefabs");
+                prefabs.SetActive(false);
+                var win = new GameObject("WinCelebration");
+                win.transform.SetParent(prefabs.transform, false);
+                win.AddComponent<Animator>();
+                win.AddComponent<AnimatorEvents>().Add("Win", "OnAnimationEnd", 0.5f);
+                Component celebration = Add(win, "WinCelebrationPowerAnimation");
+                SetField(celebration, "_powerAnimator", win.GetComponent<Animator>());
+                SetField(celebration, "_pfxAnimTrigger", "Win");
+                EngineHost.FillPlaceholders(win);
+                SetField(vfx.GetComponent(vfxType), "_winCelebrationPrefab", win);
             }
 
             var board = new GameObject("Board");
