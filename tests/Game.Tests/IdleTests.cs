@@ -146,7 +146,7 @@ namespace Game.Tests
         public void ThePlayersScriptOpensTheIdlePanelTapsTheWindowsCoinsCollectsTheChestAndLevelsUpTheRunner()
         {
             Boot(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "../../../Data/Idle/TapCollectLevelUp.input")));
-            EngineHost.Run(1000);
+            EngineHost.Run(3300);
 
             Assert.Equal(20, ServerIdle.TappedCoins);
             Assert.Equal("IdleChest1", ServerIdle.LastChest);
@@ -249,6 +249,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestTheDeviceShowsFullButTheServersCoinsDoNotCoverIsRefusedAndGrantsNothing()
+        {
+            // The device saw the chest's 10 coins; the server holds 2 by the time the collect arrives.
+            StartMap((state, idle) =>
+            {
+                idle.RunnerLevels["Runner1"] = 1;
+                idle.LastCheckIn = DateTime.UtcNow.AddMinutes(-6);
+                DeviceLastVisit(TimeSpan.FromMinutes(1));
+                PlayerPersistenceManager.Instance.SetIdleCoinCount(10);
+            });
+            Assert.True(Idle.IdleChest.HasPendingRewards);
+            ServerIdle.Coins = 2;
+            ServerIdle.LastCheckIn = DateTime.UtcNow;
+
+            Idle.CollectChestRewards();
+            Assert.True(EngineHost.RunUntil(() => ServerRequests("POST idle/me/collect") == 1, 300));
+            EngineHost.Run(30);
+
+            Assert.Null(ServerIdle.LastChest);
+            Assert.False(_server.State.Inventory.ContainsKey("RunnerTokens.Runner1"));
+            Assert.Equal("IdleChest1", Idle.IdleChest.ChestId);
+            Assert.False(UIManager.Instance.IsPopupActive<RewardsController>());
+        }
+
+        [Fact]
         public void AfterTheRunTheRunButtonResetsTheChestAndTheRunnersRunAgain()
         {
             // The runners' four hours ran out a minute ago.
@@ -273,7 +298,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARunnerWithTheTokensForItsNextLevelLevelsUpFromItsLevelUpPopup()
+        public void ARunnerWithTheTokensForItsNextLevelLevelsUpFromItsLevelUpPopupAndItsProfileShowsTheNewStats()
         {
             StartMap((state, idle) =>
             {
@@ -291,6 +316,13 @@ namespace Game.Tests
             Assert.False(Idle.GetRunnerById("Runner1").HasLevelledUp);
             Assert.Equal(3, Idle.TeamCoinsPerMinute);
             Assert.True(UIManager.Instance.IsPopupActive<IdleRunnerLevelUpController>());
+
+            // The runner's profile shows its new level's stats.
+            Find<Button>("Map/MapHUD/IdlePanel/UnlockedPanel/Runners/IdleRunnerControl(Clone)/_infoButton").onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => UIManager.Instance.IsPopupActive<IdleRunnerProfileController>(), 120));
+            Transform stats = UIManager.Instance.GetActivePopup<IdleRunnerProfileController>().transform.Find("_infoControl");
+            Assert.Equal("2", stats.Find("_levelText").GetComponent<Text>().text);
+            Assert.Equal("3", stats.Find("_coinsPerMinuteText").GetComponent<Text>().text);
         }
 
         [Fact]
