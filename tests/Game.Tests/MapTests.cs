@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using EvtaTix.Match.Core;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -26,11 +27,15 @@ namespace Game.Tests
         {
             GameLaunch.NewInstall();
             EngineHost.Reset();
+            // A new install: nothing kept on the device (no user of another server, no region's map downloaded).
+            if (Directory.Exists(Application.persistentDataPath))
+            {
+                Directory.Delete(Application.persistentDataPath, true);
+            }
+            PlayerPrefs.DeleteAll();
             EngineHost.PaceRealTime = true;
             _server = Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
-            // The player has had today's free spin: no daily login popup waits over the map.
-            Post("/game/player/dailySpin", "{\"Item1\":\"FREE_SPIN\"}");
         }
 
         private void Post(string path, string json)
@@ -63,12 +68,18 @@ namespace Game.Tests
             return states.Where(q => q.id == questId).Select(q => q.state).FirstOrDefault();
         }
 
-        /// <summary>Start-up to the map: the start-up completes, the play button loads the region's map.</summary>
-        private static void StartMap()
+        /// <summary>
+        /// Start-up to the map: the start-up completes, the play button loads the region's map. The levels given
+        /// are won as soon as the new install's user is made (a new user starts with no progress), and the day's spin had.
+        /// </summary>
+        private void StartMap(params int[] levelsWon)
         {
             bool startupComplete = false;
             Player.Boot();
-            Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null && _server.State.User != null, 600));
+            LevelsWon(levelsWon);
+            // The player has had today's free spin: no daily login popup waits over the map.
+            Post("/game/player/dailySpin", "{\"Item1\":\"FREE_SPIN\"}");
             Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
             Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
 
@@ -93,8 +104,7 @@ namespace Game.Tests
         [Fact]
         public void TheMarkersShowThePlayersProgress()
         {
-            LevelsWon(1);
-            StartMap();
+            StartMap(1);
 
             Assert.Equal(MapMarker.State.Completed, MarkerState(1));
             Assert.Equal(MapMarker.State.Enabled, MarkerState(2));
@@ -109,8 +119,7 @@ namespace Game.Tests
         [Fact]
         public void TheBuildablesSequenceRunsItsItemsInOrderAndItsCinematicToTheEnd()
         {
-            LevelsWon(1, 2, 3);
-            StartMap();
+            StartMap(1, 2, 3);
             var started = new List<string>();
             bool cinematicEnded = false, sequenceEnded = false;
             Events.Instance.AddListener<SequenceEvent>(e =>
@@ -133,8 +142,7 @@ namespace Game.Tests
         [Fact]
         public void ABuildableBoughtFromItsPopupPlaysItsCinematicAndCompletesItsQuest()
         {
-            LevelsWon(1, 2, 3);
-            StartMap();
+            StartMap(1, 2, 3);
             PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
             int softCurrency = EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY");
             bool cinematicEnded = false;
@@ -155,16 +163,104 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFirstLevelsTutorialShowsOnItsBoardOnceAndIsRecorded()
+        {
+            StartMap();
+            var started = new List<int>();
+            Events.Instance.AddListener<TutorialStartedEvt>(e => started.Add(e.startedTutorial.TutorialId));
+
+            Tap("MapGeometry/Markers/LevelMarker_1");
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<PreLevelPopupController>(), 120));
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 1200));
+            Tap("ContinueButton");
+            Assert.True(EngineHost.RunUntil(() => !SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 120));
+            Assert.True(EngineHost.RunUntil(() => _server.State.Progress.ContainsKey("map.tutorials"), 300));
+
+            // The level's tutorials done, the level's id is kept as finished: its board shows them no more.
+            Assert.Equal(new[] { 101 }, started);
+            Assert.Contains("1", (List<string>)_server.State.Progress["map.tutorials"]);
+            Assert.Null(GameManager.Instance.TutorialManager.CurrentTutorial);
+        }
+
+        [Fact]
+        public void TheRunnerSelectFromTheCampsiteKeepsTheOutfitChosen()
+        {
+            // The campsite opens from level 10 on.
+            StartMap(10);
+            CharacterManager characters = SingletonGameObject<CharacterManager>.Instance;
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Assert.Equal("SCARLETT_FOX", characters.GetCurrentOutfit());
+
+            Tap("Map/RunnerSelectButton");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<RunnerSelectMapPopupController>()
+                && !ui.GetActivePopup<RunnerSelectMapPopupController>().Loading, 300));
+            Tap("NormalBacking/Portrait");
+            Tap("DetailBacking/DetailsButton");
+            Assert.True(EngineHost.RunUntil(() => GameObject.Find("OutfitGrid") != null && GameObject.Find("OutfitGrid").transform.childCount == 2, 300));
+            // The outfit worn shows as selected; the other one's select button is the one to tap.
+            Tap("SelectButton");
+            Tap("DoneButton");
+            Assert.True(EngineHost.RunUntil(() => !ui.IsPopupActive<RunnerSelectMapPopupController>(), 300));
+
+            Assert.Equal("SCARLETT_FOX_OUTFIT_1", characters.GetCurrentOutfit());
+            Assert.Equal("SCARLETT_FOX", characters.GetSelectedCharacter());
+        }
+
+        [Fact]
+        public void ALevelPlayedFromTheMapAndWonShowsItsWinPopupAndReportsItsEnd()
+        {
+            StartMap();
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Tap("MapGeometry/Markers/LevelMarker_1");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PreLevelPopupController>(), 120));
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<TutorialPopupController>(), 1200));
+            Tap("ContinueButton");
+            BoardManager board = BoardManager.Instance;
+            Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>(), 600));
+
+            // The player swaps the pieces the board's own AI picks (a piece and the neighbour it goes to) until the
+            // level ends; the board plays as fast as it can, as no call waits on the server.
+            EngineHost.PaceRealTime = false;
+            AIPlayer ai = AIPlayer.Create(board.CurrentSession);
+            for (int move = 0; move < 26 && board.IsBoardInState<Matchable>(); move++)
+            {
+                BoardBaseObject mover = ai.GetNextMove().Movers[0];
+                int made = board.CurrentSession.MovesMade;
+                foreach (var (row, col) in new[] { (0, 1), (0, -1), (1, 0), (-1, 0) })
+                {
+                    Slot to = board.CurrentBoard.GetSlot(mover.Info.Row + row, mover.Info.Column + col);
+                    if (board.CurrentSession.MovesMade > made || to == null)
+                    {
+                        continue;
+                    }
+                    foreach (Slot slot in new[] { board.CurrentBoard.GetSlot(mover.Info.Row, mover.Info.Column), to })
+                    {
+                        Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Began, TouchCount = 1 });
+                        EngineHost.Step();
+                        Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Ended, TouchCount = 1 });
+                        EngineHost.Step();
+                    }
+                    EngineHost.RunUntil(() => !board.IsBoardInState<Swapping>()
+                        && (board.IsBoardInState<Matchable>() || board.IsBoardInState<Success>() || board.IsBoardInState<Fail>()), 1200);
+                }
+            }
+            Assert.True(board.CurrentSession.IsLevelSucceed);
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
+            EngineHost.PaceRealTime = true;
+
+            // The win popup's next hands the level's end to the puzzle server (the map's return after it is not
+            // in the code: the reward screen the end raises RewardScreenActivatedEvent for stands nowhere).
+            Tap("ConfirmButton");
+            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("POST puzzle/1/1/complete"), 300));
+            Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevel(1));
+        }
+
+        [Fact]
         public void TheExitMarkerDownloadsTheNextRegionsMapAndOpensIt()
         {
-            LevelsWon(1, 2, 3);
-            // A new install: no region's map downloaded yet.
-            string cacheFolder = Path.Combine(Application.persistentDataPath, "GameCaching");
-            if (Directory.Exists(cacheFolder))
-            {
-                Directory.Delete(cacheFolder, true);
-            }
-            StartMap();
+            StartMap(1, 2, 3);
             bool bought = false;
             SingletonGameObject<PlayerPersistenceManager>.Instance.RequestBuyBuildableBundleWithSoftCurrency("R1_BUILDABLE_1", 1, 4, () => bought = true);
             Assert.True(EngineHost.RunUntil(() => bought && MarkerState(5) == MapMarker.State.Enabled, 600));
