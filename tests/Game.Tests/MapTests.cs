@@ -27,12 +27,6 @@ namespace Game.Tests
         {
             GameLaunch.NewInstall();
             EngineHost.Reset();
-            // A new install: nothing kept on the device (no user of another server, no region's map downloaded).
-            if (Directory.Exists(Application.persistentDataPath))
-            {
-                Directory.Delete(Application.persistentDataPath, true);
-            }
-            PlayerPrefs.DeleteAll();
             EngineHost.PaceRealTime = true;
             _server = Server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
