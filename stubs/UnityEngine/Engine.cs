@@ -81,6 +81,12 @@ namespace UnityEngine
         /// </summary>
         public static void FillPlaceholders(GameObject root) { PrefabJson.FillPlaceholders(root); }
 
+        /// <summary>
+        /// Builds a prefab, as a scene's serialized references hold one: what build creates is an asset, in
+        /// no scene and with no life cycle, and Instantiate makes its live copies.
+        /// </summary>
+        public static GameObject Prefab(Func<GameObject> build) { return Engine.AsAsset(build); }
+
         /// <summary>Feeds the input script: one line a touch, "frame action position-or-name-path".</summary>
         public static void SetInputScript(IEnumerable<string> lines) { InputScript.Load(lines); }
     }

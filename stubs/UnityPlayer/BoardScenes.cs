@@ -59,6 +59,17 @@ namespace UnityPlayer
                     }
                 }
                 SetField(vfx.GetComponent(vfxType), "_animationsClips", clips);
+                // The win celebration: its effect's clip ends with an event that ends the celebration.
+                SetField(vfx.GetComponent(vfxType), "_winCelebrationPrefab", EngineHost.Prefab(() =>
+                {
+                    var celebration = new GameObject("WinCelebration");
+                    celebration.AddComponent<AnimatorEvents>().Add("Win", "OnAnimationEnd", 1.5f);
+                    Component animation = Add(celebration, "WinCelebrationPowerAnimation");
+                    SetField(animation, "_powerAnimator", celebration.AddComponent<Animator>());
+                    SetField(animation, "_pfxAnimTrigger", "Win");
+                    EngineHost.FillPlaceholders(celebration);
+                    return celebration;
+                }));
             }
 
             var board = new GameObject("Board");
@@ -160,13 +171,15 @@ namespace UnityPlayer
             if (mode != null)
             {
                 SetField(mode, "_characterParentTransform", character.transform);
-                // The fallback character's prefab (a prefab is no part of the scene): a runner with its animator.
-                var fallback = new GameObject("FallbackCharacter");
-                fallback.SetActive(false);
-                fallback.AddComponent<Animator>();
-                Add(fallback, "SplitScreenCharacter");
-                EngineHost.FillPlaceholders(fallback);
-                SetField(mode, "_fallbackCharacter", fallback);
+                // The fallback character's prefab: a runner with its animator.
+                SetField(mode, "_fallbackCharacter", EngineHost.Prefab(() =>
+                {
+                    var fallback = new GameObject("FallbackCharacter");
+                    fallback.AddComponent<Animator>();
+                    Add(fallback, "SplitScreenCharacter");
+                    EngineHost.FillPlaceholders(fallback);
+                    return fallback;
+                }));
             }
             EngineHost.FillPlaceholders(screen);
             screen.SetActive(true);
