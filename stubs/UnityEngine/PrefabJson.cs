@@ -35,14 +35,13 @@ namespace UnityEngine
                     catch (Exception e) when (e is BadImageFormatException || e is FileLoadException || e is FileNotFoundException) { }
                 }
             }
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            // A full name first, in every assembly (a global class before another's class of that short name).
+            Type[] all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a =>
             {
-                Type[] types;
-                try { types = a.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
-                t = types.FirstOrDefault(x => x.FullName == name) ?? types.FirstOrDefault(x => x.Name == name);
-                if (t != null) break;
-            }
+                try { return a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); }
+            }).ToArray();
+            t = all.FirstOrDefault(x => x.FullName == name) ?? all.FirstOrDefault(x => x.Name == name);
             return TypeCache[name] = t;
         }
 
@@ -114,7 +113,9 @@ namespace UnityEngine
                             if (f.GetValue(c) == null) f.SetValue(c, t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t));
                         }
                         else if (Placeholders.IsArt(t)) f.SetValue(c, Placeholders.Create(t, f.Name));
-                        else if (depth < 2 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
+                        // The engine's own components keep their empty references (a Toggle with no group).
+                        else if (depth < 2 && c.GetType().Assembly != typeof(Object).Assembly
+                                 && (t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)))
                         {
                             var holder = new GameObject(f.Name, typeof(RectTransform));
                             holder.transform.SetParent(go.transform, false);

@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using EvtaTix.LevelEditor;
 using EvtaTix.Match.Core;
 using UnityEngine;
+using UnityPlayer;
 using Xunit;
 
 namespace Game.Tests
@@ -21,32 +23,47 @@ namespace Game.Tests
             return folder;
         }
 
-        [Fact]
-        public void AnEditedLevelSavedThroughTheFileBrowserReadsBackEqual()
+        internal static string ToolsData(string name, [CallerFilePath] string source = "")
         {
-            EngineHost.Reset();
-            string folder = NewFolder("save");
-            // What the start menu's new level and the left toolbar's copy make.
-            LevelProfile level = LevelProfile.GenerateRandomLevel(1203);
-            SingleLevelProfile hard = new SingleLevelProfile(level.GetLevelByDifficulty(1));
-            hard.Moves = 12;
-            hard.LevelBoards[0].Slots[0, 0] = new SlotInfo(0, 0, Gravity.Left);
-            level.AddNewDifficulty(hard, 3);
-            string saved = LevelDataParser.GetLevelString(level);
-            bool? result = null;
+            return Path.Combine(Path.GetDirectoryName(source), "Data", "Tools", name);
+        }
 
-            FileBrowserController browser = FileBrowserController.Instance;
-            browser.OpenFileSavingBrowser(saved, "Level1203.bytes", ok => result = ok);
-            FileBrowser.Choose(folder);
-            EngineHost.Step();
+        [Fact]
+        public void TheLevelEditorsClicksMakeARandomLevelChangeASlotAndSettingsSaveAFileTheLevelManagerReadsBackEqualAndTestPlayIt()
+        {
+            string folder = NewFolder("editor");
+            Player.Folders.Add(folder);
+            LevelManager levelManager;
+            string saved;
+            try
+            {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("level_editor.txt")));
+                for (int i = 0; i < 40; i++) EngineHost.Step();
+                levelManager = LevelManager.Instance;
+                saved = File.ReadAllText(Path.Combine(folder, "Level1203.bytes"));
+                Assert.Equal(levelManager.ParseLevelToOutput(), saved);
 
-            Assert.True(result);
-            Assert.False(browser.IsBrowserOpen);
-            LevelProfile read = LevelDataParser.ParseLevelString(File.ReadAllText(Path.Combine(folder, "Level1203.bytes")));
-            Assert.Equal(saved, LevelDataParser.GetLevelString(read));
-            Assert.Equal(3, read.GetLevelByDifficulty(3).DifficultyID);
-            Assert.Equal(12, read.GetLevelByDifficulty(3).Moves);
-            Assert.Equal(Gravity.Left, read.GetLevelByDifficulty(3).LevelBoards[0].Slots[0, 0].GravityDirection);
+                // The test play: the board loads beside the editor with the level as edited.
+                for (int i = 0; i < 10; i++) EngineHost.Step();
+                Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("BoardScene").isLoaded);
+                Assert.False(GameObject.Find("RandomLevelEditor").transform.Find("MainEditor").gameObject.activeSelf);
+                Assert.Equal(33, BoardManager.Instance.CurrentSession.Moves);
+            }
+            finally
+            {
+                Player.Folders.Clear();
+                // The editor's scene sets the game's edit mode for good; the other tests play the game.
+                LevelEditorManager.IsEditMode = false;
+            }
+
+            levelManager.ParseLevelFromInput(saved);
+            Assert.Equal(saved, levelManager.ParseLevelToOutput());
+            SingleLevelProfile normal = levelManager.AllLevelInfos.GetLevelByDifficulty(1);
+            Assert.Equal(1203, normal.LevelID);
+            Assert.Equal(33, normal.Moves);
+            Assert.Equal(new[] { BoosterType.ROW_BREAKER }, levelManager.AllLevelInfos.AllowedBoosters);
+            BoardPieceInfo piece = normal.LevelBoards[0].BoardPieces[0, 0];
+            Assert.Equal((BoardPieceType.Gem, BoardPieceColor.Red), (piece.Type, piece.Color));
         }
 
         [Fact]
@@ -65,8 +82,10 @@ namespace Game.Tests
             tool.SelectNewFolder();
             FileBrowser.Choose(newFolder);
             EngineHost.Step();
+            EngineHost.Step();
             tool.SelectOldFolder();
             FileBrowser.Choose(oldFolder);
+            EngineHost.Step();
             EngineHost.Step();
             var output = tool.CheckLevelDiffs();
 
@@ -74,6 +93,40 @@ namespace Game.Tests
             int second = output.IndexOf("Difficulty 2");
             Assert.Equal("Old moves: " + LevelDataParser.ParseLevelString(shipped).GetLevelByDifficulty(2).Moves + ", New moves: 19", output[second + 1]);
             Assert.Contains("Level: Level1_TOP\n", File.ReadAllText(Path.Combine(Application.dataPath, "LevelChanges.txt")));
+        }
+
+        [Fact]
+        public void ABenchmarkModuleIsTimedFromItsStartToItsFinishAndSentAsTheBenchmarkmoduleEvent()
+        {
+            EngineHost.Reset();
+            new GameObject("GameCanvas").AddComponent<GameCanvas>();
+            var benchmark = new GameObject("BenchmarkSystem").AddComponent<BenchmarkSystem>();
+            EngineHost.FillPlaceholders(benchmark.gameObject);
+            // What GameManager does with the JSON of a benchmark_mode resource.
+            benchmark.EnableBenchmarking(Newtonsoft.Json.JsonConvert.DeserializeObject<BenchmarkConfig>("{\"Mode\":\"low_end\"}"));
+            Assert.Equal("low_end", benchmark.CurrentBenchmarkMode);
+
+            var log = new StringWriter();
+            TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);
+            try
+            {
+                benchmark.StartModule("Startup", string.Empty);
+                System.Threading.Thread.Sleep(20);
+                // A module started later is open too: finishing "Startup" ends the one started under that id.
+                benchmark.StartModule("Play_Level_1", string.Empty);
+                for (int i = 0; i < 101; i++) EngineHost.Step();
+                benchmark.FinishModule("Startup");
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+
+            string sent = log.ToString().Split('\n').Single(l => l.StartsWith("Cymetec: event benchmarkmodule") && l.Contains("module_id=Module_Startup,"));
+            System.TimeSpan elapsed = System.TimeSpan.Parse(System.Text.RegularExpressions.Regex.Match(sent, "elapsed_time=([^,]+)").Groups[1].Value);
+            Assert.True(elapsed >= System.TimeSpan.FromMilliseconds(20), sent);
+            Assert.Matches("average_fps=(60|59\\.9)", sent);
         }
 
         [Fact]
