@@ -96,7 +96,7 @@ namespace Game.Tests
         }
 
         /// <summary>A tap on a slot, as BoardTouchInput hands it on.</summary>
-        private static void Tap(BoardManager board, int row, int col)
+        internal static void Tap(BoardManager board, int row, int col)
         {
             Vector3 point = board.CurrentBoard.GetSlot(row, col).CachedTransform.position;
             Events.Instance.Raise(new TouchEvent { TouchPoint = point, TouchState = TouchPhase.Began, TouchCount = 1 });
@@ -341,6 +341,94 @@ namespace Game.Tests
             Assert.True(board.CurrentSession.MovesMade > 0);
             Assert.True(LevelTestManager.Instance.ShowStats);
             Assert.False(LevelTestManager.Instance.ShouldUseAI);
+        }
+    }
+
+    /// <summary>
+    /// Level play as the game reaches it: the start-up, the map's first level marker, the pre-level popup's
+    /// play button, and the board's end handed on to the server and the player's progress.
+    /// </summary>
+    [Collection(UnityEngineCollection.Name)]
+    public class BoardGameTests : System.IDisposable
+    {
+        private readonly GameServer.Server _server;
+
+        public BoardGameTests()
+        {
+            GameLaunch.New();
+            EngineHost.Reset();
+            EngineHost.PaceRealTime = true;
+            // A new install: nothing kept on the device.
+            if (Directory.Exists(Application.persistentDataPath))
+            {
+                Directory.Delete(Application.persistentDataPath, true);
+            }
+            PlayerPrefs.DeleteAll();
+            _server = GameServer.Server.Start();
+            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.PostAsync(_server.Url + "/game/player/dailySpin", new System.Net.Http.StringContent("{\"Item1\":\"FREE_SPIN\"}", System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            }
+        }
+
+        public void Dispose()
+        {
+            GameLaunch.End();
+            EngineHost.Quit();
+            EngineHost.PaceRealTime = false;
+            _server.Stop();
+        }
+
+        private static void Tap(string path)
+        {
+            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
+            EngineHost.Run(3);
+        }
+
+        [Fact]
+        public void TheFirstLevelPlayedFromTheMapEndsAndItsResultReachesTheServerAndTheProgress()
+        {
+            bool startupComplete = false;
+            Player.Boot();
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+            Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
+            SingletonGameObject<StartupManager>.Instance.OnPlayButton();
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists
+                && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 600));
+            EngineHost.Run(5);
+            Tap("MapGeometry/Markers/LevelMarker_1");
+            // The first level's character dialog, then the pre-level popup.
+            EngineHost.Run(200);
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 1200));
+            BoardManager board = BoardManager.Instance;
+            var levelEvents = new List<LevelEvent.EventType>();
+            Events.Instance.AddListener<LevelEvent>(e => levelEvents.Add(e.Type));
+
+            // The player makes the moves the game's own AI would pick, until the level ends.
+            AIPlayer ai = AIPlayer.Create(board.CurrentSession);
+            while (board.IsBoardInState<Matchable>())
+            {
+                BoardMoveData move = ai.GetNextMove();
+                BoardBaseObject mover = move.Movers[0];
+                BoardSceneTests.Tap(board, mover.Info.Row, mover.Info.Column);
+                BoardSceneTests.Tap(board, mover.Info.Row + GravityUtils.OffsetRow(move.MoveSides[0]), mover.Info.Column + GravityUtils.OffsetCol(move.MoveSides[0]));
+                EngineHost.Step();
+                Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>() || board.IsBoardInState<Fail>() || board.IsBoardInState<Success>(), 3000));
+            }
+            Assert.True(board.IsBoardInState<Success>());
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
+            Assert.Contains(LevelEvent.EventType.Success, levelEvents);
+            Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevelAtDifficulty(1, 1));
+
+            // The popup's close hands the level's end to the puzzle server, whose answer is the new progress.
+            PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
+            Tap("CloseButton");
+            Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
+            Assert.Equal(2, progress.GetCurrentPuzzleIndex());
         }
     }
 }
