@@ -1,7 +1,9 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
 // reports (the loss, the win with its score; the start, which takes a life, is the economy's) and the level
-// scores they keep, and the puzzle server's level end, which moves the player's puzzle progress on.
+// scores they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
+// boosters' use bundles, which take a booster from the player's items.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.Json;
 using Pantheon.Common.Modules.Puzzles.Game;
@@ -13,8 +15,17 @@ namespace GameServer
         private const string LevelsKey = "transaction.levels";
         private const string PuzzleKey = "puzzle.progress";
 
+        /// <summary>The boosters' use bundles (the booster's item id and _USE): each costs one of the booster.</summary>
+        public static readonly Dictionary<string, EconomyRoutes.Bundle> BoosterUseBundles = new[]
+        {
+            "SINGLE_BREAKER", "ROW_BREAKER", "COLUMN_BREAKER", "PLUS_BREAKER", "FREE_SWAP", "COLOR_BREAKER",
+            "STAR_BREAKER", "X_BREAKER", "EXPLOSION_BREAKER", "DOUBLE_ROW_BREAKER", "DOUBLE_COLUMN_BREAKER",
+            "MATCH5_RANDOM_REPLACEMENT", "MATCH6_RANDOM_REPLACEMENT", "MATCH4L_RANDOM_REPLACEMENT", "CHARACTER_BOOST", "EXTRA_MOVE",
+        }.ToDictionary(booster => booster + "_USE", booster => new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { booster, 1 } } });
+
         public static void Add(Server server)
         {
+            EconomyRoutes.Bundles["boosters"] = BoosterUseBundles;
             server.Post("game/player/level/loss", r => TransactionRoutes.Json(new Dictionary<string, object>()), needsUser: false);
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
             server.Get("game/player/levels", r => TransactionRoutes.Json(Levels(r.State)), needsUser: false);

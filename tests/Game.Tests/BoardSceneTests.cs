@@ -366,10 +366,6 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
             _server = GameServer.Server.Start();
             System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
-            using (var http = new System.Net.Http.HttpClient())
-            {
-                http.PostAsync(_server.Url + "/game/player/dailySpin", new System.Net.Http.StringContent("{\"Item1\":\"FREE_SPIN\"}", System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
-            }
         }
 
         public void Dispose()
@@ -386,24 +382,39 @@ namespace Game.Tests
             EngineHost.Run(3);
         }
 
-        [Fact]
-        public void TheFirstLevelPlayedFromTheMapEndsAndItsResultReachesTheServerAndTheProgress()
+        /// <summary>
+        /// The start-up, the map's first level marker, the character's dialog, then the pre-level popup's play button.
+        /// Once the start-up has signed the new player in, the player has had the day's free spin (no daily login
+        /// popup waits over the map) and holds the items the test gives.
+        /// </summary>
+        private BoardManager StartFirstLevel(System.Action<Dictionary<string, int>> serverItems = null)
         {
             bool startupComplete = false;
             Player.Boot();
             Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
             Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+            Assert.True(EngineHost.RunUntil(() => _server.State.User != null, 600));
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.PostAsync(_server.Url + "/game/player/dailySpin", new System.Net.Http.StringContent("{\"Item1\":\"FREE_SPIN\"}", System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            }
+            serverItems?.Invoke(GameServer.TransactionRoutes.Items(_server.State));
             Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
             SingletonGameObject<StartupManager>.Instance.OnPlayButton();
             Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists
                 && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 600));
             EngineHost.Run(5);
             Tap("MapGeometry/Markers/LevelMarker_1");
-            // The first level's character dialog, then the pre-level popup.
             EngineHost.Run(200);
             Tap("PlayButton");
             Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 1200));
-            BoardManager board = BoardManager.Instance;
+            return BoardManager.Instance;
+        }
+
+        [Fact]
+        public void TheFirstLevelPlayedFromTheMapEndsAndItsResultReachesTheServerAndTheProgress()
+        {
+            BoardManager board = StartFirstLevel();
             var levelEvents = new List<LevelEvent.EventType>();
             Events.Instance.AddListener<LevelEvent>(e => levelEvents.Add(e.Type));
 
@@ -429,6 +440,23 @@ namespace Game.Tests
             Tap("CloseButton");
             Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
             Assert.Equal(2, progress.GetCurrentPuzzleIndex());
+        }
+
+        [Fact]
+        public void ABoosterUsedOnTheBoardTakesOneOfThePlayersBoostersOnTheServer()
+        {
+            BoardManager board = StartFirstLevel(items => items["ROW_BREAKER"] = 2);
+            Dictionary<string, int> items = GameServer.TransactionRoutes.Items(_server.State);
+            Assert.Equal(2, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
+
+            BoosterButtonComponent button = System.Array.Find(Object.FindObjectsOfType<BoosterButtonComponent>(), b => b.BoosterButtonType == BoosterType.ROW_BREAKER);
+            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.Step();
+            Assert.True(board.IsBoardInState<Boosting>());
+            BoardSceneTests.Tap(board, 2, 3);
+
+            Assert.True(EngineHost.RunUntil(() => items["ROW_BREAKER"] == 1, 600));
+            Assert.Equal(1, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
         }
     }
 }
