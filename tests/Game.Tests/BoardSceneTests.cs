@@ -131,6 +131,24 @@ namespace Game.Tests
             return cleared;
         }
 
+        /// <summary>
+        /// The piece that the board's first matches leave at a slot: read as the board leaves Matching, before the
+        /// pieces falling in and spawned can set off a cascade through it.
+        /// </summary>
+        private static List<BoardPieceInfo> LeftByTheFirstMatches(BoardManager board, int row, int col)
+        {
+            var left = new List<BoardPieceInfo>();
+            Events.Instance.AddListener<BoardStateEvent>(e =>
+            {
+                if (e.Event == BoardStateEvent.StateEvent.STATE_CHANGED && e.CurrentStateType == typeof(Unstable) && left.Count == 0)
+                {
+                    BoardPieceInfo info = board.CurrentBoard.GetPiece(row, col).Info;
+                    left.Add(new BoardPieceInfo(row, col, 1, info.Type, info.Color));
+                }
+            });
+            return left;
+        }
+
         private static void Settle(BoardManager board)
         {
             EngineHost.Step();
@@ -210,6 +228,59 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FiveInARowLeaveARainbowPieceAndRunsMeetingAtTheirEndsAnLPiece()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "RYBOP",
+                "BBRBB"));
+
+            List<BoardPieceInfo> left = LeftByTheFirstMatches(board, 0, 2);
+
+            // The blue of row 1 goes down into row 0's gap: B B B B B.
+            Swap(board, 1, 2, 0, 2);
+            Settle(board);
+
+            Assert.Equal(BoardPieceType.MatchFive, left[0].Type);
+
+            board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OBYPO",
+                "PBGOR",
+                "RYBBP",
+                "YBROY"));
+
+            left = LeftByTheFirstMatches(board, 1, 1);
+
+            // The blue of row 0 goes up to the corner of a column of blues and a row of blues.
+            Swap(board, 0, 1, 1, 1);
+            Settle(board);
+
+            Assert.Equal(BoardPieceType.MatchL, left[0].Type);
+            Assert.Equal(BoardPieceColor.Blue, left[0].Color);
+        }
+
+        [Fact]
+        public void PiecesFallingIntoAMatchClearItInTheSameMove()
+        {
+            BoardManager board = StartBoard(Level(10, new Dictionary<string, int> { { "GREEN_PIECE", 99 } },
+                "PORYG",
+                "OYPOR",
+                "RGGOP",
+                "BBYGP",
+                "YOBRO"));
+
+            // B B B in row 1; the greens of row 2 fall beside row 1's green: G G G.
+            Swap(board, 0, 2, 1, 2);
+            Settle(board);
+
+            Assert.True(board.CurrentSession.TotalTargets["GREEN_PIECE"] <= 96);
+            Assert.Equal(9, board.CurrentSession.Moves);
+        }
+
+        [Fact]
         public void RunningOutOfMovesFailsTheLevelAndMeetingItsObjectivesWinsIt()
         {
             var results = new List<LevelStatEvent.EventType>();
@@ -230,7 +301,8 @@ namespace Game.Tests
             Assert.True(board.IsBoardInState<Fail>());
             Assert.Equal(new[] { LevelStatEvent.EventType.Lose }, results);
 
-            board = StartBoard(Level(5, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
+            // Objectives met on the last move win the level.
+            board = StartBoard(Level(1, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
                 "GOPYG",
                 "OGYPO",
                 "PYGOR",
