@@ -96,7 +96,7 @@ namespace Game.Tests
         }
 
         /// <summary>A tap on a slot, as BoardTouchInput hands it on.</summary>
-        private static void Tap(BoardManager board, int row, int col)
+        internal static void Tap(BoardManager board, int row, int col)
         {
             Vector3 point = board.CurrentBoard.GetSlot(row, col).CachedTransform.position;
             Events.Instance.Raise(new TouchEvent { TouchPoint = point, TouchState = TouchPhase.Began, TouchCount = 1 });
@@ -129,6 +129,24 @@ namespace Game.Tests
                 }
             });
             return cleared;
+        }
+
+        /// <summary>
+        /// The piece that the board's first matches leave at a slot: read as the board leaves Matching, before the
+        /// pieces falling in and spawned can set off a cascade through it.
+        /// </summary>
+        private static List<BoardPieceInfo> LeftByTheFirstMatches(BoardManager board, int row, int col)
+        {
+            var left = new List<BoardPieceInfo>();
+            Events.Instance.AddListener<BoardStateEvent>(e =>
+            {
+                if (e.Event == BoardStateEvent.StateEvent.STATE_CHANGED && e.CurrentStateType == typeof(Unstable) && left.Count == 0)
+                {
+                    BoardPieceInfo info = board.CurrentBoard.GetPiece(row, col).Info;
+                    left.Add(new BoardPieceInfo(row, col, 1, info.Type, info.Color));
+                }
+            });
+            return left;
         }
 
         private static void Settle(BoardManager board)
@@ -210,6 +228,59 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FiveInARowLeaveARainbowPieceAndRunsMeetingAtTheirEndsAnLPiece()
+        {
+            BoardManager board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OGYPO",
+                "PYGOR",
+                "RYBOP",
+                "BBRBB"));
+
+            List<BoardPieceInfo> left = LeftByTheFirstMatches(board, 0, 2);
+
+            // The blue of row 1 goes down into row 0's gap: B B B B B.
+            Swap(board, 1, 2, 0, 2);
+            Settle(board);
+
+            Assert.Equal(BoardPieceType.MatchFive, left[0].Type);
+
+            board = StartBoard(Level(10, ManyBlues,
+                "GOPYG",
+                "OBYPO",
+                "PBGOR",
+                "RYBBP",
+                "YBROY"));
+
+            left = LeftByTheFirstMatches(board, 1, 1);
+
+            // The blue of row 0 goes up to the corner of a column of blues and a row of blues.
+            Swap(board, 0, 1, 1, 1);
+            Settle(board);
+
+            Assert.Equal(BoardPieceType.MatchL, left[0].Type);
+            Assert.Equal(BoardPieceColor.Blue, left[0].Color);
+        }
+
+        [Fact]
+        public void PiecesFallingIntoAMatchClearItInTheSameMove()
+        {
+            BoardManager board = StartBoard(Level(10, new Dictionary<string, int> { { "GREEN_PIECE", 99 } },
+                "PORYG",
+                "OYPOR",
+                "RGGOP",
+                "BBYGP",
+                "YOBRO"));
+
+            // B B B in row 1; the greens of row 2 fall beside row 1's green: G G G.
+            Swap(board, 0, 2, 1, 2);
+            Settle(board);
+
+            Assert.True(board.CurrentSession.TotalTargets["GREEN_PIECE"] <= 96);
+            Assert.Equal(9, board.CurrentSession.Moves);
+        }
+
+        [Fact]
         public void RunningOutOfMovesFailsTheLevelAndMeetingItsObjectivesWinsIt()
         {
             var results = new List<LevelStatEvent.EventType>();
@@ -230,7 +301,8 @@ namespace Game.Tests
             Assert.True(board.IsBoardInState<Fail>());
             Assert.Equal(new[] { LevelStatEvent.EventType.Lose }, results);
 
-            board = StartBoard(Level(5, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
+            // Objectives met on the last move win the level.
+            board = StartBoard(Level(1, new Dictionary<string, int> { { "BLUE_PIECE", 3 } },
                 "GOPYG",
                 "OGYPO",
                 "PYGOR",
@@ -341,6 +413,122 @@ namespace Game.Tests
             Assert.True(board.CurrentSession.MovesMade > 0);
             Assert.True(LevelTestManager.Instance.ShowStats);
             Assert.False(LevelTestManager.Instance.ShouldUseAI);
+        }
+    }
+
+    /// <summary>
+    /// Level play as the game reaches it: the start-up, the map's first level marker, the pre-level popup's
+    /// play button, and the board's end handed on to the server and the player's progress.
+    /// </summary>
+    [Collection(UnityEngineCollection.Name)]
+    public class BoardGameTests : System.IDisposable
+    {
+        private readonly GameServer.Server _server;
+
+        public BoardGameTests()
+        {
+            GameLaunch.New();
+            EngineHost.Reset();
+            EngineHost.PaceRealTime = true;
+            // A new install: nothing kept on the device.
+            if (Directory.Exists(Application.persistentDataPath))
+            {
+                Directory.Delete(Application.persistentDataPath, true);
+            }
+            PlayerPrefs.DeleteAll();
+            _server = GameServer.Server.Start();
+            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
+        }
+
+        public void Dispose()
+        {
+            GameLaunch.End();
+            EngineHost.Quit();
+            EngineHost.PaceRealTime = false;
+            _server.Stop();
+        }
+
+        private static void Tap(string path)
+        {
+            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
+            EngineHost.Run(3);
+        }
+
+        /// <summary>
+        /// The start-up, the map's first level marker, the character's dialog, then the pre-level popup's play button.
+        /// Once the start-up has signed the new player in, the player has had the day's free spin (no daily login
+        /// popup waits over the map) and holds the items the test gives.
+        /// </summary>
+        private BoardManager StartFirstLevel(System.Action<Dictionary<string, int>> serverItems = null)
+        {
+            bool startupComplete = false;
+            Player.Boot();
+            Assert.True(EngineHost.RunUntil(() => Events.Instance != null, 10));
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+            Assert.True(EngineHost.RunUntil(() => _server.State.User != null, 600));
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.PostAsync(_server.Url + "/game/player/dailySpin", new System.Net.Http.StringContent("{\"Item1\":\"FREE_SPIN\"}", System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            }
+            serverItems?.Invoke(GameServer.TransactionRoutes.Items(_server.State));
+            Assert.True(EngineHost.RunUntil(() => startupComplete, 6000));
+            SingletonGameObject<StartupManager>.Instance.OnPlayButton();
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists
+                && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 600));
+            EngineHost.Run(5);
+            Tap("MapGeometry/Markers/LevelMarker_1");
+            EngineHost.Run(200);
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 1200));
+            return BoardManager.Instance;
+        }
+
+        [Fact]
+        public void TheFirstLevelPlayedFromTheMapEndsAndItsResultReachesTheServerAndTheProgress()
+        {
+            BoardManager board = StartFirstLevel();
+            var levelEvents = new List<LevelEvent.EventType>();
+            Events.Instance.AddListener<LevelEvent>(e => levelEvents.Add(e.Type));
+
+            // The player makes the moves the game's own AI would pick, until the level ends.
+            AIPlayer ai = AIPlayer.Create(board.CurrentSession);
+            while (board.IsBoardInState<Matchable>())
+            {
+                BoardMoveData move = ai.GetNextMove();
+                BoardBaseObject mover = move.Movers[0];
+                BoardSceneTests.Tap(board, mover.Info.Row, mover.Info.Column);
+                BoardSceneTests.Tap(board, mover.Info.Row + GravityUtils.OffsetRow(move.MoveSides[0]), mover.Info.Column + GravityUtils.OffsetCol(move.MoveSides[0]));
+                EngineHost.Step();
+                Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>() || board.IsBoardInState<Fail>() || board.IsBoardInState<Success>(), 3000));
+            }
+            Assert.True(board.IsBoardInState<Success>());
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
+            Assert.Contains(LevelEvent.EventType.Success, levelEvents);
+            Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevelAtDifficulty(1, 1));
+
+            // The popup's close hands the level's end to the puzzle server, whose answer is the new progress.
+            PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
+            Tap("CloseButton");
+            Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
+            Assert.Equal(2, progress.GetCurrentPuzzleIndex());
+        }
+
+        [Fact]
+        public void ABoosterUsedOnTheBoardTakesOneOfThePlayersBoostersOnTheServer()
+        {
+            BoardManager board = StartFirstLevel(items => items["ROW_BREAKER"] = 2);
+            Dictionary<string, int> items = GameServer.TransactionRoutes.Items(_server.State);
+            Assert.Equal(2, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
+
+            BoosterButtonComponent button = System.Array.Find(Object.FindObjectsOfType<BoosterButtonComponent>(), b => b.BoosterButtonType == BoosterType.ROW_BREAKER);
+            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.Step();
+            Assert.True(board.IsBoardInState<Boosting>());
+            BoardSceneTests.Tap(board, 2, 3);
+
+            Assert.True(EngineHost.RunUntil(() => items["ROW_BREAKER"] == 1, 600));
+            Assert.Equal(1, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
         }
     }
 }
