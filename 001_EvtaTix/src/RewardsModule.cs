@@ -3,7 +3,7 @@ using EvtaTix.Match.Core;
 /// <summary>
 /// What follows a level once its result popup closes: the level's end goes to the puzzle server
 /// (won or not, the stars earned, the recorded moves), whose answer is the player's new puzzle
-/// progress. A first win also brings up the reward screen.
+/// progress, and then the map loads. A first win also brings up the reward screen.
 /// </summary>
 public static class RewardsModule
 {
@@ -34,6 +34,7 @@ public static class RewardsModule
             {
                 progress.UpdatePuzzleProgress(response.Puzzle);
             }
+            SingletonGameObject<GameSceneManager>.Instance.LoadCurrentMapScene(true);
         });
     }
 }

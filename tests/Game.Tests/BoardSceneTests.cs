@@ -480,6 +480,11 @@ namespace Game.Tests
             EngineHost.Run(200);
             Tap("PlayButton");
             Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 1200));
+            // The first level's tutorial shows its objectives first: the player goes on past it.
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 600));
+            Tap("ContinueButton");
+            Assert.True(EngineHost.RunUntil(() => !SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>()
+                && BoardManager.Instance.IsBoardInState<Matchable>(), 600));
             return BoardManager.Instance;
         }
 
@@ -512,6 +517,12 @@ namespace Game.Tests
             Tap("CloseButton");
             Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
             Assert.Equal(2, progress.GetCurrentPuzzleIndex());
+            // Then the map: the level won is completed, the next one open.
+            Assert.True(EngineHost.RunUntil(() => !BoardManager.Exists && SingletonGameObject<MapController>.Exists
+                && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 1200));
+            EngineHost.Run(5);
+            Assert.Equal(MapMarker.State.Completed, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(1).CurrentState);
+            Assert.Equal(MapMarker.State.Enabled, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(2).CurrentState);
         }
 
         [Fact]
