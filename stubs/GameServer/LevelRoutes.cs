@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
-// reports (the loss, the win with its score; the start, which takes a life, is the economy's) and the level
-// scores they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
-// boosters' use bundles, which take a booster from the player's items.
+// reports (the loss, the win with its score; the start, which takes a life, is the economy's), the level
+// scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
+// boosters' use bundles, which take a booster from the player's items; the extra moves bundles.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -14,6 +14,7 @@ namespace GameServer
     {
         private const string LevelsKey = "transaction.levels";
         private const string PuzzleKey = "puzzle.progress";
+        private const string LossesKey = "transaction.losses";
 
         /// <summary>The boosters' use bundles (the booster's item id and _USE): each costs one of the booster.</summary>
         public static readonly Dictionary<string, EconomyRoutes.Bundle> BoosterUseBundles = new[]
@@ -23,10 +24,30 @@ namespace GameServer
             "MATCH5_RANDOM_REPLACEMENT", "MATCH6_RANDOM_REPLACEMENT", "MATCH4L_RANDOM_REPLACEMENT", "CHARACTER_BOOST", "EXTRA_MOVE",
         }.ToDictionary(booster => booster + "_USE", booster => new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { booster, 1 } } });
 
+        /// <summary>
+        /// The five moves the out-of-moves popup sells (the game adds the moves itself): for hard currency, dearer
+        /// each time the moves run out in a level, up to the fifth; or for one of the player's free continues.
+        /// </summary>
+        public static readonly Dictionary<string, EconomyRoutes.Bundle> MovesBundles = new Dictionary<string, EconomyRoutes.Bundle>
+        {
+            ["FIVE_MOVES_1"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "HARD_CURRENCY", 10 } } },
+            ["FIVE_MOVES_2"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "HARD_CURRENCY", 15 } } },
+            ["FIVE_MOVES_3"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "HARD_CURRENCY", 20 } } },
+            ["FIVE_MOVES_4"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "HARD_CURRENCY", 25 } } },
+            ["FIVE_MOVES_5"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "HARD_CURRENCY", 30 } } },
+            ["FIVE_MOVES_FREE"] = new EconomyRoutes.Bundle { cost = new Dictionary<string, int> { { "FREE_CONTINUE", 1 } } },
+        };
+
         public static void Add(Server server)
         {
             EconomyRoutes.Bundles["boosters"] = BoosterUseBundles;
-            server.Post("game/player/level/loss", r => TransactionRoutes.Json(new Dictionary<string, object>()), needsUser: false);
+            EconomyRoutes.Bundles["moves"] = MovesBundles;
+            server.Post("game/player/level/loss", r =>
+            {
+                // The body is the tuple (life key): the key the level's start was reported with.
+                Losses(r.State).Add(JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString());
+                return TransactionRoutes.Json(new Dictionary<string, object>());
+            }, needsUser: false);
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
             server.Get("game/player/levels", r => TransactionRoutes.Json(Levels(r.State)), needsUser: false);
 
@@ -75,6 +96,17 @@ namespace GameServer
                 state.Progress[LevelsKey] = levels = new Dictionary<string, Dictionary<string, int>>();
             }
             return (Dictionary<string, Dictionary<string, int>>)levels;
+        }
+
+        /// <summary>The life keys of the levels reported lost.</summary>
+        public static List<string> Losses(GameState state)
+        {
+            object losses;
+            if (!state.Progress.TryGetValue(LossesKey, out losses))
+            {
+                state.Progress[LossesKey] = losses = new List<string>();
+            }
+            return (List<string>)losses;
         }
 
         private static PuzzleProgressDto Puzzle(GameState state)

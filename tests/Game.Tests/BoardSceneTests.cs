@@ -488,6 +488,27 @@ namespace Game.Tests
             return BoardManager.Instance;
         }
 
+        /// <summary>The player's swap of the move the game's own AI picks, played until the board settles.</summary>
+        private static void Move(BoardManager board, AIPlayer ai)
+        {
+            BoardMoveData move = ai.GetNextMove();
+            BoardBaseObject mover = move.Movers[0];
+            BoardSceneTests.Tap(board, mover.Info.Row, mover.Info.Column);
+            BoardSceneTests.Tap(board, mover.Info.Row + GravityUtils.OffsetRow(move.MoveSides[0]), mover.Info.Column + GravityUtils.OffsetCol(move.MoveSides[0]));
+            EngineHost.Step();
+            Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>() || board.IsBoardInState<Fail>() || board.IsBoardInState<Success>(), 3000));
+        }
+
+        /// <summary>The first level with one move left (the session's count set): the player's move spends it.</summary>
+        private static void RunOutOfMoves(BoardManager board)
+        {
+            board.CurrentSession.Moves = 1;
+            Move(board, AIPlayer.Create(board.CurrentSession));
+            Assert.True(board.IsBoardInState<Fail>());
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<OutOfMovesPopupController>(), 600));
+            EngineHost.Run(5);
+        }
+
         [Fact]
         public void TheFirstLevelPlayedFromTheMapEndsAndItsResultReachesTheServerAndTheProgress()
         {
@@ -499,12 +520,7 @@ namespace Game.Tests
             AIPlayer ai = AIPlayer.Create(board.CurrentSession);
             while (board.IsBoardInState<Matchable>())
             {
-                BoardMoveData move = ai.GetNextMove();
-                BoardBaseObject mover = move.Movers[0];
-                BoardSceneTests.Tap(board, mover.Info.Row, mover.Info.Column);
-                BoardSceneTests.Tap(board, mover.Info.Row + GravityUtils.OffsetRow(move.MoveSides[0]), mover.Info.Column + GravityUtils.OffsetCol(move.MoveSides[0]));
-                EngineHost.Step();
-                Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>() || board.IsBoardInState<Fail>() || board.IsBoardInState<Success>(), 3000));
+                Move(board, ai);
             }
             Assert.True(board.IsBoardInState<Success>());
             UIManager ui = SingletonGameObject<UIManager>.Instance;
@@ -540,6 +556,46 @@ namespace Game.Tests
 
             Assert.True(EngineHost.RunUntil(() => items["ROW_BREAKER"] == 1, 600));
             Assert.Equal(1, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
+        }
+
+        [Fact]
+        public void MovesBoughtWhenTheMovesRunOutAreAddedAndTheGemsTakenOnTheServer()
+        {
+            BoardManager board = StartFirstLevel();
+            Dictionary<string, int> items = GameServer.TransactionRoutes.Items(_server.State);
+            int gems = items["HARD_CURRENCY"];
+            RunOutOfMoves(board);
+
+            Tap("ConfirmButton");
+
+            Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>(), 600));
+            Assert.Equal(5, board.CurrentSession.Moves);
+            Assert.Equal(gems - 10, items["HARD_CURRENCY"]);
+            Assert.Equal(gems - 10, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("HARD_CURRENCY"));
+            Assert.True(EngineHost.RunUntil(() => !SingletonGameObject<UIManager>.Instance.IsPopupActive<OutOfMovesPopupController>(), 600));
+        }
+
+        [Fact]
+        public void GivingUpWhenTheMovesRunOutLosesTheLevelReportsTheLossAndGoesBackToTheMap()
+        {
+            BoardManager board = StartFirstLevel();
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            RunOutOfMoves(board);
+
+            Tap("GiveUpButton");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelLosePopupController>(), 3000));
+            // The loss is reported against the life the level's start took.
+            Assert.True(EngineHost.RunUntil(() => GameServer.LevelRoutes.Losses(_server.State).Count == 1, 600));
+            EngineHost.Run(5);
+
+            // Its close hands the lost level's end to the puzzle server, then the map: the level stays to play.
+            PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
+            Tap("CloseButton");
+            Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
+            Assert.True(EngineHost.RunUntil(() => !BoardManager.Exists && SingletonGameObject<MapController>.Exists
+                && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 1200));
+            EngineHost.Run(5);
+            Assert.Equal(MapMarker.State.Enabled, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(1).CurrentState);
         }
     }
 }
