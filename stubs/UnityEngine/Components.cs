@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's built-in components (renderers, Camera, Animator, Animation,
 // AudioSource, Canvas, CanvasGroup, Light, colliders, ParticleSystem, MeshFilter) and Physics2D's point
 // test: they keep their settings and draw, play and simulate nothing. Camera and RectTransformUtility
-// convert points with real math; Physics2D.Raycast hits the 2D box colliders under a point.
+// convert points with real math; Physics2D.Raycast hits the 2D box colliders under a point, and the
+// frame's physics step (Physics2D.Simulate) sends OnTriggerEnter2D when 2D trigger boxes come to overlap.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -386,14 +387,29 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
+        [SerializeField] private bool m_IsTrigger;
+
+        public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
         public Vector2 offset { get; set; }
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         internal virtual bool OverlapPoint(Vector2 point) { return false; }
     }
 
     public sealed class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        [SerializeField] private Vector2 m_Size = Vector2.one;
+
+        public Vector2 size { get { return m_Size; } set { m_Size = value; } }
+
+        public override Bounds bounds
+        {
+            get
+            {
+                var box = new Bounds(transform.TransformPoint(offset - size / 2f), Vector3.zero);
+                box.Encapsulate(transform.TransformPoint(offset + size / 2f));
+                return box;
+            }
+        }
 
         internal override bool OverlapPoint(Vector2 point)
         {
@@ -420,6 +436,33 @@ namespace UnityEngine
                 .Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(origin))
                 .OrderBy(c => c.transform.position.z).FirstOrDefault();
             return new RaycastHit2D { collider = hit, point = origin };
+        }
+
+        private static HashSet<KeyValuePair<Collider2D, Collider2D>> _touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+
+        /// <summary>
+        /// The physics step's trigger contacts: two enabled 2D colliders, one of them a trigger, whose boxes have come
+        /// to overlap (in x and y) since the last step each send OnTriggerEnter2D to the other's object. Nothing is
+        /// pushed apart and no body is simulated.
+        /// </summary>
+        internal static void Simulate()
+        {
+            Collider2D[] all = Object.FindObjectsOfType<Collider2D>();
+            var touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
+                {
+                    Collider2D a = all[i], b = all[j];
+                    if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
+                    Bounds p = a.bounds, q = b.bounds;
+                    if (p.min.x > q.max.x || q.min.x > p.max.x || p.min.y > q.max.y || q.min.y > p.max.y) continue;
+                    var pair = new KeyValuePair<Collider2D, Collider2D>(a, b);
+                    touching.Add(pair);
+                    if (_touching.Contains(pair)) continue;
+                    Engine.SendMessage(new[] { a.gameObject }, "OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
+                    Engine.SendMessage(new[] { b.gameObject }, "OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
+                }
+            _touching = touching;
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }

@@ -781,6 +781,7 @@ namespace UnityEngine
                 mb._started = true;
                 if (CallIfPresent(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, "Start");
             }
+            Physics2D.Simulate(); // the physics step: trigger contacts, before Update as in Unity
             CallAll("Update");
             RunCoroutines(false);
             RunInvokes();
