@@ -1,8 +1,9 @@
 // Stand-in for the idle panel of the map scenes, which are not written: the map HUD's Idle and Home buttons and
 // the idle panel they move to, as the idle classes look them up: the panel (IdlePanelController) with its runner
 // list (IdleRunnerControl prefab), its chest (IdleChestPanelControl), the area the player taps for coins
-// (IdleCoinSpawnerControl, IdleCoin prefab), the coins' target (IdleCoinDooberTarget), the runners' window
-// (IdleRunnerWindowControl) and the random rewards' spawner. References no builder sets get placeholders (EngineHost.FillPlaceholders).
+// (IdleCoinSpawnerControl, IdleCoin prefab), the coins' target (IdleCoinDooberTarget), the random rewards' targets
+// (DooberTarget: gems, lives), the runners' window (IdleRunnerWindowControl) and the random rewards' spawner.
+// References no builder sets get placeholders (EngineHost.FillPlaceholders).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -46,6 +47,9 @@ namespace UnityPlayer
             Set(spawner, "_coinParent", Child(unlocked, "Coins").transform);
             Component coinTarget = Add(panel, "IdleCoinDooberTarget");
             Set(coinTarget, "_coinTarget", chestPanel.transform);
+            // Where a random reward caught on the lane flies: the HUD's gems and lives.
+            Set(Add(Child(hud, "HardCurrencyTarget"), "DooberTarget"), "_type", DooberTarget.DooberType.AcquiredHardCurrency);
+            Set(Add(Child(hud, "LivesTarget"), "DooberTarget"), "_type", DooberTarget.DooberType.AcquiredLives);
 
             // The runners' window: the selected runner runs its lane over the scrolling background (content item
             // IdleBackground), its coins coming down the lane.
