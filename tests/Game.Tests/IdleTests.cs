@@ -370,18 +370,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARandomRewardClaimedGrantsItsLifeAndGemsOnTheServerAndRefreshesTheInventory()
+        public void ARandomRewardTappedPutsItsObstacleOnTheLaneAndTheRunnerCatchesItsLifeOrGemForTheServerToGrant()
         {
             StartMap();
+            OpenIdlePanel();
             LoadInventory();
-            int gems = SingletonGameObject<GameManager>.Instance.InventoryManager.GetGemsQuantity();
+            int gems = _server.State.Inventory["Gem"], lives = _server.State.Inventory["Life"];
 
-            // What the lane's obstacle claims once the runner reaches the reward.
-            Idle.ClaimRandomRewards(1, 2);
-            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<GameManager>.Instance.InventoryManager.GetGemsQuantity() == gems + 2, 300));
+            // The spawner rolls every few seconds: a reward bubble shows, for a second, above the runners' window.
+            EngineHost.PaceRealTime = false;
+            IdleRandomRewardControl bubble = null;
+            Assert.True(EngineHost.RunUntil(() => (bubble = UnityEngine.Object.FindObjectOfType<IdleRandomRewardControl>()) != null, 3600));
+            EngineHost.PaceRealTime = true;
+            bubble.OnPointerDown(new PointerEventData(EventSystem.current) { position = new Vector2(400f, 300f) });
 
-            Assert.Equal(gems + 2, _server.State.Inventory["Gem"]);
-            Assert.Equal(6, _server.State.Inventory["Life"]);
+            // The lane's obstacle carries the reward to the runner, whose collider meets it; the reward flies to the
+            // HUD's gems or lives, and once there is claimed.
+            var obstacle = GameObject.Find("Map/MapHUD").GetComponentInChildren<IdleObstacleControl>(true);
+            Assert.True(obstacle.gameObject.activeSelf);
+            DooberControl reward = obstacle.transform.Find("Reward").GetComponentInChildren<DooberControl>();
+            Assert.NotNull(reward);
+            Assert.True(EngineHost.RunUntil(() => ServerRequests("POST idle/me/randomCollect") == 1, 300));
+            Assert.True(EngineHost.RunUntil(() => _server.State.Inventory["Gem"] + _server.State.Inventory["Life"] == gems + lives + 1, 300));
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<GameManager>.Instance.InventoryManager.GetGemsQuantity() == _server.State.Inventory["Gem"], 300));
+            Assert.True(reward == null);
         }
     }
 }
