@@ -1,11 +1,15 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
 // reports (the loss, the win with its score; the start, which takes a life, is the economy's), the level
 // scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
-// boosters' use bundles, which take a booster from the player's items; the extra moves bundles.
+// boosters' use bundles, which take a booster from the player's items; the extra moves bundles. The puzzle
+// server's config (puzzle/config: a location for each of the game's regions, Resources/Regions, whose puzzles
+// are its level markers' levels) and the player's puzzle progress (puzzle).
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
+using Pantheon.Common.Modules.Puzzles;
 using Pantheon.Common.Modules.Puzzles.Game;
 
 namespace GameServer
@@ -51,6 +55,8 @@ namespace GameServer
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
             server.Get("game/player/levels", r => TransactionRoutes.Json(Levels(r.State)), needsUser: false);
 
+            server.Get("puzzle/config", r => PuzzleConfig());
+            server.Get("puzzle", r => Puzzle(r.State));
             server.Post("puzzle/{locationId}/{puzzleIndex}/complete", r =>
             {
                 EndLevelRequest request = r.Read<EndLevelRequest>() ?? new EndLevelRequest();
@@ -86,6 +92,49 @@ namespace GameServer
                 best["difficulty"] = System.Math.Max(best["difficulty"], difficulty);
             }
             return TransactionRoutes.Json(new { inventory = TransactionRoutes.Items(r.State) });
+        }
+
+        /// <summary>
+        /// The locations in the regions' order, each named by its region's id (as the game names the location
+        /// of a level it ends) and holding the levels of its level markers in marker order ("Level" and the id).
+        /// </summary>
+        private static PuzzleConfigResponse PuzzleConfig()
+        {
+            var locations = new Dictionary<string, LocationDto>();
+            string folder = Path.Combine(TransactionRoutes.GameFolder("Resources"), "Regions");
+            foreach (string file in Directory.GetFiles(folder, "Region*.bytes"))
+            {
+                int id;
+                if (!int.TryParse(Path.GetFileNameWithoutExtension(file).Substring("Region".Length), out id))
+                {
+                    continue;
+                }
+                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllBytes(file)))
+                {
+                    JsonElement region = doc.RootElement;
+                    locations[id.ToString()] = new LocationDto
+                    {
+                        Id = id.ToString(),
+                        SceneName = region.GetProperty("sceneName").GetString(),
+                        Puzzles = region.GetProperty("markers").EnumerateObject()
+                            .Where(marker => marker.Value.TryGetProperty("levelId", out _))
+                            .OrderBy(marker => int.Parse(marker.Name))
+                            .Select(marker => new PuzzleDto { ContentItem = "Level" + marker.Value.GetProperty("levelId").GetInt32() })
+                            .ToList(),
+                    };
+                }
+            }
+            const string main = "main";
+            return new PuzzleConfigResponse
+            {
+                Version = "1",
+                MainLocationMeta = main,
+                Locations = locations,
+                LocationMeta = new Dictionary<string, LocationMetaDto>
+                {
+                    [main] = new LocationMetaDto { Id = main, LocationMeta = locations.Keys.OrderBy(int.Parse).ToList() },
+                },
+            };
         }
 
         private static Dictionary<string, Dictionary<string, int>> Levels(GameState state)

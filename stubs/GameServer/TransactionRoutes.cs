@@ -174,7 +174,7 @@ namespace GameServer
         /// <summary>
         /// A folder of 001_EvtaTix, found above the working folder or the program.
         /// </summary>
-        private static string GameFolder(string name)
+        internal static string GameFolder(string name)
         {
             foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             {
