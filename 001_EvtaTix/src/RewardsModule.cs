@@ -19,12 +19,27 @@ public static class RewardsModule
             return;
         }
 
+        // The level's end names its puzzle by the puzzle data (the locations and the player's progress): where
+        // nothing has read it yet, it is read first.
+        PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
+        if (progress.IsInit())
+        {
+            EndPuzzle();
+        }
+        else
+        {
+            SingletonGameObject<PlayerPersistenceManager>.Instance.UpdateAllPuzzleData(EndPuzzle);
+        }
+    }
+
+    private static void EndPuzzle()
+    {
         GameManager gameManager = SingletonGameObject<GameManager>.Instance;
         LevelInfo level = SingletonGameObject<PlayerPersistenceManager>.Instance.LastPlayedLevel;
         PuzzleProgressManager progress = gameManager.PuzzleProgressManager;
         string locationId = gameManager.LocationDataManager.GetLocationId(progress.GetCurrentLocationIndex())
             ?? SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentRegion.DataId.ToString();
-        int puzzleIndex = progress.IsInit() ? progress.GetCurrentPuzzleIndex() : level.LevelId;
+        int puzzleIndex = progress.GetCurrentPuzzleIndex();
         int starsEarned = level.Success ? level.Difficulty : 0;
         string moves = BoardManager.Exists && BoardManager.Instance.GameRecorder != null ? BoardManager.Instance.GameRecorder.CurrentRecordingString : string.Empty;
 

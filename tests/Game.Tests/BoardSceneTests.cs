@@ -531,14 +531,15 @@ namespace Game.Tests
             // The popup's close hands the level's end to the puzzle server, whose answer is the new progress.
             PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
             Tap("CloseButton");
-            Assert.True(EngineHost.RunUntil(() => progress.IsInit(), 600));
-            Assert.Equal(2, progress.GetCurrentPuzzleIndex());
-            // Then the map: the level won is completed, the next one open.
+            Assert.True(EngineHost.RunUntil(() => progress.IsInit() && progress.GetCurrentPuzzleIndex() == 1, 600));
+            // Then the map: the level won is completed, the next one open, the puzzle data it reads loaded.
             Assert.True(EngineHost.RunUntil(() => !BoardManager.Exists && SingletonGameObject<MapController>.Exists
                 && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 1200));
             EngineHost.Run(5);
             Assert.Equal(MapMarker.State.Completed, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(1).CurrentState);
             Assert.Equal(MapMarker.State.Enabled, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(2).CurrentState);
+            LocationDataManager locations = SingletonGameObject<GameManager>.Instance.LocationDataManager;
+            Assert.Equal("Level2", locations.GetPuzzleId(locations.GetLocationId(progress.GetCurrentLocationIndex()), progress.GetCurrentPuzzleIndex()));
         }
 
         [Fact]

@@ -244,10 +244,9 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
             EngineHost.PaceRealTime = true;
 
-            // The win popup's next hands the level's end to the puzzle server (the map's return after it is not
-            // in the code: the reward screen the end raises RewardScreenActivatedEvent for stands nowhere).
+            // The win popup's next hands the level's end to the puzzle server: the first puzzle of the first location.
             Tap("ConfirmButton");
-            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("POST puzzle/1/1/complete"), 300));
+            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("POST puzzle/1/0/complete"), 300));
             Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevel(1));
         }
 
