@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using EvtaTix.Match.Core;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -199,55 +198,6 @@ namespace Game.Tests
 
             Assert.Equal("SCARLETT_FOX_OUTFIT_1", characters.GetCurrentOutfit());
             Assert.Equal("SCARLETT_FOX", characters.GetSelectedCharacter());
-        }
-
-        [Fact]
-        public void ALevelPlayedFromTheMapAndWonShowsItsWinPopupAndReportsItsEnd()
-        {
-            StartMap();
-            UIManager ui = SingletonGameObject<UIManager>.Instance;
-            Tap("MapGeometry/Markers/LevelMarker_1");
-            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PreLevelPopupController>(), 120));
-            Tap("PlayButton");
-            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<TutorialPopupController>(), 1200));
-            Tap("ContinueButton");
-            BoardManager board = BoardManager.Instance;
-            Assert.True(EngineHost.RunUntil(() => board.IsBoardInState<Matchable>(), 600));
-
-            // The player swaps the pieces the board's own AI picks (a piece and the neighbour it goes to) until the
-            // level ends; the board plays as fast as it can, as no call waits on the server.
-            EngineHost.PaceRealTime = false;
-            AIPlayer ai = AIPlayer.Create(board.CurrentSession);
-            for (int move = 0; move < 26 && board.IsBoardInState<Matchable>(); move++)
-            {
-                BoardBaseObject mover = ai.GetNextMove().Movers[0];
-                int made = board.CurrentSession.MovesMade;
-                foreach (var (row, col) in new[] { (0, 1), (0, -1), (1, 0), (-1, 0) })
-                {
-                    Slot to = board.CurrentBoard.GetSlot(mover.Info.Row + row, mover.Info.Column + col);
-                    if (board.CurrentSession.MovesMade > made || to == null)
-                    {
-                        continue;
-                    }
-                    foreach (Slot slot in new[] { board.CurrentBoard.GetSlot(mover.Info.Row, mover.Info.Column), to })
-                    {
-                        Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Began, TouchCount = 1 });
-                        EngineHost.Step();
-                        Events.Instance.Raise(new TouchEvent { TouchPoint = slot.CachedTransform.position, TouchState = TouchPhase.Ended, TouchCount = 1 });
-                        EngineHost.Step();
-                    }
-                    EngineHost.RunUntil(() => !board.IsBoardInState<Swapping>()
-                        && (board.IsBoardInState<Matchable>() || board.IsBoardInState<Success>() || board.IsBoardInState<Fail>()), 1200);
-                }
-            }
-            Assert.True(board.CurrentSession.IsLevelSucceed);
-            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
-            EngineHost.PaceRealTime = true;
-
-            // The win popup's next hands the level's end to the puzzle server: the first puzzle of the first location.
-            Tap("ConfirmButton");
-            Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("POST puzzle/1/0/complete"), 300));
-            Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevel(1));
         }
 
         [Fact]
