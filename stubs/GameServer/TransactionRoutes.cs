@@ -68,10 +68,6 @@ namespace GameServer
         };
 
         /// <summary>
-        /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
-        /// starting items.
-        /// </summary>
-        /// <summary>
         /// The tags of the items that have any: the runner the game ships with and its second outfit (the runner
         /// select lists the CHARACTER items, each with the OUTFIT items named after it).
         /// </summary>
@@ -81,6 +77,10 @@ namespace GameServer
             ["SCARLETT_FOX_OUTFIT_1"] = new[] { "OUTFIT" },
         };
 
+        /// <summary>
+        /// The transaction server's inventory of the player, by item id; a new player's comes from the shop's
+        /// starting items.
+        /// </summary>
         public static Dictionary<string, int> Items(GameState state)
         {
             if (!state.Progress.TryGetValue(ItemsKey, out object items))

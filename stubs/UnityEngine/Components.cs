@@ -448,13 +448,14 @@ namespace UnityEngine
         internal static void Simulate()
         {
             Collider2D[] all = Object.FindObjectsOfType<Collider2D>();
+            Bounds[] boxes = Array.ConvertAll(all, c => c.bounds);
             var touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider2D a = all[i], b = all[j];
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
-                    Bounds p = a.bounds, q = b.bounds;
+                    Bounds p = boxes[i], q = boxes[j];
                     if (p.min.x > q.max.x || q.min.x > p.max.x || p.min.y > q.max.y || q.min.y > p.max.y) continue;
                     var pair = new KeyValuePair<Collider2D, Collider2D>(a, b);
                     touching.Add(pair);

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityPlayer;
 using Xunit;
+using static Game.Tests.GameLaunch;
 
 namespace Game.Tests
 {
@@ -446,12 +447,6 @@ namespace Game.Tests
             EngineHost.Quit();
             EngineHost.PaceRealTime = false;
             _server.Stop();
-        }
-
-        private static void Tap(string path)
-        {
-            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
-            EngineHost.Run(3);
         }
 
         /// <summary>

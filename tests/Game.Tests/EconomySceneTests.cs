@@ -72,8 +72,7 @@ namespace Game.Tests
         /// <summary>A tap on the object at the path, as the input script gives it, and a few frames for its answer.</summary>
         private static void Tap(string path, int frames = 30)
         {
-            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
-            EngineHost.Run(frames);
+            GameLaunch.Tap(path, frames);
         }
 
         /// <summary>A tap on the object at the path under the popup.</summary>

@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityPlayer;
 using Xunit;
+using static Game.Tests.GameLaunch;
 
 namespace Game.Tests
 {
@@ -80,13 +81,6 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists
                 && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 600));
             EngineHost.Run(5);
-        }
-
-        /// <summary>A tap on the object of that path (or a child of that path under any object), next frame.</summary>
-        private static void Tap(string path)
-        {
-            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
-            EngineHost.Run(3);
         }
 
         private static MapMarker.State MarkerState(int markerId)

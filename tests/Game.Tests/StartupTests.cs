@@ -42,6 +42,13 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
         }
 
+        /// <summary>A tap on the object at the path, as the input script gives it, next frame; then frames for its answer.</summary>
+        public static void Tap(string path, int frames = 3)
+        {
+            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " click " + path });
+            EngineHost.Run(frames);
+        }
+
         public static void End()
         {
             if (TorneVikServices.IsInitialized)
