@@ -162,7 +162,9 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 1200));
             Tap("ContinueButton");
             Assert.True(EngineHost.RunUntil(() => !SingletonGameObject<UIManager>.Instance.IsPopupActive<TutorialPopupController>(), 120));
-            Assert.True(EngineHost.RunUntil(() => _server.State.Progress.ContainsKey("map.tutorials"), 300));
+            // Other tutorials (the map's first stage) may be recorded first: the wait is for the level's.
+            Assert.True(EngineHost.RunUntil(() => _server.State.Progress.TryGetValue("map.tutorials", out object tutorials)
+                && ((List<string>)tutorials).Contains("1"), 300));
 
             // The level's tutorials done, the level's id is kept as finished: its board shows them no more.
             Assert.Equal(new[] { 101 }, started);
