@@ -200,6 +200,15 @@ namespace UnityPlayer
             GameObject tableRow = Row(prefabs, "TableEntry", "EvtaTix.LevelEditor.TableEntry", "_label");
             Label(tableRow, "ButtonText");
             Wire(tableRow.GetComponent(EngineHost.FindType("EvtaTix.LevelEditor.TableEntry") ?? typeof(Transform)), "_btnText", tableRow.transform.Find("ButtonText").GetComponent<Text>());
+            // The objective dialogs' inputs (Target: _targetInput, ...): the generic one's target is read by its
+            // AddObjective, the others' end their edits in the dialog's OnInputEnd.
+            var objectiveInputs = new Dictionary<string, string[]>
+            {
+                { "_genericSetting", new[] { "Target" } },
+                { "_collectionSetting", new[] { "Target", "InitialCount", "MaxAllowed" } },
+                { "_clearBehindboardSetting", new[] { "Target" } },
+                { "_findBehindboardSetting", new[] { "Target" } },
+            };
             var panels = new (string field, string type, string[] buttons)[]
             {
                 ("_mainMenuConfirmation", null, new string[0]),
@@ -223,6 +232,11 @@ namespace UnityPlayer
                 if (HasField(setting, "_boosterDropdown")) Wire(setting, "_boosterDropdown", Choice(go, "Booster", null, null, EnumNames("EvtaTix.Match.Core.BoosterType")));
                 if (HasField(setting, "_boardVariationDropdown")) Wire(setting, "_boardVariationDropdown", Choice(go, "Variation", null, null, EnumNames("EvtaTix.Enumerations.BoardVariations")));
                 if (HasField(setting, "_directionDropdown")) Wire(setting, "_directionDropdown", Choice(go, "Direction", null, null, EnumNames("EvtaTix.Match.Core.Side")));
+                if (HasField(setting, "_pieceDropdown")) Wire(setting, "_pieceDropdown", Choice(go, "Piece", null, null, ObjectiveIds));
+                if (HasField(setting, "_table")) Wire(setting, "_table", Child(go, "Table").transform);
+                foreach (string input in objectiveInputs.GetValueOrDefault(panel.field, new string[0]))
+                    Wire(setting, "_" + char.ToLowerInvariant(input[0]) + input.Substring(1) + "Input",
+                        Field(go, input, setting, panel.field == "_genericSetting" ? null : "OnInputEnd"));
                 foreach (string button in panel.buttons) Click(go, button, setting, button);
                 Click(go, "Close", manager, "OnClosePopup");
                 Wire(manager, panel.field, go);
@@ -230,6 +244,24 @@ namespace UnityPlayer
             Component playSave = dialogs.transform.parent.Find("MainEditor/PlaySaveToolbar")?.GetComponents<Component>().Last();
             Click(dialogs.transform.Find("mainMenuConfirmation").gameObject, "Yes", playSave, "OnConfirmQuit");
         }
+
+        /// <summary>
+        /// The generic objectives dialog's piece options: the objective ids in the order its CountAndAdd methods
+        /// pick them by index (6 and 7 the layered blockers, immovable and movable; 10 to 14 the cage, object
+        /// creator, colour-changing, colour immovable and 2x2 blockers; 16 to 18 the dual-colour, lighthouse and
+        /// film canister blockers; no method picks 8, 9 and 15). The gems' ids come first, in BoardPieceColor's
+        /// order as the board's content lists them, then the rainbow pieces' (BoardPieceUtilities.GetRainbowPieceID)
+        /// and the colour wheel; no blocker's content ships, so the blockers' ids are named after their piece types
+        /// as JELLY_BLOCKER is.
+        /// </summary>
+        private static readonly string[] ObjectiveIds =
+        {
+            "BLUE_PIECE", "RED_PIECE", "YELLOW_PIECE", "ORANGE_PIECE", "GREEN_PIECE", "PURPLE_PIECE",
+            "IMMOVABLE_LAYERED_BLOCKER", "MOVABLE_LAYERED_BLOCKER", "MATCH_FIVE_PIECE", "MATCH_SIX_PIECE",
+            "CAGE_BLOCKER", "OBJECT_CREATOR_BLOCKER", "COLOR_CHANGING_BLOCKER", "COLOR_IMMOVABLE_BLOCKER",
+            "TWO_BY_TWO_BLOCKER", "COLOR_WHEEL_BLOCKER", "DUAL_COLOR_MOVABLE_BLOCKER", "LIGHTHOUSE_BLOCKER",
+            "FILM_CANISTER_BLOCKER",
+        };
 
         /// <summary>
         /// The tools beside the editor: the level diff and boosters copy over two folders of levels, the top

@@ -67,6 +67,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheObjectiveDialogsSetEachGameModesTargetsAndTheSavedLevelPlaysItsObjectiveOnTheBoard()
+        {
+            // Saved twice: with the generic, collection and clear-behind objectives (difficulties 1 to 3), then
+            // with difficulty 3 turned find-behind.
+            string first = NewFolder("objectives"), second = NewFolder("objectives");
+            Player.Folders.AddRange(new[] { first, second });
+            try
+            {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("objectives.txt")));
+                for (int i = 0; i < 70; i++) EngineHost.Step();
+            }
+            finally
+            {
+                Player.Folders.Clear();
+                LevelEditorManager.IsEditMode = false;
+            }
+
+            string saved = Path.Combine(first, "Level1204.bytes");
+            LevelProfile level = LevelDataParser.ParseLevelString(File.ReadAllText(saved));
+            Assert.Equal(12, level.GetLevelByDifficulty(1).LevelBoards[0].BoardObjectives.Objectives["RED_PIECE"]);
+            LevelObjective collection = level.GetLevelByDifficulty(2).LevelBoards[0].BoardObjectives;
+            Assert.Equal((5, 2, 3), (collection.Objectives["COLLECTIBLE_PIECE_12"], collection.CollectibleInitalCount, collection.CollectibleMaxAllowedOnBoard));
+            Assert.Equal(9, level.GetLevelByDifficulty(3).LevelBoards[0].BoardObjectives.Objectives["JELLY_BLOCKER"]);
+            level = LevelDataParser.ParseLevelString(File.ReadAllText(Path.Combine(second, "Level1204.bytes")));
+            Assert.Equal(4, level.GetLevelByDifficulty(3).LevelBoards[0].BoardObjectives.Objectives["HIDDEN_OBJECT_12"]);
+
+            // The saved file on the board, as the player's --level plays it (with no listeners of another test's game).
+            GameLaunch.New();
+            Player.LevelFile = saved;
+            try
+            {
+                Player.Boot("BoardScene");
+                Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.CurrentSession != null, 3000));
+                Assert.Equal(12, BoardManager.Instance.CurrentSession.TotalTargets["RED_PIECE"]);
+            }
+            finally
+            {
+                if (BoardManager.Exists) BoardManager.Instance.QuitBoard();
+                Player.LevelFile = null;
+                LevelEditorManager.IsEditMode = false;
+            }
+        }
+
+        [Fact]
         public void TheLevelDiffToolNamesTheChangedLevelWithItsOldAndNewMovesAndWritesLevelChanges()
         {
             EngineHost.Reset();
