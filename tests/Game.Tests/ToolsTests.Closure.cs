@@ -69,6 +69,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheEconomyEditorOnAFolderWithNoEconomyFileWarnsThatItCouldNotLoadItAndClosesTheBrowser()
+        {
+            string empty = Path.Combine(Path.GetTempPath(), "tools-tests-no-economy-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(empty);
+            Player.Folders.Add(empty);
+            try
+            {
+                Player.Boot("RandomLevelEditor", new[] { "5 click RandomLevelEditor/StartupMenu/EconomyOpenBtn" });
+                for (int i = 0; i < 15; i++) EngineHost.Step();
+            }
+            finally
+            {
+                Player.Folders.Clear();
+                EvtaTix.LevelEditor.LevelEditorManager.IsEditMode = false;
+            }
+
+            Assert.False(EvtaTix.LevelEditor.FileBrowserController.Instance.IsBrowserOpen);
+            UnityEngine.UI.Text warning = Assert.Single(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.name == "Warning(Clone)");
+            Assert.StartsWith("Could not load " + empty, warning.text);
+        }
+
+        [Fact]
         public void TheEconomyEditorsChecksPassTheShippedFilesAndWarnOfALevelRewardThatCosts()
         {
             EngineHost.Reset();

@@ -40,7 +40,7 @@ namespace EconomyEditorSpace
 		[SerializeField] private GameObject _saveWarningPanel;
 		[SerializeField] private Transform _saveWarningContent;
 		[SerializeField] private GameObject _warningTextPrefab;
-		private List<string> _warningList;
+		private List<string> _warningList = new List<string>();
 
 		[SerializeField] private GameObject _scrollViewContent;
 		[SerializeField] private GameObject _itemPanelPrefab;
@@ -195,7 +195,7 @@ namespace EconomyEditorSpace
 			}
 			catch (Exception e)
 			{
-				_warningList.Add("Could not load " + FileSelect.options[0] + e.Message);
+				_warningList.Add("Could not load " + _economyPath + ": " + e.Message);
 				DisplayWarnings();
 			}
 		}
