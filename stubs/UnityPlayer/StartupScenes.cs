@@ -26,6 +26,7 @@ namespace UnityPlayer
                 "EvtaTix.TransactionServer.GuildTransactionManager", "EvtaTix.TransactionServer.UserDataTransactionManager",
                 "EvtaTix.Store.StoreManager", "SocialManager", "PlayerEventsManager", "NotificationsManager",
                 "RandomNumberManager", "PoolingManager", "SequenceManager", "CharacterManager", "UnityEngine.EventSystems.EventSystem",
+                "BenchmarkSystem",
             })
             {
                 var child = new GameObject(ShortName(manager), typeof(RectTransform));
@@ -53,6 +54,13 @@ namespace UnityPlayer
             if (characterManager != null)
             {
                 Set(root.transform.Find("CharacterManager").GetComponent(characterManager), "_selectedCharacter", "SCARLETT_FOX");
+            }
+
+            // The benchmark's HUD, which it puts on the game canvas once GameManager turns benchmark mode on.
+            Type benchmark = EngineHost.FindType("BenchmarkSystem");
+            if (benchmark != null)
+            {
+                Set(root.transform.Find("BenchmarkSystem").GetComponent(benchmark), "_benchmarkHudPrefab", Resources.Load("BenchmarkHUD", EngineHost.FindType("BenchmarkHUD")));
             }
 
             // GameManager goes last, so that its Awake finds the managers above.

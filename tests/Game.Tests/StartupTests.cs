@@ -138,6 +138,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithABenchmarkModeResourceTheStartUpIsSentAsABenchmarkModuleAndTheMapStillLoads()
+        {
+            string mode = System.IO.Path.Combine(ResourcesFolder(), "benchmark_mode.txt");
+            System.IO.File.WriteAllText(mode, "{\"Mode\":\"low_end\"}");
+            var log = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                Boot("30 click StartupScreen/PlayButton");
+                Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.FirstMapScene && SingletonGameObject<MapController>.Exists, 2400));
+            }
+            finally
+            {
+                System.IO.File.Delete(mode);
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("Cymetec: event load_start {storefront_id=Default, benchmark_mode=low_end}", log.ToString());
+            Assert.Contains("Cymetec: event benchmarkmodule {module_id=Module_Startup,", log.ToString());
+        }
+
+        [Fact]
         public void APhaseTheServerFailsOpensTheErrorPopupWhoseRetryRestartsTheStartUp()
         {
             Boot();
