@@ -2,8 +2,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// UI actions waiting for their turn (popups to open, deep links to follow). ExecuteCommand runs
-/// the most urgent one: the lowest priority number first, then in the order they were added. When
-/// the last open popup closes, the next command runs.
+/// the most urgent one: the lowest priority number first, then in the order they were added. On the
+/// map, which runs the queue (MapController), the next command also runs when the last open popup
+/// closes; elsewhere (the board) the commands wait for the map.
 /// </summary>
 public class CommandQueue
 {
@@ -66,7 +67,8 @@ public class CommandQueue
 
     private void OnPopupEvent(PopupEvent msg)
     {
-        if (msg.Type == PopupEvent.EventType.ClosePopup && SingletonGameObject<UIManager>.Instance.PopupCount == 0)
+        if (msg.Type == PopupEvent.EventType.ClosePopup && SingletonGameObject<UIManager>.Instance.PopupCount == 0
+            && SingletonGameObject<MapController>.Exists)
         {
             ExecuteCommand();
         }

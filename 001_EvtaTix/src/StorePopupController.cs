@@ -113,8 +113,8 @@ public class StorePopupController : PopupController
 
 	/// <summary>
 	/// A pack with an app-store sku goes to the platform store; the others are bought with gems
-	/// on the server, or, short of gems, NotEnoughResourcesPopupController offers to make up the
-	/// difference and buys the pack once that is confirmed.
+	/// on the server, or, short of gems, the store opens on its gem packs (as the game's popups do
+	/// when the player lacks the store's currency) and nothing is bought.
 	/// </summary>
 	public void OnBuy(string listingName)
 	{
@@ -134,15 +134,7 @@ public class StorePopupController : PopupController
 		Inventory inventory = CommonServiceFactory.GetService<InventoryService>().Inventory;
 		if (listing.Debit.Adjustments.Any(a => inventory.GetQuantity(a.CommodityKey) < a.Quantity))
 		{
-			// The listing is the bundle PurchaseManager registers under its name; the store's own data,
-			// reloaded after it, clears the registry.
-			string bundleId = listing.Name.ToUpper();
-			if (!GameStoreData.Instance.ItemExists(bundleId))
-			{
-				GameStoreData.Instance.RegisterBundle(new BundleInfo(listing));
-			}
-			SingletonGameObject<UIManager>.Instance.OpenPopup<NotEnoughResourcesPopupController>()
-				.Init(bundleId, () => PurchaseWithGems(listing));
+			SingletonGameObject<UIManager>.Instance.OpenPopup<StorePopupController>().Init("lowfunds_outfit", true, _handler);
 			return;
 		}
 

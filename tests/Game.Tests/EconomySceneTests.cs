@@ -163,10 +163,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AGemPurchaseShortOfGemsOpensTheNotEnoughResourcesPopupAndBuysNothing()
+        public void AGemPurchaseShortOfGemsOpensTheStoreOnItsGemPacksAndBuysNothing()
         {
             StartMap();
-            RecordAdEvents();
             _server.State.Inventory["Gem"] = 10;
             RequestManager.UpdateInventory();
             Assert.True(EngineHost.RunUntil(() => HudText("Gems") == "10", 600));
@@ -174,11 +173,11 @@ namespace Game.Tests
             Tap("Map/MapHUD/ItemStoreButton");
             Tap(Popup<StorePopupController>(), "Items/StoreItem 0/BuyButton");
 
-            var popup = Popup<NotEnoughResourcesPopupController>();
-            Assert.NotNull(popup);
-            // It offers a rewarded video for gems only once one has loaded: the ad stand-in has none.
-            Assert.Contains(IncentivizedAdEvent.Type.IncentivizedLoadFailed, _adEvents);
-            Assert.False(popup.transform.Find("AdsButton").gameObject.activeSelf);
+            // The store shows the gem packs bought with money instead; nothing is asked of the server.
+            var store = Popup<StorePopupController>();
+            Assert.Equal("100 Gem", Text(store, "Items/StoreItem 0/Title"));
+            Assert.Equal("$0.99", Text(store, "Items/StoreItem 0/BuyButton/Price"));
+            Assert.Null(Popup<NotEnoughResourcesPopupController>());
             Assert.Equal(10, ServerGems);
             Assert.False(_server.State.Inventory.ContainsKey("SingleBreaker"));
             Assert.DoesNotContain("POST store/internal/purchase", _server.State.Log);
@@ -243,7 +242,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALevelPlayedFromTheMapSpendsALifeOnItsFirstMove()
+        public void ALevelPlayedFromTheMapSpendsALifeOnItsFirstMoveAndTheDaysFreeSpinWaitsForTheMap()
         {
             StartMap();
             PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
@@ -252,10 +251,11 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => BoardManager.Exists
                 && BoardManager.Instance.IsBoardInState<Matchable>(), 3000));
             Assert.Equal(5, player.CurrentLives);
-            // The first level's tutorial shows its objectives first, and the day's free spin, queued on the map,
-            // opens as the tutorial closes: the player goes on past both.
+            // The first level's tutorial shows its objectives first; the day's free spin, queued on the map, waits
+            // for the map to run it: the board opens no daily login popup as the tutorial closes.
             Tap(Popup<TutorialPopupController>(), "ContinueButton");
-            Tap(Popup<DailyLoginPopupController>(), "CloseButton");
+            Assert.Null(Popup<DailyLoginPopupController>());
+            Assert.Equal(1, SingletonGameObject<GameManager>.Instance.Commands.QueuedCommandsCount);
 
             // The board's first swap, as BoardTouchInput hands on the two taps: a piece of a possible move,
             // with the neighbour that matches it.
@@ -279,6 +279,11 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => Convert.ToInt32(TransactionRoutes.Lives(_server.State)["CurrentNumLives"]) == 4, 600));
             Assert.Equal(4, player.CurrentLives);
             Assert.Equal(1, Calls("POST game/player/level/start"));
+
+            // Back on the map (as the level's end loads it, RewardsModule), the map runs the queue: the free spin
+            // opens there.
+            SingletonGameObject<GameSceneManager>.Instance.LoadCurrentMapScene(true);
+            Assert.True(EngineHost.RunUntil(() => SingletonGameObject<MapController>.Exists && Popup<DailyLoginPopupController>() != null, 1200));
         }
 
         [Fact]

@@ -188,6 +188,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSelectedRunnerCatchesTheCoinsComingDownItsLaneAndTheyFillTheChest()
+        {
+            StartMap();
+            OpenIdlePanel();
+            // The selected runner's coins count only when its collider meets them on the lane: at level 1 one comes
+            // every 30 s, taking the 30 s to reach the runner.
+            Assert.True(Idle.GetRunnerById("Runner1").IsSelected);
+            Assert.Equal(0, Idle.IdleChest.CoinsCollected);
+            EngineHost.PaceRealTime = false;
+            Assert.True(EngineHost.RunUntil(() => Idle.IdleChest.CoinsCollected > 0, 60 * 45));
+        }
+
+        [Fact]
         public void TheChestIsReadyWhenTheRunnersHaveRunItsCostAndTheCoinsRunWhileAwayCountOnceShown()
         {
             // The first runner at level 1 (2 coins a minute) ran a minute since the last check-in.

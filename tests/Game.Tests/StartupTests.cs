@@ -16,9 +16,10 @@ namespace Game.Tests
     /// starts it, from FirstSceneManager, against the game-server stand-in.
     /// </summary>
     /// <summary>
-    /// What is one per process and starts anew with each launch of the game on a device: the client services and
-    /// the game's event hub (Events, whose listeners a launch's managers leave behind). A test that starts the game
-    /// calls New first (another test's game may have left them running) and End once done.
+    /// What is one per process and starts anew with each launch of the game on a device: the client services, the
+    /// game's event hub (Events, whose listeners a launch's managers leave behind) and the language sources (the
+    /// languages bundle another launch added). A test that starts the game calls New first (another test's game may
+    /// have left them running) and End once done.
     /// </summary>
     public static class GameLaunch
     {
@@ -26,6 +27,7 @@ namespace Game.Tests
         {
             End();
             typeof(Events).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(Events), true));
+            ((System.Collections.IList)typeof(I2.Loc.LocalizationManager).GetField("Sources", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         }
 
         /// <summary>
@@ -85,8 +87,18 @@ namespace Game.Tests
         /// <summary>The player's start with the input script given, against a new game server stand-in.</summary>
         private void Boot(params string[] inputScript)
         {
+            Boot(true, inputScript);
+        }
+
+        /// <summary>The player's start; with serverUp false nothing listens where the server would be.</summary>
+        private void Boot(bool serverUp, params string[] inputScript)
+        {
             GameLaunch.New();
             _server = Server.Start();
+            if (!serverUp)
+            {
+                _server.Stop();
+            }
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Url);
             EngineHost.PaceRealTime = true;
             Player.Boot(Player.FirstScene, inputScript);
@@ -153,12 +165,30 @@ namespace Game.Tests
 
             Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<ErrorPopupController>() != null, 1800));
             Assert.False(startupComplete);
+            // Before the languages bundle, the popup's text comes from the game's own language source.
+            var popup = UnityEngine.Object.FindObjectOfType<ErrorPopupController>();
+            Assert.Equal("Could not reach the server. Check your connection and try again.", popup.transform.Find("Text").GetComponent<Text>().text);
+            Assert.Equal("Retry", popup.transform.Find("Button/Label").GetComponent<Text>().text);
             failing = false;
-            Button retry = UnityEngine.Object.FindObjectOfType<ErrorPopupController>().GetComponentInChildren<Button>();
+            Button retry = popup.GetComponentInChildren<Button>();
             retry.onClick.Invoke();
 
             Assert.True(EngineHost.RunUntil(() => restarted && startupComplete, 1800));
             Assert.Equal("Startup", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void WithTheServerDownTheStartUpShowsTheOfflineNoticeWithItsRetryButton()
+        {
+            Boot(false);
+            bool startupComplete = false;
+            Events.Instance.AddListener<StartupCompleteEvent>(e => startupComplete = true);
+
+            // The services' own notice (no label given) comes first; the start-up's, once its connection test
+            // fails, offers the restart under the game's own language source's "Retry".
+            Assert.True(EngineHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<OfflineNoticePopupController>()?.transform
+                .Find("Button/Label").GetComponent<Text>().text == "Retry", 1800));
+            Assert.False(startupComplete);
         }
 
         private static string ResourcesFolder()
