@@ -50,8 +50,10 @@ public class BoosterSetWidget : MonoBehaviour
     /// </summary>
     public void ButtonCleanup()
     {
-        // At the HUD's teardown the board's session is gone, and with it the counts to show.
-        if (!BoardManager.Exists || BoardManager.Instance.CurrentSession == null)
+        // At the HUD's teardown the board's session is gone, and with it the counts to show; or, the player
+        // quitting, the game manager with the store's counts (the level editor's counts need none).
+        if (!BoardManager.Exists || BoardManager.Instance.CurrentSession == null
+            || (!BoardManager.Instance.CurrentSession.LevelEditingEnabled && EvtaTix.Store.GameStoreData.Instance == null))
         {
             return;
         }

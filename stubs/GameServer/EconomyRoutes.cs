@@ -1,9 +1,11 @@
 // Stand-in for the game's server: the economy's routes. The transaction server's (under game/) lives
 // that come back one every refill interval, the lives refill and the life lifter bought with hard
 // currency, the daily spin (one free spin a day, then the paid ones) with a prize drawn from the
-// prize table, the incentivised ad reports; and the TorneVik XP manifest (xp/manifest).
+// prize table, the incentivised ad reports; and the TorneVik XP manifest (xp/manifest). The economy's bundles
+// include those of the game's own economy files (001_EvtaTix/Data/Economy: the level rewards, the booster packs).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 using TorneVik.Common;
@@ -23,7 +25,8 @@ namespace GameServer
 
         /// <summary>
         /// The bundles the economy sells by group, as the transaction server lists them: the daily
-        /// spins, the lives refill and the life lifter, with their hard currency costs.
+        /// spins, the lives refill and the life lifter, with their hard currency costs; the groups
+        /// of the game's economy files join them as the server starts.
         /// </summary>
         public static readonly Dictionary<string, Dictionary<string, Bundle>> Bundles = new Dictionary<string, Dictionary<string, Bundle>>
         {
@@ -85,6 +88,10 @@ namespace GameServer
 
         public static void Add(Server server)
         {
+            foreach (var group in EconomyFileBundles())
+            {
+                Bundles[group.Key] = group.Value;
+            }
             server.Get("xp/manifest", r => XPManifest);
 
             // Lives: a level's start takes one, the refill and the life lifter are bought
@@ -103,6 +110,39 @@ namespace GameServer
                 currencyTypeStatuses = new[] { "INCENTIVIZED_HARD_CURRENCY", "INCENTIVIZED_LIVES" }
                     .ToDictionary(type => type, type => new { dailyLimit = AdsADay, currentDailyCount = 0 }),
             }), needsUser: false);
+        }
+
+        /// <summary>
+        /// The bundle groups of the game's economy files (Data/Economy/*.json: inGameBundles,
+        /// levelRewardBundles, ...), by their names there.
+        /// </summary>
+        private static Dictionary<string, Dictionary<string, Bundle>> EconomyFileBundles()
+        {
+            var groups = new Dictionary<string, Dictionary<string, Bundle>>();
+            foreach (string file in Directory.GetFiles(TransactionRoutes.GameFolder(Path.Combine("Data", "Economy")), "*.json"))
+            {
+                using (JsonDocument economy = JsonDocument.Parse(File.ReadAllBytes(file)))
+                {
+                    foreach (JsonProperty group in economy.RootElement.EnumerateObject().Where(g => g.Name.EndsWith("Bundles", StringComparison.Ordinal)))
+                    {
+                        if (!groups.TryGetValue(group.Name, out Dictionary<string, Bundle> bundles))
+                        {
+                            groups[group.Name] = bundles = new Dictionary<string, Bundle>();
+                        }
+                        foreach (JsonProperty bundle in group.Value.EnumerateObject())
+                        {
+                            bundles[bundle.Name] = bundle.Value.Deserialize<Bundle>();
+                        }
+                    }
+                }
+            }
+            return groups;
+        }
+
+        /// <summary>A bundle of any group by its id; null where there is none.</summary>
+        public static Bundle Find(string bundleId)
+        {
+            return Bundles.Values.Select(group => group.TryGetValue(bundleId, out Bundle b) ? b : null).FirstOrDefault(b => b != null);
         }
 
         /// <summary>

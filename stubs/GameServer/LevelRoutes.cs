@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
-// reports (the loss, the win with its score; the start, which takes a life, is the economy's), the level
+// reports (the loss, the win with its score and its reward; the start, which takes a life, is the economy's), the level
 // scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
 // boosters' use bundles, which take a booster from the player's items; the extra moves bundles. The puzzle
 // server's config (puzzle/config: a location for each of the game's regions, Resources/Regions, whose puzzles
@@ -72,7 +72,8 @@ namespace GameServer
 
         /// <summary>
         /// The win report: (level id, score, difficulty, replay, apply reward, life key). The best score and the
-        /// highest difficulty won are kept; the player's items come back.
+        /// highest difficulty won are kept, the level's reward bundle (LEVEL_REWARD_level_difficulty) granted when
+        /// the report asks for it; the player's items come back.
         /// </summary>
         private static object ReportLevelWon(RouteRequest r)
         {
@@ -90,6 +91,11 @@ namespace GameServer
                 }
                 best["score"] = System.Math.Max(best["score"], score);
                 best["difficulty"] = System.Math.Max(best["difficulty"], difficulty);
+                EconomyRoutes.Bundle reward = EconomyRoutes.Find("LEVEL_REWARD_" + levelId + "_" + difficulty);
+                if (report.GetProperty("Item5").GetBoolean() && reward != null)
+                {
+                    MapRoutes.Grant(TransactionRoutes.Items(r.State), reward.reward);
+                }
             }
             return TransactionRoutes.Json(new { inventory = TransactionRoutes.Items(r.State) });
         }

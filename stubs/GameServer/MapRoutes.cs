@@ -1,6 +1,6 @@
 // Stand-in for the game's server, the map's routes: the player's region quests on the transaction server
 // (game/player/quests, completeQuest, claimQuest with the quest's reward bundle), a bundle applied in game
-// (game/bundle/apply: a buildable bought with its cost bundle), and the tutorials the player has finished
+// (game/bundle/apply: a buildable bought with its cost bundle, a booster pack), and the tutorials the player has finished
 // (the Pantheon server's tutorial/me, tutorial/add, tutorial/clear), kept in the GameState.
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +134,7 @@ namespace GameServer
             JsonElement body = JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement;
             string bundleId = body.GetProperty("Item2").GetString();
             int maxHardCurrency = body.GetProperty("Item4").GetInt32();
-            EconomyRoutes.Bundle bundle = EconomyRoutes.Bundles.Values.Select(group => group.TryGetValue(bundleId, out EconomyRoutes.Bundle b) ? b : null).FirstOrDefault(b => b != null);
+            EconomyRoutes.Bundle bundle = EconomyRoutes.Find(bundleId);
             if (bundle == null)
             {
                 return Error(404, "No bundle " + bundleId);
@@ -164,7 +164,7 @@ namespace GameServer
             return items.TryGetValue(item, out int balance) ? balance : 0;
         }
 
-        private static void Grant(Dictionary<string, int> items, Dictionary<string, int> reward)
+        internal static void Grant(Dictionary<string, int> items, Dictionary<string, int> reward)
         {
             foreach (KeyValuePair<string, int> item in reward)
             {

@@ -1,8 +1,9 @@
 // Stand-in for the board's Unity scenes, which are not written: the board scene (BoardManager with its
-// BoardHUD, GameBoardDoor and the "Board" object, and the board's pieces as the pooling manager's prefabs
-// held them) and the generic top screen loaded beside it. With the player's --level option the board
-// scene is the level-testing scene: the level file is read into LevelManager in the level editor's mode,
-// and LevelTestManager lets the AI play it TotalRuns times (none: the input script plays it).
+// BoardHUD, its buttons off the board, GameBoardDoor and the "Board" object, and the board's pieces as the
+// pooling manager's prefabs held them) and the generic top screen loaded beside it. With the player's
+// --level option the board scene is the level-testing scene: the level file is read into LevelManager in
+// the level editor's mode, and LevelTestManager lets the AI play it TotalRuns times (none: the input
+// script plays it).
 using System;
 using System.Collections;
 using System.IO;
@@ -93,6 +94,16 @@ namespace UnityPlayer
                 SetField(boardHUD, "_abilityButton", AbilityButton(hud));
             }
             EngineHost.FillPlaceholders(hud);
+            if (boardHUD != null)
+            {
+                // The HUD's buttons sit off the board, as the game's HUD has them: the pause button in the top
+                // bar's corner, the boosters and the power in the bottom bar. The pause button opens the pause menu.
+                var pause = (UnityEngine.UI.Button)GetField(boardHUD, "_pauseBtn");
+                pause.onClick.AddListener(() => boardHUD.GetType().GetMethod("OnPauseBtnClicked").Invoke(boardHUD, null));
+                ((RectTransform)pause.transform).anchoredPosition = new Vector2(-440f, 860f);
+                ((RectTransform)((Component)GetField(boardHUD, "_boosterSet")).transform).anchoredPosition = new Vector2(-140f, -820f);
+                ((RectTransform)((Component)GetField(boardHUD, "_abilityButton")).transform).anchoredPosition = new Vector2(380f, -820f);
+            }
 
             var manager = new GameObject("BoardManager");
             manager.SetActive(false);
@@ -391,6 +402,19 @@ namespace UnityPlayer
                 if (instance != null)
                 {
                     return instance.GetValue(null);
+                }
+            }
+            return null;
+        }
+
+        private static object GetField(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.GetValue(target);
                 }
             }
             return null;

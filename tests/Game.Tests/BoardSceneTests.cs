@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using EvtaTix.Match.Core;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -116,7 +117,7 @@ namespace Game.Tests
         /// Whether each piece was cleared by the board's first matches: read as the board enters Matching,
         /// which has matched them, before the refill hands their pooled objects on to new pieces.
         /// </summary>
-        private static List<bool> ClearedByTheFirstMatches(IEnumerable<BoardBaseObject> pieces)
+        internal static List<bool> ClearedByTheFirstMatches(IEnumerable<BoardBaseObject> pieces)
         {
             var cleared = new List<bool>();
             Events.Instance.AddListener<BoardStateEvent>(e =>
@@ -510,6 +511,10 @@ namespace Game.Tests
             BoardManager board = StartFirstLevel();
             var levelEvents = new List<LevelEvent.EventType>();
             Events.Instance.AddListener<LevelEvent>(e => levelEvents.Add(e.Type));
+            bool reported = false;
+            Events.Instance.AddListener<PlayerLevelScoreReportedEvent>(e => reported = true);
+            Dictionary<string, int> items = GameServer.TransactionRoutes.Items(_server.State);
+            int coins = items["SOFT_CURRENCY"];
 
             // The player makes the moves the game's own AI would pick, until the level ends.
             AIPlayer ai = AIPlayer.Create(board.CurrentSession);
@@ -522,6 +527,11 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
             Assert.Contains(LevelEvent.EventType.Success, levelEvents);
             Assert.True(SingletonGameObject<PlayerPersistenceManager>.Instance.HasPlayerCompletedLevelAtDifficulty(1, 1));
+            // The win is reported to the transaction server with the first clear's reward (the game's economy:
+            // LEVEL_REWARD_1_1, 50 coins), in the server's balances and the game's.
+            Assert.True(EngineHost.RunUntil(() => reported, 600));
+            Assert.Equal(coins + 50, items["SOFT_CURRENCY"]);
+            Assert.Equal(coins + 50, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("SOFT_CURRENCY"));
 
             // The popup's close hands the level's end to the puzzle server, whose answer is the new progress.
             PuzzleProgressManager progress = SingletonGameObject<GameManager>.Instance.PuzzleProgressManager;
@@ -552,6 +562,77 @@ namespace Game.Tests
 
             Assert.True(EngineHost.RunUntil(() => items["ROW_BREAKER"] == 1, 600));
             Assert.Equal(1, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
+        }
+
+        [Fact]
+        public void ABoosterPackIsBoughtWithGemsAndItsBoosterUsedAndWithTooFewGemsTheStoreOpens()
+        {
+            BoardManager board = StartFirstLevel();
+            Dictionary<string, int> items = GameServer.TransactionRoutes.Items(_server.State);
+            int gems = items["HARD_CURRENCY"];
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            BoosterButtonComponent[] buttons = Object.FindObjectsOfType<BoosterButtonComponent>();
+            UnityEngine.UI.Button rowBreaker = System.Array.Find(buttons, b => b.BoosterButtonType == BoosterType.ROW_BREAKER).GetComponent<UnityEngine.UI.Button>();
+
+            // With none held the button offers the pack (the game's economy: three for 30 gems), bought on the server.
+            rowBreaker.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<BoosterPurchasePopupController>(), 60));
+            Tap("BuyButton");
+            Assert.True(EngineHost.RunUntil(() => items.ContainsKey("ROW_BREAKER") && !ui.IsPopupActive<BoosterPurchasePopupController>(), 600));
+            Assert.Equal(3, items["ROW_BREAKER"]);
+            Assert.Equal(gems - 30, items["HARD_CURRENCY"]);
+            Assert.Equal(3, EvtaTix.Store.GameStoreData.Instance.GetItemBalance("ROW_BREAKER"));
+
+            // The booster bought clears the row of the piece tapped.
+            BoardBaseObject[] row = new BoardBaseObject[8];
+            for (int col = 0; col < 8; col++)
+            {
+                row[col] = board.CurrentBoard.GetPiece(2, col);
+            }
+            List<bool> cleared = BoardSceneTests.ClearedByTheFirstMatches(row);
+            rowBreaker.onClick.Invoke();
+            EngineHost.Step();
+            Assert.True(board.IsBoardInState<Boosting>());
+            BoardSceneTests.Tap(board, 2, 3);
+            Assert.True(EngineHost.RunUntil(() => items["ROW_BREAKER"] == 2 && board.IsBoardInState<Matchable>(), 600));
+            Assert.Equal(Enumerable.Repeat(true, 8), cleared);
+
+            // The gems left are short of another pack: its buy button opens the store, and nothing is bought.
+            System.Array.Find(buttons, b => b.BoosterButtonType == BoosterType.COLUMN_BREAKER).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<BoosterPurchasePopupController>(), 60));
+            Tap("BuyButton", 30);
+            Assert.True(ui.IsPopupActive<StorePopupController>());
+            Assert.Equal(gems - 30, items["HARD_CURRENCY"]);
+            Assert.False(items.ContainsKey("COLUMN_BREAKER"));
+        }
+
+        [Fact]
+        public void BackOrThePauseButtonOpenTheQuitPopupAndQuittingGoesToTheMapALifeFewer()
+        {
+            BoardManager board = StartFirstLevel();
+            PlayerPersistenceManager player = SingletonGameObject<PlayerPersistenceManager>.Instance;
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            // The level's first move takes its life.
+            Move(board, AIPlayer.Create(board.CurrentSession));
+            Assert.Equal(4, player.CurrentLives);
+
+            // Back opens the pause menu, the pause button closes it and opens it again.
+            EngineHost.SetInputScript(new[] { (Time.frameCount + 1) + " key Escape" });
+            EngineHost.Run(30);
+            Assert.True(ui.IsPopupActive<QuitLevelPopupController>());
+            Tap("BoardHUD/_pauseBtn", 60);
+            Assert.False(ui.IsPopupActive<QuitLevelPopupController>());
+            Tap("BoardHUD/_pauseBtn", 30);
+            Assert.True(ui.IsPopupActive<QuitLevelPopupController>());
+
+            // Quitting, once confirmed, reports the loss against the life taken and goes back to the map.
+            Tap("QuitLevelButton", 30);
+            Tap("YesButton");
+            Assert.True(EngineHost.RunUntil(() => GameServer.LevelRoutes.Losses(_server.State).Count == 1, 600));
+            Assert.True(EngineHost.RunUntil(() => !BoardManager.Exists && SingletonGameObject<MapController>.Exists, 1200));
+            EngineHost.Run(30);
+            Assert.Equal(4, player.CurrentLives);
+            Assert.Equal(4, GameServer.TransactionRoutes.Lives(_server.State)["CurrentNumLives"]);
         }
 
         [Fact]
