@@ -27,6 +27,7 @@ public class StartupManager : MonoBehaviour
         PlayerQuests,
         PlayerGuild,
         PlayerProgression,
+        PuzzleData,
         RegionData,
         LevelData,
         SharedDownloadableUI,
@@ -452,6 +453,7 @@ public class StartupManager : MonoBehaviour
         StartPlayerQuestsLoad();
         StartPlayerGuildLoad();
         StartPlayerProgressionLoad();
+        StartPuzzleDataLoad();
     }
 
 
@@ -549,6 +551,16 @@ public class StartupManager : MonoBehaviour
     {
         _phaseCompletionTracker.MarkConditionComplete(StartupPhase.PlayerProgression);
         Events.Instance.RemoveListener<PlayerProgressionUpdatedEvent>(OnPlayerProgressionUpdatedEvent);
+    }
+
+
+    /// <summary>
+    /// The puzzle server's locations and the player's progress through them, which the map's energy
+    /// meter shows.
+    /// </summary>
+    private void StartPuzzleDataLoad()
+    {
+        PlayerPersistenceManager.Instance.UpdateAllPuzzleData(() => _phaseCompletionTracker.MarkConditionComplete(StartupPhase.PuzzleData));
     }
 
 

@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
 // reports (the loss, the win with its score; the start, which takes a life, is the economy's), the level
-// scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on; the
-// boosters' use bundles, which take a booster from the player's items; the extra moves bundles. The puzzle
+// scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on
+// (from a location's last puzzle to the next location's first); the boosters' use bundles, which take a booster from the
+// player's items; the extra moves bundles. The puzzle
 // server's config (puzzle/config: a location for each of the game's regions, Resources/Regions, whose puzzles
 // are its level markers' levels) and the player's puzzle progress (puzzle).
 using System.Collections.Generic;
@@ -55,8 +56,10 @@ namespace GameServer
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
             server.Get("game/player/levels", r => TransactionRoutes.Json(Levels(r.State)), needsUser: false);
 
-            server.Get("puzzle/config", r => PuzzleConfig());
-            server.Get("puzzle", r => Puzzle(r.State));
+            // The config and the player's progress, which the start-up reads, are read without the services' session,
+            // as the transaction server's player routes are: the stand-in keeps one player.
+            server.Get("puzzle/config", r => PuzzleConfig(), needsUser: false);
+            server.Get("puzzle", r => Puzzle(r.State), needsUser: false);
             server.Post("puzzle/{locationId}/{puzzleIndex}/complete", r =>
             {
                 EndLevelRequest request = r.Read<EndLevelRequest>() ?? new EndLevelRequest();
@@ -64,7 +67,18 @@ namespace GameServer
                 int puzzleIndex = int.Parse(r["puzzleIndex"]);
                 if (request.Won && puzzleIndex >= progress.LocationPuzzle)
                 {
-                    progress.LocationPuzzle = puzzleIndex + 1;
+                    // A location's last puzzle won leads on to the next location's first; the last location's stays.
+                    PuzzleConfigResponse config = PuzzleConfig();
+                    List<string> locations = config.LocationMeta[config.MainLocationMeta].LocationMeta;
+                    if (puzzleIndex + 1 < config.Locations[locations[progress.LocationId]].Puzzles.Count)
+                    {
+                        progress.LocationPuzzle = puzzleIndex + 1;
+                    }
+                    else if (progress.LocationId + 1 < locations.Count)
+                    {
+                        progress.LocationId++;
+                        progress.LocationPuzzle = 0;
+                    }
                 }
                 return new EndLevelResponse { Puzzle = progress, Inventory = r.State.InventoryResponse() };
             });

@@ -237,17 +237,11 @@ namespace UnityPlayer
                 return;
             }
 
+            // The pool outlives the board scene, whose prefabs go with it: each board scene gives it its own.
             object pool = Instance(poolingType);
-            var list = (IList)poolingType.GetField("GameObjectList").GetValue(pool);
-            if (list == null)
-            {
-                list = (IList)Activator.CreateInstance(poolingType.GetField("GameObjectList").FieldType);
-                poolingType.GetField("GameObjectList").SetValue(pool, list);
-            }
-            if (poolingType.GetField("ParticleList").GetValue(pool) == null)
-            {
-                poolingType.GetField("ParticleList").SetValue(pool, Activator.CreateInstance(poolingType.GetField("ParticleList").FieldType));
-            }
+            var list = (IList)Activator.CreateInstance(poolingType.GetField("GameObjectList").FieldType);
+            poolingType.GetField("GameObjectList").SetValue(pool, list);
+            poolingType.GetField("ParticleList").SetValue(pool, Activator.CreateInstance(poolingType.GetField("ParticleList").FieldType));
 
             foreach (string color in GemColors)
             {

@@ -62,6 +62,10 @@ namespace UnityPlayer
             GameObject canvas = Build("GameCanvas");
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<GraphicRaycaster>();
+            // The canvas scales its layout, made for a portrait 1080x1920 screen, to the screen.
+            CanvasScaler scaler = canvas.AddComponent<CanvasScaler>();
+            scaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
+            scaler.referenceResolution = new Vector2(1080f, 1920f);
             Component gameCanvas = Add(canvas, "GameCanvas");
             // The canvas's UI groups fade through the CanvasGroup each holds.
             foreach (string group in new[] { "_hudUIGroup", "_popupUIGroup", "_loadingUIGroup", "_cinematicUIGroup" })

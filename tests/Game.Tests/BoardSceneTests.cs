@@ -484,7 +484,7 @@ namespace Game.Tests
         }
 
         /// <summary>The player's swap of the move the game's own AI picks, played until the board settles.</summary>
-        private static void Move(BoardManager board, AIPlayer ai)
+        internal static void Move(BoardManager board, AIPlayer ai)
         {
             BoardMoveData move = ai.GetNextMove();
             BoardBaseObject mover = move.Movers[0];

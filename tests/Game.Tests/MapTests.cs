@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using EvtaTix.Match.Core;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -104,6 +105,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSecondLevelWonFromItsMarkerSendsTheCharacterOnToTheNextMarker()
+        {
+            StartMap(1);
+            UIManager ui = SingletonGameObject<UIManager>.Instance;
+            Tap("MapGeometry/Markers/LevelMarker_2");
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PreLevelPopupController>(), 300));
+            Tap("PlayButton");
+            Assert.True(EngineHost.RunUntil(() => BoardManager.Exists && BoardManager.Instance.IsBoardInState<Matchable>(), 1800));
+            BoardManager board = BoardManager.Instance;
+            Assert.Equal(2, board.CurrentSession.LevelId);
+
+            AIPlayer ai = AIPlayer.Create(board.CurrentSession);
+            while (board.IsBoardInState<Matchable>())
+            {
+                BoardGameTests.Move(board, ai);
+            }
+            Assert.True(board.IsBoardInState<Success>());
+            Assert.True(EngineHost.RunUntil(() => ui.IsPopupActive<PostLevelWinPopupController>(), 3000));
+            bool markerAnimationComplete = false;
+            var reached = new List<int>();
+            Events.Instance.AddListener<LevelMarkerAnimationCompleteEvent>(e => markerAnimationComplete = true);
+            Events.Instance.AddListener<CharacterReachedMarker>(e => reached.Add(e.Marker.MarkerId));
+            Tap("CloseButton");
+
+            // On the map the level's energy flies from its marker to the meter; once the bar has filled, the character
+            // runs on to the next marker, whose level's popup opens.
+            Assert.True(EngineHost.RunUntil(() => reached.Contains(3) && ui.IsPopupActive<PreLevelPopupController>(), 3600));
+            Assert.True(markerAnimationComplete);
+            Assert.Equal(MapMarker.State.Completed, MarkerState(2));
+            Assert.Equal(MapMarker.State.Enabled, MarkerState(3));
+        }
+
+        [Fact]
         public void TheBuildablesSequenceRunsItsItemsInOrderAndItsCinematicToTheEnd()
         {
             StartMap(1, 2, 3);
@@ -175,8 +209,8 @@ namespace Game.Tests
         [Fact]
         public void TheRunnerSelectFromTheCampsiteKeepsTheOutfitChosen()
         {
-            // The campsite opens from level 10 on.
-            StartMap(10);
+            // The campsite opens once the first region's last level is won.
+            StartMap(3);
             CharacterManager characters = SingletonGameObject<CharacterManager>.Instance;
             UIManager ui = SingletonGameObject<UIManager>.Instance;
             Assert.Equal("SCARLETT_FOX", characters.GetCurrentOutfit());

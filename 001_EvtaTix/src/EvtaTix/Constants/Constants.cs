@@ -108,8 +108,8 @@ namespace EvtaTix.Constants
         public const float IdolExplosionWait = 0.2f;
         public const string IncentivizedFBConnectQuestId = "FB_CONNECT";
         public const string LEVEL_TOKEN = "{LEVEL}";
-        public const int LevelIdUnlocksCharacterSelect = 10;
-        public const int LevelIdUnlocksRunnerSelect = 10;
+        public const int LevelIdUnlocksCharacterSelect = 3;
+        public const int LevelIdUnlocksRunnerSelect = 3;
         public const string LifeLifterBundleId = "LIFE_LIFTER";
         public static readonly TimeSpan LifeRefillInterval = TimeSpan.FromMinutes(30);
         public const float LighthouseBurstDuration = 0.3f;
