@@ -1,7 +1,7 @@
 // Stand-in for the BestHTTP client (BestHTTP): HTTPRequest, HTTPResponse, HTTPMethods, HTTPRequestStates and
 // HTTPManager. Requests go out over .NET's HttpClient; their callbacks, progress reports and streamed
-// fragments are handed to the game on the main thread, from the frame loop. ConnectTimeout bounds the wait
-// for the response headers, Timeout the whole request.
+// fragments are handed to the game on the main thread, from the frame loop; those still in flight when the
+// player quits are aborted. ConnectTimeout bounds the wait for the response headers, Timeout the whole request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,6 +112,7 @@ namespace BestHTTP
             Exception = null;
             State = HTTPRequestStates.Processing;
             HTTPManager.Register(this);
+            UnityEngine.Networking.WebRequestsInFlight.Begin(this);
 
             var message = new HttpRequestMessage(new HttpMethod(MethodType.ToString().ToUpperInvariant()), Uri);
             if (RawData != null)
@@ -256,6 +257,7 @@ namespace BestHTTP
                     _response = null;
                 }
             }
+            UnityEngine.Networking.WebRequestsInFlight.End(this);
         }
 
         /// <summary>Called on the main thread each frame; returns true once the request is done.</summary>
@@ -371,6 +373,16 @@ namespace BestHTTP
                 }
             }
         }
+
+        /// <summary>The player quits: the requests in flight are aborted, and none calls back into a later run.</summary>
+        internal static void OnQuit()
+        {
+            foreach (HTTPRequest request in Active)
+            {
+                request.Abort();
+            }
+            Active.Clear();
+        }
     }
 
     /// <summary>Hands finished requests to the game from the frame loop.</summary>
@@ -379,6 +391,11 @@ namespace BestHTTP
         private void Update()
         {
             HTTPManager.OnUpdate();
+        }
+
+        private void OnDestroy()
+        {
+            HTTPManager.OnQuit();
         }
     }
 }

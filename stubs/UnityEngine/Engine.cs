@@ -28,7 +28,10 @@ namespace UnityEngine
         /// <summary>Game seconds a frame lasts (fixed, so that runs repeat).</summary>
         public static float FrameTime = 1f / 60f;
 
-        /// <summary>When set, Run waits so that frames keep pace with the clock (network replies take real time).</summary>
+        /// <summary>
+        /// When set, Run waits so that frames keep pace with the clock (network replies take real time). Unset,
+        /// frames run as fast as they can, but game time runs at most a second ahead of a reply awaited.
+        /// </summary>
         public static bool PaceRealTime;
 
         /// <summary>Registers the builder that creates a scene's GameObjects when the scene is loaded.</summary>
@@ -42,19 +45,24 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Step() { Engine.Step(); }
 
-        /// <summary>Runs the given number of frames, or until Application.Quit.</summary>
+        /// <summary>Runs the given number of frames (as RunUntil counts them), or until Application.Quit.</summary>
         public static void Run(int frames) { RunUntil(() => false, frames); }
 
         public static void RunSeconds(float seconds) { Run(Mathf.CeilToInt(seconds / FrameTime)); }
 
-        /// <summary>Runs frames until the condition holds; false if it did not within maxFrames (or the game quit).</summary>
+        /// <summary>
+        /// Runs frames until the condition holds; false if it did not within maxFrames (or the game quit). A frame
+        /// that ends with a reply awaited (a web request in flight) is not counted, so that the frames allow for
+        /// the real time replies take.
+        /// </summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames)
         {
             var clock = Stopwatch.StartNew();
-            for (int i = 0; i < maxFrames && !Engine.QuitRequested; i++)
+            for (int i = 0, counted = 0; counted < maxFrames && !Engine.QuitRequested; i++)
             {
                 if (condition()) return true;
                 Engine.Step();
+                if (!Networking.WebRequestsInFlight.Waiting) counted++;
                 if (PaceRealTime)
                 {
                     double ahead = (i + 1) * FrameTime - clock.Elapsed.TotalSeconds;
@@ -766,6 +774,7 @@ namespace UnityEngine
         // ---- the frame ----
         internal static void Step()
         {
+            Networking.WebRequestsInFlight.Hold(UnscaledTime + EngineHost.FrameTime);
             FrameCount++;
             DeltaTime = EngineHost.FrameTime * TimeScale;
             GameTime += DeltaTime;

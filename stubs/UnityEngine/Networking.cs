@@ -1,9 +1,11 @@
 // Stand-in for the Unity engine's web requests (UnityEngine.Networking.UnityWebRequest, its download and
 // upload handlers, UnityEngine.WWW and WWWForm): real HTTP through .NET's HttpClient. A download handler
 // is fed as the body arrives (ReceiveContentLength first, then ReceiveData chunk by chunk, then
-// CompleteContent), on the request's own thread; isDone turns true after that.
+// CompleteContent), on the request's own thread; isDone turns true after that. WebRequestsInFlight keeps the
+// frame loop's game time to the real time a reply takes.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,8 +14,72 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
+// BestHTTP's stand-in enters its requests in WebRequestsInFlight.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Plugins")]
+
 namespace UnityEngine.Networking
 {
+    /// <summary>
+    /// The web requests in flight (UnityWebRequest and WWW here, BestHTTP's stand-in), each with the real time and
+    /// the game time it was sent at. A frame does not start while its game time would run more than Lead ahead of
+    /// the real time a request in flight has taken, so that the game's network timeouts, counted in game time, give
+    /// a reply its real time however fast frames run; the host's waits do not count the frames spent on a reply. A
+    /// request in flight for longer than the game waits for any reply holds nothing back.
+    /// </summary>
+    internal static class WebRequestsInFlight
+    {
+        private const double Lead = 1.0;
+        private const double LongestWait = 30.0;
+
+        private static readonly Stopwatch Clock = Stopwatch.StartNew();
+        private static readonly Dictionary<object, (double real, double game)> Sent = new Dictionary<object, (double, double)>();
+
+        internal static void Begin(object request)
+        {
+            lock (Sent) Sent[request] = (Clock.Elapsed.TotalSeconds, Engine.UnscaledTime);
+        }
+
+        internal static void End(object request)
+        {
+            lock (Sent)
+            {
+                Sent.Remove(request);
+                Monitor.PulseAll(Sent);
+            }
+        }
+
+        /// <summary>Whether a reply is awaited (a request in flight for less than the longest wait).</summary>
+        internal static bool Waiting
+        {
+            get
+            {
+                double now = Clock.Elapsed.TotalSeconds;
+                lock (Sent) return Sent.Values.Any(sent => now - sent.real < LongestWait);
+            }
+        }
+
+        /// <summary>Waits until a frame may run to this game time, or no request in flight holds it back.</summary>
+        internal static void Hold(double gameTime)
+        {
+            lock (Sent)
+            {
+                double over;
+                while ((over = gameTime - Limit(Clock.Elapsed.TotalSeconds)) > 0)
+                    Monitor.Wait(Sent, TimeSpan.FromSeconds(over));
+            }
+        }
+
+        // The game time a frame may reach now: for each request awaited, the game time it was sent at, the real
+        // time since and Lead; the least of these.
+        private static double Limit(double now)
+        {
+            double limit = double.MaxValue;
+            foreach (var sent in Sent.Values)
+                if (now - sent.real < LongestWait) limit = Math.Min(limit, sent.game + now - sent.real + Lead);
+            return limit;
+        }
+    }
+
     public class DownloadHandler : IDisposable
     {
         internal volatile bool _isDone;
@@ -171,6 +237,7 @@ namespace UnityEngine.Networking
             var op = new UnityWebRequestAsyncOperation { webRequest = this };
             if (_cancel != null) throw new InvalidOperationException("UnityWebRequest has already been sent; its contents cannot be altered");
             _cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
+            WebRequestsInFlight.Begin(this);
             Task.Run(() => Run(op));
             return op;
         }
@@ -246,6 +313,7 @@ namespace UnityEngine.Networking
             finally
             {
                 _isDone = true;
+                WebRequestsInFlight.End(this);
                 op.Complete();
             }
         }
