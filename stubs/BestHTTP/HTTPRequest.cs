@@ -353,8 +353,6 @@ namespace BestHTTP
         {
             if (_updater == null)
             {
-                // A new game (the engine reset): the requests of a game before it are not handed to it.
-                Active.Clear();
                 GameObject host = new GameObject("HTTP Update Delegator");
                 UnityEngine.Object.DontDestroyOnLoad(host);
                 _updater = host.AddComponent<HTTPUpdateDelegator>();
