@@ -161,7 +161,7 @@ namespace GameServer
             }
             if (body.GetProperty("Item5").GetBoolean())
             {
-                ladder.Winners.Add(r.State.User?.Name ?? "Guest");
+                ladder.Winners.Add(TransactionRoutes.PlayerName);
             }
             return TransactionRoutes.Json(new { playerInventory = new { inventory = TransactionRoutes.Items(r.State) } });
         }

@@ -17,6 +17,9 @@ namespace GameServer
         private const string ItemsKey = "transaction.items";
         private const string LivesKey = "transaction.lives";
 
+        /// <summary>The player's name on the transaction server (its profile, guild memberships, event winners).</summary>
+        public const string PlayerName = "Guest";
+
         public static void Add(Server server)
         {
             // Connection test and experiments
@@ -36,7 +39,7 @@ namespace GameServer
                 playerInventory = new { inventory = Items(r.State) },
                 playerData = new
                 {
-                    playerName = "Guest",
+                    playerName = PlayerName,
                     facebookId = string.Empty,
                     facebookFriends = new string[0],
                     ftueSteps = new string[0],

@@ -178,7 +178,7 @@ namespace GameServer
 
         private static ServerGuildMember NewMember(RouteRequest r, string role)
         {
-            return new ServerGuildMember { UserId = Caller(r), PlayerName = r.State.User?.Name ?? "Guest", Role = role, JoinTimeMillis = NowMillis(r) };
+            return new ServerGuildMember { UserId = Caller(r), PlayerName = TransactionRoutes.PlayerName, Role = role, JoinTimeMillis = NowMillis(r) };
         }
 
         /// <summary>
