@@ -84,7 +84,8 @@ namespace Game.Tests
             {
                 BoardManager.Instance.QuitBoard();
             }
-            string file = Path.Combine(Path.GetTempPath(), "BoardSceneTests.bytes");
+            // One file a test run: runs side by side on one machine each play their own level.
+            string file = Path.Combine(Path.GetTempPath(), "BoardSceneTests-" + System.Environment.ProcessId + ".bytes");
             File.WriteAllText(file, LevelDataParser.GetLevelString(level));
             Player.LevelFile = file;
             Scenes.LevelTestRuns = aiRuns;
