@@ -29,8 +29,7 @@ namespace GameServer
 
             // Economy: bundles by type, exchange rates, and the tags of every item the player can hold
             server.Get("game/economy/bundles", r => Json(EconomyRoutes.Bundles), needsUser: false);
-            // Rates in tenths of hard currency: the storefront's gems, which the store's items cost, one for one
-            server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int> { { "Gem", 10 } }), needsUser: false);
+            server.Get("game/economy/exchangeRates", r => Json(new Dictionary<string, int>()), needsUser: false);
             server.Get("game/economy/items", r => Json(Items(r.State).Keys.ToDictionary(item => item, item => ItemTags.TryGetValue(item, out string[] tags) ? tags : new string[0])), needsUser: false);
 
             // The player: profile and inventory, lives, level scores (quests: MapRoutes; the guild: TransactionServerRoutes)
