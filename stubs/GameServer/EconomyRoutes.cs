@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.Json;
 using TorneVik.Common;
 using TorneVik.Common.Progression;
@@ -94,8 +95,12 @@ namespace GameServer
             }
             server.Get("xp/manifest", r => XPManifest);
 
-            // Lives: a level's start takes one, the refill and the life lifter are bought
-            server.Post("game/player/level/start", r => ChangeLives(r, lives => lives["CurrentNumLives"] = Math.Max(Int(lives, "CurrentNumLives") - 1, 0)), needsUser: false);
+            // Lives: a level's start takes one (kept under the start's life key, which a win gives back), the refill and the life lifter are bought
+            server.Post("game/player/level/start", r => ChangeLives(r, lives =>
+            {
+                LevelRoutes.Starts(r.State).Add(JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString());
+                lives["CurrentNumLives"] = Math.Max(Int(lives, "CurrentNumLives") - 1, 0);
+            }), needsUser: false);
             server.Put("game/player/lives/refill", r => Buy(r, "REFILL_LIVES", lives => lives["CurrentNumLives"] = Int(lives, "MaxNumLives")), needsUser: false);
             server.Post("game/player/lives/purchaseLifeLifter", r => Buy(r, "LIFE_LIFTER", lives => lives["LifeLifterLives"] = Int(lives, "LifeLifterLives") + 1), needsUser: false);
 

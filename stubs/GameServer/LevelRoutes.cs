@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the routes the end of a level reaches. The transaction server's level
-// reports (the loss, the win with its score and its reward; the start, which takes a life, is the economy's), the level
+// reports (the loss, the win with its score and its reward and the life its start took; the start, which takes a life, is the economy's), the level
 // scores and the lost levels' life keys they keep, and the puzzle server's level end, which moves the player's puzzle progress on
 // (from a location's last puzzle to the next location's first); the boosters' use bundles, which take a booster from the
 // player's items; the extra moves bundles. The puzzle
@@ -20,6 +20,7 @@ namespace GameServer
         private const string LevelsKey = "transaction.levels";
         private const string PuzzleKey = "puzzle.progress";
         private const string LossesKey = "transaction.losses";
+        private const string StartsKey = "transaction.starts";
 
         /// <summary>The boosters' use bundles (the booster's item id and _USE): each costs one of the booster.</summary>
         public static readonly Dictionary<string, EconomyRoutes.Bundle> BoosterUseBundles = new[]
@@ -49,8 +50,10 @@ namespace GameServer
             EconomyRoutes.Bundles["moves"] = MovesBundles;
             server.Post("game/player/level/loss", r =>
             {
-                // The body is the tuple (life key): the key the level's start was reported with.
-                Losses(r.State).Add(JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString());
+                // The body is the tuple (life key): the key the level's start was reported with. Its life stays taken.
+                string key = JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString();
+                Starts(r.State).Remove(key);
+                Losses(r.State).Add(key);
                 return TransactionRoutes.Json(new Dictionary<string, object>());
             }, needsUser: false);
             server.Post("game/player/level", ReportLevelWon, needsUser: false);
@@ -110,6 +113,13 @@ namespace GameServer
                 {
                     MapRoutes.Grant(TransactionRoutes.Items(r.State), reward.reward);
                 }
+                // A win reported with a level start's life key gives that start's life back, once.
+                if (Starts(r.State).Remove(report.GetProperty("Item6").GetString() ?? ""))
+                {
+                    Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
+                    lives["CurrentNumLives"] = System.Math.Min(System.Convert.ToInt32(lives["CurrentNumLives"]) + 1, System.Convert.ToInt32(lives["MaxNumLives"]));
+                    EconomyRoutes.RefillOverTime(lives, new System.DateTimeOffset(r.State.Now));
+                }
             }
             return TransactionRoutes.Json(new { inventory = TransactionRoutes.Items(r.State) });
         }
@@ -165,6 +175,17 @@ namespace GameServer
                 state.Progress[LevelsKey] = levels = new Dictionary<string, Dictionary<string, int>>();
             }
             return (Dictionary<string, Dictionary<string, int>>)levels;
+        }
+
+        /// <summary>The life keys of the level starts that no win or loss has reported yet.</summary>
+        public static List<string> Starts(GameState state)
+        {
+            object starts;
+            if (!state.Progress.TryGetValue(StartsKey, out starts))
+            {
+                state.Progress[StartsKey] = starts = new List<string>();
+            }
+            return (List<string>)starts;
         }
 
         /// <summary>The life keys of the levels reported lost.</summary>

@@ -542,6 +542,9 @@ namespace Game.Tests
             Assert.True(EngineHost.RunUntil(() => !BoardManager.Exists && SingletonGameObject<MapController>.Exists
                 && SingletonGameObject<MapGeometryManager>.Instance.MapMarkersById.Count == 5, 1200));
             EngineHost.Run(5);
+            // The win gave back the life its start took: the lives are as they were before the level.
+            Assert.Equal(5, SingletonGameObject<PlayerPersistenceManager>.Instance.CurrentLives);
+            Assert.Equal(5, GameServer.TransactionRoutes.Lives(_server.State)["CurrentNumLives"]);
             Assert.Equal(MapMarker.State.Completed, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(1).CurrentState);
             Assert.Equal(MapMarker.State.Enabled, SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(2).CurrentState);
             LocationDataManager locations = SingletonGameObject<GameManager>.Instance.LocationDataManager;
