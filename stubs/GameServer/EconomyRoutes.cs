@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.Json;
 using TorneVik.Common;
 using TorneVik.Common.Progression;
@@ -98,7 +97,7 @@ namespace GameServer
             // Lives: a level's start takes one (kept under the start's life key, which a win gives back), the refill and the life lifter are bought
             server.Post("game/player/level/start", r => ChangeLives(r, lives =>
             {
-                LevelRoutes.Starts(r.State).Add(JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString());
+                LevelRoutes.Starts(r.State).Add(ReadItem1(r));
                 lives["CurrentNumLives"] = Math.Max(Int(lives, "CurrentNumLives") - 1, 0);
             }), needsUser: false);
             server.Put("game/player/lives/refill", r => Buy(r, "REFILL_LIVES", lives => lives["CurrentNumLives"] = Int(lives, "MaxNumLives")), needsUser: false);
@@ -309,7 +308,7 @@ namespace GameServer
             return reply;
         }
 
-        private static string ReadItem1(RouteRequest r)
+        internal static string ReadItem1(RouteRequest r)
         {
             using (JsonDocument body = JsonDocument.Parse(r.Body.Length == 0 ? new byte[] { (byte)'{', (byte)'}' } : r.Body))
             {
@@ -317,7 +316,7 @@ namespace GameServer
             }
         }
 
-        private static int Int(Dictionary<string, object> values, string key)
+        internal static int Int(Dictionary<string, object> values, string key)
         {
             return values.TryGetValue(key, out object value) ? Convert.ToInt32(value) : 0;
         }

@@ -51,7 +51,7 @@ namespace GameServer
             server.Post("game/player/level/loss", r =>
             {
                 // The body is the tuple (life key): the key the level's start was reported with. Its life stays taken.
-                string key = JsonDocument.Parse(Encoding.UTF8.GetString(r.Body)).RootElement.GetProperty("Item1").GetString();
+                string key = EconomyRoutes.ReadItem1(r);
                 Starts(r.State).Remove(key);
                 Losses(r.State).Add(key);
                 return TransactionRoutes.Json(new Dictionary<string, object>());
@@ -114,10 +114,10 @@ namespace GameServer
                     MapRoutes.Grant(TransactionRoutes.Items(r.State), reward.reward);
                 }
                 // A win reported with a level start's life key gives that start's life back, once.
-                if (Starts(r.State).Remove(report.GetProperty("Item6").GetString() ?? ""))
+                if (Starts(r.State).Remove(report.GetProperty("Item6").GetString()))
                 {
                     Dictionary<string, object> lives = TransactionRoutes.Lives(r.State);
-                    lives["CurrentNumLives"] = System.Math.Min(System.Convert.ToInt32(lives["CurrentNumLives"]) + 1, System.Convert.ToInt32(lives["MaxNumLives"]));
+                    lives["CurrentNumLives"] = System.Math.Min(EconomyRoutes.Int(lives, "CurrentNumLives") + 1, EconomyRoutes.Int(lives, "MaxNumLives"));
                     EconomyRoutes.RefillOverTime(lives, new System.DateTimeOffset(r.State.Now));
                 }
             }
