@@ -301,11 +301,15 @@ public class AssetBundleManager : SingletonGameObject<AssetBundleManager>, IAsse
                         {
                             Debug.LogError("Asset Bundles: Failed to find an asset named " + assetName + " within the requested asset bundle");
 
-                            // Failed to find it - unload bundle immediately, nothing used it.
-                            _loadedAssetBundles.Remove(assetBundle.name);
-                            // Unloads with all loaded objects, so the entries just registered in
-                            // _loadedAssets and _loadedKeys still point at the destroyed objects.
-                            assetBundle.Unload(unloadAllLoadedObjects: true);
+                            // Failed to find it - unload bundle immediately if nothing used it.
+                            if (!_referenceCounts.ContainsKey(assetBundle))
+                            {
+                                _loadedAssetBundles.Remove(assetBundle.name);
+                                // Entries just registered in _loadedAssets and _loadedKeys are pruned
+                                // before the bundle unloads with all loaded objects.
+                                PruneBundleEntries(assetBundle);
+                                assetBundle.Unload(unloadAllLoadedObjects: true);
+                            }
 
                             handler(null);
                         }
@@ -313,9 +317,13 @@ public class AssetBundleManager : SingletonGameObject<AssetBundleManager>, IAsse
                         {
                             Debug.LogError("Asset Bundles: Loaded asset named '" + assetName + "' is not of the type requested. Asset names in bundles must be unique to those being requested and must be of the same type.");
 
-                            // Failed to find it - unload bundle immediately, nothing used it.
-                            _loadedAssetBundles.Remove(assetBundle.name);
-                            assetBundle.Unload(unloadAllLoadedObjects: true);
+                            // Failed to find it - unload bundle immediately if nothing used it.
+                            if (!_referenceCounts.ContainsKey(assetBundle))
+                            {
+                                _loadedAssetBundles.Remove(assetBundle.name);
+                                PruneBundleEntries(assetBundle);
+                                assetBundle.Unload(unloadAllLoadedObjects: true);
+                            }
 
                             handler(null);
                         }
@@ -364,6 +372,35 @@ public class AssetBundleManager : SingletonGameObject<AssetBundleManager>, IAsse
         }
     }
 
+    private void PruneBundleEntries(AssetBundle bundle)
+    {
+        List<int> keys = new List<int>();
+        foreach (KeyValuePair<int, LoadedAsset> pair in _loadedAssets)
+        {
+            if (pair.Value.Bundle == bundle)
+            {
+                keys.Add(pair.Key);
+            }
+        }
+        foreach (int k in keys)
+        {
+            _loadedAssets.Remove(k);
+        }
+
+        List<UnityEngine.Object> objects = new List<UnityEngine.Object>();
+        foreach (KeyValuePair<UnityEngine.Object, int> pair in _loadedKeys)
+        {
+            if (keys.Contains(pair.Value))
+            {
+                objects.Add(pair.Key);
+            }
+        }
+        foreach (UnityEngine.Object o in objects)
+        {
+            _loadedKeys.Remove(o);
+        }
+    }
+
     private void RemoveRef(UnityEngine.Object loadedObject)
     {
         if (loadedObject != null)
@@ -393,10 +430,11 @@ public class AssetBundleManager : SingletonGameObject<AssetBundleManager>, IAsse
 
                         // transition to zero
                         _referenceCounts.Remove(loadedAsset.Bundle);
-                        // Only this object's key and asset entry are pruned; entries for other
-                        // assets from the same bundle stay in both dictionaries.
+                        // This object's key and asset entry are pruned, along with entries for
+                        // other assets from the same bundle in both dictionaries.
                         _loadedKeys.Remove(loadedObject);
                         _loadedAssets.Remove(key);
+                        PruneBundleEntries(loadedAsset.Bundle);
 
                         if (OnDestroying != null)
                         {
