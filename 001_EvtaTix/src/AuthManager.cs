@@ -273,6 +273,11 @@ public class AuthManager
 				DebugLog.LogError("AmazonServiceException WebException: " + baseException.Message);
 				Events.Instance.Raise(new TransactionErrorEvent("HandleCredentialsException WebException"));
 			}
+			else
+			{
+				RaiseCognitoAuthErrorEvent(baseException.Message);
+				Events.Instance.Raise(new TransactionErrorEvent("HandleCredentialsException Unhandled"));
+			}
 		}
 		else if (baseException is ArgumentNullException)
 		{
@@ -405,6 +410,7 @@ public class AuthManager
 		{
 			DebugLog.LogError("Could not fetch player progress for account id: " + AccessToken.CurrentAccessToken.UserId);
 			FB.LogOut();//only place without second confirmation popup - user cannot get to this flow without confirming their intent to wipe
+			SingletonGameObject<UIManager>.Instance.ClosePopupsOfType<ProcessingPopupController>();
 			return;
 		}
 
