@@ -82,6 +82,9 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
         if (!_runningMemory) {
             StartCoroutine(GatherMemoryData());
         }
+        if (!_runningDrawCalls) {
+            StartCoroutine(GatherDrawCallData());
+        }
     }
 
     private void OnLevelEvent(LevelEvent ev) {
@@ -164,6 +167,7 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
         }
 
         ResetValues();
+        _storedFrames.Clear(); // drop frame data from earlier modules
         // Read after ResetValues so the starting values and the peaks begin from this module's
         // first reading.
         GetMemoryData(); // get memory information to store as starting values
@@ -210,6 +214,15 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
             else if (!module.Timing) {
                 module.MinimumFPS = _minFPS;
                 module.MaximumFPS = _maxFPS;
+                if (_avgFPS == float.MinValue) { // no full batch yet, average the stored frames
+                    _avgFPS = 0;
+                    for (int i = 0; i < _storedFrames.Count; i++) {
+                        _avgFPS += _storedFrames[i];
+                    }
+                    if (_storedFrames.Count > 0) {
+                        _avgFPS /= _storedFrames.Count;
+                    }
+                }
                 module.AverageFPS = _avgFPS;
                 module.DrawCallsGeoPeak = _rendererCalls;
 				module.DrawCallsSpritePeak = _spriteCalls;
@@ -253,7 +266,7 @@ public class BenchmarkSystem : SingletonGameObject<BenchmarkSystem> {
     private void GatherFPSData() {
         // Frames per second scaled by time scale, e.g. a 0.02 s frame at scale 1 gives 50. A time
         // scale of 0 gives 0 FPS.
-        _accum += Time.timeScale / Time.deltaTime; // calculate fps by deltaTime
+        _accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f; // calculate fps by deltaTime
         ++_frames;
         _fps = _accum / _frames; // average fps by frames
 
