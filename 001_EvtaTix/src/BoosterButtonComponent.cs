@@ -142,6 +142,11 @@ public class BoosterButtonComponent : ComponentController
 		}
 		else
 		{
+			if (_booster != null)
+			{
+				_booster.SubtractsInventory = true;
+			}
+
 			// Normal flow - just toggle the button, let the board/player handle the rest
 			Events.Instance.Raise(new BoosterUIEvent
 			{
