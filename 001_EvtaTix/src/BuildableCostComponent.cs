@@ -79,6 +79,7 @@ public class BuildableCostComponent : ComponentController
 		}
 		else
 		{
+			_userHasRequiredBalance = false;
 			_deficit.gameObject.SetActive(true);
 			// For example, a balance of 3 against a cost of 10 shows "3/10".
 			_deficit.text = balance + "/" + cost;
