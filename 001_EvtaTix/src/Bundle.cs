@@ -387,6 +387,7 @@ public class Bundle : MonoBehaviour {
 			
 		} else if(_rewardTypeDropdown.captionText.text == "reward map"){
 			_rewardList.NullifySelf();
+			bun.reward = null;
 			_rewardMapPanel.SetActive(true);
 			gameObject.GetComponent<RewardMap>().PassInfo(PossibleRewards, this, null);
 			_rewardTable.NullifySelf();
