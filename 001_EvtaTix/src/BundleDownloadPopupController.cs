@@ -133,8 +133,9 @@ public class BundleDownloadPopupController : PopupController
 
 	public override void OnDestroy()
 	{
-		// The completion listener removes itself; this one has to be removed here.
+		// Both listeners are removed here, in case the popup closes before downloads complete.
 		Events.Instance.RemoveListener<GameCachingErrorEvent>(OnGameCachingError);
+		Events.Instance.RemoveListener<DownloadsCompletedEvent>(HandleDownloadsCompleted);
 		base.OnDestroy();
 	}
 }
