@@ -403,7 +403,7 @@ public class CelebrationWord : MonoBehaviour {
         Vector3[][] vertices = new Vector3[theInfo.meshInfo.Length][];
 
         //Go down the list of all characters in the text
-        for (int i = 0; i < theInfo.characterInfo.Length; i++)
+        for (int i = 0; i < theInfo.characterCount; i++)
         {
             if (!theInfo.characterInfo[i].isVisible)
             {
@@ -527,7 +527,8 @@ public class CelebrationWord : MonoBehaviour {
         theText.ForceMeshUpdate();
         TMP_TextInfo theInfo = theText.textInfo;
         Vector3[][] vertices = new Vector3[theInfo.meshInfo.Length][];
-        for (int i = 0; i < theInfo.characterInfo.Length; i++)
+        int letterIndex = 0;
+        for (int i = 0; i < theInfo.characterCount; i++)
         {
             if (!theInfo.characterInfo[i].isVisible)
             {
@@ -536,40 +537,52 @@ public class CelebrationWord : MonoBehaviour {
             int vertIndex = theInfo.characterInfo[i].vertexIndex;
             int meshIndex = theInfo.characterInfo[i].materialReferenceIndex;
             vertices[meshIndex] = theInfo.meshInfo[meshIndex].vertices;
+            int n = letterIndex++;
 
-            if (positions.Count > i)
-            {
-                Debug.Log(positions[i].x);
-                vertices[meshIndex][vertIndex] += positions[i];
-                vertices[meshIndex][vertIndex + 1] += positions[i];
-                vertices[meshIndex][vertIndex + 2] += positions[i];
-                vertices[meshIndex][vertIndex + 3] += positions[i];
-            }
+            Vector3 glyphCenter = (vertices[meshIndex][vertIndex] + vertices[meshIndex][vertIndex + 2]) / 2f;
+            vertices[meshIndex][vertIndex] -= glyphCenter;
+            vertices[meshIndex][vertIndex + 1] -= glyphCenter;
+            vertices[meshIndex][vertIndex + 2] -= glyphCenter;
+            vertices[meshIndex][vertIndex + 3] -= glyphCenter;
 
-            if (rotations.Count > i)
+            if (rotations.Count > n)
             {
                 Quaternion rot = new Quaternion();
-                rot.eulerAngles = rotations[i];
+                rot.eulerAngles = rotations[n];
                 vertices[meshIndex][vertIndex] = rot * vertices[meshIndex][vertIndex];
                 vertices[meshIndex][vertIndex + 1] = rot * vertices[meshIndex][vertIndex + 1];
                 vertices[meshIndex][vertIndex + 2] = rot * vertices[meshIndex][vertIndex + 2];
                 vertices[meshIndex][vertIndex + 3] = rot * vertices[meshIndex][vertIndex + 3];
             }
 
-            if (scales.Count > i)
+            if (scales.Count > n)
             {
-                vertices[meshIndex][vertIndex].x *= scales[i].x;
-                vertices[meshIndex][vertIndex].y *= scales[i].y;
-                vertices[meshIndex][vertIndex].z *= scales[i].z;
-                vertices[meshIndex][vertIndex + 1].x *= scales[i].x;
-                vertices[meshIndex][vertIndex + 1].y *= scales[i].y;
-                vertices[meshIndex][vertIndex + 1].z *= scales[i].z;
-                vertices[meshIndex][vertIndex + 2].x *= scales[i].x;
-                vertices[meshIndex][vertIndex + 2].y *= scales[i].y;
-                vertices[meshIndex][vertIndex + 2].z *= scales[i].z;
-                vertices[meshIndex][vertIndex + 3].x *= scales[i].x;
-                vertices[meshIndex][vertIndex + 3].y *= scales[i].y;
-                vertices[meshIndex][vertIndex + 3].z *= scales[i].z;
+                vertices[meshIndex][vertIndex].x *= scales[n].x;
+                vertices[meshIndex][vertIndex].y *= scales[n].y;
+                vertices[meshIndex][vertIndex].z *= scales[n].z;
+                vertices[meshIndex][vertIndex + 1].x *= scales[n].x;
+                vertices[meshIndex][vertIndex + 1].y *= scales[n].y;
+                vertices[meshIndex][vertIndex + 1].z *= scales[n].z;
+                vertices[meshIndex][vertIndex + 2].x *= scales[n].x;
+                vertices[meshIndex][vertIndex + 2].y *= scales[n].y;
+                vertices[meshIndex][vertIndex + 2].z *= scales[n].z;
+                vertices[meshIndex][vertIndex + 3].x *= scales[n].x;
+                vertices[meshIndex][vertIndex + 3].y *= scales[n].y;
+                vertices[meshIndex][vertIndex + 3].z *= scales[n].z;
+            }
+
+            vertices[meshIndex][vertIndex] += glyphCenter;
+            vertices[meshIndex][vertIndex + 1] += glyphCenter;
+            vertices[meshIndex][vertIndex + 2] += glyphCenter;
+            vertices[meshIndex][vertIndex + 3] += glyphCenter;
+
+            if (positions.Count > n)
+            {
+                Debug.Log(positions[n].x);
+                vertices[meshIndex][vertIndex] += positions[n];
+                vertices[meshIndex][vertIndex + 1] += positions[n];
+                vertices[meshIndex][vertIndex + 2] += positions[n];
+                vertices[meshIndex][vertIndex + 3] += positions[n];
             }
         }
         theText.UpdateVertexData();
