@@ -168,13 +168,13 @@ public class CharacterContentManager : BaseContentManager<CharacterItemEntry>
         if (charactersToUnbundle.Count > 0)
         {
             int count = 0;
+            int finished = 0;
             foreach(string character in charactersToUnbundle)
             {
-                // Completion is tied to the callback of the last bundle started, not the last one
-                // to finish, so endFunc can run while other downloads are still pending.
-                bool isDone = count == (charactersToUnbundle.Count - 1);
+                // Completion is tied to the callback of the last bundle to finish, so endFunc
+                // runs only after every download has ended.
                 // Throws KeyNotFoundException for a character with no bundle URL registered.
-                ProcessCharacterBundle(_characterBundleIDs[character], character, () => { LoadCharacterDataCallBack(isDone, endFunc); });
+                ProcessCharacterBundle(_characterBundleIDs[character], character, () => { finished += 1; LoadCharacterDataCallBack(finished == charactersToUnbundle.Count, endFunc); });
                 count += 1;
             }
         }
@@ -239,7 +239,7 @@ public class CharacterContentManager : BaseContentManager<CharacterItemEntry>
 
     private void UnloadCharacterPrefab(string characterKey)
     {
-        if(characterKey != SingletonGameObject<CharacterManager>.Instance.GetCurrentOutfit())
+        if(characterKey != SingletonGameObject<CharacterManager>.Instance.GetCurrentOutfit() && _characterPrefabsDict.ContainsKey(characterKey))
         {
             _characterPrefabsDict[characterKey].Prefab = null;
             // UnloadUnusedAssets runs once for each released character.
