@@ -159,6 +159,9 @@ public class CharacterListItem : RunnerSelectUIItem {
         // if the base character is locked, grab the default cost from the outfit pack
         if (GameStoreData.Instance.GetItemBalance(CharacterName) == 0) {
             var bundleInfo = GameStoreData.Instance.GetBundleInfo(CharacterName + "_PACK");
+            if (bundleInfo == null || !bundleInfo.CostMap.ContainsKey(itemId)) {
+                return -1;
+            }
             return bundleInfo.CostMap[itemId];
         }
         // find smallest required cost among the outfits of this character
