@@ -58,6 +58,7 @@ public class ChestRewardComponent : ComponentController
         if (filteredRewards.Count == 0 && _unlimitedLivesMillis == 0)
         {
             OnChestExited();
+            return;
         }
         else
         {
@@ -70,7 +71,7 @@ public class ChestRewardComponent : ComponentController
             _chestAnimator.SetTrigger("Enter");
         }
 
-        // Still runs on the empty path, because Destroy takes effect only at the end of the frame.
+        // Runs only when rewards are shown. The empty path returns above.
         SingletonGameObject<ScrimController>.Instance.PushScrimLayer(new GameObject[] { gameObject }, false);
 
         if (buildableReward)
