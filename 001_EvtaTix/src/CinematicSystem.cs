@@ -29,14 +29,15 @@ public class CinematicSystem : SingletonGameObject<CinematicSystem>
     }
 
     /// <summary>
-    /// The callback is cleared after it runs, so it fires at most once per Init.
+    /// The callback is cleared before it runs, so it fires at most once per Init.
     /// </summary>
     public void SequenceCompleted()
     {
         if (_endFunc != null)
         {
-            _endFunc();
+            Action endFunc = _endFunc;
             _endFunc = null;
+            endFunc();
         }
     }
 
