@@ -30,7 +30,7 @@ public class DooberControl : MonoBehaviour
     public void Doober(Action onCompleted)
     {
         // With no target registered for the type, nothing moves and onCompleted is never called.
-        if (DooberTarget.Targets.ContainsKey(_target))
+        if (DooberTarget.Targets != null && DooberTarget.Targets.ContainsKey(_target))
         {
             LeanTween.delayedCall(StartDelay, () => {
                 var dest = DooberTarget.Targets[_target];
