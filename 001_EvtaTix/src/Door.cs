@@ -41,6 +41,12 @@ public class Door : MonoBehaviour {
 	/// </summary>
 	/// <param name="data">Data.</param>
 	public void Init (List<string> data) {
+		for (int i = 0; i < _doorActiveFX.Count; i++) {
+			if (_doorActiveFX[i] != null) {
+				Destroy (_doorActiveFX[i].gameObject);
+			}
+		}
+		_doorActiveFX.Clear ();
 		// check the colors of the lines based on different data and setup locks
 		List<Color> configuredColors = new List<Color> ();
 		// Ids whose colour comes back as Color.clear are skipped, so configuredColors can be
