@@ -137,7 +137,7 @@ namespace EconomyEditorSpace
 				// The list is reset so the panel shows only this file's problems. The comma scan
 				// runs first so its hits are listed before the parser message.
 				_warningList = new List<string>();
-				TrailingCommaTest(fileName);
+				TrailingCommaTest(System.IO.Path.Combine(_economyPath, fileName));
 				_warningList.Add("Invalid json: " + fileName + " " + e.Message);
 				DisplayWarnings();
 				return null;
@@ -210,6 +210,7 @@ namespace EconomyEditorSpace
             // Kept so that SaveCurrentEconomyData writes back to the file that was loaded.
             _fileNameAndPath = _files[FileSelect.value];
             var data = System.IO.File.ReadAllText(_files[FileSelect.value]);
+            ShouldLoadCoreEconomyData = FileSelect.captionText.text != "core_economy";
 			try
 			{
 				LoadEconomyFromJson(data, _files[FileSelect.value]);
@@ -472,7 +473,7 @@ namespace EconomyEditorSpace
 			else
 			{
 				// With no data, empty panels are still built so the layout matches a loaded file,
-				// but the PanelParent fields are left as they were.
+				// and the PanelParent fields are pointed at them.
 				Instantiate(_itemPanelPrefab, _scrollViewContent.transform);
 				
 				Instantiate(_exchangeRatePanelPrefab, _scrollViewContent.transform);
@@ -486,6 +487,18 @@ namespace EconomyEditorSpace
 					var newBundlePanel = Instantiate(_bundlePanelPrefab, _scrollViewContent.transform) as GameObject;
 					var bundlePanel = newBundlePanel.GetComponent<BundlePanel>();
 					bundlePanel.Init(typeValue);
+
+					switch (typeValue)
+					{
+						case "BUILDABLE": BuildablePanelParent = newBundlePanel; break;
+						case "IN_GAME": InGamePanelParent = newBundlePanel; break;
+						case "LOGIN_BONUS": LoginBonusPanelParent = newBundlePanel; break;
+						case "LEVEL_REWARD": LevelRewardPanelParent = newBundlePanel; break;
+						case "QUEST_REWARD": QuestRewardPanelParent = newBundlePanel; break;
+						case "GUILD_REWARD": GuildRewardPanelParent = newBundlePanel; break;
+						case "IAP": IapPanelParent = newBundlePanel; break;
+						case "DAILYSPIN_REWARD": DailySpinRewardPanelParent = newBundlePanel; break;
+					}
 				}
 			}
 		}
@@ -839,9 +852,9 @@ namespace EconomyEditorSpace
 			{
 				TrailingCommaTest(allFiles[i]);
 				
-				// The file name is taken after the last '/'. The result must equal the caption
+				// The file name is taken after the last '/' or '\'. The result must equal the caption
 				// plus ".json" for the in-memory data to be used.
-				var currentSplits = allFiles[i].Split('/');
+				var currentSplits = allFiles[i].Split('/', '\\');
 				fileNames[i] = currentSplits[currentSplits.Length - 1];
 				try
 				{
@@ -1023,7 +1036,7 @@ namespace EconomyEditorSpace
 			        // shown.
 			        System.IO.File.WriteAllText(_economyPath + "/" + newFileName, string.Empty);
 			        GetFileOptions(_economyPath);
-			        FileSelect.value = _files.Count - 1;
+			        FileSelect.value = FileSelect.options.FindIndex(option => option.text == nameInput);
 			        SelectFile();
 			        // Set after SelectFile, because loading the empty file left EditorEconomyData
 			        // null and NewBundle needs an object to add to.
