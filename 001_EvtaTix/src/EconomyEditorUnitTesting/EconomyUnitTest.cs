@@ -68,6 +68,11 @@ namespace EconomyEditorUnitTesting
         /// </summary>
         string _regionFilePath;
 
+        /// <summary>
+        /// Warnings found while reading region files. Copied into the total list on every full run
+        /// </summary>
+        List<string> _regionWarningList;
+
 
         /// <summary>
         /// Runs unit test when a file is saved. Makes list of all warnings and return
@@ -95,11 +100,13 @@ namespace EconomyEditorUnitTesting
                 _validItemTags.Add(tag);
             }
 
-            // The null case only adds a warning and then carries on. The checks below dereference
-            // _currentFileData, so a null file throws on the next line rather than returning this
-            // list.
+            // The null case adds a warning and returns this list, since the checks below
+            // dereference _currentFileData.
             if (passedData == null)
+            {
                 _warningList.Add("EditorEconomyData is null, something went very wrong.");
+                return _warningList;
+            }
 
             //all item tags for warnings
             CheckItemTagsForWarnings(fileName);
@@ -143,6 +150,7 @@ namespace EconomyEditorUnitTesting
         {
             _regionFilePath = filePath;
             _regionData = new Dictionary<string, Dictionary<string, object>>();
+            _regionWarningList = new List<string>();
 
             // Only ".bytes" files directly in this folder are read. Subfolders are not searched.
             string[] documentPaths = Directory.GetFiles(_regionFilePath, "*.bytes");
@@ -176,17 +184,14 @@ namespace EconomyEditorUnitTesting
                 }
                 catch (Exception e)
                 {
-                    // _totalWarningList is only created in AllFilesUnitTest, so this method must
-                    // not run before it, or adding a warning throws.
-                    _totalWarningList.Add("Error reading region file " + e);
+                    // Region read warnings are kept apart and copied into the total list by
+                    // AllFilesUnitTest on every run.
+                    _regionWarningList.Add("Error reading region file " + e);
                 }
 
             }
 
-            // Region warnings go into the total list, which AllFilesUnitTest resets; this one only
-            // survives if the path is assigned after that reset.
-            if (_regionData.Count == 0)
-                _totalWarningList.Add("No region files found at " + _regionFilePath);
+            // An empty folder is reported by AllFilesUnitTest, which checks _regionData itself.
         }
 
 
@@ -203,10 +208,10 @@ namespace EconomyEditorUnitTesting
                 return;
             }
 
-            // Regions are looked up by the keys "Region1" up to "Region(Count-1)", so with 5
-            // region files, Region1 to Region4 are tested. Any gap in the numbering throws inside
+            // Regions are looked up by the keys "Region1" up to "Region(Count)", so with 5
+            // region files, Region1 to Region5 are tested. Any gap in the numbering throws inside
             // the try and is reported per index.
-            for (int i = 1; i < _regionData.Count; i++)
+            for (int i = 1; i <= _regionData.Count; i++)
             {
                 try
                 {
@@ -312,11 +317,13 @@ namespace EconomyEditorUnitTesting
         /// </summary>
         public List<string> AllFilesUnitTest()
         {
-            // Both lists are reset here. AssignRegionFilePath writes into _totalWarningList, so
-            // calling it before this reset loses its warnings, and calling it before the first
-            // reset throws.
+            // Both lists are reset here. Warnings from AssignRegionFilePath are kept apart and
+            // copied in after the reset.
             ResetTotalWarningList();
             ResetWarningList();
+
+            if (_regionWarningList != null)
+                _totalWarningList.AddRange(_regionWarningList);
 
             // Bundle names are collected fresh for every full run and shared by all files in it.
             _bundleNames = new List<string>();
