@@ -64,9 +64,12 @@ public class EnvironmentController : MonoBehaviour
 	private void Start()
 	{
 		_mainCamera = Camera.main;
-		_mainCameraTrans = _mainCamera.transform;
-		_mainCamera.nearClipPlane = NearFarClipPlane.x;
-		_mainCamera.farClipPlane = NearFarClipPlane.y;
+		if (_mainCamera != null)
+		{
+			_mainCameraTrans = _mainCamera.transform;
+			_mainCamera.nearClipPlane = NearFarClipPlane.x;
+			_mainCamera.farClipPlane = NearFarClipPlane.y;
+		}
 		if (FogRenderer != null)
 		{
 			_fogTrans = FogRenderer.transform;
