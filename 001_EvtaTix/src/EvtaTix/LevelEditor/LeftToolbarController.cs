@@ -187,6 +187,14 @@ namespace EvtaTix.LevelEditor
             if (_gameTypeDropdown.value == (int)_currentLevel.GameType)
                 return;
 
+            if (_currentLevel.BoardType == GameBoardType.ScrollingBoard &&
+                _currentLevel.ScrollingPath.Type == ScrollingBoardType.CollectibleFollowing &&
+                (GameMode) _gameTypeDropdown.value != GameMode.Collection)
+            {
+                RefreshWidgets();
+                return;
+            }
+
             // Changing the game type clears the objectives on every board, and on the scroll path,
             // because existing objectives may not apply to the new mode.
             _currentLevel.GameType = (GameMode) _gameTypeDropdown.value;
@@ -305,15 +313,16 @@ namespace EvtaTix.LevelEditor
         }
 
         /// <summary>
-        /// Throws if nothing has been copied yet. The same copied object is stored directly, so
-        /// pasting twice makes two difficulties share one instance, and edits to one show in both.
+        /// Throws if nothing has been copied yet. Each paste stores its own copy of the copied
+        /// level, so pasted difficulties do not share one instance.
         /// </summary>
         public void PasteLevel()
         {
             var difficulty = _difficultyDropdown.value + 1;
-            _copiedLevel.DifficultyID = _difficultyDropdown.value + 1;
+            var pastedLevel = new SingleLevelProfile(_copiedLevel);
+            pastedLevel.DifficultyID = _difficultyDropdown.value + 1;
             // AllLevelVariations is indexed 0-based by difficulty, matching the dropdown value.
-            SingletonGameObject<LevelManager>.Instance.AllLevelInfos.AllLevelVariations[_difficultyDropdown.value] = _copiedLevel;
+            SingletonGameObject<LevelManager>.Instance.AllLevelInfos.AllLevelVariations[_difficultyDropdown.value] = pastedLevel;
 
             _currentLevel = SingletonGameObject<LevelManager>.Instance.SwitchDifficultyTo(difficulty);
 
