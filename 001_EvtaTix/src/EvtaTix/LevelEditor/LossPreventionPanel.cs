@@ -269,7 +269,7 @@ namespace EvtaTix.LevelEditor
         {
             // Old rows are destroyed before new ones are made, so repeated refreshes do not pile
             // up duplicates. Destroy takes effect at the end of the frame.
-            foreach (Transform child in _genericObjectiveContent.transform)
+            foreach (Transform child in _genericObjectivesContent)
             {
                 Destroy(child.gameObject);
             }
@@ -369,6 +369,15 @@ namespace EvtaTix.LevelEditor
             else if (_profile.LossPreventionGenericScrollingObjectives.Count > 0)
             {
                 // We have initalized it, we need ot see if we have to manipulate it or not
+                // Match the holder count to the node count before checking keys
+                while (_profile.LossPreventionGenericScrollingObjectives.Count > nodes.Count)
+                {
+                    _profile.LossPreventionGenericScrollingObjectives.RemoveAt(_profile.LossPreventionGenericScrollingObjectives.Count - 1);
+                }
+                while (_profile.LossPreventionGenericScrollingObjectives.Count < nodes.Count)
+                {
+                    _profile.LossPreventionGenericScrollingObjectives.Add(new Dictionary<string, int>());
+                }
                 for (int i = 0; i < _profile.LossPreventionGenericScrollingObjectives.Count; i++)
                 {
                     // The loop runs over a copy so that keys can be removed from the live
