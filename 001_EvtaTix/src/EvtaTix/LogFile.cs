@@ -90,6 +90,7 @@ namespace EvtaTix
             {
                 // appends to the file
                 File.AppendAllText(_filePath, _sb.ToString());
+                _sb.Length = 0;
             }
 
             private readonly StringBuilder _sb;
