@@ -1223,6 +1223,7 @@ namespace EvtaTix.Match.Core
                     // Later nodes are neither checked nor trimmed.
                     if(numOfVisibleObject == correctNumber) //The number is exactly as expected, ok.
                     {
+                        CurrentBoard.CurrentVisibleArea = originalVisibleArea;
                         return true;
                     }
                     else if(numOfVisibleObject < correctNumber) //The visible area does not have enough number of hidden objects.
@@ -1299,8 +1300,7 @@ namespace EvtaTix.Match.Core
             BoardBaseObject oldObj = regularPieces[rndIndex];
             BoardPieceColor color = forceRainbowColor ? BoardPieceColor.Rainbow : oldObj.Info.Color;
             BoardPieceInfo newPieceInfo = new BoardPieceInfo(oldObj.Info.Row, oldObj.Info.Column, 1, type, color, true, true);
-            var newObj = CreatePiece(newPieceInfo);
-            CurrentBoard.DestroyPiece(oldObj);
+            var newObj = ReplacePiece(oldObj, newPieceInfo);
         }
 
         private IEnumerator RandomizePiecesToBonuses(int totalCount, System.Action onComplete)
@@ -1314,11 +1314,11 @@ namespace EvtaTix.Match.Core
             
             for(int i = 0; i < totalCount; ++i)
             {
-                // Ends early without turning off the eye glow or calling onComplete when gems run
-                // out.
+                // Stops transforming early when gems run out; the eye glow still turns off and
+                // onComplete still runs.
                 if(regularPieces.Count == 0)
                 {
-                    yield break;
+                    break;
                 }
 
                 int rndIndex = RandomNumberManager.Instance.Range(0, regularPieces.Count);
@@ -2203,7 +2203,7 @@ namespace EvtaTix.Match.Core
         {
             if(_allBoards == null)
             {
-                CurrentBoard.DestroyBoard();
+                CurrentBoard?.DestroyBoard();
             }
             else
             {
@@ -2221,7 +2221,7 @@ namespace EvtaTix.Match.Core
         private void CleanUpBoardScene()
         {
             // Only an unfinished or failed session stops recording here.
-            if (!CurrentSession.IsLevelSucceed)
+            if (CurrentSession != null && !CurrentSession.IsLevelSucceed)
             {
                 GameRecorder.StopRecording(false);
             }
@@ -2236,9 +2236,9 @@ namespace EvtaTix.Match.Core
             _stateMachine = null;
 
             DestroyBoardObjects();
-            CurrentSession.OnDestroy();
+            CurrentSession?.OnDestroy();
             CurrentSession = null;
-            GameRecorder.OnDestory();
+            GameRecorder?.OnDestory();
             GameRecorder = null;
 
             // Stops every coroutine, including swap and replace coroutines still running. Hint
