@@ -543,7 +543,7 @@ namespace EvtaTix.Match.Core
             float dur = 0f;
 
             // With no pieces of this colour, no visuals or locks run and the duration stays 0.
-            if (allPiecesOnBoard.Count > 0)
+            if (allPiecesOnBoard.Any(p => BoardPieceUtilities.IsAffectByColorBreaker(p.Info.Type)))
             {
                 allPiecesOnBoard = allPiecesOnBoard.Where(p => BoardPieceUtilities.IsAffectByColorBreaker(p.Info.Type)).ToList();
                 int pieceCount = allPiecesOnBoard.Count;
@@ -588,7 +588,7 @@ namespace EvtaTix.Match.Core
             var allPiecesOnBoard = GameBoard.FindAllVisiblePieces(Info.Color);
             float dur = 0f;
 
-            if (allPiecesOnBoard.Count > 0)
+            if (allPiecesOnBoard.Any(p => BoardPieceUtilities.IsAffectByColorBreaker(p.Info.Type)))
             {
                 allPiecesOnBoard = allPiecesOnBoard.Where(p => BoardPieceUtilities.IsAffectByColorBreaker(p.Info.Type)).ToList();
                 int pieceCount = allPiecesOnBoard.Count;
@@ -639,8 +639,8 @@ namespace EvtaTix.Match.Core
             var m5Pieces = allPiecesOnBoard.ToList();
             int pieceCount = allPiecesOnBoard.Count;
             var allPositions = allPiecesOnBoard.ConvertAll(p => p.transform.position).ToList();
-            var beamTimes = SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0);
-            var dur = beamTimes.Last();
+            var beamTimes = allPositions.Count > 0 ? SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0) : new List<float>();
+            var dur = beamTimes.LastOrDefault();
             var explodeDur = dur + Constants.Constants.IdolExplosionDuration;
             GameBoard.GetSlot(Info.Row, Info.Column).LockSlot(explodeDur);
 
@@ -748,8 +748,8 @@ namespace EvtaTix.Match.Core
             var m5Pieces = allPiecesOnBoard.ToList();
             int pieceCount = allPiecesOnBoard.Count;
             var allPositions = allPiecesOnBoard.ConvertAll(p => p.transform.position).ToList();
-            var beamTimes = SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0);
-            var dur = beamTimes.Last();
+            var beamTimes = allPositions.Count > 0 ? SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0) : new List<float>();
+            var dur = beamTimes.LastOrDefault();
             var explodeDur = dur + Constants.Constants.IdolExplosionDuration;
             GameBoard.GetSlot(Info.Row, Info.Column).LockSlot(explodeDur);
 
@@ -797,8 +797,8 @@ namespace EvtaTix.Match.Core
             var m5Pieces = allPiecesOnBoard.ToList();
             int pieceCount = allPiecesOnBoard.Count;
             var allPositions = allPiecesOnBoard.ConvertAll(p => p.transform.position).ToList();
-            var beamTimes = SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0);
-            var dur = beamTimes.Last();
+            var beamTimes = allPositions.Count > 0 ? SingletonGameObject<VFXManager>.Instance.LaunchM5Trails(this, allPositions, Info.Color, 0) : new List<float>();
+            var dur = beamTimes.LastOrDefault();
             var explodeDur = dur + Constants.Constants.IdolExplosionDuration;
             GameBoard.GetSlot(Info.Row, Info.Column).LockSlot(explodeDur);
 
