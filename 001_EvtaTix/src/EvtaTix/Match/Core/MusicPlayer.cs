@@ -144,6 +144,14 @@ namespace EvtaTix.Match.Core
         // The PAUSING state lets UnPauseMusic start this track's fade-in once the ad finishes.
         musicSource.state = MusicState.PAUSING;
         musicSource.audioSource.Pause();
+        // Other parked tracks would otherwise resume alongside this one and stop it.
+        foreach (MusicSource other in _musicSourceList)
+        {
+          if (other != musicSource && other.audioSource.enabled && other.state == MusicState.PAUSING && !other.unstoppable)
+          {
+            DisableMusicSourceCallback(other);
+          }
+        }
       }
       else
       {
@@ -258,6 +266,12 @@ namespace EvtaTix.Match.Core
           StopMusicSourceCoroutines(musicSource);
           musicSource.state = MusicState.PAUSING;
           musicSource.coroutineStack.Push(StartCoroutine(FadeOutMusicCoroutine(musicSource, delay, PauseMusicSourceCallback, fadeOutDuration)));
+        }
+        else if (musicSource.state == MusicState.STARTING)
+        {
+          // Not audible yet, so it is parked without a fade; UnPauseMusic starts it again.
+          StopMusicSourceCoroutines(musicSource);
+          musicSource.state = MusicState.PAUSING;
         }
       }
     }
