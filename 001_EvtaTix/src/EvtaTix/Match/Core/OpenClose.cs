@@ -32,6 +32,9 @@ namespace EvtaTix.Match.Core
             // Flips the state in the shared info, so anything else holding this Info sees the new
             // value.
             Info.IsMatchable = !Info.IsMatchable;
+            if (_renderer == null || _contentID == null)
+                return;
+
             SetSprite(Info.IsMatchable);
         }
 
