@@ -134,7 +134,8 @@ namespace EvtaTix.Store
         public int GetHardCurrencyEquivalenceForItem(string itemId, int quantity) {
             // Rounds up: a rate of 0.25 for 3 units gives 0.75, which is charged as 1 hard
             // currency.
-            return Mathf.CeilToInt(GetExchangeRateForItem(itemId) * quantity);
+            var cost = GetExchangeRateForItem(itemId) * quantity;
+            return cost >= int.MaxValue ? int.MaxValue : Mathf.CeilToInt(cost);
         }
 
         public float GetExchangeRateForItem(string itemId) {
