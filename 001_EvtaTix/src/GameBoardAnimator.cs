@@ -73,7 +73,7 @@ public class GameBoardAnimator : MonoBehaviour
             if (textInfo.AdditionalText != default(GameFeedbackTextOptions))
             {
                 _displayingText = true;
-                StartCoroutine(DisplayText(textInfo.AdditionalText, false, delay)); ;
+                StartCoroutine(DisplayText(textInfo.AdditionalText, true, delay)); ;
 
             }
         }
@@ -152,8 +152,8 @@ public class GameBoardAnimator : MonoBehaviour
     }
 
     /// <summary>
-    /// May run twice, from the animator exit and from FinishText; the callback then fires each
-    /// time.
+    /// May run twice, from the animator exit and from FinishText; the callback fires only the
+    /// first time.
     /// </summary>
     private void DestroyObject()
     {
@@ -161,6 +161,7 @@ public class GameBoardAnimator : MonoBehaviour
         if (_completeCallback != null)
         {
             _completeCallback();
+            _completeCallback = null;
         }
         foreach (PooledItem<Component> p in _rendererGameObjects)
         {
