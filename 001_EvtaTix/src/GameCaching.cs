@@ -212,7 +212,7 @@ public class GameCaching : IVerboseLogger {
     public void DownloadLatestAssetBundle(string url, Action successCallback, Action failureCallback) {
         DebugInfoIfVerbose("Request to download latest asset bundle: " + url);
 
-        if (_cachedFilesByUrl.ContainsKey(url)) {
+        if (_cachedFilesByUrl.ContainsKey(url) && _cachedFilesByUrl[url].Status != CachedAssetBundle.StatusType.Error) {
             var bundle = _cachedFilesByUrl[url];
             DebugInfoIfVerbose("Found existing bundle: " + bundle.Status);
             if (bundle.Status == CachedAssetBundle.StatusType.Cached) {
@@ -482,6 +482,10 @@ public class GameCaching : IVerboseLogger {
                     
                     Status = StatusType.Error;
                     Events.Instance.Raise(new GameCachingErrorEvent(GameCachingErrorEvent.ErrorType.FetchManifestFailed,"Failed to fetch manifest file: " + ManifestUrl));
+                    if (OnManifestDownloaded != null) {
+                        OnManifestDownloaded(true);
+                    }
+                    CallDownloadFailedCallback();
                     return;
                 } else {
                     _caching.DebugInfoIfVerbose("Fetched manifest: " + ManifestUrl);
