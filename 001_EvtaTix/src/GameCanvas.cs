@@ -47,11 +47,7 @@ public class GameCanvas : PersistentSingletonGameObject<GameCanvas> {
     /// itself; only the first one initialises.
     /// </summary>
     public override void Awake() {
-        if (!SingletonGameObject<GameCanvas>.Exists) {
-            return;
-        }
-        
-        if (SingletonGameObject<GameCanvas>.Instance != this) {
+        if (SingletonGameObject<GameCanvas>.Exists && SingletonGameObject<GameCanvas>.Instance != this) {
             SingletonGameObject<GameCanvas>.Instance.MergeFrom(this);
             return;
         }
