@@ -209,6 +209,7 @@ public class HiddenGroveBridgeReturnCinematicData : CinematicData
         // The real runner is re-parented to the mover before the run event, so the mover carries
         // it to the marker.
         _player.transform.SetParent(SingletonGameObject<MapGeometryManager>.Instance.CharacterMover.transform);
+        _player.gameObject.SetActive(true);
         Events.Instance.Raise(new RunToLevelMarkerEvent(SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(_highestUnlockedMarker.MarkerId)));
         SingletonGameObject<MapGeometryManager>.Instance.CameraMover.MoveByTime(SingletonGameObject<MapGeometryManager>.Instance.GetMapMarkersById(_highestUnlockedMarker.MarkerId), 2f);
 
