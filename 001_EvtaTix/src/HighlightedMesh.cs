@@ -142,6 +142,8 @@ public class HighlightedMesh : MonoBehaviour
             yield return null;
         }
 
+        _isActive = false;
+
         // Fades down from the current pulse value. Example: 0.6 at speed 2 fades in about 0.3 s.
         // At least one material is required.
         float emiss = _renderMaterials[0].GetFloat("_Emissivness");
