@@ -28,7 +28,7 @@ public class Ice : MonoBehaviour
             GameObject FX = Instantiate(FrostFX, Vector3.zero, Quaternion.identity) as GameObject;
             FX.transform.localScale = FrostScale;
             FX.layer = gameObject.layer;
-            FX.transform.SetParent(_thisTransform);
+            FX.transform.SetParent(_thisTransform, false);
             FX.transform.localEulerAngles = Vector3.zero;
             FX.transform.localPosition = FrostOffset;
         }
