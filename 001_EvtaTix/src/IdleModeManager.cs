@@ -658,7 +658,7 @@ public class IdleModeManager
     }
 
     /// <summary>
-    /// Returns the whole seconds until the chest fills, or -1 when not ready.
+    /// Returns the whole seconds until the chest fills, or -1 when not ready or no coins accrue.
     /// </summary>
     public int CalculateSecondsUntilChestIsReady()
     {
@@ -669,6 +669,11 @@ public class IdleModeManager
             foreach (var runner in _runners)
             {
                 coinsPerMinute += runner.CoinsPerMinute;
+            }
+
+            if (coinsPerMinute <= 0f)
+            {
+                return -1;
             }
 
             // convert to per second
