@@ -120,6 +120,7 @@ public class IdlePanelController : InteractableUIElement
     {
         // Check for focus
         if (_hasFocus
+            && _idleModeManager != null
             && _idleModeManager.IsUnlocked
             && !_idleModeManager.JustUnlocked
             && !_idleModeManager.IdleChest.NeedsReset
@@ -181,6 +182,7 @@ public class IdlePanelController : InteractableUIElement
     {
         // Check for focus
         if (_hasFocus
+            && _idleModeManager != null
             && _idleModeManager.IsUnlocked
             && !_idleModeManager.JustUnlocked
             && _idleModeManager.IdleChest.NeedsReset
