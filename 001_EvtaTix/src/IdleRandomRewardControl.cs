@@ -27,6 +27,7 @@ public class IdleRandomRewardControl : MonoBehaviour, IPointerDownHandler
 
     private string _rewardId = string.Empty;
     private IEnumerator _destroyCoroutine;
+    private bool _claimed;
     
     private readonly int OUT = Animator.StringToHash("Out");
     
@@ -44,6 +45,7 @@ public class IdleRandomRewardControl : MonoBehaviour, IPointerDownHandler
     private IEnumerator DestroyCoroutine(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);
+        _claimed = true;
         _controller.SetTrigger(OUT);
         // The 0.25 second wait gives the Out animation time to play before the object is
         // destroyed.
@@ -57,6 +59,8 @@ public class IdleRandomRewardControl : MonoBehaviour, IPointerDownHandler
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
+        if (_claimed) return;
+        _claimed = true;
         if (_destroyCoroutine != null)
         {
             StopCoroutine(_destroyCoroutine);
