@@ -65,6 +65,7 @@ public class IdleRunnerBoostCounter
 	public void Reset()
 	{
 		BoostMultiplier = 1;
+		_levelConfig = _boostData.GetLevelDataForMultiplier(BoostMultiplier);
 		CounterValue = 0;
 		_lastDecrementAt = DateTime.UtcNow;
 		Events.Instance.Raise(_multiplierChangedEvent);
@@ -77,10 +78,14 @@ public class IdleRunnerBoostCounter
 		if(CounterValue > 0)
 		{
 			float timeSinceDecrement = (float)(DateTime.UtcNow - _lastDecrementAt).TotalSeconds;
-			CounterValue -= Mathf.RoundToInt(timeSinceDecrement / _boostData.SecondsToDecay);
-			// The timestamp resets even when rounding removed nothing, so elapsed time shorter
-			// than half a step is lost on each call.
-			_lastDecrementAt = DateTime.UtcNow;
+			int decay = Mathf.RoundToInt(timeSinceDecrement / _boostData.SecondsToDecay);
+			// The timestamp resets only when rounding removed something, so short elapsed times
+			// accumulate across calls.
+			if(decay > 0)
+			{
+				CounterValue -= decay;
+				_lastDecrementAt = DateTime.UtcNow;
+			}
 		}
 	}
 
