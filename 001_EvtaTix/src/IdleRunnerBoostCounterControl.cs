@@ -122,6 +122,11 @@ public class IdleRunnerBoostCounterControl : MonoBehaviour
     // Mono Functions
     private void Awake()
     {
+        foreach(BoostMultiplierConfig info in _multiplierConfig)
+        {
+            _maxBoosterMultiplier = Mathf.Max(_maxBoosterMultiplier, info.MultilplierValue);
+        }
+        
         Events.Instance.AddListener<IdleRunnerControl.SelectEvent>(HandleIdleRunnerControlSelectEvent);
         Events.Instance.AddListener<IdleRunnerBoostCounter.UpdateEvent>(HandleIdleRunnerBoostCounterUpdateEvent);
         Events.Instance.AddListener<IdleRunnerBoostCounter.MultiplierChangedEvent>(HandleMultiplierChangedEvent);
