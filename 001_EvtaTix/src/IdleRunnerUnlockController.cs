@@ -21,6 +21,7 @@ public class IdleRunnerUnlockController : PopupController
     private Action _onClosedCallback = null;
 
     private WaitForSeconds _waitForStep;
+    private Coroutine _introRoutine = null;
 
     /// <summary>
     /// The runner must not be null, because its TokenID is read before anything is checked.
@@ -40,7 +41,7 @@ public class IdleRunnerUnlockController : PopupController
         _gotItButton.gameObject.SetActive(false);
 
         // start intro
-        StartCoroutine(StartUnlockFlow());
+        _introRoutine = StartCoroutine(StartUnlockFlow());
 
         return base.Init();
     }
@@ -78,6 +79,12 @@ public class IdleRunnerUnlockController : PopupController
     {
         // Disabled first so that a second press or a cancel cannot start the close flow again.
         _gotItButton.interactable = false;
+
+        if (_introRoutine != null)
+        {
+            StopCoroutine(_introRoutine);
+            _introRoutine = null;
+        }
 
         StartCoroutine(StartCloseFlow());
     }
