@@ -122,9 +122,9 @@ public class IdleRunnerWindowLaneControl : MonoBehaviour
 
         coin.transform.position = destination;
 
-        // Finished coins are only deactivated.
+        // Finished coins are destroyed.
         LeanTween.move(coin, _coinEndPosition.position, timeToCollect).setOnComplete(
-            ()=> { coin.gameObject.SetActive(false); });
+            ()=> { Destroy(coin); });
     }
 
     private void HandleSpawnRunnerCoinEvent(IdleCoin.SpawnRunnerCoinEvent e)
