@@ -11,6 +11,7 @@ public class IdleTickManager : MonoBehaviour
 {
 	private IdleModeManager _idleModeManager;
 	private IEnumerator _tickCoroutine;
+	private bool _coinsPanelShown;
 	private Dictionary<string, RunnerTickCoroutine> _runnerTickCoroutines = new Dictionary<string, RunnerTickCoroutine>();
 
 	private void Init()
@@ -80,12 +81,13 @@ public class IdleTickManager : MonoBehaviour
 
 	private void HandleIdleChestResetEvent(IdleChest.ResetEvent e)
 	{
-		enabled = !_idleModeManager.IdleChest.NeedsReset;
+		enabled = _coinsPanelShown && !_idleModeManager.IdleChest.NeedsReset;
 	}
 
 	private void HandleMapHudPanelChangedEvent(MapHUD.PanelChangedEvent e)
 	{
-		enabled = e.PanelIndex == (int)MapHUD.Panel.Coins;
+		_coinsPanelShown = e.PanelIndex == (int)MapHUD.Panel.Coins;
+		enabled = _coinsPanelShown;
 	}
 
 	private void OnEnable()
@@ -126,8 +128,8 @@ public class IdleTickManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// The finalizer removes the level-up listener only when garbage collection runs, so a
-		/// stopped instance can still handle level-up events until then.
+		/// Stop removes the level-up listener; the finalizer removes it again only when garbage
+		/// collection runs, in case Stop was never called.
 		/// </summary>
 		~RunnerTickCoroutine()
 		{
@@ -185,6 +187,7 @@ public class IdleTickManager : MonoBehaviour
 			{
 				monoBehaviour.StopCoroutine(_tickCoroutine);
 			}
+			Events.Instance.RemoveListener<IdleRunner.LevelUpEvent>(HandleIdleRunnerLevelUpEvent);
 		}
 	}
 }
