@@ -504,7 +504,10 @@ public class IdleTutorial
             // The listener was added to a Button on the object itself, but it is removed with
             // GetComponentInChildren, which finds the object's own Button first when one is there.
             Button button = _clickObject.GetComponentInChildren<Button>();
-            button.onClick.RemoveListener(PassTutorial);
+            if (button != null)
+            {
+                button.onClick.RemoveListener(PassTutorial);
+            }
         }
 
         if (_lvlUpBtn != null)
