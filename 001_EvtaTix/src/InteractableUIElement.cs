@@ -319,9 +319,9 @@ public class InteractableUIElement : MonoBehaviour
                 continue;
 
             string cleanToggleName = CleanupType(toggle.name);
-            // The value sent is the inverse of isOn, and non-interactable toggles are left out of
+            // The value sent is isOn, and non-interactable toggles are left out of
             // the report.
-            MetricsMap[cleanToggleName] = !toggle.isOn;
+            MetricsMap[cleanToggleName] = toggle.isOn;
         }
 
 
