@@ -98,11 +98,10 @@ public class InventoryTab : InteractableUIElement
         SetPage();
 
         // starting point in our total count of displayable items based on what the current page is
-        int pageStart = (int)System.Math.Round((page - 1.0f) * MAX_DISPLAYABLE_PER_PANEL);
+        int pageStart = (int)System.Math.Round((page - 1.0f) * 2 * MAX_DISPLAYABLE_PER_PANEL);
 
-        // The loop stops after one panel's worth, so the bottom grid branch is never reached and
-        // stays empty.
-        for (int i = pageStart; i < System.Math.Min(pageStart + MAX_DISPLAYABLE_PER_PANEL, _totalCount); i++)
+        // The loop covers two panels' worth, filling the top grid first and then the bottom grid.
+        for (int i = pageStart; i < System.Math.Min(pageStart + 2 * MAX_DISPLAYABLE_PER_PANEL, _totalCount); i++)
         {
             string name = _displayable[i];
             string nameLookupKey = name;
