@@ -23,6 +23,8 @@ public static class InventoryUtils
                 return "Match6RandomReplacement";
             case BoosterType.MATCH4L_RANDOM_REPLACEMENT:
                 return "Match4LRandomReplacement";
+            case BoosterType.MATCH4_RANDOM_REPLACEMENT:
+                return "Match4RandomReplacement";
             case BoosterType.SINGLE_BREAKER:
                 return "SingleBreaker";
             case BoosterType.ROW_BREAKER:
@@ -60,8 +62,8 @@ public static class InventoryUtils
                 return BoosterType.MATCH6_RANDOM_REPLACEMENT;
             case "Match4LRandomReplacement":
                 return BoosterType.MATCH4L_RANDOM_REPLACEMENT;
-            // This key is accepted here, but the forward switch has no case for
-            // MATCH4_RANDOM_REPLACEMENT and falls to its default.
+            // This key is accepted here, and the forward switch maps
+            // MATCH4_RANDOM_REPLACEMENT back to it.
             case "Match4RandomReplacement":
                 return BoosterType.MATCH4_RANDOM_REPLACEMENT;
             case "SingleBreaker":
