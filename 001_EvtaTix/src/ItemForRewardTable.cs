@@ -89,7 +89,7 @@ public class ItemForRewardTable : RewardMap
             foreach (KeyValuePair<string, string> mapItem in rewards)
             {
                 GameObject itemObject = Instantiate(_itemForMapPrefab, _rewardMapContent) as GameObject;
-                itemObject.GetComponent<ItemForMap>().Init(mapItem.Key, mapItem.Value, this, DeleteMapReward, UpdateMapRewardValue);
+                itemObject.GetComponent<ItemForMap>().Init(mapItem.Key, mapItem.Value, this, DeleteMapReward, UpdateMapReward);
                 _listOfRewards.Add(mapItem.Key);
                 // Each reward already in the map is taken out of the dropdown so it cannot be
                 // added twice.
