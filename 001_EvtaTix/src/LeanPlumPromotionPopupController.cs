@@ -63,9 +63,9 @@ public class LeanPlumPromotionPopupController : PopupController
             // The payload is expected to be a flat string-to-string JSON object; only its first
             // entry is checked.
             Dictionary<string, string> json = JsonConvert.DeserializeObject<Dictionary<string, string>>(_jsonPayload);
-            if(json != null)
+            if(json != null && json.Count > 0)
             {
-                // An empty object would make First() throw; only a "deeplink" key as the first
+                // An empty object is skipped; only a "deeplink" key as the first
                 // entry acts, and its value is opened as a URL.
                 string key = json.Keys.First();
                 switch(key)
