@@ -253,7 +253,7 @@ public class LevelDiffTool : MonoBehaviour
                 finalSplit = splitName[0];
 
                 string fileName = Path.GetFileNameWithoutExtension(name);
-                newLevels.Add(fileName, LevelDataParser.ParseLevelString(File.ReadAllText(name)));
+                var parsedNewLevel = LevelDataParser.ParseLevelString(File.ReadAllText(name));
 
                 // The old file is looked up with a lower-case ".bytes" extension.
                 string filePath = _oldLevelsPath + "/" + finalSplit + ".bytes";
@@ -263,6 +263,8 @@ public class LevelDiffTool : MonoBehaviour
                 {
                     oldLevels.Add(finalSplit, LevelDataParser.ParseLevelString(File.ReadAllText(filePath)));
                 }
+
+                newLevels.Add(fileName, parsedNewLevel);
             }
         }
         catch(System.Exception e)
