@@ -73,8 +73,8 @@ public sealed class LevelSessionData
 	}
 
 	/// <summary>
-	/// Returns 0 when no GameManager exists; the multiplier is asked for index XPCap, one past the
-	/// last boundary built.
+	/// Returns 0 when no GameManager exists; otherwise the summed band widths, matching the end of
+	/// the last boundary built.
 	/// </summary>
 	public float MaxPointsForLevel
 	{
@@ -82,7 +82,10 @@ public sealed class LevelSessionData
 		{
 			if (SingletonGameObject<GameManager>.Exists)
 			{
-				return BasePointsMultiplier * SingletonGameObject<GameManager>.Instance.GameVariables.GetPuzzleStarMultiplier(XPCap);
+				float total = 0f;
+				for (int i = 0; i < XPCap; i++)
+					total += BasePointsMultiplier * SingletonGameObject<GameManager>.Instance.GameVariables.GetPuzzleStarMultiplier(i);
+				return total;
 			}
 			else
 			{
