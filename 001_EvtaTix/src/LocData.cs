@@ -92,8 +92,8 @@ public sealed class LocData : ScriptableObject
         var ret = new LocalizedString()
         {
             Key = key,
-            Context = localString.Context,
-            LocalizedValue = localString.LocalizedValue,
+            Context = localString != null ? localString.Context : null,
+            LocalizedValue = GetString(key),
             EnglishDefaultText = engLocData.GetString(key)
         };
         return ret;
