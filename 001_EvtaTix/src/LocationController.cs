@@ -210,10 +210,9 @@ public class LocationController : SingletonGameObject<LocationController>
 			if (SingletonGameObject<GameManager>.Instance.TutorialManager.CanShowPreLevelPopup) {
 				// A fresh event whose info popup has not been seen yet leaves the pre-level popup
 				// out, so the two popups do not collide.
-				if(isToC && !hasSeenToC) {
-					return;
+				if(!isToC || hasSeenToC) {
+					SingletonGameObject<LocationController>.Instance.OnPlayButtonIgnorePopup();
 				}
-				SingletonGameObject<LocationController>.Instance.OnPlayButtonIgnorePopup();
 			} else {
 				// When the tutorial blocks the pre-level popup, it is skipped once and the flag is
 				// re-armed for the next reward close.
@@ -337,10 +336,12 @@ public class LocationController : SingletonGameObject<LocationController>
 		if (msg.Obscured)
 		{
 			_playButton.gameObject.SetActive (false);
+			_playButtonToC.gameObject.SetActive (false);
 		}
 		else
 		{
-			_playButton.gameObject.SetActive (true);
+			_playButton.gameObject.SetActive (!_lastRefreshToC);
+			_playButtonToC.gameObject.SetActive (_lastRefreshToC);
 		}
 	}
 
