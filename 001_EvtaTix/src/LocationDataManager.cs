@@ -23,6 +23,8 @@ public class LocationDataManager
 
 	private IDomainEventHandler _dlcReadyHandler;
 
+	private System.Action _dlcReadyRequests;
+
 	public void UpdateLocations(PuzzleConfigResponse config)
 	{
 		Locations = config.Locations;
@@ -121,14 +123,14 @@ public class LocationDataManager
 
 	public bool IsLastPuzzle(int locationIndex, int puzzleIndex)
 	{
-		// Compares against the size of the Locations dictionary, not the ordered list.
-		return Locations.Count - 1 == locationIndex && LocationsInOrder.ElementAt(locationIndex).Puzzles.Count - 1 == puzzleIndex;
+		// Compares against the size of the ordered list, not the Locations dictionary.
+		return LocationsInOrder.Count() - 1 == locationIndex && LocationsInOrder.ElementAt(locationIndex).Puzzles.Count - 1 == puzzleIndex;
 	}
 
 	/// <summary>
 	/// All three loaders return null and deliver the asset only through the callback. One handler
-	/// field is shared, so while content is not ready only the first waiting request of any kind is
-	/// kept; later requests are dropped until the ready event fires.
+	/// field is shared; requests made while content is not ready are queued and all run when the
+	/// ready event fires.
 	/// </summary>
 	public GameObject GetLocationBG(string bundleId, System.Action<GameObject> callback = null)
 	{
@@ -137,17 +139,23 @@ public class LocationDataManager
 		{
 			GetLocationBGFromDLC(dlc, bundleId, callback);
 		}
-		else if (_dlcReadyHandler == null)
+		else
 		{
-			_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-				evt =>
-				{
-					// Unregistered first, so the handler runs once and another request can
-					// register afterwards.
-					DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-					_dlcReadyHandler = null;
-					GetLocationBGFromDLC(dlc, bundleId, callback);
-				});
+			_dlcReadyRequests += () => GetLocationBGFromDLC(dlc, bundleId, callback);
+			if (_dlcReadyHandler == null)
+			{
+				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+					evt =>
+					{
+						// Unregistered first, so the handler runs once and another request can
+						// register afterwards.
+						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
+						_dlcReadyHandler = null;
+						var requests = _dlcReadyRequests;
+						_dlcReadyRequests = null;
+						requests.Invoke();
+					});
+			}
 		}
 		return null;
 	}
@@ -159,15 +167,21 @@ public class LocationDataManager
 		{
 			GetBoardBGFromDLC(dlc, bundleId, callback);
 		}
-		else if (_dlcReadyHandler == null)
+		else
 		{
-			_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-				evt =>
-				{
-					DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-					_dlcReadyHandler = null;
-					GetBoardBGFromDLC(dlc, bundleId, callback);
-				});
+			_dlcReadyRequests += () => GetBoardBGFromDLC(dlc, bundleId, callback);
+			if (_dlcReadyHandler == null)
+			{
+				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+					evt =>
+					{
+						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
+						_dlcReadyHandler = null;
+						var requests = _dlcReadyRequests;
+						_dlcReadyRequests = null;
+						requests.Invoke();
+					});
+			}
 		}
 		return null;
 	}
@@ -179,29 +193,34 @@ public class LocationDataManager
 		{
 			GetThumbnailFromDLC(dlc, bundleId, callback);
 		}
-		else if (_dlcReadyHandler == null)
+		else
 		{
-			_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-				evt =>
-				{
-					DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-					_dlcReadyHandler = null;
-					GetThumbnailFromDLC(dlc, bundleId, callback);
-				});
+			_dlcReadyRequests += () => GetThumbnailFromDLC(dlc, bundleId, callback);
+			if (_dlcReadyHandler == null)
+			{
+				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+					evt =>
+					{
+						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
+						_dlcReadyHandler = null;
+						var requests = _dlcReadyRequests;
+						_dlcReadyRequests = null;
+						requests.Invoke();
+					});
+			}
 		}
 		return null;
 	}
 
 	/// <summary>
-	/// The callback is invoked without a null check, so calling with the default null callback
-	/// throws once the asset loads.
+	/// The callback is skipped when null, so calling with the default null callback is allowed.
 	/// </summary>
 	private void GetLocationBGFromDLC(DownloadableContentService dlc, string bundleId, System.Action<GameObject> callback)
 	{
 		CommonServiceFactory.GetService<IAssetBundleManager>().LoadAsset<GameObject>(bundleId, "locbg",
 		                                                                             	(texture) =>
 		                                                                             	{
-		                                                                             		callback.Invoke(texture);
+		                                                                             		if (callback != null) callback.Invoke(texture);
 		                                                                             	},
 		                                                                             	AssetBundleLoadStrategy.LoadAllAssets);
 	}
@@ -210,7 +229,7 @@ public class LocationDataManager
 		CommonServiceFactory.GetService<IAssetBundleManager>().LoadAsset<Sprite>(bundleId, "boardbg",
 		                                                                         	(texture) =>
 		                                                                         	{
-		                                                                         		callback.Invoke(texture);
+		                                                                         		if (callback != null) callback.Invoke(texture);
 		                                                                         	},
 		                                                                         	AssetBundleLoadStrategy.LoadAllAssets);
 	}
@@ -219,7 +238,7 @@ public class LocationDataManager
 		CommonServiceFactory.GetService<IAssetBundleManager>().LoadAsset<Sprite>(bundleId, "thumbnail",
 		                                                                         	(texture) =>
 		                                                                         	{
-		                                                                         		callback.Invoke(texture);
+		                                                                         		if (callback != null) callback.Invoke(texture);
 		                                                                         	},
 		                                                                         	AssetBundleLoadStrategy.LoadAllAssets);
 	}
