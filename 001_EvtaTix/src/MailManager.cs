@@ -79,7 +79,7 @@ public class MailManager
     public void GetMail()
     {
         // Guards against overlapping fetches; the flag is cleared only once population finishes or
-        // stops early, and a failed fetch leaves it set.
+        // stops early, or when a fetch fails.
         if (_isFetchingMail)
         {
             return;
@@ -171,12 +171,10 @@ public class MailManager
             }
 
             // For example, with 48 Facebook mails held, only 2 new requests are sent before
-            // stopping; whatever was collected so far is dropped on this return.
+            // stopping; whatever was collected so far is still sent below.
             if (numFbMail + count >= MAX_MAIL)
             {
-                Events.Instance.Raise(new MailEvent { EventType = MailEvent.Type.Populated });
-                _isFetchingMail = false;
-                return;
+                break;
             }
 
             string templateID = ((FacebookPayload)request["payload"]).TemplateId;
@@ -207,12 +205,14 @@ public class MailManager
         SingletonGameObject<PlayerTransactionManager>.Instance.SendFacebookMails(cloudMails,
             (TransactionResult result) =>
             {
-                // On failure the fetch flag stays set and Populated is not raised.
+                // On failure the fetch flag is cleared and Populated is still raised.
                 if (!result.Successful)
                 {
                     string outcome = "Error sending fb requests. " + result.StatusCode + " - " + result.Data;
                     DebugLog.LogError(outcome);
                     Events.Instance.Raise(new TransactionErrorEvent(outcome));
+                    Events.Instance.Raise(new MailEvent { EventType = MailEvent.Type.Populated });
+                    _isFetchingMail = false;
                     return;
                 }
 
@@ -310,6 +310,7 @@ public class MailManager
             string outcome = "Error fetching mail: " + result.StatusCode + " - " + result.Data;
             DebugLog.LogError(outcome);
             Events.Instance.Raise(new TransactionErrorEvent(outcome));
+            _isFetchingMail = false;
             return;
         }
 
