@@ -143,7 +143,7 @@ public class Make5Boosters4 : MonoBehaviour
             {
                 //Get the name of the level for comparison later
                 string[] splitedPath = s.Split('/');
-                string lvlName = splitedPath[splitedPath.Length - 1];
+                string lvlName = Path.GetFileName(s);
                 //Remove the Levels, or individual difficulity settings
                 if (lvlName.Contains("_"))
                 {
