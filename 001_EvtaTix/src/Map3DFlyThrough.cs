@@ -52,6 +52,8 @@ public class Map3DFlyThrough : SequenceItem {
                 MoveProgressMarker = _moveProgressMarker,
                 callback = OnFlyThroughComplete
             });
+        } else {
+            OnFlyThroughComplete();
         }
     }
 
