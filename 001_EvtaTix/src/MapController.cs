@@ -554,7 +554,7 @@ public class MapController : SingletonGameObject<MapController>
         if(difficulty == 1)
         {
             // Set the next marker to move to as the highest completed marker, not the highest incomplete
-            _nextMarkerId = nextMarker.MarkerId; //Marker Id to Move to
+            _nextMarkerId = nextMarker != null ? nextMarker.MarkerId : lastPlayedLevelMarkerId; //Marker Id to Move to
 
             // Raised only on a first completion, so listeners can react to the finished marker
             // before the camera transition starts.
