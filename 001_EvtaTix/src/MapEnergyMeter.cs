@@ -311,8 +311,11 @@ public class MapEnergyMeter : MonoBehaviour
 		// finished transferring energy
 		yield return new WaitForSeconds(EvtaTix.Constants.Constants.MarkerPostEnergyTransitionDelay);
 
-		// The animator is assumed assigned here, although the transfer methods check it for null.
-		_animator.enabled = false;
+		// The animator may be unassigned here, as in the transfer methods.
+		if (_animator != null)
+		{
+			_animator.enabled = false;
+		}
 		Events.Instance.Raise(new LevelMarkerAnimationCompleteEvent());
 		SingletonGameObject<UIManager>.Instance.UnBlockAllInput(UIManager.BlockInputType.LevelMarker);
 		_energyBarAnimating = null;
