@@ -121,7 +121,7 @@ public class ModifyForTopAndBottom : MonoBehaviour
         }
 
         // ignore levels with changes already made
-        if(_regionLevelFileNames[_currentLevelIndex].Contains("_"))
+        if(Path.GetFileName(_regionLevelFileNames[_currentLevelIndex]).Contains("_"))
         {
             MoveToNextLevel();
             return;
