@@ -28,6 +28,13 @@ public class NetworkCommunicationIndicatorController : MonoBehaviour
 		UpdateVisuals();
 	}
 
+	void OnDestroy()
+	{
+		// Unbind from network events so no handler runs on a destroyed indicator.
+		NetworkService.NetworkRequestStarted -= HandleRequestStarted;
+		NetworkService.NetworkRequestFinished -= HandleRequestFinished;
+	}
+
 	void HandleRequestStarted(NetworkRequestStartedEventArgs networkRequestStarted)
 	{
 		_activeRequestIds.Add(networkRequestStarted.Request.Id);
