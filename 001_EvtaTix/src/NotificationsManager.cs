@@ -253,6 +253,10 @@ public class NotificationsManager : SingletonGameObject<NotificationsManager>
         // AbsolutePath starts with "/", so index 0 is empty; for example "/region/3/7" yields
         // world 3 and region 7.
         string[] parameters = link.AbsolutePath.Split('/');
+        if (parameters.Length < 3)
+        {
+            return;
+        }
 
         // Segments are compared against lowercase enum names, so links have to use lowercase.
         if (parameters[1] == Enum.GetName(typeof(Destination),Destination.Popup).ToLower())
@@ -268,9 +272,12 @@ public class NotificationsManager : SingletonGameObject<NotificationsManager>
         }
         else if (parameters[1] == Enum.GetName(typeof(Destination), Destination.Social).ToLower())
         {
-            // Only the first letter is uppercased before Enum.Parse, so the tab name must
-            // otherwise match its case, or Parse throws.
-            var tab = (SocialPanelController.SocialPanelTabs)Enum.Parse(typeof(SocialPanelController.SocialPanelTabs), FirstLetterToUpper(parameters[2]));
+            // Tab names are matched without regard to case; an unknown tab is ignored.
+            SocialPanelController.SocialPanelTabs tab;
+            if (!Enum.TryParse(FirstLetterToUpper(parameters[2]), true, out tab))
+            {
+                return;
+            }
             GameManager.Instance.Commands.AddCommand(new OpenSocialPanelFromDeepLinkCommand(tab, 1));
         }
         else if (parameters[1] == Enum.GetName(typeof(Destination), Destination.Region).ToLower())
@@ -280,6 +287,11 @@ public class NotificationsManager : SingletonGameObject<NotificationsManager>
             // A segment that fails to parse leaves 0, so 0 doubles as the rejection value for both
             // ids.
             if (worldId == 0)
+            {
+                return;
+            }
+
+            if (parameters.Length < 4)
             {
                 return;
             }
