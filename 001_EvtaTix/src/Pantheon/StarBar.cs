@@ -210,10 +210,10 @@ namespace Pantheon
 			}
 			else
 			{
-				LevelSessionData.Boundary boundary = SessionData.CalcBoundaryForPoints(SessionData.CurrentXP);
+				LevelSessionData.Boundary boundary = SessionData.CalcBoundaryForPoints(SessionData.CurrentPoints);
 				if (_progressBar != null)
 				{
-					_progressBar.fillAmount = SessionData.CalculateNormalizedPointValue(SessionData.CurrentXP, (int)boundary.End, (int)boundary.Start);
+					_progressBar.fillAmount = SessionData.CalculateNormalizedPointValue(SessionData.CurrentPoints, (int)boundary.End, (int)boundary.Start);
 				}
 				_levelText.text = (SessionData.CurrentXP + _tocBonusStars).ToString();
 			}
