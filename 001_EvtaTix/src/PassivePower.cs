@@ -34,6 +34,9 @@ public class PassivePower : SingletonGameObject<PassivePower> {
     /// </summary>
     public void Setup (PassivePowerData data, bool first = true) {
         _theData = data;
+        if (first) {
+            _theData.TimeStamp = DateTime.Now;
+        }
         var saveData = new Dictionary<string, object>();
         // The saved "Type" is always 3, whatever data.Type holds; GatherPowerData reads this key
         // back as the power type.
@@ -43,19 +46,14 @@ public class PassivePower : SingletonGameObject<PassivePower> {
         saveData.Add("ExtraMoves", _theData.ExtraMoves);
         saveData.Add("FreeBooster", (int)_theData.FreeBooster);
 
-        // The profile is written before the timestamp is refreshed below, so the saved TimeStamp
-        // is the one passed in, not DateTime.Now.
+        // The profile is written after the timestamp is refreshed above, so the saved TimeStamp
+        // matches the one in use.
         CharacterManager.Instance.UserPassivePowerData = JsonConvert.SerializeObject(saveData);
 
         if (PassivePowerUI.Exists) {
-            PassivePowerUI.Instance.Setup(_theData.TimeInMinutes);
+            PassivePowerUI.Instance.Setup(_theData.TimeInMinutes, first);
         }
 
-        // Runs after the UI setup, so PassivePowerUI reads the timestamp only if it starts with
-        // first set to false.
-        if (first) {
-            _theData.TimeStamp = DateTime.Now;
-        }
         _isSetup = true;
     }
 
@@ -92,14 +90,13 @@ public class PassivePower : SingletonGameObject<PassivePower> {
 
     private bool CheckTimer () {
         bool result = false;
-        // Only the Seconds and Minutes parts of the span are used; hours and days are dropped, so
-        // 1 h 2 min elapsed counts as 2 min.
+        // The whole elapsed span is used, including hours and days.
         var elasped = DateTime.Now - _theData.TimeStamp;
         int totalSeconds = _theData.TimeInMinutes * 60;
-        int timeLeft = totalSeconds - (elasped.Seconds + (elasped.Minutes * 60));
-        // Active only while under a minute is left, e.g. 5 minutes with 4 min 30 s elapsed gives
+        double timeLeft = totalSeconds - elasped.TotalSeconds;
+        // Active while any time is left, e.g. 5 minutes with 4 min 30 s elapsed gives
         // 300 - 270 = 30, true.
-        if (timeLeft > 0 && timeLeft < 60) {
+        if (timeLeft > 0) {
             result = true;
         }
         return result;
@@ -113,25 +110,26 @@ public class PassivePower : SingletonGameObject<PassivePower> {
             if (loadData != null) {
                 if (loadData.ContainsKey("TimeStamp") && (DateTime)loadData["TimeStamp"] != DateTime.MinValue) {
                     _theData.TimeStamp = (DateTime)loadData["TimeStamp"];
-                    // CheckTimer runs with the loaded timestamp but the TimeInMinutes already in
-                    // _theData, which is still 0 from Awake when called from Start.
+                    // CheckTimer runs with the loaded timestamp and the loaded TimeInMinutes.
+                    if (loadData.ContainsKey("TimeInMinutes")) {
+                        _theData.TimeInMinutes = Convert.ToInt32(loadData["TimeInMinutes"]);
+                    }
                     if (loadData.ContainsKey("TimeInMinutes") && CheckTimer()) {
-                        _theData.TimeInMinutes = (int)loadData["TimeInMinutes"];
                         _theData.ExtraMoves = 0;
                         _theData.FreeBooster = BoosterType.INVALID;
                         _theData.Type = PassivePowerType.None;
                         if (loadData.ContainsKey("ExtraMoves")) {
-                            _theData.ExtraMoves = (int)loadData["ExtraMoves"];
+                            _theData.ExtraMoves = Convert.ToInt32(loadData["ExtraMoves"]);
                         }
                         if (loadData.ContainsKey("FreeBooster")) {
-                            _theData.FreeBooster = (BoosterType)(int)loadData["FreeBooster"];
+                            _theData.FreeBooster = (BoosterType)Convert.ToInt32(loadData["FreeBooster"]);
                         }
                         if (loadData.ContainsKey("Type")) {
-                            _theData.Type = (PassivePowerType) (int) loadData["Type"];
+                            _theData.Type = (PassivePowerType) Convert.ToInt32(loadData["Type"]);
                         }
-                        // Setup with first true restamps the start time to now, restarting the
+                        // Setup with first false keeps the loaded start time, continuing the
                         // countdown on load.
-                        Setup(new PassivePowerData(_theData), true);
+                        Setup(new PassivePowerData(_theData), false);
                     }
                 }
             }
