@@ -69,12 +69,11 @@ public class PassivePowerUI : SingletonGameObject<PassivePowerUI> {
     private void UpdateTimer () {
         var elapsed = DateTime.Now - _startTime;
         int totalSeconds = _totalMinutes * 60;
-        // Only the Seconds part of elapsed is used, so it wraps every minute.
-        int timeLeft = totalSeconds - elapsed.Seconds;
+        // The whole elapsed time in seconds is used.
+        int timeLeft = totalSeconds - (int)elapsed.TotalSeconds;
         float unit = (float)timeLeft / (float)totalSeconds;
-        // Outside 1 to 59 seconds left the timer ends, e.g. 2 minutes gives 120 left at once and
-        // ends immediately.
-        if (timeLeft > 0 && timeLeft < 60) {
+        // Once no seconds are left the timer ends.
+        if (timeLeft > 0) {
             TimerText.text = string.Format("{0:00}:{1:00}", timeLeft/60, timeLeft % 60);
             FillImage.fillAmount = unit;
         }
