@@ -66,18 +66,19 @@ public class PlaySlateCinematic : SequenceItem {
 	}
 
 	private void FadeIn() {
-	    // When skipping, the fade in is not started, so CinematicEnded is never reached through
-	    // this path.
+	    // When skipping, the fade in is not started and CinematicEnded is called directly.
 	    if (!_skipping) {
 	        SingletonGameObject<UIManager>.Instance.BlockAllInput(UIManager.BlockInputType.Cinematic);
 		    SingletonGameObject<ScreenFader>.Instance.FadeInToTransparent(CinematicEnded, _fadeInToTransparentDuration);
+	    } else {
+		    CinematicEnded();
 	    }
 	}
 
 	private void CinematicEnded() {
         // Releases the block taken in FadeIn; when this flag is set, CinematicEnded is only
         // reached via FadeIn.
-        if (_fadeInToTransparentAfterEnding) {
+        if (_fadeInToTransparentAfterEnding && !_skipping) {
 	        SingletonGameObject<UIManager>.Instance.UnBlockAllInput(UIManager.BlockInputType.Cinematic);
 	    }
 
