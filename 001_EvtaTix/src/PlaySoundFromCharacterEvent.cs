@@ -12,6 +12,11 @@ public class PlaySoundFromCharacterEvent : MonoBehaviour {
     {
         Events.Instance.AddListener<CharacterAnimationEvent>(OnCharacterEvent);
     }
+
+    void OnDestroy()
+    {
+        Events.Instance.RemoveListener<CharacterAnimationEvent>(OnCharacterEvent);
+    }
     
     void OnCharacterEvent(CharacterAnimationEvent ev)
     {
