@@ -376,7 +376,7 @@ public class PoolingManager : SingletonGameObject<PoolingManager>
 
     /// <summary>
     /// Destroys the first idle particle in dictionary order. If none are idle, it falls back to
-    /// element 0 of the last key visited, stopping before the final key.
+    /// element 0 of the last key visited whose list holds an item.
     /// </summary>
     private void DestroyNextAvailableParticle()
     {
@@ -403,9 +403,12 @@ public class PoolingManager : SingletonGameObject<PoolingManager>
                 break;
             }
 
-            // Recorded only after a key has been searched without success, so on fallback it names
-            // the key visited just before the last one.
-            destroyedKey = entry;
+            // Recorded only after a key has been searched without success and its list still holds
+            // an item, so on fallback it names the last such key visited.
+            if (_pooledParticles[entry].Count > 0)
+            {
+                destroyedKey = entry;
+            }
         }
 
         if (!didDestroy)
