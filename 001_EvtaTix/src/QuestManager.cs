@@ -367,10 +367,11 @@ public class QuestManager
             }
         }
 
-        // All items are already held, so the player is sent to the quest's dependency marker.
+        // All items are already held, so the player is sent to the quest's dependency marker,
+        // or to the region's starting marker when the quest has no dependency.
         if (firstIncompleteRequiredItemName == null)
         {
-            return questData.DependsOnMarkerId;
+            return questData.DependsOnMarkerId > 0 ? questData.DependsOnMarkerId : questData.RegionData.StartingMarker.MarkerId;
         }
 
         int markerIdToGoTo = 0;
