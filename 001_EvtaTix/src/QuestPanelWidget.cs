@@ -55,8 +55,13 @@ public class QuestPanelWidget : WidgetController
 		int reverseOrder = rhv.TargetRegionId.CompareTo(lhv.TargetRegionId);
 		if (reverseOrder != 0)
 			return reverseOrder;
-		if (!string.IsNullOrEmpty(_forcedTopQuest) && rhv.QuestId.Equals(_forcedTopQuest))
-			return 1;
+		if (!string.IsNullOrEmpty(_forcedTopQuest))
+		{
+			bool lhvForced = lhv.QuestId.Equals(_forcedTopQuest);
+			bool rhvForced = rhv.QuestId.Equals(_forcedTopQuest);
+			if (lhvForced != rhvForced)
+				return rhvForced ? 1 : -1;
+		}
 		return rhv.QuestType.CompareTo(lhv.QuestType);
 	}
 
