@@ -48,7 +48,9 @@ public class RegionLevelQuestData : RegionQuestData
             expiration = ExpirationTime.ToString("o"),
             difficulty = Difficulty,
             regionId = RegionId.ToString(),
-            rewardBundleId = RewardBundleId
+            rewardBundleId = RewardBundleId,
+            questIcon = QuestIcon,
+            dependsOnMarkerId = DependsOnMarkerId
         };
 
         var schema = new Dictionary<string, RegionQuestData.JsonSchema>()
