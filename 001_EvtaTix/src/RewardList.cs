@@ -63,7 +63,7 @@ public class RewardList : MonoBehaviour
         // the key exactly.
         string newReward = _addRewardDropdown.captionText.text;
 
-        if(newReward != "Add Reward")
+        if(newReward != "Add Reward" && _addRewardDropdown.options.Count > 0)
         {
             BundleDescriptor parentDescriptor = new BundleDescriptor();
 
