@@ -171,8 +171,8 @@ public class RewardMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Splits a stored value written as "a:b" into two ints. Only the segments before the last one
-    /// are parsed. For example, "3:7" gives [3, 0] and "5" gives [0, 0].
+    /// Splits a stored value written as "a:b" into two ints. Segments beyond the second are
+    /// ignored. For example, "3:7" gives [3, 7] and "5" gives [5, 0].
     /// </summary>
     public virtual int[] ReturnRewardValue(string rewardToReturn)
     {
@@ -184,13 +184,11 @@ public class RewardMap : MonoBehaviour
 
         int[] rewardVal = new int[2];
 
-        // The loop bound is Length - 1, so the final segment is never read. A value with three or
-        // more segments would write past the two-element array.
-        for (int i = 0; i < splitString.Length - 1; i++)
+        // Every segment is read, up to the size of the two-element array.
+        for (int i = 0; i < splitString.Length && i < rewardVal.Length; i++)
         {
-            // Split removes the separators, so no segment can ever equal ":" and this check is
-            // always true.
-            if (splitString[i] != ":")
+            // Empty segments, such as the string.Empty new entries start with, stay at zero.
+            if (splitString[i] != string.Empty)
                 rewardVal[i] = int.Parse(splitString[i]);
         }
 
@@ -270,8 +268,8 @@ public class RewardMap : MonoBehaviour
     //this function destroys the information in the list when we turn the reward off
     public virtual void NullifySelf()
     {
-        // GetChild(0) throws when the content node is empty.
-        if (_rewardMapContent.transform.GetChild(0))
+        // The children are only walked when the content node has any.
+        if (_rewardMapContent.transform.childCount > 0)
         {
             foreach (Transform child in _rewardMapContent.transform)
             {
