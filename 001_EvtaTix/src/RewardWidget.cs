@@ -190,7 +190,7 @@ public class RewardWidget : MonoBehaviour
             }
         }
 
-        SetStyle(style, description, title, icon);
+        SetStyle(style, title, description, icon);
         SetProgress(amount, item, barDelay);
         PlayAnimation("In");
 
