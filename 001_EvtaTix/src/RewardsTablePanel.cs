@@ -71,6 +71,10 @@ public class RewardsTablePanel : MonoBehaviour
                 }
             }
         }
+        else
+        {
+            DisableItems(parentGameObject);
+        }
         return num;
     }
 
