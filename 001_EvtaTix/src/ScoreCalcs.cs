@@ -166,8 +166,7 @@ public static class ScoreCalcs
             float totalPoints = (pointsData.PointValue) + (amountOfGems * gemData.PointValue * (pointsData.GemClearMultiplier));//Apply data
             dic.Add(booster, Mathf.CeilToInt(totalPoints));
 
-            // With no piece given, this returns at once, so specials in the affected list earn
-            // nothing extra here.
+            // With no piece given, only the specials in the affected list are scored here.
             AddMatchScoreRecursively(null, dic, setCheckedAlready, affectedPieces);
 
             return dic;
@@ -311,7 +310,7 @@ public static class ScoreCalcs
     {
         // A piece already in the dictionary is skipped, which stops cycles between specials that
         // hit each other.
-        if (piece == null || dic.ContainsKey(piece)) return;
+        if ((piece == null && affectedPieces == null) || (piece != null && dic.ContainsKey(piece))) return;
 
         // A list passed in is changed in place by the removals below.
         var otherPieces = affectedPieces ?? GetAffectedPieces(piece as BonusPiece);
