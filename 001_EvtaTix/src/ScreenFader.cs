@@ -116,13 +116,14 @@ public class ScreenFader : SingletonGameObject<ScreenFader>
 	private IEnumerator Fade(bool fadeIn, bool thisFade, Action endFunc = null, float duration = 0.75f)
 	{
 		float alpha = 0f;
+		SubScreenFader subFader = _currentSubFader;
 		if (thisFade)
 		{
 			alpha = FadeImage.color.a;
 		}
-		else if (!thisFade && _currentSubFader != null)
+		else if (!thisFade && subFader != null)
 		{
-			alpha = _currentSubFader.FadeImage.color.a;
+			alpha = subFader.FadeImage.color.a;
 		}
 		else
 		{
@@ -148,9 +149,9 @@ public class ScreenFader : SingletonGameObject<ScreenFader>
 				{
 					UpdateImage(new Color(FadeImage.color.r, FadeImage.color.g, FadeImage.color.b, alpha));
 				}
-				else if (!thisFade && _currentSubFader != null)
+				else if (!thisFade && subFader != null)
 				{
-					_currentSubFader.UpdateImage(alpha);
+					subFader.UpdateImage(alpha);
 				}
 			}
 			if (thisFade)
@@ -172,9 +173,9 @@ public class ScreenFader : SingletonGameObject<ScreenFader>
 				{
 					UpdateImage(new Color(FadeImage.color.r, FadeImage.color.g, FadeImage.color.b, alpha));
 				}
-				else if (!thisFade && _currentSubFader != null)
+				else if (!thisFade && subFader != null)
 				{
-					_currentSubFader.UpdateImage(alpha);
+					subFader.UpdateImage(alpha);
 				}
 			}
 			if (thisFade)
@@ -189,9 +190,9 @@ public class ScreenFader : SingletonGameObject<ScreenFader>
 			_fadingState = FadingState.NotFading;
 			_fadeCoroutine = null;
 		}
-		else if (!thisFade && _currentSubFader != null)
+		else if (!thisFade && subFader != null)
 		{
-			_currentSubFader.IsFading = false;
+			subFader.IsFading = false;
 		}
 		if (endFunc != null)
 		{
