@@ -109,7 +109,7 @@ public class SocialManager : SingletonGameObject<SocialManager>
         var achievementKey = string.Empty;
         // Quests with no entry in GooglePlayAchievementKeys are ignored; a reported achievement is
         // always marked fully complete (100).
-        if (GooglePlayAchievementKeys.TryGetValue(questId, out achievementKey))
+        if (GooglePlayAchievementKeys != null && GooglePlayAchievementKeys.TryGetValue(questId, out achievementKey))
         {
             Social.ReportProgress(achievementKey, 100.0f, (bool success) =>
             {
@@ -672,6 +672,12 @@ public class SocialManager : SingletonGameObject<SocialManager>
     {
         var pictureRequest = new HTTPRequest(new Uri(url), (request, response) =>
         {
+            // A failed download has no response; it is logged and no texture is handed on.
+            if (response == null)
+            {
+                DebugLog.LogError("Error loading picture: " + url);
+                return;
+            }
             callback(response.DataAsTexture2D);
         });
         pictureRequest.Send();
