@@ -355,10 +355,12 @@ public class StartupManager : MonoBehaviour
             {
                 DebugLog.LogError("Error unpacking languages asset bundle");
             }
-
-            // A missing "Languages" object is logged but not handled; the following GetComponent
-            // call then throws.
-            LocalizationManager.AddSource(languages.GetComponent<LanguageSource>());
+            else
+            {
+                // A missing "Languages" object is logged and no source is added; startup goes on
+                // with the languages already available.
+                LocalizationManager.AddSource(languages.GetComponent<LanguageSource>());
+            }
             assetBundle.Unload(false);
 
             _phaseCompletionTracker.MarkConditionComplete(StartupPhase.Languages);
