@@ -11,6 +11,7 @@ public class StoreDebugUI : MonoBehaviour
     //UI Layout
     bool waitingForResult;
     Vector2 scrollPosition = Vector2.zero;
+    Vector2 storeScrollPosition = Vector2.zero;
     int margin = 40;
     float buttonHeight = 50.0f;
     Texture2D texture = new Texture2D(1, 1);
@@ -82,14 +83,14 @@ public class StoreDebugUI : MonoBehaviour
             bundleInfos.Add(currItem);
         }
 
-        // Both lists use the same label position, scroll area and scrollPosition, so they draw
-        // over each other and scroll together.
-        GUI.Label(new Rect(margin, 0, Screen.width, margin), "User Inventory:");
+        // The bundle list sits in the lower half of the screen and has its own scroll position,
+        // so it does not overlap the inventory list.
+        GUI.Label(new Rect(margin, Screen.height / 2f, Screen.width, margin), "Store Bundles:");
 
         float innerScrollHeight = buttonHeight * (bundleInfos.Count + 1); //add 1 for padding
-        Rect scrollableArea = new Rect(margin, margin, Screen.width - margin, Screen.height / 2f - margin);
+        Rect scrollableArea = new Rect(margin, Screen.height / 2f + margin, Screen.width - margin, Screen.height / 2f - margin);
         Rect scrollableViewport = new Rect(0, 0, scrollableArea.width - margin, innerScrollHeight);
-        scrollPosition = GUI.BeginScrollView(scrollableArea, scrollPosition, scrollableViewport);
+        storeScrollPosition = GUI.BeginScrollView(scrollableArea, storeScrollPosition, scrollableViewport);
 
         Rect buttonRect = new Rect(0, 0, scrollableViewport.width, buttonHeight - 1); //add padding
         foreach (BundleInfo iitem in bundleInfos)
