@@ -149,14 +149,14 @@ public class TempleOfChampionsDataManager
         {
             GetLocationBGFromDLC(dlc, "locationtoc", callback);
         }
-        else if (_dlcReadyHandler == null)
+        else
         {
-            _dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(evt =>
+            IDomainEventHandler handler = null;
+            handler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(evt =>
             {
                 // Unregisters itself first so the handler fires only once and a later call can
                 // register again.
-                DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-                _dlcReadyHandler = null;
+                DomainEvents.UnregisterDomainEventHandler(handler);
 
                 GetLocationBGFromDLC(dlc, "locationtoc", callback);
             });
@@ -173,12 +173,12 @@ public class TempleOfChampionsDataManager
         {
             GetBoardBGFromDLC(dlc, "locationtoc", callback);
         }
-        else if (_dlcReadyHandler == null)
+        else
         {
-            _dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(evt =>
+            IDomainEventHandler handler = null;
+            handler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(evt =>
             {
-                DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-                _dlcReadyHandler = null;
+                DomainEvents.UnregisterDomainEventHandler(handler);
 
                 GetBoardBGFromDLC(dlc, "locationtoc", callback);
             });
