@@ -22,6 +22,8 @@ public sealed class Tooltip : MonoBehaviour
                 _otherTooltipsInternal.Remove(this);
             }
 
+            _otherTooltipsInternal.RemoveAll((x) => x == null);
+
             return _otherTooltipsInternal;
         }
     }
