@@ -64,11 +64,11 @@ public class ItemEntry : ContentItemEntry, IComparable
 
         // Ordering: hard currency first, then buildable pieces, then everything else; ties return
         // 0, so List.Sort may reorder equal items.
-        if (IsHardCurrency)
+        if (IsHardCurrency && !e.IsHardCurrency)
         {
             return -1;
         }
-        else if (e.IsHardCurrency)
+        else if (e.IsHardCurrency && !IsHardCurrency)
         {
             return 1;
         }
