@@ -1788,6 +1788,11 @@ public class VFXManager : SingletonGameObject<VFXManager>
 
     private void ShakeIt()
     {
+        if (_currentShaker != null)
+        {
+            CancelInvoke("FinishShake");
+            FinishShake();
+        }
         _currentShaker = CameraShaker.Instance.StartShake(_cameraShakeParams.magnitude, _cameraShakeParams.roughness, _cameraShakeParams.fadeIn);
         _currentShaker.DeleteOnInactive = true;
         Invoke("FinishShake", _cameraShakeParams.duration);
@@ -1795,8 +1800,8 @@ public class VFXManager : SingletonGameObject<VFXManager>
 
     private void FinishShake()
     {
-        // FinishShake expects _currentShaker to be set by ShakeIt. Overlapping shakes replace the
-        // reference before the earlier fade-out runs.
+        // FinishShake expects _currentShaker to be set by ShakeIt. A new shake fades out the
+        // earlier one before it replaces the reference.
         _currentShaker.StartFadeOut(_cameraShakeParams.fadeOut);
         _currentShaker = null;
         SingletonGameObject<BoardCamera>.Instance.CorrectShake(_cameraShakeParams.fadeOut);
