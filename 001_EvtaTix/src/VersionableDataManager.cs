@@ -260,13 +260,13 @@ public abstract class VersionableDataManager<DataType> where DataType : IVersion
         if (!result.Successful)
         {
 
-            // A 403 on an experiment file retries the plain file name. The retry carries the same
-            // id, so another 403 retries again without end while a suffix is set for that id.
+            // A 403 on an experiment file retries the plain file name once; a failed retry is
+            // reported as an error.
             if (result.StatusCode == 403 && _experimentSuffixById.ContainsKey(requestedId))
             {
                 // if this was an experiment and missing a suffix we try again without it
                 string fileName = GetDataFilename(requestedId);
-                SingletonGameObject<GameDataTransactionManager>.Instance.FetchRemoteFile(fileName, FileExtension, (transactionResult) => OnDataLoaded(requestedId, requestedVersion, transactionResult));
+                SingletonGameObject<GameDataTransactionManager>.Instance.FetchRemoteFile(fileName, FileExtension, (transactionResult) => OnPlainDataLoaded(requestedId, requestedVersion, transactionResult));
             }
             else
             {
@@ -283,6 +283,19 @@ public abstract class VersionableDataManager<DataType> where DataType : IVersion
         
         OnDataLoaded(requestedId, result.Data, requestedVersion, true);
         CheckAllDataLoaded();
+    }
+
+    //Async callback for the plain file requested after an experiment file was refused
+    private void OnPlainDataLoaded(int requestedId, string requestedVersion, TransactionResult result)
+    {
+        if (!result.Successful)
+        {
+            DebugLog.LogError("Error fetching versionable data: " + requestedId + " " + result.StatusCode + " " + result.Data);
+            Events.Instance.Raise(new TransactionErrorEvent("VersionableDataManager OnDataLoaded"));
+            return;
+        }
+
+        OnDataLoaded(requestedId, requestedVersion, result);
     }
 
     private void OnDataLoaded(int dataId, string jsonInput, string requestedDataVersion, bool saveToCache)
