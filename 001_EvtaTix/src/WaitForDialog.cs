@@ -66,6 +66,7 @@ public class WaitForDialog : DirectorActionClip
 
         Events.Instance.RemoveListener<SequenceEvent>(OnSequenceEvent);
         _initialized = false;
+        _loop = true;
     }
 
     private void OnSequenceEvent(SequenceEvent msg)
