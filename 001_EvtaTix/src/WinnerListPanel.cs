@@ -87,6 +87,10 @@ public class WinnerListPanel : MonoBehaviour
 
 		SingletonGameObject<SocialManager>.Instance.LoadPictureAPI(pictureUrl, (Texture2D texture) =>
 		{
+            if (comp == null || !_eventWinnerList.Contains(comp))
+            {
+                return;
+            }
             // The sprite covers the whole texture, with its pivot at the centre.
             Sprite ProfileSprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             comp.Init(winnerInfo.facebookName, ProfileSprite);
