@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using UnityEngine;
 using TorneVik.Common;
@@ -118,6 +119,7 @@ namespace TorneVik.Client.Services
                     _isMainThreadWorkPending = false;
                 }
                 
+                ExceptionDispatchInfo failure = null;
                 foreach (var job in items)
                 {
                     try
@@ -129,11 +131,15 @@ namespace TorneVik.Client.Services
                     catch (Exception ex)
                     {
                         Debug.LogError("Exception executing work on main thread: " + ex);
-                        // Rethrowing ends this batch. Actions after the failing one were already
-                        // taken out of the shared queue and are not run.
-                        throw;
+                        // The first failure is rethrown once the whole batch has run, because the
+                        // later actions were already taken out of the shared queue.
+                        if (failure == null)
+                        {
+                            failure = ExceptionDispatchInfo.Capture(ex);
+                        }
                     }
                 }
+                failure?.Throw();
             }
         }
 
