@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
+using System.Linq;
 using TorneVik.Common;
 
 namespace TorneVik.Client.Services
@@ -111,7 +112,8 @@ namespace TorneVik.Client.Services
 						}
 
 						// This is a shortcut - let the whole batch fail rather than doing them one by one
-						error = new Error(Errors.General.SerializationError.ErrorCode, ex.Message, System.Net.HttpStatusCode.BadRequest, ex.StackTrace);
+						if (vanillaResponse?.Error == null)
+							error = new Error(Errors.General.SerializationError.ErrorCode, ex.Message, System.Net.HttpStatusCode.BadRequest, ex.StackTrace);
 					}
 
 				}, () =>
@@ -121,7 +123,7 @@ namespace TorneVik.Client.Services
 						var request = Requests[i];
 						// Replies are matched by position: Data[i] belongs to Requests[i]. A
 						// missing response gives a null payload with length 0.
-						var result = response?.Data?[i];
+						var result = response?.Data?.ElementAtOrDefault(i);
 						request.NetworkRequestFinished(httpResponseCode, timedOut, sentLength, result, result?.Length ?? 0, error);
 					}
 
