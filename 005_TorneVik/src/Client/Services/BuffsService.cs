@@ -98,7 +98,8 @@ namespace TorneVik.Client.Services
 
             Logger.Trace("BuffsService updating manifest...");
             var retryPeriod = .25f;
-            while (!IsBuffManifestLoaded)
+            var isUpdated = false;
+            while (!isUpdated)
             {
                 var isRequesting = true;
                 NetworkService.QueueNetworkRequest(CommonServiceFactory.GetService<NetworkRequestFactory>().GetBuffsManifest(_manifest?.Version, response =>
@@ -112,6 +113,7 @@ namespace TorneVik.Client.Services
                         _manifest = response.Data;
                         LocalStorage.SaveObjectAsync(CachedBuffsManifestFilename, _manifest);
                     }
+                    isUpdated = response != null && IsBuffManifestLoaded;
                     isRequesting = false;
                 }));
 
@@ -119,7 +121,7 @@ namespace TorneVik.Client.Services
                 // a time.
                 yield return new WaitWhile(() => isRequesting);
 
-                if (!IsBuffManifestLoaded)
+                if (!isUpdated)
                 {
                     yield return new WaitForSeconds(retryPeriod);
                     // Backoff doubles from 0.25 s, giving 0.25, 0.5, 1, 2, 4, 8, then a 10 s cap.
@@ -148,9 +150,9 @@ namespace TorneVik.Client.Services
                 // Must run before the list is replaced, since it diffs the new buffs against the
                 // previous contents by Type rather than Id.
                 RaiseBuffActivationEvents(response?.Data);
+                _activeUserBuffs.Clear();
                 if (response?.Data?.Count > 0)
                 {
-                    _activeUserBuffs.Clear();
                     _activeUserBuffs.AddRange(response.Data);
                 }
                 AreUserBuffsLoaded = true;
