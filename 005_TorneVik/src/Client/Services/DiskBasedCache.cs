@@ -178,10 +178,9 @@ namespace TorneVik.Client.Services
                     // callback there, so Set and callback here run off the main thread.
                     creator.BeginInvoke(ar =>
                     {
-                        // The value is taken from the IAsyncResult's AsyncState, which is the
-                        // state argument passed to BeginInvoke.
-                        t = (T) ar.AsyncState;
-                        creator.EndInvoke(ar);
+                        // The value is taken from the AsyncState of the IAsyncResult that the
+                        // creator returns.
+                        t = (T) creator.EndInvoke(ar).AsyncState;
                         Set(key, t);
 
                         callback(t);
