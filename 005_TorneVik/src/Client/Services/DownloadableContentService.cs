@@ -198,9 +198,8 @@ namespace TorneVik.Client.Services
             //if its a frozen asset
             if (manifestItem != null && manifestItem.Item != null && _frozenDLCItems.Contains(manifestItem.Item))
             {
-                // Frozen data is read from the file named after the item itself; contentPath is
-                // not used for this branch.
-                _coroutineRunner.StartOrRunCoroutine(GetDataFromStreamingAssets(manifestItem.Item, bytes =>
+                // Frozen data is read from contentPath inside the item's streaming assets folder.
+                _coroutineRunner.StartOrRunCoroutine(GetDataFromStreamingAssets(Path.Combine(manifestItem.Item, contentPath), bytes =>
                 {
                     if (bytes == null)
                     {
