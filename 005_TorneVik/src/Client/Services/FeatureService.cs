@@ -80,8 +80,7 @@ namespace TorneVik.Client.Services
             {
                 if (response != null && response.IsSuccess)
                 {
-                    // The full response is cached first; when the manifest changed, line 777 then
-                    // overwrites that entry with the set alone.
+                    // The full response is cached, the type the constructor reads back at start.
                     DiskBasedCache.Set(CacheKeys.FeatureManifestResponseKey, response.Data);
 
                     if (response.Data?.Manifest?.Count > 0)
@@ -93,7 +92,6 @@ namespace TorneVik.Client.Services
                             {
                                 _featureRollout.Add(r);
                             }
-                            DiskBasedCache.Set(CacheKeys.FeatureManifestResponseKey, _featureRollout);
                             DomainEvents.Raise(new FeaturesUpdatedEvent());
                         }
                     }
