@@ -244,13 +244,13 @@ namespace TorneVik.Client.Services
             var networkRequest = CommonServiceFactory.GetService<NetworkRequestFactory>().AllPossibleInventory(response =>
             {
                 //if the inventory has been updated recently by another request, don't overwrite it.
-                if (response.Data != null && LastRequestTime < requestTime)
+                if (response != null && response.Data != null && LastRequestTime < requestTime)
                 {
                     Inventory = response.Data.Inventory;
                     LastRequestTime = requestTime;
                 }
 
-                onComplete?.Invoke(response.Error);
+                onComplete?.Invoke(response == null ? Errors.General.SerializationError : response.Error);
             }, priority);
 
             NetworkService.QueueNetworkRequest(networkRequest);
