@@ -82,11 +82,13 @@ namespace TorneVik.Client.Services
             if (creator == null)
                 throw new ArgumentNullException("creator");
 
-	        T obj = Get<T>(key);
-	        // For value types obj is never null, so the creator is never called and default(T) is
-	        // returned.
-	        if (obj == null)
+	        object cached = Get(key);
+	        // Presence is tested on the stored object, so value types are created and cached too.
+	        T obj;
+	        if (cached == null)
 	            Set(key, obj = creator(), validFor);
+	        else
+	            obj = (T)cached;
 
 	        return obj;
 	    }
