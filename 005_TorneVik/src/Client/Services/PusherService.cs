@@ -92,19 +92,12 @@ namespace TorneVik.Client.Services
                 OnEventReceived(eventName, obj);
             });
 
-            // Re-subscribes channels remembered from a previous session. Each key is already in
-            // PrivateChannels, so SubscribeToChannel sees it and only logs a warning; the callback
-            // is not invoked in that case.
-            foreach (KeyValuePair<string, Channel> channel in PrivateChannels)
+            // Re-subscribes channels remembered from a previous session. Each key is removed from
+            // PrivateChannels first so SubscribeToChannel creates, stores and binds a fresh channel.
+            foreach (KeyValuePair<string, Channel> channel in new List<KeyValuePair<string, Channel>>(PrivateChannels))
             {
-                PrivateChannel newChannel = Pusher.CreatePrivateChannel(channel.Key);
-                SubscribeToChannel(channel.Key, (err) =>
-                   {
-                       if (err == null)
-                       {
-                           PrivateChannels[channel.Key] = newChannel;
-                       }
-                   });
+                PrivateChannels.Remove(channel.Key);
+                SubscribeToChannel(channel.Key);
             }
         }
 
