@@ -94,16 +94,16 @@ namespace TorneVik.Common.Modules.SitAndGo
                     switch (activeSchedules[i].RepeatInterval)
                     {
                         case RepeatInterval.Daily:
-                            // Takes the occurrence one day after the truncated elapsed days. For a
-                            // StartDate later than 'when', the negative difference truncates
-                            // toward zero and the result lands one day after StartDate, not on
-                            // StartDate itself.
-                            startDate = activeSchedules[i].StartDate.AddDays((int)(when - activeSchedules[i].StartDate).TotalDays + 1);
+                            // Takes the occurrence one day after the floored elapsed days. For a
+                            // StartDate later than 'when', the offset is held at zero so the
+                            // result is StartDate itself.
+                            startDate = activeSchedules[i].StartDate.AddDays(Math.Max(0d, Math.Floor((when - activeSchedules[i].StartDate).TotalDays) + 1));
                             break;
                         case RepeatInterval.Weekly:
                             // Adds one week past the latest weekly occurrence. Example: 9.5 days
-                            // floors to 1, plus 1 gives 14 days after StartDate.
-                            var closestWeek = (Math.Floor((when - activeSchedules[i].StartDate).TotalDays / 7) + 1) * 7;
+                            // floors to 1, plus 1 gives 14 days after StartDate. For a StartDate
+                            // later than 'when', the offset is held at zero.
+                            var closestWeek = Math.Max(0d, (Math.Floor((when - activeSchedules[i].StartDate).TotalDays / 7) + 1) * 7);
                             startDate = activeSchedules[i].StartDate.AddDays(closestWeek);
                             break;
                     }
