@@ -31,7 +31,7 @@ namespace TorneVik.Common
 
         public override string ToString()
         {
-            return string.Format("[UserCreateRequest Name={0} DisplayName={1} AutoGenerateName={2} Email={3} Password={4} SsoToken={5} SsoType={6} GameCenterAuthRequest={7}]", Name, DisplayName, AutoGenerateName, Email, Password, SsoToken, this.SsoType, this.GameCenterAuthRequest);
+            return string.Format("[UserCreateRequest Name={0} DisplayName={1} AutoGenerateName={2} Email={3} SsoType={4} GameCenterAuthRequest={5}]", Name, DisplayName, AutoGenerateName, Email, this.SsoType, this.GameCenterAuthRequest);
             
         }
 
