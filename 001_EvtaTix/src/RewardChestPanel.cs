@@ -370,11 +370,11 @@ public class RewardChestPanel : MonoBehaviour
                 }
                 RectTransform itemRt = _itemGameObjects[i].GetComponent<RectTransform>();
                 RectTransform targetRt = null;
-                if (_itemGameObjects[i]._type == ItemRewardControl.Type.HardCurrency)
+                if (DooberTarget.Targets != null && _itemGameObjects[i]._type == ItemRewardControl.Type.HardCurrency)
                 {
                     targetRt = DooberTarget.Targets[DooberTarget.DooberType.AcquiredHardCurrency].GetComponent<RectTransform>();
                 }
-                if (_itemGameObjects[i]._type == ItemRewardControl.Type.Character)
+                if (DooberTarget.Targets != null && _itemGameObjects[i]._type == ItemRewardControl.Type.Character)
                 {
                     targetRt = DooberTarget.Targets[DooberTarget.DooberType.AcquiredIdleRunner].GetComponent<RectTransform>();
                 }
