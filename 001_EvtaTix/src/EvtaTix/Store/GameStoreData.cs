@@ -371,7 +371,9 @@ namespace EvtaTix.Store
                     float itemConversionRate = SingletonGameObject<StoreManager>.Instance.GetExchangeRateForItem(itemId);
 
                     float totalHardCurrency = itemConversionRate * costDifference;
-                    missingHardCurrency += (int)totalHardCurrency;
+                    // Capped, so an item with no rate (float.MaxValue) costs int.MaxValue instead
+                    // of overflowing to a negative price.
+                    missingHardCurrency = (int)System.Math.Min(missingHardCurrency + (double)totalHardCurrency, int.MaxValue);
                 }
             }
 
