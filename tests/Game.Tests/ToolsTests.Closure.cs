@@ -113,5 +113,19 @@ namespace Game.Tests
             economy.levelRewardBundles["LEVEL_REWARD_1_2"].cost = new Dictionary<string, int> { { "HARD_CURRENCY", 1 } };
             Assert.Equal(new[] { "core_economy.json: LEVEL_REWARD_1_2 has a cost and it should not." }, Check(economy));
         }
+
+        [Fact]
+        public void TheEconomyEditorsChecksOverAFolderWithNoRegionFilesWarnThatNoneWasFound()
+        {
+            string regions = Path.Combine(Path.GetTempPath(), "tools-tests-no-regions-" + Path.GetRandomFileName()) + "/";
+            Directory.CreateDirectory(regions);
+
+            var checks = new EconomyEditorUnitTesting.EconomyEditorUnitTest();
+            checks.AddEconomyData("core_economy.json", JsonConvert.DeserializeObject<EconomyData>(ShippedEconomy("core_economy.json")));
+            checks.AddEconomyData("character_economy.json", JsonConvert.DeserializeObject<EconomyData>(ShippedEconomy("character_economy.json")));
+            checks.AssignRegionFilePath(regions);
+
+            Assert.Equal(new[] { "No region files found at " + regions }, checks.AllFilesUnitTest());
+        }
     }
 }
