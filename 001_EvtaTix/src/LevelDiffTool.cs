@@ -229,7 +229,8 @@ public class LevelDiffTool : MonoBehaviour
         newLevels = new Dictionary<string, LevelProfile>();
         oldLevels = new Dictionary<string, LevelProfile>();
 
-        // Paths are split on '/' below, so names containing the other separator are not shortened.
+        // The file name is taken with either separator, so the folder part never reaches the
+        // old-level lookup.
         string[] levelFileNames = Directory.GetFiles(_newLevelsPath, "*.bytes");
 
         try
@@ -237,7 +238,7 @@ public class LevelDiffTool : MonoBehaviour
             foreach(string name in levelFileNames)
             {
                 var splitName = name.Split('/');
-                var finalSplit = splitName[splitName.Length - 1];
+                var finalSplit = Path.GetFileName(name);
 
                 // Variant files such as "Level12_TOP.bytes" compare against "Level12.bytes", and
                 // plain files against themselves.
