@@ -128,7 +128,7 @@ public class ModifyForTopAndBottom : MonoBehaviour
         }
 
         string[] path = _regionLevelFileNames[_currentLevelIndex].Split('/');
-        _currentLevel = path[path.Length - 1];
+        _currentLevel = Path.GetFileName(_regionLevelFileNames[_currentLevelIndex]);
         path = _currentLevel.Split('.');
         _currentLevel = path[0];
 
