@@ -188,14 +188,13 @@ public class TempleOfChampionsDataManager
     }
 
     /// <summary>
-    /// The callback is invoked without a null check, so callers must pass one even though the
-    /// parameter defaults to null.
+    /// The callback is skipped when null, so calling with the default null callback is allowed.
     /// </summary>
     private void GetLocationBGFromDLC(DownloadableContentService dlc, string bundleId, Action<GameObject> callback)
     {
         CommonServiceFactory.GetService<IAssetBundleManager>().LoadAsset<GameObject>(bundleId, "locbg", (texture) =>
         {
-            callback(texture);
+            if (callback != null) callback(texture);
         }, AssetBundleLoadStrategy.LoadAllAssets);
     }
 
@@ -203,7 +202,7 @@ public class TempleOfChampionsDataManager
     {
         CommonServiceFactory.GetService<IAssetBundleManager>().LoadAsset<Sprite>(bundleId, "boardbg", (texture) => 
         {
-            callback(texture);
+            if (callback != null) callback(texture);
         }, AssetBundleLoadStrategy.LoadAllAssets);
     }
 }
