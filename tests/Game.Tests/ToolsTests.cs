@@ -140,6 +140,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTopAndBottomToolWritesBothVariantsOfARegionsLevelInAFolderWhosePathHasAnUnderscore()
+        {
+            // A folder such as 001_EvtaTix/Resources/Levels/: its path holds an underscore, its level files none.
+            string folder = NewFolder("top_and_bottom") + "/";
+            string shipped = Resources.Load<TextAsset>("Levels/Level1").text;
+            File.WriteAllText(Path.Combine(folder, "Level1.bytes"), shipped);
+            Player.Folders.Add(folder);
+            try
+            {
+                Player.Boot("RandomLevelEditor", File.ReadAllLines(ToolsData("top_and_bottom.txt")));
+                for (int i = 0; i < 20; i++) EngineHost.Step();
+            }
+            finally
+            {
+                Player.Folders.Clear();
+                LevelEditorManager.IsEditMode = false;
+            }
+
+            // Medium 2: three moves fewer on top, two more at the bottom.
+            int moves = LevelDataParser.ParseLevelString(shipped).GetLevelByDifficulty(1).Moves;
+            Assert.Equal(moves - 3, LevelDataParser.ParseLevelString(File.ReadAllText(Path.Combine(folder, "Level1_TOP.bytes"))).GetLevelByDifficulty(1).Moves);
+            Assert.Equal(moves + 2, LevelDataParser.ParseLevelString(File.ReadAllText(Path.Combine(folder, "Level1_BOTTOM.bytes"))).GetLevelByDifficulty(1).Moves);
+        }
+
+        [Fact]
         public void ABenchmarkModuleIsTimedFromItsStartToItsFinishAndSentAsTheBenchmarkmoduleEvent()
         {
             EngineHost.Reset();
