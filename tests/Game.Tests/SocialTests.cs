@@ -342,5 +342,18 @@ namespace Game.Tests
             // The inbox asks for the player's mail as it opens.
             Assert.True(EngineHost.RunUntil(() => _server.State.Log.Contains("GET game/mail/messages"), 600));
         }
+
+        [Fact]
+        public void ADeepLinkToATabTheSocialPanelLacksIsPassedOverAndTheLinksAfterItStillWork()
+        {
+            NotificationsManager notifications = SingletonGameObject<NotificationsManager>.Instance;
+            Cymetec.CymetecPlatform.Instance.OpenDeepLink(new Uri("hunters://open/social/friends"));
+            notifications.ProcessPendingDeepLinks();
+            Assert.Equal(0, _game.Commands.QueuedCommandsCount);
+
+            Cymetec.CymetecPlatform.Instance.OpenDeepLink(new Uri("hunters://open/social/inbox"));
+            notifications.ProcessPendingDeepLinks();
+            Assert.Equal(1, _game.Commands.QueuedCommandsCount);
+        }
     }
 }
