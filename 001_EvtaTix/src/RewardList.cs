@@ -212,9 +212,8 @@ public class RewardList : MonoBehaviour
     //destroys the information in the list when we turn the reward off
     public virtual void NullifySelf()
     {
-        // GetChild(0) throws when the content node has no children, so this method expects at
-        // least one child to exist.
-        if (_rewardListContent.transform.GetChild(0))
+        // The children are only walked when the content node has any.
+        if (_rewardListContent.transform.childCount > 0)
         {
             foreach (Transform child in _rewardListContent.transform)
             {
