@@ -138,6 +138,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABuffCatalogCachedByAnEarlierStartIsStillRefreshedFromTheServer()
+        {
+            using (new ServicesHost())
+            {
+                var saved = false;
+                var stale = new BuffsManifest { Version = "0", Buffs = new Dictionary<string, BuffDto> { ["OldBuff"] = new BuffDto { Id = "OldBuff", Type = "OldBuff" } } };
+                LocalStorage.SaveObjectAsync(Path.Combine(IOUtility.PersistentDataPath, "BuffsManifest.dat"), stale, () => saved = true);
+                Assert.True(ServicesHost.RunUntil(() => saved));
+            }
+            using (var host = new ServicesHost())
+            {
+                host.SignUp("buffs@example.com", "secret");
+                var buffs = CommonServiceFactory.GetService<BuffsService>();
+                Assert.True(ServicesHost.RunUntil(() => buffs.GetBuffDetailsByBuffId("UnlimitedLives") != null));
+                Assert.Contains("GET buffs/manifest", host.Server.State.Log);
+            }
+        }
+
+        [Fact]
         public void AServerErrorReachesTheCallersErrorCallback()
         {
             using (var host = new ServicesHost())
