@@ -306,6 +306,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARunStartedJustBeforeGoingBackToTheMapLeavesTheIdleScreenCheckInAlone()
+        {
+            StartMap((state, idle) =>
+            {
+                idle.RunnerLevels["Runner1"] = 1;
+                idle.DemonMonkeyTime = DateTime.UtcNow.AddMinutes(-1);
+            });
+            OpenIdlePanel();
+
+            // The player presses Run and goes home before the server's reply resets the chest.
+            Find<Button>("Map/MapHUD/IdlePanel/_runButton").onClick.Invoke();
+            Find<Button>("Map/MapHUD/HomeButton").onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => !Idle.IdleChest.NeedsReset, 300));
+
+            // On the map the idle screen's once-a-second check-in does not run.
+            DateTime lastVisit = PlayerPersistenceManager.Instance.GetIdleScreenLastCheckIn();
+            EngineHost.Run(150);
+            Assert.Equal(lastVisit, PlayerPersistenceManager.Instance.GetIdleScreenLastCheckIn());
+        }
+
+        [Fact]
         public void ARunnerWithTheTokensForItsNextLevelLevelsUpFromItsLevelUpPopupAndItsProfileShowsTheNewStats()
         {
             StartMap((state, idle) =>
