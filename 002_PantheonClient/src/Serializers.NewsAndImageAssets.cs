@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using X = TorneVik.Common.News;
-using Y = TorneVik.Common.Response<TorneVik.Common.News.NewsResponse>;
-using Z = TorneVik.Common.ImageAsset;
-using YY = TorneVik.Common.Response<TorneVik.Common.ImageAsset.ImageAssetResponse>;
-using W = TorneVik.Common.Gifting;
+using News = TorneVik.Common.News;
+using ResponseOfNewsResponse = TorneVik.Common.Response<TorneVik.Common.News.NewsResponse>;
+using ImageAsset = TorneVik.Common.ImageAsset;
+using ResponseOfImageAssetResponse = TorneVik.Common.Response<TorneVik.Common.ImageAsset.ImageAssetResponse>;
+using Gifting = TorneVik.Common.Gifting;
 namespace Pantheon.Client
 {
     public sealed partial class Serializers  : TypeModel {
@@ -15,7 +15,7 @@ namespace Pantheon.Client
         /// The exact type is required because only the fields of this class are written. A derived
         /// instance would silently lose its extra state, so it is rejected instead.
         /// </summary>
-        private static void Write(X.NewsResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(X.NewsResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(X.NewsResponse), ((object)obj).GetType());
+        private static void Write(News.NewsResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(News.NewsResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(News.NewsResponse), ((object)obj).GetType());
         var tmp0 = obj.Featured;
         if(tmp0!=null){ ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(tmp0, writer);
@@ -24,7 +24,7 @@ namespace Pantheon.Client
         }var tmp1 = obj.Items;
         // An empty list writes no fields, so it reads back as null, or leaves the target's list
         // untouched.
-        if(tmp1!=null){List<X.UserNewsItemDto> tmp2 = tmp1;
+        if(tmp1!=null){List<News.UserNewsItemDto> tmp2 = tmp1;
             foreach(var tmp3 in tmp2){ ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(tmp3, writer);
         Write(tmp3, writer);
@@ -36,8 +36,8 @@ namespace Pantheon.Client
         /// instance on the first field, so it is registered with NoteObject before any nested
         /// reads.
         /// </summary>
-        private static X.NewsResponse Read(X.NewsResponse obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.NewsResponse(), reader);
+        private static News.NewsResponse Read(News.NewsResponse obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.NewsResponse(), reader);
 // The existing Featured is passed down, so a second field 1 merges into it instead of replacing
 // it.
 var tmp0 = obj.Featured;
@@ -45,15 +45,15 @@ var tmp0 = obj.Featured;
             var tmp4 = Read(tmp0, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Featured = tmp4;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.NewsResponse(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.NewsResponse(), reader);
 var tmp1 = obj.Items;
             var tmp2 = tmp1;
-            if(tmp1==null) tmp1 = new List<X.UserNewsItemDto>();
+            if(tmp1==null) tmp1 = new List<News.UserNewsItemDto>();
             var tmp3 = reader.FieldNumber;
             // Consecutive entries with the same field number are consumed in one pass. A later,
             // non-adjacent run re-enters this case and appends again.
             do {SubItemToken token = ProtoReader.StartSubItem(reader);
-            var tmp4 = Read((X.UserNewsItemDto)null, reader);
+            var tmp4 = Read((News.UserNewsItemDto)null, reader);
             ProtoReader.EndSubItem(token, reader);
             tmp1.Add(tmp4);
             } while(reader.TryReadFieldHeader(tmp3));
@@ -63,17 +63,17 @@ var tmp1 = obj.Items;
             tmp2 = ReferenceEquals(tmp2, tmp1) ? null : tmp1;
             if(tmp2!=null) obj.Items = tmp2;
 // Unknown fields are skipped and discarded, so writing this object again drops them.
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.NewsResponse(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.NewsResponse(), reader);
 reader.SkipField();
 continue;}}
 // An empty message still yields a new instance, so this method never returns null.
-if((object)obj==null) ProtoReader.NoteObject(obj = new X.NewsResponse(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new News.NewsResponse(), reader);
 return obj;}
         /// <summary>
-        /// This is the shared response envelope, and YY below has the identical layout. Field
+        /// This is the shared response envelope, and ResponseOfImageAssetResponse below has the identical layout. Field
         /// numbers must stay in step between the two.
         /// </summary>
-        private static void Write(Y obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(Y)) TypeModel.ThrowUnexpectedSubtype(typeof(Y), ((object)obj).GetType());
+        private static void Write(ResponseOfNewsResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(ResponseOfNewsResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(ResponseOfNewsResponse), ((object)obj).GetType());
         var tmp0 = obj.Error;
         if(tmp0!=null){ ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(tmp0, writer);
@@ -93,39 +93,39 @@ return obj;}
         ProtoWriter.EndSubItem(token, writer);
         }
         }
-        private static Y Read(Y obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+        private static ResponseOfNewsResponse Read(ResponseOfNewsResponse obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 var tmp0 = obj.Error;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             var tmp4 = Read(tmp0, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Error = tmp4;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 var tmp1 = default(bool);
             // A repeated field 2 overwrites the value, so the last one wins.
             tmp1 = reader.ReadBoolean();
             obj.IsSuccess = tmp1;
-continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 var tmp2 = default(string);
             if((tmp2 = reader.ReadString())!=null) obj.Trace = tmp2;
-continue;}case 101:{if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+continue;}case 101:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 var tmp3 = obj.Data;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             var tmp4 = Read(tmp3, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Data = tmp4;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new Y(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfNewsResponse(), reader);
 return obj;}
-        private static void Write(X.UserNewsItemDto obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(X.UserNewsItemDto)) TypeModel.ThrowUnexpectedSubtype(typeof(X.UserNewsItemDto), ((object)obj).GetType());
+        private static void Write(News.UserNewsItemDto obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(News.UserNewsItemDto)) TypeModel.ThrowUnexpectedSubtype(typeof(News.UserNewsItemDto), ((object)obj).GetType());
         var tmp0 = obj.Status;
             // Status is always written, even when it is New (0). Any value outside the three
             // mapped members throws, so a new enum member needs a case here and in Read.
-            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);switch(tmp0){case X.NewsItemStatus.New: ProtoWriter.WriteInt32((int) 0, writer); break;
-case X.NewsItemStatus.Shown: ProtoWriter.WriteInt32((int) 1, writer); break;
-case X.NewsItemStatus.Clicked: ProtoWriter.WriteInt32((int) 2, writer); break;
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);switch(tmp0){case News.NewsItemStatus.New: ProtoWriter.WriteInt32((int) 0, writer); break;
+case News.NewsItemStatus.Shown: ProtoWriter.WriteInt32((int) 1, writer); break;
+case News.NewsItemStatus.Clicked: ProtoWriter.WriteInt32((int) 2, writer); break;
 default: ProtoWriter.ThrowEnumException(writer, tmp0); break;
 }
         var tmp1 = obj.Config;
@@ -137,32 +137,32 @@ default: ProtoWriter.ThrowEnumException(writer, tmp0); break;
         if(tmp2!=null){ ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer); ProtoWriter.WriteByte(tmp2.GetValueOrDefault(), writer);
         }
         }
-        private static X.UserNewsItemDto Read(X.UserNewsItemDto obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.UserNewsItemDto(), reader);
-var tmp0 = default(X.NewsItemStatus);
+        private static News.UserNewsItemDto Read(News.UserNewsItemDto obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.UserNewsItemDto(), reader);
+var tmp0 = default(News.NewsItemStatus);
             var tmp3 = reader.ReadInt32();
-            switch(tmp3){case 0: tmp0 = X.NewsItemStatus.New; break;
-case 1: tmp0 = X.NewsItemStatus.Shown; break;
-case 2: tmp0 = X.NewsItemStatus.Clicked; break;
+            switch(tmp3){case 0: tmp0 = News.NewsItemStatus.New; break;
+case 1: tmp0 = News.NewsItemStatus.Shown; break;
+case 2: tmp0 = News.NewsItemStatus.Clicked; break;
 // An unmapped number throws rather than being kept as a raw enum value.
-default: reader.ThrowEnumException(typeof(X.NewsItemStatus), tmp3); break;
+default: reader.ThrowEnumException(typeof(News.NewsItemStatus), tmp3); break;
 }
             obj.Status = tmp0;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.UserNewsItemDto(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.UserNewsItemDto(), reader);
 var tmp1 = obj.Config;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             var tmp4 = Read(tmp1, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Config = tmp4;
-continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.UserNewsItemDto(), reader);
+continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.UserNewsItemDto(), reader);
 var tmp2 = new byte?(reader.ReadByte());
             obj.NthLoginPopupTrigger = tmp2;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new X.UserNewsItemDto(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new News.UserNewsItemDto(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new X.UserNewsItemDto(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new News.UserNewsItemDto(), reader);
 return obj;}
-        private static void Write(Z.ImageAssetDto obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(Z.ImageAssetDto)) TypeModel.ThrowUnexpectedSubtype(typeof(Z.ImageAssetDto), ((object)obj).GetType());
+        private static void Write(ImageAsset.ImageAssetDto obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(ImageAsset.ImageAssetDto)) TypeModel.ThrowUnexpectedSubtype(typeof(ImageAsset.ImageAssetDto), ((object)obj).GetType());
         var tmp0 = obj.AssetType;
         if(tmp0!=null){ ProtoWriter.WriteFieldHeader(1, WireType.String, writer); ProtoWriter.WriteString(tmp0, writer);
         }var tmp1 = obj.Key;
@@ -171,62 +171,62 @@ return obj;}
         if(tmp2!=null){ ProtoWriter.WriteFieldHeader(3, WireType.String, writer); ProtoWriter.WriteString(tmp2, writer);
         }
         }
-        private static Z.ImageAssetDto Read(Z.ImageAssetDto obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetDto(), reader);
+        private static ImageAsset.ImageAssetDto Read(ImageAsset.ImageAssetDto obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetDto(), reader);
 var tmp0 = default(string);
             if((tmp0 = reader.ReadString())!=null) obj.AssetType = tmp0;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetDto(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetDto(), reader);
 var tmp1 = default(string);
             if((tmp1 = reader.ReadString())!=null) obj.Key = tmp1;
-continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetDto(), reader);
+continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetDto(), reader);
 var tmp2 = default(string);
             if((tmp2 = reader.ReadString())!=null) obj.Url = tmp2;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetDto(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetDto(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetDto(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetDto(), reader);
 return obj;}
-        private static void Write(Z.ImageAssetResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(Z.ImageAssetResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(Z.ImageAssetResponse), ((object)obj).GetType());
+        private static void Write(ImageAsset.ImageAssetResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(ImageAsset.ImageAssetResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(ImageAsset.ImageAssetResponse), ((object)obj).GetType());
         var tmp0 = obj.AssetType;
         if(tmp0!=null){ ProtoWriter.WriteFieldHeader(1, WireType.String, writer); ProtoWriter.WriteString(tmp0, writer);
         }var tmp1 = obj.Version;
         if(tmp1!=null){ ProtoWriter.WriteFieldHeader(2, WireType.String, writer); ProtoWriter.WriteString(tmp1, writer);
         }var tmp2 = obj.ImageAssets;
-        if(tmp2!=null){List<Z.ImageAssetDto> tmp3 = tmp2;
+        if(tmp2!=null){List<ImageAsset.ImageAssetDto> tmp3 = tmp2;
             foreach(var tmp4 in tmp3){ ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(tmp4, writer);
         Write(tmp4, writer);
         ProtoWriter.EndSubItem(token, writer);
         }}
         }
-        private static Z.ImageAssetResponse Read(Z.ImageAssetResponse obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetResponse(), reader);
+        private static ImageAsset.ImageAssetResponse Read(ImageAsset.ImageAssetResponse obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetResponse(), reader);
 var tmp0 = default(string);
             if((tmp0 = reader.ReadString())!=null) obj.AssetType = tmp0;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetResponse(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetResponse(), reader);
 var tmp1 = default(string);
             if((tmp1 = reader.ReadString())!=null) obj.Version = tmp1;
-continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetResponse(), reader);
+continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetResponse(), reader);
 var tmp2 = obj.ImageAssets;
             var tmp3 = tmp2;
-            if(tmp2==null) tmp2 = new List<Z.ImageAssetDto>();
+            if(tmp2==null) tmp2 = new List<ImageAsset.ImageAssetDto>();
             var tmp4 = reader.FieldNumber;
             do {SubItemToken token = ProtoReader.StartSubItem(reader);
-            var tmp5 = Read((Z.ImageAssetDto)null, reader);
+            var tmp5 = Read((ImageAsset.ImageAssetDto)null, reader);
             ProtoReader.EndSubItem(token, reader);
             tmp2.Add(tmp5);
             } while(reader.TryReadFieldHeader(tmp4));
             tmp3 = ReferenceEquals(tmp3, tmp2) ? null : tmp2;
             if(tmp3!=null) obj.ImageAssets = tmp3;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetResponse(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetResponse(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new Z.ImageAssetResponse(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new ImageAsset.ImageAssetResponse(), reader);
 return obj;}
         /// <summary>
-        /// This has the same envelope layout as Y, with an image asset payload at field 101.
+        /// This has the same envelope layout as ResponseOfNewsResponse, with an image asset payload at field 101.
         /// </summary>
-        private static void Write(YY obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(YY)) TypeModel.ThrowUnexpectedSubtype(typeof(YY), ((object)obj).GetType());
+        private static void Write(ResponseOfImageAssetResponse obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(ResponseOfImageAssetResponse)) TypeModel.ThrowUnexpectedSubtype(typeof(ResponseOfImageAssetResponse), ((object)obj).GetType());
         var tmp0 = obj.Error;
         if(tmp0!=null){ ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
         SubItemToken token = ProtoWriter.StartSubItem(tmp0, writer);
@@ -243,35 +243,35 @@ return obj;}
         ProtoWriter.EndSubItem(token, writer);
         }
         }
-        private static YY Read(YY obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+        private static ResponseOfImageAssetResponse Read(ResponseOfImageAssetResponse obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 var tmp0 = obj.Error;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             var tmp4 = Read(tmp0, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Error = tmp4;
-continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+continue;}case 2:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 var tmp1 = default(bool);
             tmp1 = reader.ReadBoolean();
             obj.IsSuccess = tmp1;
-continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+continue;}case 3:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 var tmp2 = default(string);
             if((tmp2 = reader.ReadString())!=null) obj.Trace = tmp2;
-continue;}case 101:{if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+continue;}case 101:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 var tmp3 = obj.Data;
             SubItemToken token = ProtoReader.StartSubItem(reader);
             var tmp4 = Read(tmp3, reader);
             ProtoReader.EndSubItem(token, reader);
             if(tmp4!=null) obj.Data = tmp4;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new YY(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new ResponseOfImageAssetResponse(), reader);
 return obj;}
         /// <summary>
         /// UserIds is written unpacked. A null or empty list writes nothing.
         /// </summary>
-        private static void Write(W.FacebookGiftingClaimRequest obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(W.FacebookGiftingClaimRequest)) TypeModel.ThrowUnexpectedSubtype(typeof(W.FacebookGiftingClaimRequest), ((object)obj).GetType());
+        private static void Write(Gifting.FacebookGiftingClaimRequest obj, ProtoWriter writer){ if(((object)obj).GetType()!=typeof(Gifting.FacebookGiftingClaimRequest)) TypeModel.ThrowUnexpectedSubtype(typeof(Gifting.FacebookGiftingClaimRequest), ((object)obj).GetType());
         var tmp0 = obj.UserIds;
         if(tmp0!=null){List<int> tmp1 = tmp0;
             // Each id gets its own header. A negative id is written as a ten-byte varint, for
@@ -279,8 +279,8 @@ return obj;}
             foreach(var tmp2 in tmp1){ ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer); ProtoWriter.WriteInt32(tmp2, writer);
         }}
         }
-        private static W.FacebookGiftingClaimRequest Read(W.FacebookGiftingClaimRequest obj, ProtoReader reader){ int field;
-while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new W.FacebookGiftingClaimRequest(), reader);
+        private static Gifting.FacebookGiftingClaimRequest Read(Gifting.FacebookGiftingClaimRequest obj, ProtoReader reader){ int field;
+while((field=reader.ReadFieldHeader())>0) switch(field){case 1:{if((object)obj==null) ProtoReader.NoteObject(obj = new Gifting.FacebookGiftingClaimRequest(), reader);
 var tmp0 = obj.UserIds;
             var tmp1 = tmp0;
             if(tmp0==null) tmp0 = new List<int>();
@@ -298,10 +298,10 @@ var tmp0 = obj.UserIds;
             // appended to the caller's existing list.
             tmp1 = ReferenceEquals(tmp1, tmp0) ? null : tmp0;
             if(tmp1!=null) obj.UserIds = tmp1;
-continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new W.FacebookGiftingClaimRequest(), reader);
+continue;}default:{if((object)obj==null) ProtoReader.NoteObject(obj = new Gifting.FacebookGiftingClaimRequest(), reader);
 reader.SkipField();
 continue;}}
-if((object)obj==null) ProtoReader.NoteObject(obj = new W.FacebookGiftingClaimRequest(), reader);
+if((object)obj==null) ProtoReader.NoteObject(obj = new Gifting.FacebookGiftingClaimRequest(), reader);
 return obj;}
         #endregion
     }
