@@ -336,8 +336,7 @@ namespace Pantheon.Client
         default:
           reader.ThrowEnumException(typeof(TorneVik.Common.AchievementRewardType), value); break;
       }
-      AchievementRewardType result = achievementRewardType;
-      return result;
+      return achievementRewardType;
     }
     /// <summary>
     /// Scope is written as a raw integer with no check, unlike status and reward type. Any value
@@ -556,8 +555,7 @@ namespace Pantheon.Client
         default:
           reader.ThrowEnumException(typeof(TorneVik.Common.AchievementStatus), value); break;
       }
-      AchievementStatus result = achievementStatus;
-      return result;
+      return achievementStatus;
     }
     /// <summary>
     /// Written as a raw integer cast with no range check, the same as scope.
