@@ -33,8 +33,7 @@ public class RandomNumberManager : SingletonGameObject<RandomNumberManager>
             return (null);
         }
 
-        IRandom random = boardSessionRandom ? _boardSessionRandom : _gamePersistentRandom;
-        return random;
+        return boardSessionRandom ? _boardSessionRandom : _gamePersistentRandom;
     }
 
     private uint GetNewSeed()

@@ -326,8 +326,7 @@ public class RegionDataManager : VersionableDataManager<RegionData>
             return null;
         }
 
-        RegionMarkerData markerData = regionData.GetRegionMarkerData(markerId);
-        return markerData;
+        return regionData.GetRegionMarkerData(markerId);
     }
 
     public void GetRegionAndMarkerDataForLevelId(int levelId, out RegionData regionData, out LevelMarkerData levelMarkerData)

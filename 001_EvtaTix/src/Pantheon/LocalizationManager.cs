@@ -14,8 +14,7 @@ namespace Pantheon
             {
                 // Matches the LangCode field or the asset name, so either can be passed to
                 // ChangeLanguage.
-                var locData = Array.Find(_locData, x => x.LangCode == LangCode || x.name == LangCode);
-                return locData;
+                return Array.Find(_locData, x => x.LangCode == LangCode || x.name == LangCode);
             }
         }
 
@@ -68,8 +67,7 @@ namespace Pantheon
         public static string GetString(string key)
         {
             Load();
-            var returnString = CurrentLocData.GetString(key);
-            return returnString;
+            return CurrentLocData.GetString(key);
         }
     }
 }

@@ -207,8 +207,7 @@ namespace EvtaTix.TransactionServer
         private PendingRequest CreateRequest(HTTPMethods methodType, string url, Action<TransactionResult> resultCallback, Dictionary<string, string> extraHeaderParams = null, string postData = null, bool persistUntilSuccessful = false)
         {
             Guid id = Guid.NewGuid();
-            PendingRequest request = new PendingRequest(id, methodType, url, extraHeaderParams, postData, resultCallback, persistUntilSuccessful);
-            return request;
+            return new PendingRequest(id, methodType, url, extraHeaderParams, postData, resultCallback, persistUntilSuccessful);
         }
 
         private void OnHTTPRequestFinished(PendingRequest pendingRequest, HTTPRequest request, HTTPResponse response, Action<TransactionResult> resultCallback)

@@ -18,8 +18,7 @@ namespace TorneVik.LocalizeDirectApi
         /// </summary>
         public string[] ToJSONArray(string folder)
         {
-            var ret = new string[] { folder, Key, EnglishDefaultText, LocalizedValue };
-            return ret;
+            return new string[] { folder, Key, EnglishDefaultText, LocalizedValue };
         }
     }
 }
