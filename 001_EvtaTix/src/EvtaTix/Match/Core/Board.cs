@@ -455,11 +455,11 @@ namespace EvtaTix.Match.Core
         public void UnblockSlot(int row, int col)
         {
             var s = GetSlot(row, col);
-            var apce = GetAboveBoardPiece(row, col);
+            var abovePiece = GetAboveBoardPiece(row, col);
 
             // A slot under a BonusCreator overlay stays blocked, since that overlay owns the
             // block.
-            if (s == null || (apce != null && apce.Info.Type == BoardPieceType.BonusCreator))
+            if (s == null || (abovePiece != null && abovePiece.Info.Type == BoardPieceType.BonusCreator))
             {
                 return;
             }
