@@ -17,7 +17,7 @@ using Constants = EvtaTix.Constants.Constants;
 namespace Game.Tests
 {
     /// <summary>
-    /// Social and live events (001, issue 14) through the game's classes against the transaction server's
+    /// Social and live events (001) through the game's classes against the transaction server's
     /// stand-in: guilds, event timers, the inbox.
     /// </summary>
     [Collection(UnityEngineCollection.Name)]

@@ -6,9 +6,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The first commit's remaining parts as the game joins them: pooling, the language table, the screen fade.</summary>
+    /// <summary>Pooling, the language table and the screen fade as the game joins them.</summary>
     [Collection(UnityEngineCollection.Name)]
-    public class RestTests
+    public class PoolingLocalisationFadeTests
     {
         [Fact]
         public void APooledObjectComesOutActiveAndOnceReturnedIsHandedOutAgainWhileABusyOneMakesTheSetGrow()
