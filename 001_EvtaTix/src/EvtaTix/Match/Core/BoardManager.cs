@@ -927,11 +927,11 @@ namespace EvtaTix.Match.Core
                 return;
             }
 
-            PooledItem<Component> inootObj = PoolingManager.Instance.GetObjectFromPool(info.InletName, new Vector3());
-            PooledItem<Component> outootObj = PoolingManager.Instance.GetObjectFromPool(info.OutletName, new Vector3());
+            PooledItem<Component> inletObj = PoolingManager.Instance.GetObjectFromPool(info.InletName, new Vector3());
+            PooledItem<Component> outletObj = PoolingManager.Instance.GetObjectFromPool(info.OutletName, new Vector3());
 
-            inlet.SetPortal(info, inootObj.MyComponent as Portal);
-            outlet.SetPortal(info, outootObj.MyComponent as Portal);
+            inlet.SetPortal(info, inletObj.MyComponent as Portal);
+            outlet.SetPortal(info, outletObj.MyComponent as Portal);
         }
 
         private void CreateConveyorBelt(ConveyorInfo info)
