@@ -693,9 +693,9 @@ public class QuestManager
     {
         numberCompleted = 0;
         totalCount = questData.LevelMarkerIds.Count;
-        foreach (int marderId in questData.LevelMarkerIds)
+        foreach (int markerId in questData.LevelMarkerIds)
         {
-            if (regionData.IsLevelAtMarkerCompletedAtDifficulty(marderId, questData.Difficulty))
+            if (regionData.IsLevelAtMarkerCompletedAtDifficulty(markerId, questData.Difficulty))
             {
                 ++numberCompleted;
             }
