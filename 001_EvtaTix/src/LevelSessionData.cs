@@ -159,8 +159,7 @@ public sealed class LevelSessionData
 
 	public float CalculateNormalizedPointValue(float points, float nextValue, float startValue)
 	{
-		var ratio = points.ConvertRatio(nextValue, startValue, 1f, 0.0f);
-		return ratio;
+		return points.ConvertRatio(nextValue, startValue, 1f, 0.0f);
 	}
 
 	public int CalculateToCBonusStars()

@@ -101,7 +101,6 @@ public sealed class LocData : ScriptableObject
 
     public List<string> GenerateKeysList()
     {
-        var ret = new List<string>(_locStrings.Select(x => x.Key));
-        return ret;
+        return new List<string>(_locStrings.Select(x => x.Key));
     }
 }

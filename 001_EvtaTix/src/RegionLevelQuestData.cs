@@ -58,7 +58,6 @@ public class RegionLevelQuestData : RegionQuestData
             {QuestId, node}
         };
 
-        var json = JsonConvert.SerializeObject(schema);
-        return json;
+        return JsonConvert.SerializeObject(schema);
     }
 }
