@@ -70,7 +70,7 @@ public class IdleChest
 	/// Does nothing when allChestData is null, leaving every field unset, so later property reads
 	/// would fail.
 	/// </summary>
-	public IdleChest(List<IdleChestConfigDto> allChestData, String lastChest, int coinsCount, int offlineCoinsCount, DateTime demonMonkeyTime)
+	public IdleChest(List<IdleChestConfigDto> allChestData, String lastChest, int coinsCount, int savedCoinsCount, DateTime demonMonkeyTime)
 	{
 		if (allChestData != null)
 		{
@@ -83,9 +83,9 @@ public class IdleChest
 
 			_chestResetAt = demonMonkeyTime;
 			// Seeds CoinsCollected so the offline calculation inside Update has a baseline: with
-			// 120 saved coins and 30 offline, it starts at 30 and Update then leaves 90 collected
-			// and 30 offline.
-			CoinsCollected = Mathf.Min(coinsCount, offlineCoinsCount);
+			// 120 coins on the server and 30 saved on this device, it starts at 30 and Update then
+			// counts 90 offline and leaves 30 collected.
+			CoinsCollected = Mathf.Min(coinsCount, savedCoinsCount);
 			Update(lastChest, coinsCount, demonMonkeyTime);
 
 			// Coins only count toward the chest once their collected event arrives, not when they
