@@ -167,7 +167,6 @@ public class CharacterContentManager : BaseContentManager<CharacterItemEntry>
 
         if (charactersToUnbundle.Count > 0)
         {
-            int count = 0;
             int finished = 0;
             foreach(string character in charactersToUnbundle)
             {
@@ -175,7 +174,6 @@ public class CharacterContentManager : BaseContentManager<CharacterItemEntry>
                 // runs only after every download has ended.
                 // Throws KeyNotFoundException for a character with no bundle URL registered.
                 ProcessCharacterBundle(_characterBundleIDs[character], character, () => { finished += 1; LoadCharacterDataCallBack(finished == charactersToUnbundle.Count, endFunc); });
-                count += 1;
             }
         }
         else

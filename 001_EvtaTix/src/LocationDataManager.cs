@@ -21,10 +21,6 @@ public class LocationDataManager
 
 	public string MainMetaId { get; private set; }
 
-	private IDomainEventHandler _dlcReadyHandler;
-
-	private System.Action _dlcReadyRequests;
-
 	public void UpdateLocations(PuzzleConfigResponse config)
 	{
 		Locations = config.Locations;
@@ -128,8 +124,8 @@ public class LocationDataManager
 	}
 
 	/// <summary>
-	/// All three loaders return null and deliver the asset only through the callback. One handler
-	/// field is shared; requests made while content is not ready are queued and all run when the
+	/// All three loaders return null and deliver the asset only through the callback. Each request
+	/// made while content is not ready registers its own handler, so all of them run when the
 	/// ready event fires.
 	/// </summary>
 	public GameObject GetLocationBG(string bundleId, System.Action<GameObject> callback = null)
@@ -141,21 +137,14 @@ public class LocationDataManager
 		}
 		else
 		{
-			_dlcReadyRequests += () => GetLocationBGFromDLC(dlc, bundleId, callback);
-			if (_dlcReadyHandler == null)
-			{
-				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-					evt =>
-					{
-						// Unregistered first, so the handler runs once and another request can
-						// register afterwards.
-						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-						_dlcReadyHandler = null;
-						var requests = _dlcReadyRequests;
-						_dlcReadyRequests = null;
-						requests.Invoke();
-					});
-			}
+			IDomainEventHandler handler = null;
+			handler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+				evt =>
+				{
+					// Unregistered first, so each request's handler runs once.
+					DomainEvents.UnregisterDomainEventHandler(handler);
+					GetLocationBGFromDLC(dlc, bundleId, callback);
+				});
 		}
 		return null;
 	}
@@ -169,19 +158,13 @@ public class LocationDataManager
 		}
 		else
 		{
-			_dlcReadyRequests += () => GetBoardBGFromDLC(dlc, bundleId, callback);
-			if (_dlcReadyHandler == null)
-			{
-				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-					evt =>
-					{
-						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-						_dlcReadyHandler = null;
-						var requests = _dlcReadyRequests;
-						_dlcReadyRequests = null;
-						requests.Invoke();
-					});
-			}
+			IDomainEventHandler handler = null;
+			handler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+				evt =>
+				{
+					DomainEvents.UnregisterDomainEventHandler(handler);
+					GetBoardBGFromDLC(dlc, bundleId, callback);
+				});
 		}
 		return null;
 	}
@@ -195,19 +178,13 @@ public class LocationDataManager
 		}
 		else
 		{
-			_dlcReadyRequests += () => GetThumbnailFromDLC(dlc, bundleId, callback);
-			if (_dlcReadyHandler == null)
-			{
-				_dlcReadyHandler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
-					evt =>
-					{
-						DomainEvents.UnregisterDomainEventHandler(_dlcReadyHandler);
-						_dlcReadyHandler = null;
-						var requests = _dlcReadyRequests;
-						_dlcReadyRequests = null;
-						requests.Invoke();
-					});
-			}
+			IDomainEventHandler handler = null;
+			handler = DomainEvents.RegisterDomainEventHandler<DownloadableContentReadyEvent>(
+				evt =>
+				{
+					DomainEvents.UnregisterDomainEventHandler(handler);
+					GetThumbnailFromDLC(dlc, bundleId, callback);
+				});
 		}
 		return null;
 	}

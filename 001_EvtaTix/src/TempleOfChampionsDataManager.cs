@@ -15,7 +15,6 @@ public class TempleOfChampionsDataManager
 {
     private ConfigResponse _config;
     private PuzzleProgressResponse _puzzleProgress;
-    private IDomainEventHandler _dlcReadyHandler;
 
     public TempleOfChampionsDataManager()
     {
