@@ -280,10 +280,10 @@ public class DownloadManager : SingletonGameObject<DownloadManager>, IVerboseLog
         GameManager.Instance.Caching.LoadLatestAssetBundle(url, (AssetBundle assetBundle) =>
         {
             DebugInfoIfVerbose("Loaded asset bundle for " + url);
-            bundle.CurrentState = DownloadedBundle.State.InMemory;
-            // SetCachedBundle sets the state to Ready, so Ready is the state left after this
-            // callback.
+            // SetCachedBundle sets the state to Ready, so InMemory is set after it; a later
+            // request then returns this bundle instead of loading it again.
             bundle.SetCachedBundle(assetBundle);
+            bundle.CurrentState = DownloadedBundle.State.InMemory;
             onCompleted?.Invoke(assetBundle);
         }, () =>
         {
