@@ -191,11 +191,18 @@ public class FTUEContentManager : BaseContentManager<FTUEItemEntry>
             return;
         }
 
+        // Set before the load starts and even if it fails, so a later request for the same name
+        // returns early and does not retry.
+        _regionFTUEContentLoaded = contentName;
         // The bundle load may finish after this method returns, so the region dictionary can still
-        // be empty right after the call.
+        // be empty right after the call. A load that finishes after another region was requested
+        // leaves the dictionary to that region.
         GameManager.Instance.Caching.LoadLatestAssetBundle(_regionSpecificContentPaths[contentName], (assetBundle) =>
         {
-            LoadAssetBundleContent(_regionFTUEElementsDict, contentName, assetBundle);
+            if (_regionFTUEContentLoaded == contentName)
+            {
+                LoadAssetBundleContent(_regionFTUEElementsDict, contentName, assetBundle);
+            }
             // Unload(false) frees the bundle but keeps the assets already loaded from it, which
             // the entries still reference.
             assetBundle.Unload(false);
@@ -204,9 +211,6 @@ public class FTUEContentManager : BaseContentManager<FTUEItemEntry>
         {
             DebugLog.LogError("Error loading map specific bundle: " + _regionSpecificContentPaths[contentName]);
         });
-        // Set before the load finishes and even if it fails, so a later request for the same name
-        // returns early and does not retry.
-        _regionFTUEContentLoaded = contentName;
     }
 
     /// <summary>
