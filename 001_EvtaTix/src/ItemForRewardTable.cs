@@ -135,9 +135,9 @@ public class ItemForRewardTable : RewardMap
         BundleDescriptor thisBundle = new BundleDescriptor();
         thisBundle = _parentBundle.GetBundleGroupReference();
 
-        // The table list may be shorter than this entry's index, so one new RewardTable is added
-        // to make the index valid.
-        if(thisBundle.rewardTable.Count - 1 < _indexInTableList)
+        // The table list may be shorter than this entry's index, so new RewardTables are added
+        // until the index is valid.
+        while(thisBundle.rewardTable.Count - 1 < _indexInTableList)
         {
             thisBundle.rewardTable.Add(new RewardTable());
         }
@@ -345,7 +345,7 @@ public class ItemForRewardTable : RewardMap
         thisBundle = _parentBundle.GetBundleGroupReference();
 
         // Same index padding as AddMap, so either section can be opened first.
-        if (thisBundle.rewardTable.Count - 1 < _indexInTableList)
+        while (thisBundle.rewardTable.Count - 1 < _indexInTableList)
         {
             thisBundle.rewardTable.Add(new RewardTable());
         }
@@ -468,7 +468,7 @@ public class ItemForRewardTable : RewardMap
 
             // The table list is padded here too, so setting a weight first still has a slot to
             // write into.
-            if (thisBundle.rewardTable.Count - 1 < _indexInTableList)
+            while (thisBundle.rewardTable.Count - 1 < _indexInTableList)
             {
                 thisBundle.rewardTable.Add(new RewardTable());
             }
