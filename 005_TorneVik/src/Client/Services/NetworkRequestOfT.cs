@@ -85,8 +85,18 @@ namespace TorneVik.Client.Services
                     // plain server error still gets through.
                     try
                     {
-                        // This fallback reads the raw bytes even for scrambled requests.
-                        response = Serializer.Deserialize<Response>(data, length);
+                        // Scrambled replies are unscrambled here too, as in the typed decode.
+                        if (Obfuscated)
+                        {
+                            using (var memoryStream = new ObfuscatedStream(data, 0, length))
+                            {
+                                response = Serializer.Deserialize<Response>(memoryStream);
+                            }
+                        }
+                        else
+                        {
+                            response = Serializer.Deserialize<Response>(data, length);
+                        }
                     }
                     catch (Exception)
                     {
