@@ -45,7 +45,8 @@ public class RegionLevelQuestData : RegionQuestData
             localizedTitleKey = LocalizedTitleKey,
             localizedDescriptionKey = LocalizedDescriptionKey,
             levelMarkerIdsList = levelMarkerIdsVal,
-            expiration = ExpirationTime.ToString("o"),
+            // A quest without an expiration writes none, so Parse does not read MinValue as past.
+            expiration = HasExpiration ? ExpirationTime.ToString("o") : null,
             difficulty = Difficulty,
             regionId = RegionId.ToString(),
             rewardBundleId = RewardBundleId,
