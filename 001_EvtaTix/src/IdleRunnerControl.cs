@@ -162,7 +162,7 @@ public class IdleRunnerControl : MonoBehaviour
             ItemEntry entry = ContentManager.Instance.GetItem(runnerId);
             _avatar.sprite = entry.ItemSprite;
             _lockedAvatar.sprite = entry.ItemSprite;
-            _runnerNameText.text = entry.ItemName;
+            _runnerNameText.text = Pantheon.LocalizationManager.GetString(entry.ItemName);
         }
     }
 

@@ -105,7 +105,7 @@ public class IdleRunnerUnlockController : PopupController
             ItemEntry item = ContentManager.Instance.GetItem(runner.ID);
             if (item != null)
             {
-                _runnerText.text = item.ItemName;
+                _runnerText.text = Pantheon.LocalizationManager.GetString(item.ItemName);
             }
         }
 
