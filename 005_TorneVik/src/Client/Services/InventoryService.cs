@@ -69,7 +69,8 @@ namespace TorneVik.Client.Services
         {
             if (quantity == 0)
                 return null;
-            var inventoryItem = Inventory.Get(commodityKey);
+            // Before any inventory is cached, an empty one is cached for the change to apply to.
+            var inventoryItem = DiskBasedCache.GetOrCreate(CacheKeys.InventoryKey, () => new Inventory()).Get(commodityKey);
 
             if (inventoryItem == null)
                 inventoryItem = Inventory.Create(commodityKey);
