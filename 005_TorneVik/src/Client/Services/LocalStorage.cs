@@ -77,14 +77,14 @@ namespace TorneVik.Client.Services
                     });
                     return;
                 }
+                // A copy is taken now and written, so changes the caller makes to its array after
+                // this call are not written.
+                byte[] tempBytes = new byte[bytes.Length];
+                System.Buffer.BlockCopy(bytes, 0, tempBytes, 0, bytes.Length);
                 _backgroundWork.ScheduleBackgroundWork(() =>
                 {
                     try
                     {
-                        // A copy is written, so changes the caller makes to its array after this
-                        // call are not written, unless they happen before the job runs.
-                        byte[] tempBytes = new byte[bytes.Length];
-                        System.Buffer.BlockCopy(bytes, 0, tempBytes, 0, bytes.Length);
                         using (var stream = ObfuscatedFileStream.Write(filePath))
                         {
                             stream.Write(tempBytes, 0, tempBytes.Length);
