@@ -276,5 +276,38 @@ namespace Game.Tests
             Assert.Equal(bundleRequests, _server.State.Log.Count(line => line.StartsWith("GET assets/") && !line.EndsWith(".manifest") && line.Contains(url)));
             Assert.Equal("Map_R2_Arctic\n", loaded.LoadAsset<TextAsset>("scene").text);
         }
+
+        [Fact]
+        public void ABundleTheDownloadManagerLoadedIntoMemoryIsHandedOutAgainWithoutLoadingItAgain()
+        {
+            StartMap();
+            DownloadManager downloads = SingletonGameObject<DownloadManager>.Instance;
+            string url = GameSceneManager.GetMapSceneAssetBundleUrl("Map_R2_Arctic");
+            AssetBundle first = null, second = null;
+
+            downloads.LoadBundleIntoMemory(url, bundle => first = bundle, () => Assert.Fail("load failed"));
+            Assert.True(EngineHost.RunUntil(() => first != null, 600));
+            downloads.LoadBundleIntoMemory(url, bundle => second = bundle, () => Assert.Fail("second load failed"));
+            Assert.True(EngineHost.RunUntil(() => second != null, 60));
+
+            Assert.Same(first, second);
+        }
+
+        [Fact]
+        public void ALevelQuestsJsonIsReadBackWithItsExpirationOrWithoutOne()
+        {
+            new GameObject("PlayerClockManager").AddComponent<PlayerClockManager>();
+            foreach (DateTime expiration in new[] { DateTime.MinValue, DateTime.UtcNow.AddDays(1) })
+            {
+                var quest = new RegionLevelQuestData("R1_LEVELS", 1, "", "title", "description", expiration, 1, "icon", 0);
+                quest.LevelMarkerIds.Add(4);
+                var json = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, RegionQuestData.JsonSchema>>(quest.ToJson());
+
+                var read = (RegionLevelQuestData)RegionQuestData.Parse("R1_LEVELS", json["R1_LEVELS"]);
+
+                Assert.Equal(new[] { 4 }, read.LevelMarkerIds);
+                Assert.Equal(quest.ExpirationTime, read.ExpirationTime);
+            }
+        }
     }
 }
