@@ -135,8 +135,13 @@ public class ItemForRewardTable : RewardMap
         BundleDescriptor thisBundle = new BundleDescriptor();
         thisBundle = _parentBundle.GetBundleGroupReference();
 
-        // The table list may be shorter than this entry's index, so new RewardTables are added
-        // until the index is valid.
+        // A delete that emptied the table list stored it as null; it is made again here, as
+        // AddTableEntry makes it. The list may be shorter than this entry's index, so new
+        // RewardTables are added until the index is valid.
+        if (thisBundle.rewardTable == null)
+        {
+            thisBundle.rewardTable = new List<RewardTable>();
+        }
         while(thisBundle.rewardTable.Count - 1 < _indexInTableList)
         {
             thisBundle.rewardTable.Add(new RewardTable());
@@ -344,7 +349,11 @@ public class ItemForRewardTable : RewardMap
         BundleDescriptor thisBundle = new BundleDescriptor();
         thisBundle = _parentBundle.GetBundleGroupReference();
 
-        // Same index padding as AddMap, so either section can be opened first.
+        // Same list and index padding as AddMap, so either section can be opened first.
+        if (thisBundle.rewardTable == null)
+        {
+            thisBundle.rewardTable = new List<RewardTable>();
+        }
         while (thisBundle.rewardTable.Count - 1 < _indexInTableList)
         {
             thisBundle.rewardTable.Add(new RewardTable());
@@ -466,8 +475,12 @@ public class ItemForRewardTable : RewardMap
 
             BundleDescriptor thisBundle = _parentBundle.GetBundleGroupReference();
 
-            // The table list is padded here too, so setting a weight first still has a slot to
-            // write into.
+            // The table list is made and padded here too, so setting a weight first still has a
+            // slot to write into.
+            if (thisBundle.rewardTable == null)
+            {
+                thisBundle.rewardTable = new List<RewardTable>();
+            }
             while (thisBundle.rewardTable.Count - 1 < _indexInTableList)
             {
                 thisBundle.rewardTable.Add(new RewardTable());
