@@ -204,6 +204,78 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALocalInventoryChangeBeforeAnyInventoryIsCachedStartsFromAnEmptyOne()
+        {
+            using (new ServicesHost())
+            {
+                Assert.True(ServicesHost.RunUntil(() => !LocalStorage.IsWriting));
+                DiskBasedCache.Remove(CacheKeys.InventoryKey);
+                var inventoryService = CommonServiceFactory.GetService<InventoryService>();
+                Assert.Null(inventoryService.Inventory);
+
+                Assert.Null(inventoryService.AdjustInventoryLocally("Gem", 3));
+                Assert.Equal(3, inventoryService.Inventory.GetQuantity("Gem"));
+            }
+        }
+
+        [Fact]
+        public void SavedBytesAreTheOnesPassedEvenIfTheCallerChangesItsArrayAfterTheCall()
+        {
+            using (new ServicesHost())
+            {
+                var path = Path.Combine(IOUtility.PersistentDataPath, "SavedBytes" + Guid.NewGuid().ToString("N") + ".dat");
+                // The background write is held until the caller has changed its array.
+                var changed = new ManualResetEventSlim();
+                Action<Action, bool> hold = (work, onWorkerThread) => { if (onWorkerThread) changed.Wait(TimeSpan.FromSeconds(10)); };
+                BackgroundWork.OnWorkBegin += hold;
+                try
+                {
+                    var bytes = new byte[] { 1, 2, 3, 4 };
+                    var saved = false;
+                    LocalStorage.SaveDataAsync(path, bytes, () => saved = true);
+                    bytes[0] = 9;
+                    changed.Set();
+                    Assert.True(ServicesHost.RunUntil(() => saved));
+                }
+                finally
+                {
+                    BackgroundWork.OnWorkBegin -= hold;
+                    changed.Set();
+                }
+
+                using (var stream = ObfuscatedFileStream.Read(path))
+                {
+                    var written = new byte[stream.Length];
+                    Assert.Equal(written.Length, stream.Read(written, 0, written.Length));
+                    Assert.Equal(new byte[] { 1, 2, 3, 4 }, written);
+                }
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AScrambledRequestsReplyThatIsAPlainServerErrorReachesTheCallerAsThatError()
+        {
+            using (new ServicesHost())
+            {
+                // Only a server error, scrambled, for a reply type the model has no typed reader for.
+                byte[] reply;
+                using (var stream = new ObfuscatedStream())
+                {
+                    CommonServiceFactory.GetService<ISerializer>().Serialize(stream, Response.Failure(Errors.Sessions.InvalidLogin));
+                    reply = stream.ToArray();
+                }
+                Response answer = null;
+                var request = new NetworkRequest<string>("user/login", r => answer = r, HttpMethod.Post, new UserLoginRequest(), obfuscated: true);
+
+                request.NetworkRequestFinished(401, false, 0, reply, reply.Length, null);
+                Assert.True(ServicesHost.RunUntil(() => answer != null));
+
+                Assert.Equal(Errors.Sessions.InvalidLogin.ErrorCode, answer.Error.ErrorCode);
+            }
+        }
+
+        [Fact]
         public void AContentZipIsDownloadedAndUnpackedAndAnEntryOutsideItsFolderIsRefused()
         {
             using (var host = new ServicesHost())
